@@ -1,0 +1,8 @@
+using UnityEngine;
+
+
+public class LocalNotificationSystem {
+    public void AddNotification() {
+        LocalNotification notification = new LocalNotification();
+    }
+}

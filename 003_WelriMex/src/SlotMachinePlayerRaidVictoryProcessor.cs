@@ -1,0 +1,59 @@
+using PelbeLor.Library;
+using UnityEngine;
+
+/// <summary>
+/// Victory state for a raid: the win animation plays, and the result screen opens after the result
+/// request answers.
+/// </summary>
+public class SlotMachinePlayerRaidVictoryProcessor : IStateProcessor
+{
+	#region Instance Method
+	private SlotMachinePlayer m_parent;
+	private Player m_enemy;
+
+	private SlotMachinePlayerRaidVictoryProcessor() {}
+
+	public SlotMachinePlayerRaidVictoryProcessor(SlotMachinePlayer parent)
+	{
+		m_parent = parent;
+	}
+
+	public void Begin()
+	{
+		foreach (Creature creature in m_parent.GetCreatureGroup().GetCreatures())
+		{
+			creature.GetRenderer().Play(CreatureAnimationType.kWin, true);
+		}
+
+		TMonoSingleton<DungeonManager>.Instance.RequestRaidDungeonResultData(true, delegate
+		{
+			resultUIOpen();
+		});
+	}
+
+	private void resultUIOpen()
+	{
+		UIInGame gameUI = TMonoSingleton<UIManager>.Instance.GetUI(UIType.kInGame) as UIInGame;
+		gameUI.GetBottomMenuView().ResetFast();
+		TMonoSingleton<RendererManager>.Instance.PlayEventCamera("Camera_ClearStart", 2f);
+		TMonoSingleton<UIManager>.Instance.Open(UIType.kResult);
+	}
+
+	public void Update(float dt)
+	{
+	}
+
+	public void End()
+	{
+	}
+
+	public bool IsInterruptable()
+	{
+		return true;
+	}
+
+	public void Pause(float time)
+	{
+	}
+	#endregion
+}

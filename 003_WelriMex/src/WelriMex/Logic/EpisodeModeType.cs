@@ -1,0 +1,12 @@
+namespace WelriMex.Logic
+{
+	/// <summary>
+	/// kNormal is 1 and kHard is 2.
+	/// </summary>
+	public enum EpisodeModeType
+	{
+		kInvalid = 0,
+		kNormal,
+		kHard,
+	}
+}
