@@ -19,7 +19,7 @@ public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel
 		int num = itemCraftRequest.craftId;
 		if (num != 0)
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
 			// A negative int32 is sign-extended and takes ten bytes as a varint. Non-negative
 			// values stay short, and values below 128 take one byte.
 			global::ProtoBuf.ProtoWriter.WriteInt32(num, dest);
@@ -27,7 +27,7 @@ public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel
 		num = itemCraftRequest.count;
 		if (num != 0)
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
 			global::ProtoBuf.ProtoWriter.WriteInt32(num, dest);
 		}
 	}
@@ -275,7 +275,7 @@ public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel
 					global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoReader.StartSubItem(source);
 					// Each element is read into a new instance by passing null, so elements never
 					// merge into each other.
-					global::WelriMex.Logic.MissionInfo missionInfo = global::BradeRixSerializer.Read(null, source);
+					global::WelriMex.Logic.MissionInfo missionInfo = global::BradeRixSerializer.Read((global::WelriMex.Logic.MissionInfo)null, source);
 					global::ProtoBuf.ProtoReader.EndSubItem(token, source);
 					list2.Add(missionInfo);
 				}
@@ -325,7 +325,7 @@ public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel
 		uint num = missionClearRequest.missionId;
 		if (num != 0u)
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
 			// The uint is written as an unsigned varint, so values above int.MaxValue stay
 			// positive and take up to five bytes.
 			global::ProtoBuf.ProtoWriter.WriteUInt32(num, dest);
@@ -485,19 +485,19 @@ public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel
 		uint num = monsterCardEquipRequest.deckId;
 		if (num != 0u)
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
 			global::ProtoBuf.ProtoWriter.WriteUInt32(num, dest);
 		}
 		uint num2 = monsterCardEquipRequest.pos;
 		if (num2 != 0u)
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
 			global::ProtoBuf.ProtoWriter.WriteUInt32(num2, dest);
 		}
 		ulong num3 = monsterCardEquipRequest.cardId;
 		if (num3 != 0UL)
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
 			// cardId is a 64-bit unsigned varint and can take up to ten bytes.
 			global::ProtoBuf.ProtoWriter.WriteUInt64(num3, dest);
 		}
@@ -616,7 +616,7 @@ public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel
 		uint num = monsterCardEquipAllRequest.deckId;
 		if (num != 0u)
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
 			global::ProtoBuf.ProtoWriter.WriteUInt32(num, dest);
 		}
 		global::System.Collections.Generic.List<ulong> cardIds = monsterCardEquipAllRequest.cardIds;
@@ -627,7 +627,7 @@ public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel
 			while (enumerator.MoveNext())
 			{
 				ulong num2 = enumerator.Current;
-				global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+				global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
 				global::ProtoBuf.ProtoWriter.WriteUInt64(num2, dest);
 			}
 		}
@@ -675,7 +675,7 @@ public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel
 					global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoReader.StartSubItem(source);
 					// HasSubValue stops at the end of the packed block. An empty packed block adds
 					// nothing but still creates the list if it was null.
-					while (global::ProtoBuf.ProtoReader.HasSubValue(global::ProtoBuf.WireType.Varint, source))
+					while (global::ProtoBuf.ProtoReader.HasSubValue(global::ProtoBuf.WireType.Variant, source))
 					{
 						cardIds.Add(source.ReadUInt64());
 					}
@@ -769,7 +769,7 @@ public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel
 		ulong num = monsterCardLevelUpRequest.cardId;
 		if (num != 0UL)
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
 			global::ProtoBuf.ProtoWriter.WriteUInt64(num, dest);
 		}
 		global::System.Collections.Generic.List<ulong> materialList = monsterCardLevelUpRequest.materialList;
@@ -780,7 +780,7 @@ public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel
 			while (enumerator.MoveNext())
 			{
 				ulong num2 = enumerator.Current;
-				global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+				global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
 				global::ProtoBuf.ProtoWriter.WriteUInt64(num2, dest);
 			}
 		}
@@ -840,7 +840,7 @@ public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel
 				if (source.WireType == global::ProtoBuf.WireType.String)
 				{
 					global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoReader.StartSubItem(source);
-					while (global::ProtoBuf.ProtoReader.HasSubValue(global::ProtoBuf.WireType.Varint, source))
+					while (global::ProtoBuf.ProtoReader.HasSubValue(global::ProtoBuf.WireType.Variant, source))
 					{
 						materialList.Add(source.ReadUInt64());
 					}
@@ -883,7 +883,7 @@ public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel
 					global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoReader.StartSubItem(source);
 					// Each item is read into a new instance and appended, so items from the wire
 					// are added after any items already in the list.
-					global::WelriMex.Logic.ItemInfo itemInfo = global::BradeRixSerializer.Read(null, source);
+					global::WelriMex.Logic.ItemInfo itemInfo = global::BradeRixSerializer.Read((global::WelriMex.Logic.ItemInfo)null, source);
 					global::ProtoBuf.ProtoReader.EndSubItem(token, source);
 					list3.Add(itemInfo);
 				}
@@ -962,13 +962,13 @@ public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel
 		ulong num = monsterCardGradeUpgradeRequest.cardId;
 		if (num != 0UL)
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
 			global::ProtoBuf.ProtoWriter.WriteUInt64(num, dest);
 		}
 		ulong num2 = monsterCardGradeUpgradeRequest.material;
 		if (num2 != 0UL)
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
 			global::ProtoBuf.ProtoWriter.WriteUInt64(num2, dest);
 		}
 	}

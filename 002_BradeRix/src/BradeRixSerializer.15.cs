@@ -53,7 +53,7 @@ using System.Collections.Generic;
                             ulong num = enumerator.Current;
                             // Each id is written unpacked under its own field-1 header, in list
                             // order, and duplicates are kept.
-                            ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+                            ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
                             ProtoWriter.WriteUInt64(num, dest);
                         }
                     }
@@ -117,7 +117,7 @@ using System.Collections.Generic;
                     // its declared length is used up. EndSubItem then checks that the reader
                     // stopped exactly at that boundary.
                     SubItemToken token = ProtoReader.StartSubItem(source);
-                    while (ProtoReader.HasSubValue(WireType.Varint, source))
+                    while (ProtoReader.HasSubValue(WireType.Variant, source))
                     {
                         list.Add(source.ReadUInt64());
                     }
@@ -374,7 +374,7 @@ using System.Collections.Generic;
                 // preserves the value.
                 if (rank != 0L)
                 {
-                    ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+                    ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
                     // Int64 is written as a plain varint, so a negative rank takes ten bytes on
                     // the wire.
                     ProtoWriter.WriteInt64(rank, dest);
@@ -382,7 +382,7 @@ using System.Collections.Generic;
                 long length = obj.length;
                 if (length != 0L)
                 {
-                    ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+                    ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
                     ProtoWriter.WriteInt64(length, dest);
                 }
             }
@@ -468,13 +468,13 @@ using System.Collections.Generic;
                 // explicit 0 and an absent value look the same.
                 if (start != 0L)
                 {
-                    ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+                    ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
                     ProtoWriter.WriteInt64(start, dest);
                 }
                 long stop = obj.stop;
                 if (stop != 0L)
                 {
-                    ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+                    ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
                     ProtoWriter.WriteInt64(stop, dest);
                 }
             }
@@ -626,7 +626,7 @@ using System.Collections.Generic;
                             ulong num = enumerator.Current;
                             // Each uid is written unpacked with its own header. The reader accepts
                             // this or a packed form.
-                            ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+                            ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
                             ProtoWriter.WriteUInt64(num, dest);
                         }
                     }
@@ -680,7 +680,7 @@ using System.Collections.Generic;
                 else
                 {
                     SubItemToken token = ProtoReader.StartSubItem(source);
-                    while (ProtoReader.HasSubValue(WireType.Varint, source))
+                    while (ProtoReader.HasSubValue(WireType.Variant, source))
                     {
                         list.Add(source.ReadUInt64());
                     }
@@ -793,7 +793,7 @@ using System.Collections.Generic;
                 // Only true is written; false is the default and is omitted.
                 if (isRematch)
                 {
-                    ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+                    ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
                     ProtoWriter.WriteBoolean(isRematch, dest);
                 }
             }
@@ -852,7 +852,7 @@ using System.Collections.Generic;
                 long ranking = obj.ranking;
                 if (ranking != 0L)
                 {
-                    ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+                    ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
                     ProtoWriter.WriteInt64(ranking, dest);
                 }
                 // point is unsigned 32-bit and written as a varint. ReadUInt32 on the reader side
@@ -860,7 +860,7 @@ using System.Collections.Generic;
                 uint point = obj.point;
                 if (point != 0)
                 {
-                    ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+                    ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
                     ProtoWriter.WriteUInt32(point, dest);
                 }
             }
@@ -943,7 +943,7 @@ using System.Collections.Generic;
                 // with no match id.
                 if (matchId != 0)
                 {
-                    ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+                    ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
                     ProtoWriter.WriteUInt64(matchId, dest);
                 }
             }

@@ -118,28 +118,28 @@ public sealed partial class BradeRixSerializer : TypeModel
         ulong characterId = value.characterId;
         if (characterId != 0ul)
         {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
             ProtoWriter.WriteUInt64(characterId, writer);
         }
 
         uint combo = value.combo;
         if (combo != 0u)
         {
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
             ProtoWriter.WriteUInt32(combo, writer);
         }
 
         uint level = value.level;
         if (level != 0u)
         {
-            ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
             ProtoWriter.WriteUInt32(level, writer);
         }
 
         uint dataId = value.dataId;
         if (dataId != 0u)
         {
-            ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
             ProtoWriter.WriteUInt32(dataId, writer);
         }
     }
@@ -206,21 +206,21 @@ public sealed partial class BradeRixSerializer : TypeModel
         ulong ownerUid = value.owner_uid;
         if (ownerUid != 0ul)
         {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
             ProtoWriter.WriteUInt64(ownerUid, writer);
         }
 
         ulong characterId = value.characterId;
         if (characterId != 0ul)
         {
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
             ProtoWriter.WriteUInt64(characterId, writer);
         }
 
         uint dataId = value.dataId;
         if (dataId != 0u)
         {
-            ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
             ProtoWriter.WriteUInt32(dataId, writer);
         }
     }
@@ -282,7 +282,7 @@ public sealed partial class BradeRixSerializer : TypeModel
         uint group = value.group;
         if (group != 0u)
         {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
             ProtoWriter.WriteUInt32(group, writer);
         }
 
@@ -359,7 +359,7 @@ public sealed partial class BradeRixSerializer : TypeModel
         uint mailId = value.mailId;
         if (mailId != 0u)
         {
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
             ProtoWriter.WriteUInt32(mailId, writer);
         }
 
@@ -368,7 +368,7 @@ public sealed partial class BradeRixSerializer : TypeModel
         // 10-byte varint; only 0 is skipped.
         if (generateDate != 0L)
         {
-            ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
             ProtoWriter.WriteInt64(generateDate, writer);
         }
 
@@ -376,28 +376,28 @@ public sealed partial class BradeRixSerializer : TypeModel
         long expireData = value.expireData;
         if (expireData != 0L)
         {
-            ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
             ProtoWriter.WriteInt64(expireData, writer);
         }
 
         uint rewardType = value.rewardType;
         if (rewardType != 0u)
         {
-            ProtoWriter.WriteFieldHeader(5, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(5, WireType.Variant, writer);
             ProtoWriter.WriteUInt32(rewardType, writer);
         }
 
         uint rewardId = value.rewardId;
         if (rewardId != 0u)
         {
-            ProtoWriter.WriteFieldHeader(6, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(6, WireType.Variant, writer);
             ProtoWriter.WriteUInt32(rewardId, writer);
         }
 
         uint rewardAmount = value.rewardAmount;
         if (rewardAmount != 0u)
         {
-            ProtoWriter.WriteFieldHeader(7, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(7, WireType.Variant, writer);
             ProtoWriter.WriteUInt32(rewardAmount, writer);
         }
 
@@ -413,35 +413,35 @@ public sealed partial class BradeRixSerializer : TypeModel
         ulong used = value.used;
         if (used != 0ul)
         {
-            ProtoWriter.WriteFieldHeader(9, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(9, WireType.Variant, writer);
             ProtoWriter.WriteUInt64(used, writer);
         }
 
         long useDate = value.useDate;
         if (useDate != 0L)
         {
-            ProtoWriter.WriteFieldHeader(10, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(10, WireType.Variant, writer);
             ProtoWriter.WriteInt64(useDate, writer);
         }
 
         uint couponGroupId = value.couponGroupId;
         if (couponGroupId != 0u)
         {
-            ProtoWriter.WriteFieldHeader(11, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(11, WireType.Variant, writer);
             ProtoWriter.WriteUInt32(couponGroupId, writer);
         }
 
         uint reusable = value.reusable;
         if (reusable != 0u)
         {
-            ProtoWriter.WriteFieldHeader(12, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(12, WireType.Variant, writer);
             ProtoWriter.WriteUInt32(reusable, writer);
         }
 
         long activateDate = value.activateDate;
         if (activateDate != 0L)
         {
-            ProtoWriter.WriteFieldHeader(13, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(13, WireType.Variant, writer);
             ProtoWriter.WriteInt64(activateDate, writer);
         }
     }
@@ -564,28 +564,28 @@ public sealed partial class BradeRixSerializer : TypeModel
         uint chapter = value.chapter;
         if (chapter != 0u)
         {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
             ProtoWriter.WriteUInt32(chapter, writer);
         }
 
         uint stage = value.stage;
         if (stage != 0u)
         {
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
             ProtoWriter.WriteUInt32(stage, writer);
         }
 
         uint clearCount = value.clearCount;
         if (clearCount != 0u)
         {
-            ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
             ProtoWriter.WriteUInt32(clearCount, writer);
         }
 
         uint playType = value.playType;
         if (playType != 0u)
         {
-            ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
             ProtoWriter.WriteUInt32(playType, writer);
         }
 
@@ -594,7 +594,7 @@ public sealed partial class BradeRixSerializer : TypeModel
         // be told apart.
         if (index != 0u)
         {
-            ProtoWriter.WriteFieldHeader(5, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(5, WireType.Variant, writer);
             ProtoWriter.WriteUInt32(index, writer);
         }
     }

@@ -224,19 +224,19 @@ public sealed partial class BradeRixSerializer : TypeModel {
 		// format. A reader sees a missing field and leaves the member at its default, so an
 		// explicit zero cannot overwrite a non-zero value during a merge.
 		if (num != 0) {
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 			ProtoWriter.WriteUInt32(num, writer);
 		}
 		uint num2 = obj.count;
 		if (num2 != 0) {
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
 			ProtoWriter.WriteUInt32(num2, writer);
 		}
 		// The value is written as a plain Int64 varint, not zigzag. A negative date therefore
 		// takes ten bytes on the wire.
 		long num3 = obj.lastPurchasedDate;
 		if (num3 != 0L) {
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
 			ProtoWriter.WriteInt64(num3, writer);
 		}
 	}
@@ -308,22 +308,22 @@ public sealed partial class BradeRixSerializer : TypeModel {
 		}
 		uint num = obj.packageId;
 		if (num != 0) {
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 			ProtoWriter.WriteUInt32(num, writer);
 		}
 		uint num2 = obj.count;
 		if (num2 != 0) {
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
 			ProtoWriter.WriteUInt32(num2, writer);
 		}
 		long num3 = obj.startDate;
 		if (num3 != 0L) {
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
 			ProtoWriter.WriteInt64(num3, writer);
 		}
 		long num4 = obj.endDate;
 		if (num4 != 0L) {
-			ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
 			ProtoWriter.WriteInt64(num4, writer);
 		}
 	}
@@ -403,27 +403,27 @@ public sealed partial class BradeRixSerializer : TypeModel {
 		// exact zero is skipped.
 		ulong num = obj.eventGroupId;
 		if (num != 0) {
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 			ProtoWriter.WriteUInt64(num, writer);
 		}
 		long num2 = obj.eventStartTimestamp;
 		if (num2 != 0L) {
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
 			ProtoWriter.WriteInt64(num2, writer);
 		}
 		long num3 = obj.eventEndTimestamp;
 		if (num3 != 0L) {
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
 			ProtoWriter.WriteInt64(num3, writer);
 		}
 		long num4 = obj.rewardStartTimestamp;
 		if (num4 != 0L) {
-			ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
 			ProtoWriter.WriteInt64(num4, writer);
 		}
 		long num5 = obj.rewardEndTimestamp;
 		if (num5 != 0L) {
-			ProtoWriter.WriteFieldHeader(5, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(5, WireType.Variant, writer);
 			ProtoWriter.WriteInt64(num5, writer);
 		}
 	}
@@ -512,24 +512,24 @@ public sealed partial class BradeRixSerializer : TypeModel {
 		}
 		ulong num = obj.eventId;
 		if (num != 0) {
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 			ProtoWriter.WriteUInt64(num, writer);
 		}
 		ulong num2 = obj.eventGroupId;
 		if (num2 != 0) {
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
 			ProtoWriter.WriteUInt64(num2, writer);
 		}
 		// Prices are signed Int32 varints without zigzag, so a negative price takes ten bytes on
 		// the wire.
 		int num3 = obj.startPrice;
 		if (num3 != 0) {
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
 			ProtoWriter.WriteInt32(num3, writer);
 		}
 		int num4 = obj.endPrice;
 		if (num4 != 0) {
-			ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
 			ProtoWriter.WriteInt32(num4, writer);
 		}
 		string text = obj.title;
@@ -551,17 +551,17 @@ public sealed partial class BradeRixSerializer : TypeModel {
 		}
 		uint num5 = obj.rewardType;
 		if (num5 != 0) {
-			ProtoWriter.WriteFieldHeader(8, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(8, WireType.Variant, writer);
 			ProtoWriter.WriteUInt32(num5, writer);
 		}
 		uint num6 = obj.rewardId;
 		if (num6 != 0) {
-			ProtoWriter.WriteFieldHeader(9, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(9, WireType.Variant, writer);
 			ProtoWriter.WriteUInt32(num6, writer);
 		}
 		uint num7 = obj.rewardAmount;
 		if (num7 != 0) {
-			ProtoWriter.WriteFieldHeader(10, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(10, WireType.Variant, writer);
 			ProtoWriter.WriteUInt32(num7, writer);
 		}
 		string text4 = obj.processId;
@@ -571,7 +571,7 @@ public sealed partial class BradeRixSerializer : TypeModel {
 		}
 		uint num8 = obj.mailLimit;
 		if (num8 != 0) {
-			ProtoWriter.WriteFieldHeader(12, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(12, WireType.Variant, writer);
 			ProtoWriter.WriteUInt32(num8, writer);
 		}
 	}
@@ -740,12 +740,12 @@ public sealed partial class BradeRixSerializer : TypeModel {
 		}
 		ulong num = obj.eventGroupId;
 		if (num != 0) {
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 			ProtoWriter.WriteUInt64(num, writer);
 		}
 		ulong num2 = obj.eventId;
 		if (num2 != 0) {
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
 			ProtoWriter.WriteUInt64(num2, writer);
 		}
 	}
@@ -804,7 +804,7 @@ public sealed partial class BradeRixSerializer : TypeModel {
 		}
 		ulong num = obj.transactionIndex;
 		if (num != 0) {
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 			ProtoWriter.WriteUInt64(num, writer);
 		}
 		string text = obj.developerPayload;
@@ -815,29 +815,29 @@ public sealed partial class BradeRixSerializer : TypeModel {
 		}
 		uint num2 = obj.purchaseId;
 		if (num2 != 0) {
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
 			ProtoWriter.WriteUInt32(num2, writer);
 		}
 		uint num3 = obj.platform;
 		if (num3 != 0) {
-			ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
 			ProtoWriter.WriteUInt32(num3, writer);
 		}
 		// Both timestamps are omitted when zero, so a transaction with no finish time has no field
 		// 6 on the wire.
 		long num4 = obj.startTimestamp;
 		if (num4 != 0L) {
-			ProtoWriter.WriteFieldHeader(5, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(5, WireType.Variant, writer);
 			ProtoWriter.WriteInt64(num4, writer);
 		}
 		long num5 = obj.finishTimestamp;
 		if (num5 != 0L) {
-			ProtoWriter.WriteFieldHeader(6, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(6, WireType.Variant, writer);
 			ProtoWriter.WriteInt64(num5, writer);
 		}
 		uint num6 = obj.status;
 		if (num6 != 0) {
-			ProtoWriter.WriteFieldHeader(7, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(7, WireType.Variant, writer);
 			ProtoWriter.WriteUInt32(num6, writer);
 		}
 	}

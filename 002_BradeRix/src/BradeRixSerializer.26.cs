@@ -126,21 +126,21 @@ public sealed partial class BradeRixSerializer : TypeModel
     {
       // Field numbers here must match the cases in the matching Read; changing one on only one
       // side makes the value land in the wrong member or be skipped.
-      ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+      ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
       ProtoWriter.WriteUInt64(valspinboardId, dest);
     }
     uint valdataId;
     valdataId = instance.dataId;
     if (valdataId != default(uint))
     {
-      ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+      ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
       ProtoWriter.WriteUInt32(valdataId, dest);
     }
     uint vallevel;
     vallevel = instance.level;
     if (vallevel != default(uint))
     {
-      ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+      ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
       ProtoWriter.WriteUInt32(vallevel, dest);
     }
   }
@@ -197,7 +197,7 @@ public sealed partial class BradeRixSerializer : TypeModel
     valpackageId = instance.packageId;
     if (valpackageId != default(uint))
     {
-      ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+      ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
       ProtoWriter.WriteUInt32(valpackageId, dest);
     }
     string valname;
@@ -220,28 +220,28 @@ public sealed partial class BradeRixSerializer : TypeModel
     valtabType = instance.tabType;
     if (valtabType != default(uint))
     {
-      ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+      ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
       ProtoWriter.WriteUInt32(valtabType, dest);
     }
     uint valbuyType;
     valbuyType = instance.buyType;
     if (valbuyType != default(uint))
     {
-      ProtoWriter.WriteFieldHeader(5, WireType.Varint, dest);
+      ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
       ProtoWriter.WriteUInt32(valbuyType, dest);
     }
     uint valbuyValue;
     valbuyValue = instance.buyValue;
     if (valbuyValue != default(uint))
     {
-      ProtoWriter.WriteFieldHeader(6, WireType.Varint, dest);
+      ProtoWriter.WriteFieldHeader(6, WireType.Variant, dest);
       ProtoWriter.WriteUInt32(valbuyValue, dest);
     }
     uint valbuyCount;
     valbuyCount = instance.buyCount;
     if (valbuyCount != default(uint))
     {
-      ProtoWriter.WriteFieldHeader(7, WireType.Varint, dest);
+      ProtoWriter.WriteFieldHeader(7, WireType.Variant, dest);
       ProtoWriter.WriteUInt32(valbuyCount, dest);
     }
     string valproductImg;
@@ -264,35 +264,35 @@ public sealed partial class BradeRixSerializer : TypeModel
     {
       // Timestamps are written as signed varints; a negative value costs the full ten bytes on the
       // wire, while a positive one such as 1000 needs two.
-      ProtoWriter.WriteFieldHeader(10, WireType.Varint, dest);
+      ProtoWriter.WriteFieldHeader(10, WireType.Variant, dest);
       ProtoWriter.WriteInt64(valstartTimestamp, dest);
     }
     long valendTimestamp;
     valendTimestamp = instance.endTimestamp;
     if (valendTimestamp != default(long))
     {
-      ProtoWriter.WriteFieldHeader(11, WireType.Varint, dest);
+      ProtoWriter.WriteFieldHeader(11, WireType.Variant, dest);
       ProtoWriter.WriteInt64(valendTimestamp, dest);
     }
     long valavailableTimestamp;
     valavailableTimestamp = instance.availableTimestamp;
     if (valavailableTimestamp != default(long))
     {
-      ProtoWriter.WriteFieldHeader(12, WireType.Varint, dest);
+      ProtoWriter.WriteFieldHeader(12, WireType.Variant, dest);
       ProtoWriter.WriteInt64(valavailableTimestamp, dest);
     }
     uint valiapId;
     valiapId = instance.iapId;
     if (valiapId != default(uint))
     {
-      ProtoWriter.WriteFieldHeader(13, WireType.Varint, dest);
+      ProtoWriter.WriteFieldHeader(13, WireType.Variant, dest);
       ProtoWriter.WriteUInt32(valiapId, dest);
     }
     uint valpriority;
     valpriority = instance.priority;
     if (valpriority != default(uint))
     {
-      ProtoWriter.WriteFieldHeader(14, WireType.Varint, dest);
+      ProtoWriter.WriteFieldHeader(14, WireType.Variant, dest);
       ProtoWriter.WriteUInt32(valpriority, dest);
     }
   }
@@ -419,21 +419,21 @@ public sealed partial class BradeRixSerializer : TypeModel
     valstoreSummonId = instance.storeSummonId;
     if (valstoreSummonId != default(uint))
     {
-      ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+      ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
       ProtoWriter.WriteUInt32(valstoreSummonId, dest);
     }
     uint valbutton;
     valbutton = instance.button;
     if (valbutton != default(uint))
     {
-      ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+      ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
       ProtoWriter.WriteUInt32(valbutton, dest);
     }
     long valavailableTime;
     valavailableTime = instance.availableTime;
     if (valavailableTime != default(long))
     {
-      ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+      ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
       ProtoWriter.WriteInt64(valavailableTime, dest);
     }
   }
@@ -489,7 +489,7 @@ public sealed partial class BradeRixSerializer : TypeModel
     valstoreId = instance.storeId;
     if (valstoreId != default(uint))
     {
-      ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+      ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
       ProtoWriter.WriteUInt32(valstoreId, dest);
     }
     List<global::WelriMex.Logic.StoreSummonStockInfo> valstockList;
@@ -515,35 +515,35 @@ public sealed partial class BradeRixSerializer : TypeModel
     valstartTimestamp = instance.startTimestamp;
     if (valstartTimestamp != default(long))
     {
-      ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+      ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
       ProtoWriter.WriteInt64(valstartTimestamp, dest);
     }
     long valendTimestamp;
     valendTimestamp = instance.endTimestamp;
     if (valendTimestamp != default(long))
     {
-      ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+      ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
       ProtoWriter.WriteInt64(valendTimestamp, dest);
     }
     uint valpriority;
     valpriority = instance.priority;
     if (valpriority != default(uint))
     {
-      ProtoWriter.WriteFieldHeader(5, WireType.Varint, dest);
+      ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
       ProtoWriter.WriteUInt32(valpriority, dest);
     }
     uint valbuttonNum;
     valbuttonNum = instance.buttonNum;
     if (valbuttonNum != default(uint))
     {
-      ProtoWriter.WriteFieldHeader(6, WireType.Varint, dest);
+      ProtoWriter.WriteFieldHeader(6, WireType.Variant, dest);
       ProtoWriter.WriteUInt32(valbuttonNum, dest);
     }
     uint valproductType;
     valproductType = instance.productType;
     if (valproductType != default(uint))
     {
-      ProtoWriter.WriteFieldHeader(7, WireType.Varint, dest);
+      ProtoWriter.WriteFieldHeader(7, WireType.Variant, dest);
       ProtoWriter.WriteUInt32(valproductType, dest);
     }
     string valname;
@@ -673,21 +673,21 @@ public sealed partial class BradeRixSerializer : TypeModel
     valcostType = instance.costType;
     if (valcostType != default(uint))
     {
-      ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+      ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
       ProtoWriter.WriteUInt32(valcostType, dest);
     }
     uint valcostValue;
     valcostValue = instance.costValue;
     if (valcostValue != default(uint))
     {
-      ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+      ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
       ProtoWriter.WriteUInt32(valcostValue, dest);
     }
     uint valbutton;
     valbutton = instance.button;
     if (valbutton != default(uint))
     {
-      ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+      ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
       ProtoWriter.WriteUInt32(valbutton, dest);
     }
     bool valfreeable;
@@ -696,14 +696,14 @@ public sealed partial class BradeRixSerializer : TypeModel
     // varint 1.
     if (valfreeable != default(bool))
     {
-      ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+      ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
       ProtoWriter.WriteBoolean(valfreeable, dest);
     }
     long valfreeAvaialableTimestamp;
     valfreeAvaialableTimestamp = instance.freeAvaialableTimestamp;
     if (valfreeAvaialableTimestamp != default(long))
     {
-      ProtoWriter.WriteFieldHeader(5, WireType.Varint, dest);
+      ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
       ProtoWriter.WriteInt64(valfreeAvaialableTimestamp, dest);
     }
   }

@@ -1,6 +1,4 @@
 using System;
-using WelriMex.Format;
-using WelriMex.GameData;
 using ProtoBuf.Meta;
 using ProtoBuf;
 
@@ -112,11 +110,11 @@ public sealed partial class BradeRixSerializer : TypeModel
             uint value__weekId = obj.weekId;
             // Field 1 as a varint starts with header byte 0x08, which is (1 << 3) | 0. For
             // example, weekId 300 is written as 08 AC 02, and weekId 0 writes nothing.
-            if (value__weekId != 0) { ProtoWriter.WriteFieldHeader((int)1, WireType.Varint, writer); ProtoWriter.WriteUInt32(value__weekId, writer); }
+            if (value__weekId != 0) { ProtoWriter.WriteFieldHeader((int)1, WireType.Variant, writer); ProtoWriter.WriteUInt32(value__weekId, writer); }
             uint value__chapter = obj.chapter;
-            if (value__chapter != 0) { ProtoWriter.WriteFieldHeader((int)2, WireType.Varint, writer); ProtoWriter.WriteUInt32(value__chapter, writer); }
+            if (value__chapter != 0) { ProtoWriter.WriteFieldHeader((int)2, WireType.Variant, writer); ProtoWriter.WriteUInt32(value__chapter, writer); }
             uint value__stage = obj.stage;
-            if (value__stage != 0) { ProtoWriter.WriteFieldHeader((int)3, WireType.Varint, writer); ProtoWriter.WriteUInt32(value__stage, writer); }
+            if (value__stage != 0) { ProtoWriter.WriteFieldHeader((int)3, WireType.Variant, writer); ProtoWriter.WriteUInt32(value__stage, writer); }
         }
         /// <summary>
         /// Reads BattleWeekEnterRequest. A field that is absent keeps the value it already had,
@@ -209,15 +207,15 @@ public sealed partial class BradeRixSerializer : TypeModel
             if (obj.GetType() != typeof(global::WelriMex.Logic.BattleWeekClearRequest)) { TypeModel.ThrowUnexpectedSubtype(typeof(global::WelriMex.Logic.BattleWeekClearRequest), obj.GetType()); }
 
             ulong value__instanceId = obj.instanceId;
-            if (value__instanceId != 0) { ProtoWriter.WriteFieldHeader((int)1, WireType.Varint, writer); ProtoWriter.WriteUInt64(value__instanceId, writer); }
+            if (value__instanceId != 0) { ProtoWriter.WriteFieldHeader((int)1, WireType.Variant, writer); ProtoWriter.WriteUInt64(value__instanceId, writer); }
             uint value__clearTurn = obj.clearTurn;
-            if (value__clearTurn != 0) { ProtoWriter.WriteFieldHeader((int)2, WireType.Varint, writer); ProtoWriter.WriteUInt32(value__clearTurn, writer); }
+            if (value__clearTurn != 0) { ProtoWriter.WriteFieldHeader((int)2, WireType.Variant, writer); ProtoWriter.WriteUInt32(value__clearTurn, writer); }
             bool value__isSuccess = obj.isSuccess;
             // false is never written. A reader therefore cannot tell an explicit failure apart
             // from a message that left isSuccess out.
-            if (value__isSuccess != false) { ProtoWriter.WriteFieldHeader((int)3, WireType.Varint, writer); ProtoWriter.WriteBoolean(value__isSuccess, writer); }
+            if (value__isSuccess != false) { ProtoWriter.WriteFieldHeader((int)3, WireType.Variant, writer); ProtoWriter.WriteBoolean(value__isSuccess, writer); }
             uint value__freeRespin = obj.freeRespin;
-            if (value__freeRespin != 0) { ProtoWriter.WriteFieldHeader((int)4, WireType.Varint, writer); ProtoWriter.WriteUInt32(value__freeRespin, writer); }
+            if (value__freeRespin != 0) { ProtoWriter.WriteFieldHeader((int)4, WireType.Variant, writer); ProtoWriter.WriteUInt32(value__freeRespin, writer); }
             global::WelriMex.Logic.DungeonValidationInfo value_validationInfo = obj.validationInfo;
             if (value_validationInfo != null) { ProtoWriter.WriteFieldHeader((int)5, WireType.String, writer); SubItemToken token_validationInfo = ProtoWriter.StartSubItem(value_validationInfo, writer); Write(value_validationInfo, writer); ProtoWriter.EndSubItem(token_validationInfo, writer); }
         }
@@ -289,7 +287,7 @@ public sealed partial class BradeRixSerializer : TypeModel
             // A negative earnedExp is written as a 10-byte varint, because int32 values are
             // sign-extended to 64 bits on the wire.
             int value__earnedExp = obj.earnedExp;
-            if (value__earnedExp != 0) { ProtoWriter.WriteFieldHeader((int)2, WireType.Varint, writer); ProtoWriter.WriteInt32(value__earnedExp, writer); }
+            if (value__earnedExp != 0) { ProtoWriter.WriteFieldHeader((int)2, WireType.Variant, writer); ProtoWriter.WriteInt32(value__earnedExp, writer); }
             // eventRewardResult uses field 3 here but field 5 in BattleInfiniteClearResult. The
             // numbers belong to each message separately.
             global::WelriMex.Logic.RewardResultInfo value_eventRewardResult = obj.eventRewardResult;
@@ -380,17 +378,17 @@ public sealed partial class BradeRixSerializer : TypeModel
             if (obj.GetType() != typeof(global::WelriMex.Logic.BattleWeekDataResult)) { TypeModel.ThrowUnexpectedSubtype(typeof(global::WelriMex.Logic.BattleWeekDataResult), obj.GetType()); }
 
             uint value__weekId = obj.weekId;
-            if (value__weekId != 0) { ProtoWriter.WriteFieldHeader((int)1, WireType.Varint, writer); ProtoWriter.WriteUInt32(value__weekId, writer); }
+            if (value__weekId != 0) { ProtoWriter.WriteFieldHeader((int)1, WireType.Variant, writer); ProtoWriter.WriteUInt32(value__weekId, writer); }
             uint value__easyChapter = obj.easyChapter;
-            if (value__easyChapter != 0) { ProtoWriter.WriteFieldHeader((int)2, WireType.Varint, writer); ProtoWriter.WriteUInt32(value__easyChapter, writer); }
+            if (value__easyChapter != 0) { ProtoWriter.WriteFieldHeader((int)2, WireType.Variant, writer); ProtoWriter.WriteUInt32(value__easyChapter, writer); }
             uint value__hardChapter = obj.hardChapter;
-            if (value__hardChapter != 0) { ProtoWriter.WriteFieldHeader((int)3, WireType.Varint, writer); ProtoWriter.WriteUInt32(value__hardChapter, writer); }
+            if (value__hardChapter != 0) { ProtoWriter.WriteFieldHeader((int)3, WireType.Variant, writer); ProtoWriter.WriteUInt32(value__hardChapter, writer); }
             // startDate and endDate are int64 values sent as varints and left out when they are 0.
             // A reader cannot tell a date of 0 from an absent one.
             long value__startDate = obj.startDate;
-            if (value__startDate != 0) { ProtoWriter.WriteFieldHeader((int)4, WireType.Varint, writer); ProtoWriter.WriteInt64(value__startDate, writer); }
+            if (value__startDate != 0) { ProtoWriter.WriteFieldHeader((int)4, WireType.Variant, writer); ProtoWriter.WriteInt64(value__startDate, writer); }
             long value__endDate = obj.endDate;
-            if (value__endDate != 0) { ProtoWriter.WriteFieldHeader((int)5, WireType.Varint, writer); ProtoWriter.WriteInt64(value__endDate, writer); }
+            if (value__endDate != 0) { ProtoWriter.WriteFieldHeader((int)5, WireType.Variant, writer); ProtoWriter.WriteInt64(value__endDate, writer); }
         }
         private static global::WelriMex.Logic.BattleWeekDataResult Read(global::WelriMex.Logic.BattleWeekDataResult obj, ProtoReader reader)
         {
@@ -521,13 +519,13 @@ public sealed partial class BradeRixSerializer : TypeModel
 
             // dataId 0 is never sent, so the receiver sees its constructor value for dataId.
             uint value__dataId = obj.dataId;
-            if (value__dataId != 0) { ProtoWriter.WriteFieldHeader((int)1, WireType.Varint, writer); ProtoWriter.WriteUInt32(value__dataId, writer); }
+            if (value__dataId != 0) { ProtoWriter.WriteFieldHeader((int)1, WireType.Variant, writer); ProtoWriter.WriteUInt32(value__dataId, writer); }
             // The header bytes are 0x10 for isFirst and 0x18 for isCash, and each is followed by
             // 0x01. Each flag appears on the wire only when it is true.
             bool value__isFirst = obj.isFirst;
-            if (value__isFirst != false) { ProtoWriter.WriteFieldHeader((int)2, WireType.Varint, writer); ProtoWriter.WriteBoolean(value__isFirst, writer); }
+            if (value__isFirst != false) { ProtoWriter.WriteFieldHeader((int)2, WireType.Variant, writer); ProtoWriter.WriteBoolean(value__isFirst, writer); }
             bool value__isCash = obj.isCash;
-            if (value__isCash != false) { ProtoWriter.WriteFieldHeader((int)3, WireType.Varint, writer); ProtoWriter.WriteBoolean(value__isCash, writer); }
+            if (value__isCash != false) { ProtoWriter.WriteFieldHeader((int)3, WireType.Variant, writer); ProtoWriter.WriteBoolean(value__isCash, writer); }
         }
         /// <summary>
         /// Reads CharacterUnlockRequest. ReadBoolean treats any non-zero varint as true.

@@ -10,7 +10,7 @@ public sealed partial class BradeRixSerializer : TypeModel {
     /// casts when the target is a reference type, and the chosen Read overload decides what null
     /// means. Every case returns at once, so exactly one overload runs per call.
     /// </summary>
-    protected internal override object Deserialize(int key, object value, global::ProtoBuf.ProtoReader source)
+    protected override object Deserialize(int key, object value, global::ProtoBuf.ProtoReader source)
     {
         // Each key is fixed to one type, and keys run without gaps from 0 to 319. Renumbering,
         // inserting in the middle or deleting a case changes which reader a key reaches. Any other
@@ -366,7 +366,7 @@ public sealed partial class BradeRixSerializer : TypeModel {
             case 316: return Read((global::WelriMex.Auth.DcAuthenticationData)value, source);
             case 317: return Read((global::WelriMex.Auth.GoogleAuthenticationData)value, source);
             case 318: return Read((global::WelriMex.Auth.FacebookAuthenticationData)value, source);
-            case 319: return Read((global::WelriMex.Auth.RawAuthenticationData)value, source);
+            case 319: return _319(value, source);
             // Any key outside 0 to 319, including a negative one, gets null here instead of an
             // exception, and nothing is read from source. Callers must treat null as "no reader
             // for this key". They cannot treat it as a successfully read empty message, because

@@ -15,7 +15,7 @@ public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
             // default, so 0 and "absent" cannot be told apart on the wire.
             if (val != (System.UInt64)default) // => (instanceId != (uint64)0)
             {
-                ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
                 ProtoWriter.WriteUInt64(val, dest);
             }
             else { /* write nothing */ }
@@ -24,7 +24,7 @@ public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
             var val = (System.Int32)obj.treasureBoxKey;
             if (val != (System.Int32)default) // => (treasureBoxKey != 0)
             {
-                ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest);
                 ProtoWriter.WriteInt32(val, dest);
             }
             else { /* write nothing */ }
@@ -35,7 +35,7 @@ public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
             // false carries no field 3 at all.
             if (val) // => isSuccess
             {
-                ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, dest);
                 ProtoWriter.WriteBoolean(val, dest);
             }
             else { /* write nothing */ }
@@ -44,7 +44,7 @@ public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
             var val = (System.UInt32)obj.freeRespin;
             if (val != (System.UInt32)default) // => (freeRespin != 0)
             {
-                ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, dest);
                 ProtoWriter.WriteUInt32(val, dest);
             }
             else { /* write nothing */ }
@@ -154,7 +154,7 @@ public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
             var val = (System.Int32)obj.earnedExp;
             if (val != (System.Int32)default) // => (earnedExp != 0)
             {
-                ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, dest);
                 ProtoWriter.WriteInt32(val, dest);
             }
             else { /* write nothing */ }
@@ -274,7 +274,7 @@ public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
             var val = (System.UInt64)obj.instanceId;
             if (val != (System.UInt64)default) // => (instanceId != (uint64)0)
             {
-                ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
                 ProtoWriter.WriteUInt64(val, dest);
             }
             else { /* write nothing */ }
@@ -347,7 +347,7 @@ public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
             var val = (System.UInt64)obj.instanceId;
             if (val != (System.UInt64)default) // => (instanceId != (uint64)0)
             {
-                ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
                 ProtoWriter.WriteUInt64(val, dest);
             }
             else { /* write nothing */ }
@@ -358,7 +358,7 @@ public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
             var val = (System.Int32)obj.respinCount;
             if (val != (System.Int32)default) // => (respinCount != 0)
             {
-                ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest);
                 ProtoWriter.WriteInt32(val, dest);
             }
             else { /* write nothing */ }
@@ -367,7 +367,7 @@ public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
             var val = (System.UInt32)obj.turn;
             if (val != (System.UInt32)default) // => (turn != 0)
             {
-                ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, dest);
                 ProtoWriter.WriteUInt32(val, dest);
             }
             else { /* write nothing */ }
@@ -426,7 +426,7 @@ public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
             var val = (System.UInt32)obj.chapter;
             if (val != (System.UInt32)default) // => (chapter != 0)
             {
-                ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
                 ProtoWriter.WriteUInt32(val, dest);
             }
             else { /* write nothing */ }
@@ -435,7 +435,7 @@ public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
             var val = (System.UInt32)obj.stage;
             if (val != (System.UInt32)default) // => (stage != 0)
             {
-                ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest);
                 ProtoWriter.WriteUInt32(val, dest);
             }
             else { /* write nothing */ }
@@ -444,7 +444,7 @@ public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
             var val = (System.UInt32)obj.count;
             if (val != (System.UInt32)default) // => (count != 0)
             {
-                ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, dest);
                 ProtoWriter.WriteUInt32(val, dest);
             }
             else { /* write nothing */ }
@@ -539,7 +539,7 @@ public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
             var val = (System.UInt64)obj.instanceId;
             if (val != (System.UInt64)default) // => (instanceId != (uint64)0)
             {
-                ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
                 ProtoWriter.WriteUInt64(val, dest);
             }
             else { /* write nothing */ }
@@ -549,7 +549,7 @@ public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
             // Only true is written; a receiver sees isVip false whenever field 2 is absent.
             if (val) // => isVip
             {
-                ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest);
                 ProtoWriter.WriteBoolean(val, dest);
             }
             else { /* write nothing */ }
@@ -604,7 +604,7 @@ public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
             // Only true is written; absence on the wire means isRefresh is false.
             if (val) // => isRefresh
             {
-                ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
                 ProtoWriter.WriteBoolean(val, dest);
             }
             else { /* write nothing */ }
@@ -615,7 +615,7 @@ public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
             // missing.
             if (val != (System.UInt32)default) // => (playType != 0)
             {
-                ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest);
                 ProtoWriter.WriteUInt32(val, dest);
             }
             else { /* write nothing */ }

@@ -86,31 +86,31 @@ public sealed partial class BradeRixSerializer : TypeModel {
         ulong exploreId = obj.exploreId;
         if (exploreId != 0)
         {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteUInt64(exploreId, writer);
         }
         ulong member = obj.member1;
         if (member != 0)
         {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteUInt64(member, writer);
         }
         ulong member2 = obj.member2;
         if (member2 != 0)
         {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteUInt64(member2, writer);
         }
         ulong member3 = obj.member3;
         if (member3 != 0)
         {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteUInt64(member3, writer);
         }
         ulong member4 = obj.member4;
         if (member4 != 0)
         {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteUInt64(member4, writer);
         }
     }
@@ -257,13 +257,13 @@ public sealed partial class BradeRixSerializer : TypeModel {
         ulong exploreId = obj.exploreId;
         if (exploreId != 0)
         {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteUInt64(exploreId, writer);
         }
         bool isCash = obj.isCash;
         if (isCash)
         {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteBoolean(isCash, writer);
         }
     }
@@ -340,7 +340,7 @@ public sealed partial class BradeRixSerializer : TypeModel {
         int earnedExp = obj.earnedExp;
         if (earnedExp != 0)
         {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt32(earnedExp, writer);
         }
     }
@@ -485,7 +485,7 @@ public sealed partial class BradeRixSerializer : TypeModel {
         ulong uid = obj.uid;
         if (uid != 0)
         {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteUInt64(uid, writer);
         }
     }
@@ -531,7 +531,7 @@ public sealed partial class BradeRixSerializer : TypeModel {
         ulong friendUid = obj.friendUid;
         if (friendUid != 0)
         {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteUInt64(friendUid, writer);
         }
     }
@@ -610,13 +610,13 @@ public sealed partial class BradeRixSerializer : TypeModel {
         ulong friendUid = obj.friendUid;
         if (friendUid != 0)
         {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteUInt64(friendUid, writer);
         }
         bool accept = obj.accept;
         if (accept)
         {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteBoolean(accept, writer);
         }
     }
@@ -703,7 +703,7 @@ public sealed partial class BradeRixSerializer : TypeModel {
         ulong friendUid = obj.friendUid;
         if (friendUid != 0)
         {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteUInt64(friendUid, writer);
         }
     }
@@ -779,7 +779,7 @@ public sealed partial class BradeRixSerializer : TypeModel {
         ulong friendUid = obj.friendUid;
         if (friendUid != 0)
         {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteUInt64(friendUid, writer);
         }
     }

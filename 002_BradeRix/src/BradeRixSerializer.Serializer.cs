@@ -16,7 +16,7 @@ public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel
             {
                 // Field numbers 1 to 5 are the wire contract with the other side. Renumbering or
                 // reusing one breaks old messages even if the C# names stay the same.
-                ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
                 // Written as a varint, so small ids stay short: 300 takes two bytes, and a full
                 // 64-bit value takes ten.
                 ProtoWriter.WriteUInt64(val, writer);
@@ -26,7 +26,7 @@ public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel
             uint val = obj.clearTurn;
             if(val != (uint) default(uint))
             {
-                ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
                 ProtoWriter.WriteUInt32(val, writer);
             }
         }
@@ -36,7 +36,7 @@ public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel
             // defaults.
             if(val)
             {
-                ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, writer);
                 ProtoWriter.WriteBoolean(val, writer);
             }
         }
@@ -44,7 +44,7 @@ public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel
             uint val = obj.freeRespin;
             if(val != (uint) default(uint))
             {
-                ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, writer);
                 ProtoWriter.WriteUInt32(val, writer);
             }
         }
@@ -152,7 +152,7 @@ public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel
             int val = obj.earnedExp;
             if(val != (int) default(int))
             {
-                ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
                 // earnedExp is a signed int written as a plain varint, so any negative value costs
                 // ten bytes. Zero is not sent.
                 ProtoWriter.WriteInt32(val, writer);
@@ -229,7 +229,7 @@ public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel
             uint val = obj.fieldRaidId;
             if(val != (uint) default(uint))
             {
-                ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
                 ProtoWriter.WriteUInt32(val, writer);
             }
         }
@@ -237,7 +237,7 @@ public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel
             uint val = obj.stage;
             if(val != (uint) default(uint))
             {
-                ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
                 ProtoWriter.WriteUInt32(val, writer);
             }
         }
@@ -245,7 +245,7 @@ public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel
             uint val = obj.deckId;
             if(val != (uint) default(uint))
             {
-                ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, writer);
                 ProtoWriter.WriteUInt32(val, writer);
             }
         }
@@ -255,7 +255,7 @@ public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel
             ulong val = obj.helper;
             if(val != (ulong) default(ulong))
             {
-                ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, writer);
                 ProtoWriter.WriteUInt64(val, writer);
             }
         }
@@ -325,7 +325,7 @@ public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel
             uint val = obj.damage;
             if(val != (uint) default(uint))
             {
-                ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
                 ProtoWriter.WriteUInt32(val, writer);
             }
         }
@@ -381,7 +381,7 @@ public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel
             ulong val = obj.instanceId;
             if(val != (ulong) default(ulong))
             {
-                ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
                 ProtoWriter.WriteUInt64(val, writer);
             }
         }
@@ -389,7 +389,7 @@ public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel
             uint val = obj.clearTurn;
             if(val != (uint) default(uint))
             {
-                ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
                 ProtoWriter.WriteUInt32(val, writer);
             }
         }
@@ -397,7 +397,7 @@ public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel
             bool val = obj.isSuccess;
             if(val)
             {
-                ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, writer);
                 ProtoWriter.WriteBoolean(val, writer);
             }
         }
@@ -406,7 +406,7 @@ public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel
             uint val = obj.magSum;
             if(val != (uint) default(uint))
             {
-                ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, writer);
                 ProtoWriter.WriteUInt32(val, writer);
             }
         }
@@ -414,7 +414,7 @@ public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel
             uint val = obj.damage;
             if(val != (uint) default(uint))
             {
-                ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, writer);
                 ProtoWriter.WriteUInt32(val, writer);
             }
         }
@@ -422,7 +422,7 @@ public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel
             uint val = obj.freeRespin;
             if(val != (uint) default(uint))
             {
-                ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Variant, writer);
                 ProtoWriter.WriteUInt32(val, writer);
             }
         }

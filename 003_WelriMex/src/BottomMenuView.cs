@@ -6,7 +6,6 @@ using UnityEngine.UI;
 using PelbeLor.Library;
 using WelriMex.Logic;
 using WelriMex.Network;
-using BradeRix;
 
 public class BottomMenuView : MonoBehaviour
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using WelriMex.Logic;
-using BradeRix;
 using PelbeLor.Library;
 using UnityEngine;
 using UnityEngine.UI;

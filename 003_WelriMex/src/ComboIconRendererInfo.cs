@@ -1,5 +1,4 @@
 using WelriMex.Logic;
-using WelriMex.User;
 
 /// <summary>
 /// Animation step for one combo icon, located by slot and wheel index on the given slot machine.

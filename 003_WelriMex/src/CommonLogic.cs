@@ -1,7 +1,6 @@
 using UnityEngine;
 using WelriMex;
 using WelriMex.Logic;
-using Network;
 using NorreNor;
 using System.Diagnostics;
 

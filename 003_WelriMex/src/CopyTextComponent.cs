@@ -1,7 +1,5 @@
 using PelbeLor;
-using PelbeLor.Library.DataStorage;
 using PelbeLor.Library;
-using DCBasicSystem;
 using System.Collections;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using WelriMex.Logic;
-using DCEvent;
+using static DCEvent;
 using PelbeLor.Library;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using WelriMex.Framework.Effect;
 using PelbeLor.Library;
 using UnityEngine;
 

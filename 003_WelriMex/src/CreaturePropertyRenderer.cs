@@ -1,6 +1,5 @@
 using PelbeLor.Library;
 using UnityEngine;
-using DCScheduler;
 using DG.Tweening;
 
 /// <summary>

@@ -1,6 +1,4 @@
 using System;
-using WelriMex.Framework.Animation;
-using WelriMex.Framework.Effect;
 using PelbeLor.Library;
 using UnityEngine;
 using Vector3 = UnityEngine.Vector3;

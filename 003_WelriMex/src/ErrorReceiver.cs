@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using WelriMex.Logic;
 using WelriMex.Network;
-using DCUI;
 using PelbeLor.Library;
 using UnityEngine;
 

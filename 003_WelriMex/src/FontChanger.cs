@@ -1,4 +1,3 @@
-using PelbeLor.Library.DataStorage;
 using PelbeLor;
 using UnityEngine.UI;
 using UnityEngine;

@@ -3,7 +3,6 @@ using UnityEngine;
 
 using WelriMex.Logic;
 using WelriMex.Network;
-using WelriMex.User;
 using PelbeLor.Library;
 
 /// <summary>

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using WelriMex.Logic;
 using DCClient.Data;
-using DCClient.Network;
 using PelbeLor.Library;
 
 // LobbyScene 이후의 게임 씬 import 하여 모의 테스트하기위한 임시 스크립트 

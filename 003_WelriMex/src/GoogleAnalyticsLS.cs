@@ -2,7 +2,6 @@ using UnityEngine;
 using PelbeLor.Library;
 using WelriMex.Logic;
 using DCClient.Data;
-using DCClient.Network;
 using System;
 using DCClient;
 

@@ -1,5 +1,4 @@
 using WelriMex.Logic;
-using WelriMex.User;
 
 /// <summary>
 /// Animation step that highlights the slot at a given wheel and slot index.

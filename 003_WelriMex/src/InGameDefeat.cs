@@ -6,7 +6,6 @@ using PelbeLor.Library;
 
 using Firebase.Analytics;
 using WelriMex.Logic;
-using Stores;
 
 /// <summary>
 /// Defeat panel with a reward preview, continue pricing, and auto-repeat handling for story

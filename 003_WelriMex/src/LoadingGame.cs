@@ -1,7 +1,6 @@
 using AssetBundles;
 using WelriMex;
 using WelriMex.Logic;
-using DCNet;
 using System.Collections;
 using UnityEngine;
 using PelbeLor.Library;

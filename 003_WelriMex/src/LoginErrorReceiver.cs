@@ -4,7 +4,6 @@ using UnityEngine;
 
 using WelriMex;
 using WelriMex.Auth;
-using WelriMex.Util;
 using WelriMex.Network;
 using WelriMex.Logic;
 

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using WelriMex.Logic;
-using DCEvent;
+using static DCEvent;
 using PelbeLor.Library;
 using Action = System.Action;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using WelriMex.Logic;
-using WelriMex.Table.Global;
 using PelbeLor.Library;
 using UnityEngine;
 using UnityEngine.UI;

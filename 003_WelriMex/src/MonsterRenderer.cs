@@ -1,5 +1,3 @@
-using WelriMex.Framework.Animation;
-using WelriMex.Framework.Effect;
 using PelbeLor.Library;
 using UnityEngine;
 using Vector3 = UnityEngine.Vector3;

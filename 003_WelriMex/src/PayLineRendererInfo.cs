@@ -1,5 +1,4 @@
 using WelriMex.Logic;
-using WelriMex.User;
 
 /// <summary>
 /// Animation step for one pay line: payLineIndex picks the line and payLineCount is the total

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using PelbeLor.Library;
-using DarkCrystal;
 using WelriMex.Logic;
 
 

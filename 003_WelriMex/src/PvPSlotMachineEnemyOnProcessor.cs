@@ -9,7 +9,6 @@ using System.Text;
 
 using WelriMex.Logic;
 
-using DataBase.PvPSlotMachine;
 
 using PelbeLor.Library;
 

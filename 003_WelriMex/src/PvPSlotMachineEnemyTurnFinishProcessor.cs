@@ -1,6 +1,5 @@
 using UnityEngine;
 using PelbeLor.Library;
-using DarkCrystal;
 using WelriMex.Logic;
 
 

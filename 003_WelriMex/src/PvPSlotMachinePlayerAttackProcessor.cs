@@ -10,7 +10,6 @@ using WelriMex.Logic;
 
 using PelbeLor.Library;
 
-using DataBase.PvPSlotMachine;
 
 
 

@@ -7,7 +7,6 @@ using UnityEngine;
 
 using WelriMex.Logic;
 
-using DataBase.Story;
 
 using PelbeLor.Library;
 

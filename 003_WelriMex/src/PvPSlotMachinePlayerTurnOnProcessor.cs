@@ -1,7 +1,5 @@
 using WelriMex.Logic;
-using BradeRix.Command;
 using PelbeLor.Library;
-using PelbeLor.Library.Datamodel;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

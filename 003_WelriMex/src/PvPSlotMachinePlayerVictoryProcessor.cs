@@ -1,6 +1,5 @@
 using PelbeLor.Library;
 using UnityEngine;
-using BradeRix.Command;
 
 /// <summary>
 /// State processor for a PvP win: fetches the result data first and only opens the result UI once

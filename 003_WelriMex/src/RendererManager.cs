@@ -1,5 +1,4 @@
 using WelriMex.Logic;
-using WelriMex.Message;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -7,7 +6,6 @@ using UnityEngine;
 using UnityEngine.UI;
 
 using PelbeLor.Library;
-using DragonsCrown.DataSheet;
 
 public class RendererManager : TMonoSingleton<RendererManager>
 {

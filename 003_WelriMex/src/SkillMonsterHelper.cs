@@ -5,7 +5,6 @@ using UnityEngine;
 
 using PelbeLor.Library;
 using WelriMex.Logic;
-using DCStringKeys;
 
 /// <summary>
 /// 보스 몬스터 스킬.

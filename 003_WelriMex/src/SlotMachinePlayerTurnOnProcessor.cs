@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using WelriMex.GameLogic;
 using WelriMex.Logic;
 using PelbeLor.Library;
 

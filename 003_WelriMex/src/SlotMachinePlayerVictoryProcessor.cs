@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using WelriMex.GameLogic;
 using WelriMex.Logic;
 using PelbeLor.Library;
 /// <summary>

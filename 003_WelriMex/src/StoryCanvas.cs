@@ -1,4 +1,4 @@
-using DCEvent;
+using static DCEvent;
 using System;
 using System.Collections.Generic;
 using WelriMex;

@@ -3,7 +3,6 @@ using PelbeLor.Library;
 using UnityEngine.SceneManagement;
 using System;
 using WelriMex.Logic;
-using ModestTree;
 
 /// <summary>
 /// Owns the single story canvas, created the first time a story runs and reused afterwards.

@@ -1,10 +1,8 @@
 using UnityEngine.UI;
-using DCBasicSystem;
 using UnityEngine;
 using PelbeLor.Library;
 using PelbeLor;
 using System.Collections.Generic;
-using WelriMex.Logic.ResourcesMgr;
 using System;
 
 /// <summary>

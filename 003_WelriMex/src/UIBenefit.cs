@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 using WelriMex.Logic;
-using CommonLogic;
+using static CommonLogic;
 using PelbeLor.Library;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using PelbeLor.Library;
-using Protocol;
 using UnityEngine.UI;
 
 public class UIBettingCard : MonoBehaviour

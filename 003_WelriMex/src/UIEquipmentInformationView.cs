@@ -3,9 +3,7 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 using WelriMex.Data;
 using WelriMex.Logic;
-using WelriMex.Table;
 using DCClient.Data;
-using DCClient.Event;
 
 /// <summary>
 /// Shows an equipment item at its current level on top and at its maximum level below, with

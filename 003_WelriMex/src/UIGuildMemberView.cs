@@ -1,6 +1,5 @@
 using System;
 using WelriMex.Logic;
-using DalrerioLib.Utils;
 using PelbeLor.Library;
 using UnityEngine;
 using UnityEngine.UI;

@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using WelriMex.Logic;
-using WelriMex.Protocol;
-using DCProtocol;
 using PelbeLor.Library;
 
 /// <summary>

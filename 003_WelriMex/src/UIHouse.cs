@@ -1,6 +1,6 @@
 using UnityEngine;
 
-using CommonLogic;
+using static CommonLogic;
 using PelbeLor.Library;
 
 /// <summary>

@@ -1,10 +1,8 @@
 using DCClient.Data;
 using WelriMex;
 using WelriMex.Logic;
-using DCUship;
 using PelbeLor;
 using PelbeLor.Library;
-using PelbeLor.Logic;
 using System;
 using System.Collections;
 using System.Collections.Generic;

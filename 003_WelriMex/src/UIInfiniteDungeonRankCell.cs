@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using WelriMex.Logic;
 using PelbeLor.Library;
-using BradeRix;
 using System;
 
 /// <summary>

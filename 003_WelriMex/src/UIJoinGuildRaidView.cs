@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using WelriMex.Constant;
 using WelriMex.Logic;
 using PelbeLor.Library;
 using UnityEngine;

@@ -7,7 +7,6 @@ using System.Linq;
 using System;
 using WelriMex;
 using WelriMex.Auth;
-using WelriMex.Net;
 using WelriMex.Data;
 using WelriMex.Network;
 using WelriMex.Logic;

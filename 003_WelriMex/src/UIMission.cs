@@ -1,10 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using WelriMex.Logic;
-using DCProtocol;
-using PacketType;
 using PelbeLor.Library;
-using PelbeLor.SocialUnitySystem;
 using UnityEngine;
 using UnityEngine.UI;
 using Random = UnityEngine.Random;

@@ -2,9 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
 
-using DCProtocol.PostUserBasic;
-using DCProtocol;
-using BradeRix;
 using WelriMex.Logic;
 
 using PelbeLor.Library;

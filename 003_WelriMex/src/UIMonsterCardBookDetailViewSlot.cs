@@ -2,8 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 
 using WelriMex.Logic;
-using DCProtocol;
-using BradeRix;
 
 using PelbeLor.Library;
 

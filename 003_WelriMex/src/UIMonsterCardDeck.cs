@@ -6,9 +6,7 @@ using System.Collections.Generic;
 using WelriMex.Network;
 using PelbeLor.Library;
 using WelriMex.Logic;
-using WelriMex.Network.Proto;
 using System.Collections;
-using Extensions;
 
 public class UIMonsterCardDeck : UIBase
 {

@@ -1,4 +1,3 @@
-using DCClient.AudioUtil;
 using PelbeLor.Library;
 using System;
 using System.Collections.Generic;

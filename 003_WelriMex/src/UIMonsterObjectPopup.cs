@@ -3,7 +3,6 @@ using UnityEngine;
 
 using PelbeLor.Library;
 
-using WelriMex.Common;
 using WelriMex.Logic;
 
 public class UIMonsterObjectPopup : UIPopupBase

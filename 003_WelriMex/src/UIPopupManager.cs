@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using PelbeLor.Library;
-using PelbeLor.Library.UI.Core;
 using WelriMex.Logic;
-using DCClient.UI.Popup;
 using DCClient.Data;
 
 /// <summary>

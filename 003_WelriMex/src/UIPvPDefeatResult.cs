@@ -1,9 +1,6 @@
 using WelriMex;
 using WelriMex.Logic;
-using BradeRix;
-using BradeRix.Command;
 using PelbeLor.Library;
-using PelbeLor.Library.Datamodel;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -5,7 +5,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
-using CommonLogic;
+using static CommonLogic;
 using WelriMex.Logic;
 using PelbeLor.Library;
 

@@ -1,5 +1,4 @@
-using CommonLogic;
-using WelriMex.DBTable;
+using static CommonLogic;
 using WelriMex.Logic;
 using PelbeLor.Library;
 using UnityEngine;

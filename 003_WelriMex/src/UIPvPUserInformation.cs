@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using CommonLogic;
+using static CommonLogic;
 using PelbeLor.Library;
 using WelriMex.Logic;
 

@@ -3,13 +3,7 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 
 using PelbeLor.Library;
-using WelriMex.Data.ClientDB;
 using WelriMex.Logic;
-using WelriMex.Net.Packet;
-using WelriMex.Protobuf;
-using WelriMex.Protobuf.Storage;
-using WelriMex.Protobuf.FutureClientStorage;
-using WelriMex.Json;
 
 /// <summary>
 /// Shows the weekly ranking rewards for PvP, endless dungeon and guild, and sends the claim request

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using DCClient.Data;
 using WelriMex.Data;
 using WelriMex.Logic;
-using DCProtocol.Data;
 using PelbeLor.Library;
 using UnityEngine;
 using UnityEngine.UI;

@@ -2,13 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 using PelbeLor.Library;
-using WelriMex.Data.ClientDB;
 using WelriMex.Logic;
-using WelriMex.Net.Packet;
-using WelriMex.Protobuf;
-using WelriMex.Protobuf.Storage;
-using WelriMex.Protobuf.FutureClientStorage;
-using WelriMex.Json;
 
 /// <summary>
 /// The first character pick. The chosen character data id is passed out as the button code.

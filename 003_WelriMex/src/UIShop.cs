@@ -1,17 +1,9 @@
-using WelriMex.World;
-using WelriMex.Scene;
 using UnityEngine;
 using UnityEngine.UI;
-using WelriMex.Manager;
 using WelriMex.Logic;
 using WelriMex.Data;
-using AsyncOperationAPI;
 using DCClient;
 using PelbeLor.Library;
-using PelbeLor.DataBinding;
-using DCClient.Data.Constant;
-using PelbeLor.Library.Networks.Command;
-using PelbeLor.DevelopConsts;
 
 /// <summary>
 /// Hub screen that opens the other shops; each button plays the small-button sound before acting.

@@ -6,7 +6,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using PelbeLor.Library.Networks.Command;
 
 /// <summary>
 /// Rotating market view: keeps the countdown, slot layout, unlocks, purchase and refresh in step

@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using WelriMex;
-using WelriMex.PacketHelper;
 using WelriMex.Logic;
 using PelbeLor.Library;
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using WelriMex;
 using WelriMex.Logic;
-using WelriMex.PacketHelper;
 using WelriMex.Network;
 using PelbeLor.Library;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using WelriMex;
-using WelriMex.PacketHelper;
 using WelriMex.Logic;
 using UnityEngine.UI;
 using PelbeLor.Library;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using PelbeLor.Library;
-using WelriMex.Action;
 using WelriMex.Logic;
 using UnityEngine.UI;
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using WelriMex.Logic;
 using PelbeLor.Library;
 using System.Collections.Generic;
-using WelriMex.Action;
 using UnityEngine.UI;
 
 /// <summary>

@@ -4,13 +4,9 @@ using System.Collections.Generic;
 using System.Linq;
 using WelriMex.Logic;
 using DCClient.Data;
-using DCClient.Utility;
 using System;
-using DCClient.Network;
 using WelriMex.Network;
 using WelriMex.Data;
-using WelriMex.Network.CloudFunction.RequestJson;
-using WelriMex.Network.CloudFunction.Responses;
 using PelbeLor.Library;
 
 public partial class UserManager : TMonoSingleton<UserManager>

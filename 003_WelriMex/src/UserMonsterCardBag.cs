@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using WelriMex.Data;
 using WelriMex.Logic;
-using WelriMex.Properties;
 
 using PelbeLor.Library;
 

@@ -1,12 +1,9 @@
 using System;
 using UnityEngine;
 using DCClient.Data;
-using DCClient.Values;
 using WelriMex.Data;
 using WelriMex.Logic;
 using WelriMex.Network;
-using WelriMex.Notice;
-using WelriMex.Properties;
 
 using PelbeLor.Library;
 

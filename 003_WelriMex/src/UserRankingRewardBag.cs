@@ -4,7 +4,6 @@ using DCClient.Data;
 using WelriMex.Data;
 using WelriMex.Logic;
 using WelriMex.Network;
-using WelriMex.Properties;
 using PelbeLor.Library;
 
 /// <summary>

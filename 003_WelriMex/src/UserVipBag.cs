@@ -3,7 +3,6 @@ using System;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using WelriMex.Logic;
-using WelriMex.Const;
 using PelbeLor.Library;
 
 /// <summary>

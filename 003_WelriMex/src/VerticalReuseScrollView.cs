@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using PelbeLor.Library;
-using Protocol;
 
 /// <summary>
 /// Binds the reusing list to the vertical axis: content height, content y and cell y.

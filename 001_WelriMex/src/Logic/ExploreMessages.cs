@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using ProtoBuf;
 using WelriMex.Network;
-using WelriMex.Logic.Model;
 using WelriMex.Data;
-using WelriMex.Data.Table;
 
 namespace WelriMex.Logic
 {

@@ -10,9 +10,6 @@ namespace WelriMex.Logic
     [ProtoContract]
     public class GameLandingUserDataRequest : Network.NullMessage
     {
-        /// <summary>
-        /// The value 77 has no matching result type in MessageType.
-        /// </summary>
         public override Network.MessageType Type { get { return Network.MessageType.kGameLandingUserDataRequest; } }
     }
 }

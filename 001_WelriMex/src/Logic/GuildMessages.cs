@@ -1,9 +1,7 @@
 using System;
 using ProtoBuf;
 using WelriMex.Network;
-using WelriMex.Logic.Model;
 using WelriMex.Data;
-using WelriMex.Data.Table;
 
 namespace WelriMex.Logic
 {

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using ProtoBuf.Meta;
 
-namespace BradeRix
-{
     public sealed partial class BradeRixSerializer : TypeModel
     {
         /// <summary>
@@ -585,4 +583,3 @@ namespace BradeRix
             return knownTypes.TryGetValue(type, out key) ? key : -1;
         }
     }
-}

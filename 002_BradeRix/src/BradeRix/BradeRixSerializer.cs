@@ -1,6 +1,5 @@
 #pragma warning disable 1591
 
-namespace BradeRix {
 
   public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel {
     /// <summary>
@@ -106,14 +105,14 @@ namespace BradeRix {
       do {
         ulong value = obj.uid;
         if (value != default(ulong)) {
-          global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+          global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
           global::ProtoBuf.ProtoWriter.WriteUInt64(value, dest);
         }
       } while(false);
       do {
         ulong value = obj.guildId;
         if (value != default(ulong)) {
-          global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+          global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
           global::ProtoBuf.ProtoWriter.WriteUInt64(value, dest);
         }
       } while(false);
@@ -122,7 +121,7 @@ namespace BradeRix {
         // varint must match ReadInt64 on the reading side.
         long value = obj.requestTimestamp;
         if (value != default(long)) {
-          global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+          global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
           global::ProtoBuf.ProtoWriter.WriteInt64(value, dest);
         }
       } while(false);
@@ -180,14 +179,14 @@ namespace BradeRix {
       do {
         ulong value = obj.uid;
         if (value != default(ulong)) {
-          global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+          global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
           global::ProtoBuf.ProtoWriter.WriteUInt64(value, dest);
         }
       } while(false);
       do {
         long value = obj.attendanceTimestamp;
         if (value != default(long)) {
-          global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+          global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
           global::ProtoBuf.ProtoWriter.WriteInt64(value, dest);
         }
       } while(false);
@@ -196,7 +195,7 @@ namespace BradeRix {
         // stay on the UInt32 calls to keep the encoding the same.
         uint value = obj.continuous;
         if (value != default(uint)) {
-          global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+          global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
           global::ProtoBuf.ProtoWriter.WriteUInt32(value, dest);
         }
       } while(false);
@@ -251,14 +250,14 @@ namespace BradeRix {
       do {
         uint value = obj.chapter;
         if (value != default(uint)) {
-          global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+          global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
           global::ProtoBuf.ProtoWriter.WriteUInt32(value, dest);
         }
       } while(false);
       do {
         uint value = obj.stage;
         if (value != default(uint)) {
-          global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+          global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
           global::ProtoBuf.ProtoWriter.WriteUInt32(value, dest);
         }
       } while(false);
@@ -267,7 +266,7 @@ namespace BradeRix {
         // A false isClear writes nothing. A reader that merges into an existing object whose
         // isClear is true will therefore keep it true.
         if (value) {
-          global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+          global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
           global::ProtoBuf.ProtoWriter.WriteBoolean(value, dest);
         }
       } while(false);
@@ -282,14 +281,14 @@ namespace BradeRix {
       do {
         uint value = obj.clearWave;
         if (value != default(uint)) {
-          global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, dest);
+          global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, dest);
           global::ProtoBuf.ProtoWriter.WriteUInt32(value, dest);
         }
       } while(false);
       do {
         uint value = obj.lastWaveDamage;
         if (value != default(uint)) {
-          global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Varint, dest);
+          global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Variant, dest);
           global::ProtoBuf.ProtoWriter.WriteUInt32(value, dest);
         }
       } while(false);
@@ -302,7 +301,7 @@ namespace BradeRix {
       do {
         uint value = obj.week;
         if (value != default(uint)) {
-          global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Varint, dest);
+          global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Variant, dest);
           global::ProtoBuf.ProtoWriter.WriteUInt32(value, dest);
         }
       } while(false);
@@ -405,21 +404,21 @@ namespace BradeRix {
       do {
         ulong value = obj.uid;
         if (value != default(ulong)) {
-          global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+          global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
           global::ProtoBuf.ProtoWriter.WriteUInt64(value, dest);
         }
       } while(false);
       do {
         uint value = obj.chapter;
         if (value != default(uint)) {
-          global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+          global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
           global::ProtoBuf.ProtoWriter.WriteUInt32(value, dest);
         }
       } while(false);
       do {
         uint value = obj.stage;
         if (value != default(uint)) {
-          global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+          global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
           global::ProtoBuf.ProtoWriter.WriteUInt32(value, dest);
         }
       } while(false);
@@ -495,7 +494,7 @@ namespace BradeRix {
       do {
         var value = obj.refreshCount;
         if (value != default(int)) {
-          global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+          global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
           global::ProtoBuf.ProtoWriter.WriteInt32(value, dest);
         }
       } while(false);
@@ -573,7 +572,7 @@ namespace BradeRix {
       do {
         ulong value = obj.uid;
         if (value != default(ulong)) {
-          global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+          global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
           global::ProtoBuf.ProtoWriter.WriteUInt64(value, dest);
         }
       } while(false);
@@ -598,7 +597,7 @@ namespace BradeRix {
         // A negative helperType is written as a ten-byte varint and read back intact by ReadInt32.
         int value = obj.helperType;
         if (value != default(int)) {
-          global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, dest);
+          global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
           global::ProtoBuf.ProtoWriter.WriteInt32(value, dest);
         }
       } while(false);
@@ -684,14 +683,14 @@ namespace BradeRix {
       do {
         uint value = obj.dataId;
         if (value != default(uint)) {
-          global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+          global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
           global::ProtoBuf.ProtoWriter.WriteUInt32(value, dest);
         }
       } while(false);
       do {
         uint value = obj.count;
         if (value != default(uint)) {
-          global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+          global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
           global::ProtoBuf.ProtoWriter.WriteUInt32(value, dest);
         }
       } while(false);
@@ -732,6 +731,5 @@ namespace BradeRix {
       return result;
     }
   }
-}
 
 #pragma warning restore 1591

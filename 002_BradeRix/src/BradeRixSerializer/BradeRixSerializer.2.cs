@@ -3,8 +3,6 @@ using WelriMex.Logic;
 using ProtoBuf;
 using System;
 using System.Collections.Generic;
-namespace BradeRixSerializer
-{
   public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
   {
     #pragma warning disable CS0169, CS0649, CS1570, CS1591, IDE1007
@@ -600,5 +598,4 @@ namespace BradeRixSerializer
     }
     #pragma warning restore CS0169, CS0649, CS1570, CS1591, IDE1007
   }
-}
 #pragma warning restore CS1591, CS0612, CS3021

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-namespace BradeRixSerializer
-{
     /// <summary>Protocol Buffers serializer for .NET</summary>
     public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
     {
@@ -129,7 +127,7 @@ namespace BradeRixSerializer
             // initial value; a cardId of 0 cannot be told apart from an absent one on the wire.
             if (num != 0UL)
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteUInt64(num, dest);
             }
         }
@@ -235,7 +233,7 @@ namespace BradeRixSerializer
                     while (enumerator.MoveNext())
                     {
                         ulong current = enumerator.Current;
-                        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+                        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
                         ProtoBuf.ProtoWriter.WriteUInt64(current, dest);
                     }
                 }
@@ -275,7 +273,7 @@ namespace BradeRixSerializer
                             if (source.WireType == ProtoBuf.WireType.String)
                             {
                                 ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(source);
-                                while (ProtoBuf.ProtoReader.HasSubValue(ProtoBuf.WireType.Varint, source))
+                                while (ProtoBuf.ProtoReader.HasSubValue(ProtoBuf.WireType.Variant, source))
                                 {
                                     items.Add(source.ReadUInt64());
                                 }
@@ -343,7 +341,7 @@ namespace BradeRixSerializer
             int num = obj.earnedGold;
             if (num != 0)
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
                 // WriteInt32 on a negative value sign-extends to 64 bits, so for example -1 takes
                 // ten bytes on the wire, while 100 takes one.
                 ProtoBuf.ProtoWriter.WriteInt32(num, dest);
@@ -407,7 +405,7 @@ namespace BradeRixSerializer
             ulong num = obj.cardId;
             if (num != 0UL)
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteUInt64(num, dest);
             }
             bool flag = obj.isLock;
@@ -415,7 +413,7 @@ namespace BradeRixSerializer
             // isLock false, so unlocking relies on the absence of the field.
             if (flag)
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteBoolean(flag, dest);
             }
         }
@@ -601,7 +599,7 @@ namespace BradeRixSerializer
             uint num = obj.deckId;
             if (num != 0u)
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteUInt32(num, dest);
             }
         }
@@ -706,7 +704,7 @@ namespace BradeRixSerializer
                     while (enumerator.MoveNext())
                     {
                         ulong current = enumerator.Current;
-                        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+                        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
                         ProtoBuf.ProtoWriter.WriteUInt64(current, dest);
                     }
                 }
@@ -743,7 +741,7 @@ namespace BradeRixSerializer
                             if (source.WireType == ProtoBuf.WireType.String)
                             {
                                 ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(source);
-                                while (ProtoBuf.ProtoReader.HasSubValue(ProtoBuf.WireType.Varint, source))
+                                while (ProtoBuf.ProtoReader.HasSubValue(ProtoBuf.WireType.Variant, source))
                                 {
                                     items.Add(source.ReadUInt64());
                                 }
@@ -1073,4 +1071,3 @@ namespace BradeRixSerializer
             }
         }
     }
-}
