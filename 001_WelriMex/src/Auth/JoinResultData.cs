@@ -39,6 +39,9 @@ namespace WelriMex.Auth
 
 
         kPlatformAuthFailed = 101,
+        kEmptyNickname = 102,
+        kNickNotChangedYet = 103,
+        kNickForbiddenChar = 104,
         /// <summary>
         /// Kept far above the other codes so it cannot collide with them.
         /// </summary>

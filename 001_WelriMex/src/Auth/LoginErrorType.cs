@@ -31,6 +31,9 @@ namespace WelriMex.Auth
 
         kPlatformAuthFailed = 51,
 
+        kNeedTermsAgreement = 61,
+        kResetTest = 62,
+
         kNetworkError = 1000001,
     };
 }

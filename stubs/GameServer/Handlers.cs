@@ -1,0 +1,1241 @@
+// Part of the game server stand-in (see GameServer.cs): one handler per request type the client sends,
+// each computing its result from the request and the account's state. What a request costs is taken,
+// what it gives is added, and what is not allowed is refused with its RequestErrorType.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using WelriMex.Auth;
+using WelriMex.Logic;
+using WelriMex.Network;
+
+namespace WelriMex.GameServer
+{
+	public class Handler
+	{
+		public Type m_requestType;
+		public Func<Account, object, IMessage> m_handle;
+	}
+
+	public partial class World
+	{
+		public readonly Dictionary<MessageType, Handler> Handlers = new Dictionary<MessageType, Handler>();
+		readonly Dictionary<string, bool> m_coupons = new Dictionary<string, bool>();
+		readonly HashSet<string> m_couponDevices = new HashSet<string>();
+
+		// Store id (the client's StoreIDType) -> StoreType (kCurrency 1, kBlackMarket 2, kSocial 3,
+		// kGuild 4), reward type, reward amount, cost currency, cost value. A cost in real cash (101) is
+		// sold only through the platform store, so not here.
+		static readonly Dictionary<uint, int[]> ms_stores = new Dictionary<uint, int[]>
+		{
+			{ 1, new[] { 1, kRewardGold, 1000, kCash, 10 } },
+			{ 2, new[] { 1, kRewardCash, 100, 101, 1 } },
+			{ 3, new[] { 1, kRewardStamina, 30, kCash, 10 } },
+			{ 5, new[] { 2, kRewardItem, 1, kGold, 500 } },
+			{ 8, new[] { 3, kRewardItem, 1, kFriendPoint, 100 } },
+			{ 9, new[] { 4, kRewardItem, 1, kGuildPoint, 50 } },
+			{ 10, new[] { 4, kRewardItem, 2, kGuildPoint, 80 } },
+			{ 11, new[] { 4, kRewardItem, 3, kGuildPoint, 120 } },
+		};
+
+		void on<T>( MessageType type, Func<Account, T, IMessage> handle )
+		{
+			Handlers[type] = new Handler { m_requestType = typeof( T ), m_handle = ( a, message ) => handle( a, (T)message ) };
+		}
+
+		public World()
+		{
+			// user
+			on<GameLandingUserDataRequest>( MessageType.kGameLandingUserDataRequest, ( a, r ) => a.m_data );
+			on<CharacterUnlockRequest>( MessageType.kCharacterUnlockRequest, characterUnlock );
+			on<CharacterChangeRequest>( MessageType.kCharacterChangeRequest, ( a, r ) =>
+			{
+				check( a.m_data.characterInfos.Exists( x => x.characterId == r.characterId ), RequestErrorType.kCharacterNotExists );
+				check( a.User.gameCharacter != r.characterId, RequestErrorType.kCharacterAlreadyEquiped );
+				a.User.gameCharacter = r.characterId;
+				return new CharacterChangeResult();
+			} );
+			on<UserChangeProfileMonsterCardRequest>( MessageType.kUserChangeProfileMonsterCardRequest, ( a, r ) =>
+			{
+				check( null != a.Card( r.monsterCardId ), RequestErrorType.kMonsterCardNotExists );
+				a.User.profileMonsterCard = r.monsterCardId;
+				return new UserChangeProfileMonsterCardResult();
+			} );
+			on<UserSkillLevelUpRequest>( MessageType.kUserSkillLevelUpRequest, ( a, r ) =>
+			{
+				check( 0 != r.skillId, RequestErrorType.kUserSkillInvalidId );
+				UserSkillInfo skill = a.m_data.userSkillInfos.Find( x => x.skillId == r.skillId );
+				check( r.level == ( null == skill ? 1 : skill.level + 1 ), RequestErrorType.kUserSkillInvalidLevel );
+				pay( a, kGold, 100 * r.level );
+				if( null == skill )
+				{
+					a.m_data.userSkillInfos.Add( skill = new UserSkillInfo { skillId = r.skillId } );
+				}
+				skill.level = r.level;
+				return new UserSkillLevelUpResult();
+			} );
+			on<TutorialStartRequest>( MessageType.kTutorialStartRequest, ( a, r ) =>
+			{
+				check( 0 != r.tutorialId, RequestErrorType.kTutorialInvalidId );
+				check( false == a.m_data.tutorialInfos.Exists( x => x.tutorialId == r.tutorialId ), RequestErrorType.kTutorialAlreadyStart );
+				var tutorial = new TutorialInfo { tutorialId = r.tutorialId, state = 1 };
+				a.m_data.tutorialInfos.Add( tutorial );
+				return new TutorialStartResult { tutorial = tutorial, material = snapshot( a ) };
+			} );
+			on<TutorialClearRequest>( MessageType.kTutorialClearRequest, ( a, r ) =>
+			{
+				TutorialInfo tutorial = a.m_data.tutorialInfos.Find( x => x.tutorialId == r.tutorialId );
+				check( null != tutorial, RequestErrorType.kTutorialInvalidId );
+				check( 1 == tutorial.state, RequestErrorType.kTutorialInvalidState );
+				tutorial.state = 2;
+				return new TutorialClearResult();
+			} );
+			on<TutorialSkipRequest>( MessageType.kTutorialSkipRequest, ( a, r ) =>
+			{
+				a.m_data.tutorialInfos.ForEach( x => x.state = 2 );
+				return new TutorialSkipResult { clearTutorialInfos = a.m_data.tutorialInfos };
+			} );
+			on<VipDataRequest>( MessageType.kVipDataRequest, ( a, r ) => new VipDataResult { grade = a.User.vipGrade, vipInfos = a.m_vipBenefits } );
+			on<VipBenefitUseRequest>( MessageType.kVipBenefitUseRequest, ( a, r ) =>
+			{
+				check( 0 < a.User.vipGrade, RequestErrorType.kVipNotExists );
+				VipBenefitInfo benefit = a.m_vipBenefits.Find( x => x.benefitType == r.benefitType );
+				if( null == benefit )
+				{
+					a.m_vipBenefits.Add( benefit = new VipBenefitInfo { benefitType = r.benefitType } );
+				}
+				if( benefit.lastcheck / kDay != Now / kDay )
+				{
+					benefit.value = 0;
+				}
+				check( benefit.value < a.User.vipGrade, RequestErrorType.kVipBenefitValueNotEnough );
+				benefit.value++;
+				benefit.lastcheck = Now;
+				return new VipBenefitUseResult();
+			} );
+			on<AttendanceRewardRequest>( MessageType.kAttendanceRewardRequest, attendanceReward );
+			on<PlatformChangeRequest>( MessageType.kPlatformChangeRequest, ( a, r ) => { bindPlatform( a, r.authData, false ); return new PlatformChangeResult(); } );
+			on<PlatformOverwriteRequest>( MessageType.kPlatformOverwriteRequest, ( a, r ) => { bindPlatform( a, r.authData, true ); return new PlatformOverwriteResult(); } );
+
+			// mail, missions, coupons, events
+			on<PostBoxDataRequest>( MessageType.kPostBoxDataRequest, ( a, r ) =>
+			{
+				a.m_data.postInfos.RemoveAll( x => x.expireDateTimestamp < Now );
+				return new PostBoxDataResult { postList = a.m_data.postInfos };
+			} );
+			on<PostBoxReceiveRequest>( MessageType.kPostBoxReceiveRequest, ( a, r ) =>
+			{
+				List<PostInfo> posts = ( r.posts ?? new List<ulong>() ).Select( id => a.m_data.postInfos.Find( x => x.postId == id ) ).ToList();
+				check( false == posts.Contains( null ), RequestErrorType.kPostNotExists );
+				check( posts.All( x => x.expireDateTimestamp >= Now ), RequestErrorType.kPostExpired );
+				posts.ForEach( x => a.m_data.postInfos.Remove( x ) );
+				return new PostBoxReceiveResult { rewardResult = give( a, posts.Where( x => null != x.reward ).Select( x => x.reward ) ) };
+			} );
+			on<MissionDataRequest>( MessageType.kMissionDataRequest, ( a, r ) =>
+			{
+				foreach( MissionInfo daily in a.m_missions.Where( x => 0 != x.expireTimestamp && x.expireTimestamp < Now ) )
+				{
+					daily.currentValue = 0;
+					daily.isCleared = false;
+					daily.expireTimestamp = ( Now / kDay + 1 ) * kDay;
+				}
+				return new MissionDataResult { missionList = a.m_missions };
+			} );
+			on<MissionClearRequest>( MessageType.kMissionClearRequest, ( a, r ) =>
+			{
+				MissionInfo mission = a.m_missions.Find( x => x.missionId == r.missionId );
+				check( null != mission, RequestErrorType.kMissionNotExists );
+				check( false == mission.isCleared, RequestErrorType.kMissionAlreadyCleared );
+				check( mission.currentValue >= mission.clearValue, RequestErrorType.kMissionNotCleared );
+				mission.isCleared = true;
+				MissionInfo next = null;
+				if( 3 == mission.missionType )
+				{
+					next = new MissionInfo { missionId = mission.missionId + 1, missionType = 3, missionClearType = mission.missionClearType, clearValue = mission.clearValue + 1 };
+					a.m_missions.Remove( mission );
+					a.m_missions.Add( next );
+				}
+				return new MissionClearResult { nextMission = next, rewardResult = give( a, reward( kRewardGold, 0, 200 ), reward( kRewardExp, 0, 30 ) ) };
+			} );
+			on<CouponUseRequest>( MessageType.kCouponUseRequest, ( a, r ) =>
+			{
+				check( null != r.coupon && m_coupons.ContainsKey( r.coupon ), RequestErrorType.kCouponInvalidKey );
+				check( false == m_coupons[r.coupon], RequestErrorType.kCouponAlreadyUsedKey );
+				m_coupons[r.coupon] = true;
+				sendPost( a, "coupon", reward( kRewardCash, 0, 30 ) );
+				return new CouponUseResult();
+			} );
+			on<BattleComicsCouponRequest>( MessageType.kBattleComicsCouponRequest, ( a, r ) =>
+			{
+				check( m_couponDevices.Add( r.deviceId ?? string.Empty ), RequestErrorType.kBattleComicsCouponAlreadyReceivedByDevice );
+				string coupon = Guid.NewGuid().ToString( "N" ).Substring( 0, 12 ).ToUpperInvariant();
+				m_coupons.Add( coupon, false );
+				return new BattleComicsCouponResult { coupon = coupon };
+			} );
+			on<CBTCouponRequest>( MessageType.kCBTCouponRequest, ( a, r ) =>
+			{
+				check( false == a.m_cbtCoupon, RequestErrorType.kCBTCouponAlreadyRequested );
+				a.m_cbtCoupon = true;
+				sendPost( a, "cbt", reward( kRewardCash, 0, 100 ) );
+				return new CBTCouponResult();
+			} );
+			on<EventWordCollectRewardRequest>( MessageType.kEventWordCollectRewardRequest, ( a, r ) =>
+			{
+				throw new Refusal( RequestErrorType.kEventWordCollectInvalidId );
+			} );
+			on<RankingRewardCheckRequest>( MessageType.kRankingRewardCheckRequest, ( a, r ) => new RankingRewardCheckResult { isAvailable = false } );
+			on<RankingRewardRequest>( MessageType.kRankingRewardRequest, ( a, r ) =>
+			{
+				throw new Refusal( RequestErrorType.kRankingRewardNotAvailable );
+			} );
+
+			// store and purchases
+			on<StoreDataRequest>( MessageType.kStoreDataRequest, ( a, r ) =>
+			{
+				foreach( uint storeId in ms_stores.Keys.Where( x => ms_stores[x][0] == r.storeType && false == a.m_stores.Exists( s => s.storeId == x ) ) )
+				{
+					a.m_stores.Add( newStore( storeId ) );
+				}
+				return new StoreDataResult { storeList = a.m_stores.Where( x => x.storeType == r.storeType ).ToList() };
+			} );
+			on<StoreUpdateRequest>( MessageType.kStoreUpdateRequest, ( a, r ) =>
+			{
+				StoreInfo store = a.m_stores.Find( x => x.storeId == r.storeId );
+				check( null != store, RequestErrorType.kStoreNotExists );
+				check( r.isForce || store.expireTimestamp <= Now, RequestErrorType.kStoreNotExpired );
+				if( r.isForce && false == r.isVip )
+				{
+					pay( a, (int)store.renewCostId, store.renewCostValue );
+				}
+				a.m_stores[a.m_stores.IndexOf( store )] = store = newStore( store.storeId );
+				return new StoreDataResult { storeList = new List<StoreInfo> { store } };
+			} );
+			on<StoreStockBuyRequest>( MessageType.kStoreStockBuyRequest, ( a, r ) =>
+			{
+				StoreInfo store = a.m_stores.Find( x => x.storeId == r.storeId );
+				check( null != store, RequestErrorType.kStoreNotExists );
+				StoreStockInfo stock = store.stockBoxInfo.stockList.Find( x => x.productId == r.productId );
+				check( null != stock, RequestErrorType.kStoreStockNotExists );
+				check( 0 < stock.stock, RequestErrorType.kStoreStockSoldOut );
+				check( 101 != stock.costType, RequestErrorType.kStoreInvalidCurrencyType );
+				checkSlots( a, stock.rewardBox.rewardList );
+				pay( a, (int)stock.costType, stock.costValue );
+				stock.stock--;
+				return new StoreStockBuyResult { rewardResult = give( a, stock.rewardBox.rewardList ) };
+			} );
+			on<StoreSlotUnlockRequest>( MessageType.kStoreSlotUnlockRequest, ( a, r ) =>
+			{
+				StoreInfo store = a.m_stores.Find( x => x.storeId == r.storeId );
+				check( null != store, RequestErrorType.kStoreNotExists );
+				List<StoreStockInfo> stocks = store.stockBoxInfo.stockList;
+				check( r.slotPos == stocks.Count + 1 && stocks.Count < 8, RequestErrorType.kStoreInvalidSlot );
+				pay( a, r.isCash ? kCash : kGold, r.isCash ? 20 * stocks.Count : 2000 * stocks.Count );
+				StoreStockInfo stock = newStock( store.storeId, r.slotPos );
+				stocks.Add( stock );
+				return new StoreSlotUnlockResult { storeStock = stock };
+			} );
+			on<StoreSummonDataRequest>( MessageType.kStoreSummonDataRequest, ( a, r ) => new StoreSummonDataResult { storeSummonList = new List<StoreSummonInfo> { summonStore( a ) } } );
+			on<StoreSummonStockBuyRequest>( MessageType.kStoreSummonStockBuyRequest, ( a, r ) =>
+			{
+				check( 1 == r.storeSummonId, RequestErrorType.kStoreSummonInvalidId );
+				StoreSummonStockInfo stock = summonStore( a ).stockList.Find( x => x.button == r.button );
+				check( null != stock, RequestErrorType.kStoreSummonStockNotExists );
+				check( a.m_data.monsterCardInfos.Count < a.User.monstercardSlot, RequestErrorType.kUserMonsterCardSlotNotEnough );
+				if( r.isFree )
+				{
+					check( stock.freeable, RequestErrorType.kStoreSummonFreeNotAllow );
+					check( a.m_freeSummon <= Now, RequestErrorType.kStoreSummonFreeNotTime );
+					a.m_freeSummon = Now + kDay;
+				}
+				else
+				{
+					pay( a, (int)stock.costType, stock.costValue );
+				}
+				return new StoreSummonStockBuyResult { rewardResult = give( a, reward( kRewardMonsterCard, (ulong)m_random.Next( 1, 11 ), 1 ) ), coolTime = Math.Max( 0, a.m_freeSummon - Now ) };
+			} );
+			on<StorePackageDataRequest>( MessageType.kStorePackageDataRequest, ( a, r ) => new StorePackageDataResult { storePackageList = new List<StorePackageInfo>() } );
+			on<PurchaseReadyRequest>( MessageType.kPurchaseReadyRequest, ( a, r ) => new PurchaseReadyResult { developerPayload = Guid.NewGuid().ToString( "N" ) } );
+			on<PurchaseValidationRequest>( MessageType.kPurchaseValidationRequest, ( a, r ) =>
+			{
+				throw new Refusal( RequestErrorType.kPurchaseInvalidReceipt );
+			} );
+
+			// items and equipment
+			on<ItemSellRequest>( MessageType.kItemSellRequest, ( a, r ) =>
+			{
+				List<ItemInfo> items = r.targetItemList ?? new List<ItemInfo>();
+				items.ForEach( x => check( a.m_data.itemInfos.Exists( y => y.dataId == x.dataId && y.count >= x.count ), RequestErrorType.kItemNotEnough ) );
+				items.ForEach( x => takeItem( a, x.dataId, x.count ) );
+				int gold = 10 * (int)items.Sum( x => x.count );
+				a.User.gold += (ulong)gold;
+				return new ItemSellResult { earnedGold = gold };
+			} );
+			on<ItemUseRequest>( MessageType.kItemUseRequest, ( a, r ) =>
+			{
+				check( null != r.itemUseInfo && 0 < r.itemUseInfo.count, RequestErrorType.kInvalidRequestData );
+				takeItem( a, r.itemUseInfo.dataId, r.itemUseInfo.count );
+				return new ItemUseResult { rewardResult = snapshot( a ) };
+			} );
+			on<ItemCraftRequest>( MessageType.kItemCraftRequest, ( a, r ) =>
+			{
+				check( 0 < r.craftId, RequestErrorType.kItemInvalidCraftId );
+				check( 0 < r.count, RequestErrorType.kInvalidRequestData );
+				pay( a, kGold, 100 * r.count );
+				return new ItemCraftResult { rewardResult = give( a, reward( kRewardItem, (ulong)r.craftId, r.count ) ) };
+			} );
+			on<EquipmentEnhanceRequest>( MessageType.kEquipmentEnhanceRequest, ( a, r ) =>
+			{
+				EquipmentInfo equipment = a.Equipment( r.equipId );
+				check( null != equipment, RequestErrorType.kEquipmentNotExists );
+				check( equipment.level < 10, RequestErrorType.kEquipmentLevelMax );
+				pay( a, kGold, 100 * equipment.level );
+				equipment.level++;
+				return new EquipmentEnhanceResult { enhancedEquip = equipment };
+			} );
+			on<EquipmentEquipRequest>( MessageType.kEquipmentEquipRequest, ( a, r ) =>
+			{
+				EquipmentInfo equipment = a.Equipment( r.equipId );
+				MonsterCardInfo card = a.Card( r.monsterCardId );
+				check( null != equipment, RequestErrorType.kEquipmentNotExists );
+				check( 0 == r.monsterCardId || null != card, RequestErrorType.kMonsterCardNotExists );
+				foreach( MonsterCardInfo holder in a.m_data.monsterCardInfos.Where( x => x.equip == r.equipId ) )
+				{
+					holder.equip = 0;
+				}
+				if( null != card )
+				{
+					EquipmentInfo previous = a.Equipment( card.equip );
+					if( null != previous )
+					{
+						previous.equiped = false;
+					}
+					card.equip = r.equipId;
+				}
+				equipment.equiped = null != card;
+				return new EquipmentEquipResult();
+			} );
+			on<EquipmentSellRequest>( MessageType.kEquipmentSellRequest, ( a, r ) =>
+			{
+				List<EquipmentInfo> equipments = ( r.equipIds ?? new List<ulong>() ).Select( a.Equipment ).ToList();
+				check( false == equipments.Contains( null ), RequestErrorType.kEquipmentNotExists );
+				check( false == equipments.Exists( x => x.equiped ), RequestErrorType.kEquipmentAlreadyEquiped );
+				equipments.ForEach( x => a.m_data.equipmentInfos.Remove( x ) );
+				return new EquipmentSellResult { rewardResult = give( a, reward( kRewardGold, 0, 50 * equipments.Count ) ) };
+			} );
+			on<EquipmentSlotAddRequest>( MessageType.kEquipmentSlotAddRequest, ( a, r ) =>
+			{
+				check( a.User.equipmentSlot < 200, RequestErrorType.kEquipmentSlotAddMaxLimit );
+				pay( a, kCash, 50 );
+				a.User.equipmentSlot += 10;
+				return new EquipmentSlotAddResult();
+			} );
+			on<SpinboardUnlockRequest>( MessageType.kSpinboardUnlockRequest, ( a, r ) =>
+			{
+				check( 0 != r.dataId, RequestErrorType.kSpinboardInvalidDataId );
+				SpinboardInfo board = a.m_data.spinboardInfos.Find( x => x.dataId == r.dataId );
+				check( null == board || board.level < r.level, RequestErrorType.kSpinboardAlreadyExists );
+				check( ( null == board ? 0 : board.level ) + 1 == Math.Max( 1, r.level ), RequestErrorType.kSpinboardLevelNotMatched );
+				pay( a, kGold, 1000 * Math.Max( 1, r.level ) );
+				if( null == board )
+				{
+					a.m_data.spinboardInfos.Add( board = new SpinboardInfo { spinboardId = nextId(), dataId = r.dataId } );
+				}
+				board.level = Math.Max( 1, r.level );
+				return new SpinboardUnlockResult { spinboardInfo = board };
+			} );
+			on<SpinboardEquipRequest>( MessageType.kSpinboardEquipRequest, ( a, r ) =>
+			{
+				check( a.m_data.spinboardInfos.Exists( x => x.spinboardId == r.spinboardId ), RequestErrorType.kSpinboardNotExsits );
+				check( a.User.spinboard != r.spinboardId, RequestErrorType.kSpinboardAlreadyEquiped );
+				a.User.spinboard = r.spinboardId;
+				return new SpinboardEquipResult();
+			} );
+
+			// monster cards
+			on<MonsterCardEquipRequest>( MessageType.kMonsterCardEquipRequest, ( a, r ) =>
+			{
+				check( a.m_decks.Contains( r.deckId ), RequestErrorType.kMonsterCardDeckNotExists );
+				check( 0 == r.cardId || null != a.Card( r.cardId ), RequestErrorType.kMonsterCardNotExists );
+				a.m_data.monsterCardDeckInfos.RemoveAll( x => x.deckId == r.deckId && ( x.symbol == r.pos || x.cardId == r.cardId ) );
+				if( 0 != r.cardId )
+				{
+					a.m_data.monsterCardDeckInfos.Add( new MonsterCardDeckInfo { deckId = r.deckId, symbol = r.pos, cardId = r.cardId, equipTimestamp = Now } );
+				}
+				return new MonsterCardEquipResult();
+			} );
+			on<MonsterCardEquipAllRequest>( MessageType.kMonsterCardEquipAllRequest, ( a, r ) =>
+			{
+				List<ulong> cardIds = r.cardIds ?? new List<ulong>();
+				check( a.m_decks.Contains( r.deckId ), RequestErrorType.kMonsterCardDeckNotExists );
+				check( cardIds.All( x => 0 == x || null != a.Card( x ) ), RequestErrorType.kMonsterCardNotExists );
+				a.m_data.monsterCardDeckInfos.RemoveAll( x => x.deckId == r.deckId );
+				for( int i = 0; i < cardIds.Count; i++ )
+				{
+					if( 0 != cardIds[i] )
+					{
+						a.m_data.monsterCardDeckInfos.Add( new MonsterCardDeckInfo { deckId = r.deckId, symbol = (uint)i + 1, cardId = cardIds[i], equipTimestamp = Now } );
+					}
+				}
+				return new MonsterCardEquipAllResult();
+			} );
+			on<MonsterCardLevelUpRequest>( MessageType.kMonsterCardLevelUpRequest, ( a, r ) =>
+			{
+				MonsterCardInfo card = a.Card( r.cardId );
+				check( null != card, RequestErrorType.kMonsterCardNotExists );
+				List<MonsterCardInfo> materials = checkMaterials( a, r.cardId, r.materialList );
+				List<ItemInfo> items = r.itemUseList ?? new List<ItemInfo>();
+				items.ForEach( x => check( a.m_data.itemInfos.Exists( y => y.dataId == x.dataId && y.count >= x.count ), RequestErrorType.kItemNotEnough ) );
+				check( 0 < materials.Count + items.Count, RequestErrorType.kMonsterCardMaterialNotExists );
+				pay( a, kGold, 100 * ( materials.Count + items.Sum( x => x.count ) ) );
+				materials.ForEach( x => a.m_data.monsterCardInfos.Remove( x ) );
+				items.ForEach( x => takeItem( a, x.dataId, x.count ) );
+				addCardExp( card, 100 * (uint)( materials.Count + items.Sum( x => x.count ) ) );
+				return new MonsterCardLevelUpResult();
+			} );
+			on<MonsterCardGradeUpgradeRequest>( MessageType.kMonsterCardGradeUpgradeRequest, ( a, r ) =>
+			{
+				MonsterCardInfo card = a.Card( r.cardId );
+				check( null != card, RequestErrorType.kMonsterCardNotExists );
+				check( card.grade < 6, RequestErrorType.kMonsterCardInvalidGrade );
+				List<MonsterCardInfo> materials = checkMaterials( a, r.cardId, new List<ulong> { r.material } );
+				pay( a, kGold, 1000 * card.grade );
+				a.m_data.monsterCardInfos.Remove( materials[0] );
+				card.grade++;
+				return new MonsterCardGradeUpgradeResult();
+			} );
+			on<MonsterCardActiveSkillLevelUpRequest>( MessageType.kMonsterCardActiveSkillLevelUpRequest, ( a, r ) =>
+			{
+				MonsterCardInfo card = a.Card( r.cardId );
+				check( null != card, RequestErrorType.kMonsterCardNotExists );
+				check( card.activeSkillLevel < 5, RequestErrorType.kMonsterCardActiveSkillInvalidLevel );
+				pay( a, kGold, 500 * Math.Max( 1, card.activeSkillLevel ) );
+				card.activeSkillLevel++;
+				return new MonsterCardActiveSkillLevelUpResult();
+			} );
+			on<MonsterCardSellRequest>( MessageType.kMonsterCardSellRequest, ( a, r ) =>
+			{
+				List<MonsterCardInfo> cards = checkMaterials( a, 0, r.targetList );
+				cards.ForEach( x => a.m_data.monsterCardInfos.Remove( x ) );
+				int gold = 100 * cards.Count;
+				a.User.gold += (ulong)gold;
+				return new MonsterCardSellResult { earnedGold = gold };
+			} );
+			on<MonsterCardLockRequest>( MessageType.kMonsterCardLockRequest, ( a, r ) =>
+			{
+				MonsterCardInfo card = a.Card( r.cardId );
+				check( null != card, RequestErrorType.kMonsterCardNotExists );
+				check( card.cardLock != r.isLock, RequestErrorType.kMonsterCardLockAlreadyStated );
+				card.cardLock = r.isLock;
+				return new MonsterCardLockResult();
+			} );
+			on<MonsterCardSlotAddRequest>( MessageType.kMonsterCardSlotAddRequest, ( a, r ) =>
+			{
+				check( a.User.monstercardSlot < 300, RequestErrorType.kMonsterCardSlotAddMaxLimit );
+				pay( a, kCash, 50 );
+				a.User.monstercardSlot += 10;
+				return new MonsterCardSlotAddResult();
+			} );
+			on<MonsterCardDeckAddRequest>( MessageType.kMonsterCardDeckAddRequest, ( a, r ) =>
+			{
+				check( false == a.m_decks.Contains( r.deckId ), RequestErrorType.kMonsterCardDeckAlreadyExists );
+				check( a.m_decks.Count < 6, RequestErrorType.kMonsterCardDeckMax );
+				pay( a, kCash, 100 );
+				a.m_decks.Add( r.deckId );
+				return new MonsterCardDeckAddResult();
+			} );
+			on<MonsterCardSynthesisRequest>( MessageType.kMonsterCardSynthesisRequest, ( a, r ) =>
+			{
+				List<MonsterCardInfo> cards = checkMaterials( a, 0, r.targetList );
+				check( 3 == cards.Count, RequestErrorType.kMonsterCardSynthesisMaterialCountInvalid );
+				check( cards.All( x => x.grade == cards[0].grade && x.grade < 6 ), RequestErrorType.kMonsterCardSynthesisInvalidGrade );
+				pay( a, kGold, 1000 * cards[0].grade );
+				cards.ForEach( x => a.m_data.monsterCardInfos.Remove( x ) );
+				RewardResultInfo result = give( a, reward( kRewardMonsterCard, cards[m_random.Next( 3 )].dataId, 1 ) );
+				result.monsterCardList[0].grade = cards[0].grade + 1;
+				return new MonsterCardSynthesisResult { rewardResult = result };
+			} );
+
+			// expeditions
+			on<ExploreDataRequestMessage>( MessageType.kExploreDataRequest, ( a, r ) => new ExploreDataResultMessage { exploreList = a.m_explores } );
+			on<ExploreStartRequestMessage>( MessageType.kExploreStartRequest, ( a, r ) =>
+			{
+				ExploreInfo explore = a.m_explores.Find( x => x.exploreId == r.exploreId );
+				check( null != explore, RequestErrorType.kExploreNotExists );
+				check( 1 == explore.state, RequestErrorType.kExploreInvalidState );
+				List<ulong> ids = new List<ulong> { r.member1, r.member2, r.member3, r.member4 }.Where( x => 0 != x ).ToList();
+				check( 0 < ids.Count && ids.All( x => null != a.Card( x ) ), RequestErrorType.kMonsterCardNotExists );
+				check( ids.All( x => 0 == a.Card( x ).explore ), RequestErrorType.kMonsterCardInExplore );
+				pay( a, kGold, 200 );
+				ids.ForEach( x => a.Card( x ).explore = explore.exploreId );
+				explore.state = 2;
+				explore.expireTimstamp = Now + 3600;
+				return new ExploreStartResultMessage { explore = explore };
+			} );
+			on<ExploreFinishRequestMessage>( MessageType.kExploreFinishRequest, ( a, r ) =>
+			{
+				ExploreInfo explore = a.m_explores.Find( x => x.exploreId == r.exploreId );
+				check( null != explore, RequestErrorType.kExploreNotExists );
+				check( 2 == explore.state, RequestErrorType.kExploreInvalidState );
+				check( r.isCash || explore.expireTimstamp <= Now, RequestErrorType.kExploreNotFinish );
+				if( explore.expireTimstamp > Now )
+				{
+					pay( a, kCash, 10 );
+				}
+				foreach( MonsterCardInfo card in a.m_data.monsterCardInfos.Where( x => x.explore == explore.exploreId ) )
+				{
+					card.explore = 0;
+					addCardExp( card, 50 );
+				}
+				ExploreInfo next = newExplore( explore.slot );
+				a.m_explores[a.m_explores.IndexOf( explore )] = next;
+				return new ExploreFinishResultMessage { rewardResult = give( a, explore.reward.rewardList ), newExplore = next, earnedExp = 50 };
+			} );
+
+			// dungeons
+			on<DungeonEnterRequest>( MessageType.kDungeonEnterRequest, ( a, r ) =>
+			{
+				check( isOpen( a, r.chapter, r.stage ), RequestErrorType.kDungeonNotOpened );
+				payStamina( a, 5 );
+				return new DungeonEnterResult { dungeonInfo = enterDungeon( a, kNormalDungeon, r.chapter, r.stage, r.deckId, r.helper ) };
+			} );
+			on<DungeonClearRequest>( MessageType.kDungeonClearRequest, ( a, r ) =>
+			{
+				DungeonInfo d = clearDungeon( a, r.instanceId, kNormalDungeon, r.isSuccess );
+				return new DungeonClearResult { rewardResult = clearReward( a, d, r.isSuccess ), treasureBoxList = d.treasureBoxList, earnedExp = r.isSuccess ? 20 : 0 };
+			} );
+			on<DungeonClaimTresureBoxRewardRequest>( MessageType.kDungeonClaimTresureBoxRewardRequest, ( a, r ) =>
+			{
+				DungeonInfo d;
+				check( a.m_dungeons.TryGetValue( r.instanceId, out d ), RequestErrorType.kDungeonNotExits );
+				check( 2 == d.state && d.claimTreasueBoxCount < d.treasureBoxList.Count, RequestErrorType.kDungeonInvalidState );
+				return new DungeonClaimTresureBoxRewardResult { rewardResult = give( a, d.treasureBoxList[d.claimTreasueBoxCount++].rewardList ) };
+			} );
+			on<DungeonRespinRequest>( MessageType.kDungeonRespinRequest, ( a, r ) =>
+			{
+				DungeonInfo d = playing( a, r.instanceId );
+				check( r.respinCount == d.respinCount + 1, RequestErrorType.kDungeonInvalidRespinCount );
+				pay( a, kCash, 10 );
+				d.respinCount = r.respinCount;
+				d.totalRespinCount++;
+				d.turnRespinCount = d.lastRespinTurn == r.turn ? d.turnRespinCount + 1 : 1;
+				d.lastRespinTurn = r.turn;
+				return new DungeonRespinResult();
+			} );
+			on<DungeonContinueRequest>( MessageType.kDungeonContinueRequest, ( a, r ) =>
+			{
+				DungeonInfo d = playing( a, r.instanceId );
+				check( d.continueCount < 3 && ( false == r.isVip || 0 < a.User.vipGrade ), RequestErrorType.kDungeonContinueNotAllow );
+				if( false == r.isVip )
+				{
+					pay( a, kCash, 20 );
+				}
+				d.continueCount++;
+				return new DungeonContinueResult();
+			} );
+			on<DungeonUseClearTicketRequest>( MessageType.kDungeonUseClearTicketRequest, ( a, r ) =>
+			{
+				check( a.m_data.dungeonClearInfos.Exists( x => x.playType == kNormalDungeon && x.chapter == r.chapter && x.stage == r.stage ), RequestErrorType.kDungeonNotOpened );
+				check( 0 < r.count, RequestErrorType.kInvalidRequestData );
+				payStamina( a, 5 * r.count );
+				var results = new List<RewardResultInfo>();
+				for( int i = 0; i < r.count; i++ )
+				{
+					results.Add( give( a, reward( kRewardGold, 0, (int)( 100 + 10 * r.stage ) ), reward( kRewardExp, 0, 20 ) ) );
+				}
+				return new DungeonUseClearTicketResult { rewardResults = results };
+			} );
+			on<DungeonHelperRequest>( MessageType.kDungeonHelperRequest, ( a, r ) => new DungeonHelperResult
+			{
+				helpers = m_accounts.Values.Where( x => x != a ).OrderBy( x => null == a.Friend( x.Uid ) ).Take( 5 )
+					.Select( x => new HelperInfo { uid = x.Uid, nickname = x.User.nickname, profileMonster = x.Card( x.User.profileMonsterCard ), helperType = null == a.Friend( x.Uid ) ? 2 : 1, equipInfo = null == x.Card( x.User.profileMonsterCard ) ? null : x.Equipment( x.Card( x.User.profileMonsterCard ).equip ) } ).ToList()
+			} );
+			on<EpisodeClearRewardRequest>( MessageType.kEpisodeClearRewardRequest, ( a, r ) =>
+			{
+				check( a.m_data.dungeonClearInfos.Exists( x => x.playType == kNormalDungeon && x.chapter == r.episode ), RequestErrorType.kDungeonInvalidEpisode );
+				check( false == a.m_data.episodeClearRewardInfos.Exists( x => x.episode == r.episode && x.mode == r.mode ), RequestErrorType.kEpisodeClearRewardAlreadyClaimed );
+				a.m_data.episodeClearRewardInfos.Add( new EpisodeClearRewardInfo { episode = r.episode, mode = r.mode } );
+				return new EpisodeClearRewardResult { reward = give( a, reward( kRewardCash, 0, 50 ) ) };
+			} );
+			on<BattleDayOfWeekEnterRequest>( MessageType.kBattleDayOfWeekEnterRequest, ( a, r ) =>
+			{
+				check( 0 < a.User.dayOfWeekEnergy, RequestErrorType.kBattleDayOfWeekEnergyNotEnough );
+				a.User.dayOfWeekEnergy--;
+				a.User.dayOfWeekLastCheck = Now;
+				return new BattleDayOfWeekEnterResult { dungeonInfo = enterDungeon( a, kDayOfWeek, r.chapter, r.stage, r.deckId, r.helper ) };
+			} );
+			on<BattleDayOfWeekClearRequest>( MessageType.kBattleDayOfWeekClearRequest, ( a, r ) =>
+			{
+				DungeonInfo d = clearDungeon( a, r.instanceId, kDayOfWeek, r.isSuccess );
+				return new BattleDayOfWeekClearResult { rewardResult = clearReward( a, d, r.isSuccess ), earnedExp = r.isSuccess ? 20 : 0 };
+			} );
+			on<BattleWeekDataRequest>( MessageType.kBattleWeekDataRequest, ( a, r ) => new BattleWeekDataResult { weekId = (uint)( Now / ( 7 * kDay ) ), easyChapter = 1, hardChapter = 2, startDate = Now / ( 7 * kDay ) * 7 * kDay, endDate = ( Now / ( 7 * kDay ) + 1 ) * 7 * kDay } );
+			on<BattleWeekEnterRequest>( MessageType.kBattleWeekEnterRequest, ( a, r ) =>
+			{
+				check( r.weekId == (uint)( Now / ( 7 * kDay ) ), RequestErrorType.kBattleWeekChanged );
+				check( 1 == r.chapter || 2 == r.chapter, RequestErrorType.kBattleWeekScheduleNotExists );
+				check( 0 < a.User.battleWeekEnergy, RequestErrorType.kBattleWeekEnergyNotEnough );
+				a.User.battleWeekEnergy--;
+				a.User.battleWeekLastCheck = Now;
+				return new BattleWeekEnterResult { dungeonInfo = enterDungeon( a, kWeek, r.chapter, r.stage, 11, 0 ) };
+			} );
+			on<BattleWeekClearRequest>( MessageType.kBattleWeekClearRequest, ( a, r ) =>
+			{
+				DungeonInfo d = clearDungeon( a, r.instanceId, kWeek, r.isSuccess );
+				return new BattleWeekClearResult { rewardResult = clearReward( a, d, r.isSuccess ), earnedExp = r.isSuccess ? 20 : 0 };
+			} );
+			on<BattleFieldRaidDataRequest>( MessageType.kBattleFieldRaidDataRequest, ( a, r ) => new BattleFieldRaidDataResult { raidInfos = a.m_fieldRaids.Where( x => x.endTimestamp > Now ).ToList() } );
+			on<BattleFieldRaidEnterRequest>( MessageType.kBattleFieldRaidEnterRequest, ( a, r ) =>
+			{
+				BattleFieldRaidInfo raid = a.m_fieldRaids.Find( x => x.raidId == r.fieldRaidId );
+				check( null != raid, RequestErrorType.kBattleFieldRaidNotExists );
+				check( raid.endTimestamp > Now, RequestErrorType.kBattleFieldRaidClosed );
+				check( false == raid.isClear, RequestErrorType.kBattleFieldRaidAlreadyCleared );
+				payStamina( a, 5 );
+				raid.tryCount++;
+				DungeonInfo d = enterDungeon( a, kFieldRaid, r.fieldRaidId, r.stage, r.deckId, r.helper );
+				d.indexId = raid.raidId;
+				return new BattleFieldRaidEnterResult { dungeonInfo = d, damage = raid.damage };
+			} );
+			on<BattleFieldRaidClearRequest>( MessageType.kBattleFieldRaidClearRequest, ( a, r ) =>
+			{
+				DungeonInfo d = clearDungeon( a, r.instanceId, kFieldRaid, r.isSuccess );
+				BattleFieldRaidInfo raid = a.m_fieldRaids.Find( x => x.raidId == d.indexId );
+				raid.damage += r.damage;
+				raid.isClear = raid.damage >= raid.boss.life;
+				return new BattleFieldRaidClearResult { rewardResult = clearReward( a, d, r.isSuccess ) };
+			} );
+			on<BattleInfiniteDataRequest>( MessageType.kBattleInfiniteDataRequest, ( a, r ) =>
+			{
+				List<RankingInfo> ranking = infiniteRanking();
+				return new BattleInfiniteDataResult { battleInfiniteInfo = a.m_data.battleInfiniteInfo, rankingInfos = ranking.Take( 10 ).ToList(), myRanking = ranking.Find( x => x.uid == a.Uid ).ranking, rankLength = ranking.Count };
+			} );
+			on<BattleInfiniteEnterRequest>( MessageType.kBattleInfiniteEnterRequest, ( a, r ) =>
+			{
+				BattleInfiniteInfo info = a.m_data.battleInfiniteInfo;
+				check( 0 < info.stamina, RequestErrorType.kBattleInfiniteStaminaNotEnough );
+				info.stamina--;
+				info.lastStaminaUpdateTimestamp = Now;
+				return new BattleInfiniteEnterResult { dungeonInfo = enterDungeon( a, kBattleInfinite, info.lastClearLevel + 1, 1, r.deckId, r.helper ) };
+			} );
+			on<BattleInfiniteClearRequest>( MessageType.kBattleInfiniteClearRequest, ( a, r ) =>
+			{
+				DungeonInfo d = clearDungeon( a, r.instanceId, kBattleInfinite, r.isSuccess );
+				BattleInfiniteInfo info = a.m_data.battleInfiniteInfo;
+				info.cumulativeUseTurn += r.clearTurn;
+				if( r.isSuccess )
+				{
+					info.lastClearLevel = Math.Max( info.lastClearLevel, d.chapter );
+					info.lastClearTurn = r.clearTurn;
+					info.lastClearTime = Now;
+				}
+				List<RankingInfo> ranking = infiniteRanking();
+				return new BattleInfiniteClearResult { rewardResult = clearReward( a, d, r.isSuccess ), ranking = ranking.Find( x => x.uid == a.Uid ).ranking, rankLength = ranking.Count, earnedExp = r.isSuccess ? 20 : 0 };
+			} );
+			on<BattleInfiniteRankingRequest>( MessageType.kBattleInfiniteRankingRequest, ( a, r ) => new BattleInfiniteRankingResult { rankingInfos = slice( infiniteRanking(), r.start, r.stop ) } );
+			on<BattleInfiniteUserRankingRequest>( MessageType.kBattleInfiniteUserRankingRequest, ( a, r ) => new BattleInfiniteUserRankingResult { rankingInfos = infiniteRanking().Where( x => null != r.uids && r.uids.Contains( x.uid ) ).ToList() } );
+
+			// PvP
+			on<PVPDataRequest>( MessageType.kPVPDataRequest, ( a, r ) =>
+			{
+				List<RankingInfo> ranking = pvpRanking();
+				a.m_pvp.uid = a.Uid;
+				return new PVPDataResult { pvpInfo = a.m_pvp, rank = ranking.Find( x => x.uid == a.Uid ).ranking, length = ranking.Count };
+			} );
+			on<PVPMatchRequest>( MessageType.kPVPMatchRequest, ( a, r ) =>
+			{
+				check( 0 < a.Deck( 21 ).Count, RequestErrorType.kPVPDeckEmptyNotAvailable );
+				List<Account> opponents = m_accounts.Values.Where( x => x != a && 0 < x.PvPDefence.Count ).ToList();
+				check( 0 < opponents.Count, RequestErrorType.kPVPMatchingFailed );
+				if( r.isRematch )
+				{
+					pay( a, kGold, 100 );
+				}
+				Account opponent = opponents[m_random.Next( opponents.Count )];
+				List<MonsterCardDeckInfo> deck = opponent.PvPDefence;
+				List<MonsterCardInfo> cards = opponent.m_data.monsterCardInfos.FindAll( x => deck.Exists( y => y.cardId == x.cardId ) );
+				a.m_match = new PVPMatchInfo { uid = opponent.Uid, nickname = opponent.User.nickname, level = opponent.User.level, monsterCardDeckInfos = deck, monsterCardInfos = cards, profileMonsterCardId = opponent.User.profileMonsterCard, equipmentInfos = opponent.m_data.equipmentInfos.FindAll( x => cards.Exists( y => y.equip == x.equipId ) ), matchId = nextId(), rematch = r.isRematch ? 1u : 0u, expireTimestamp = Now + 600 };
+				a.m_matchEntered = false;
+				return new PVPMatchResult { matchInfo = a.m_match, ranking = pvpRanking().Find( x => x.uid == opponent.Uid ).ranking, point = opponent.m_pvp.point };
+			} );
+			on<PVPEnterRequest>( MessageType.kPVPEnterRequest, ( a, r ) =>
+			{
+				check( null != a.m_match && a.m_match.matchId == r.matchId && false == a.m_matchEntered, RequestErrorType.kPVPInfoNotExists );
+				check( a.m_match.expireTimestamp > Now, RequestErrorType.kPVPMatchAlreadyExpired );
+				check( 0 < a.m_pvp.stamina, RequestErrorType.kPVPStaminaNotEnough );
+				a.m_pvp.stamina--;
+				a.m_pvp.lastStaminaUpdateTimestamp = Now;
+				a.m_matchEntered = true;
+				return new PVPEnterResult();
+			} );
+			on<PVPClearRequest>( MessageType.kPVPClearRequest, ( a, r ) =>
+			{
+				check( null != a.m_match && a.m_match.matchId == r.matchId && a.m_matchEntered, RequestErrorType.kPVPInfoNotExists );
+				PVPInfo opponent = Find( a.m_match.uid ).m_pvp;
+				a.m_match = null;
+				int points = r.isSuccess ? 10 : -(int)Math.Min( 5u, a.m_pvp.point );
+				a.m_pvp.point = (uint)( a.m_pvp.point + points );
+				a.m_pvp.lastClearTime = Now;
+				if( r.isSuccess )
+				{
+					a.m_pvp.win++;
+					a.m_pvp.continuous++;
+					opponent.defence_lose++;
+				}
+				else
+				{
+					a.m_pvp.lose++;
+					a.m_pvp.continuous = 0;
+					opponent.defence_win++;
+				}
+				List<RankingInfo> ranking = pvpRanking();
+				return new PVPClearResult { rewardResult = r.isSuccess ? give( a, reward( kRewardGold, 0, 200 ) ) : snapshot( a ), earnedPoint = points, ranking = ranking.Find( x => x.uid == a.Uid ).ranking, rankLength = ranking.Count };
+			} );
+			on<PVPRankingRequest>( MessageType.kPVPRankingRequest, ( a, r ) => new PVPRankingResult { rankingInfos = slice( pvpRanking(), r.start, r.stop ) } );
+			on<PVPUserRankingRequest>( MessageType.kPVPUserRankingRequest, ( a, r ) => new PVPUserRankingResult { rankingInfos = pvpRanking().Where( x => null != r.uids && r.uids.Contains( x.uid ) ).ToList() } );
+
+			// other players and friends
+			on<PlayerDataRequest>( MessageType.kPlayerDataRequest, ( a, r ) => new PlayerDataResult { playerInfos = ( r.playerList ?? new List<ulong>() ).Select( Find ).Where( x => null != x ).Select( x => playerInfo( x, r.deckId ) ).ToList() } );
+			on<SocialDataRequest>( MessageType.kSocialDataRequest, ( a, r ) => new SocialDataResult { friendInfos = a.m_friends } );
+			on<FriendSearchRequest>( MessageType.kFriendSearchRequest, ( a, r ) =>
+			{
+				Account found = FindByNickname( r.nickname );
+				check( null != found, RequestErrorType.kFriendNicknameNotAvailable );
+				return new FriendSearchResult { uid = found.Uid };
+			} );
+			on<FriendRecommendRequest>( MessageType.kFriendRecommendRequest, ( a, r ) => new FriendRecommendResult { recommendFriends = m_accounts.Values.Where( x => x != a && null == a.Friend( x.Uid ) ).Take( 5 ).Select( x => x.Uid ).ToList() } );
+			on<FriendRequestRequest>( MessageType.kFriendRequestReqeust, ( a, r ) =>
+			{
+				Account other = Find( r.friendUid );
+				check( null != other && other != a, RequestErrorType.kFriendRequestNotAllow );
+				FriendInfo friend = a.Friend( r.friendUid );
+				check( null == friend || 3 != friend.state, RequestErrorType.kFriendAlreadyAccepted );
+				check( null == friend || 1 != friend.state, RequestErrorType.kFriendAlreadyRequested );
+				check( null == friend, RequestErrorType.kFriendAlreadyReceiveReqeust );
+				check( a.m_friends.Count < 50, RequestErrorType.kFriendCountLimit );
+				check( other.m_friends.Count < 50, RequestErrorType.kFriendTargetFriendCountLimit );
+				a.m_friends.Add( new FriendInfo { friendUid = other.Uid, state = 1 } );
+				other.m_friends.Add( new FriendInfo { friendUid = a.Uid, state = 2 } );
+				return new FriendRequestResult();
+			} );
+			on<FriendAcceptRequest>( MessageType.kFriendAcceptRequest, ( a, r ) =>
+			{
+				FriendInfo friend = a.Friend( r.friendUid );
+				check( null != friend && 2 == friend.state, RequestErrorType.kFriendNotRequested );
+				Account other = Find( r.friendUid );
+				if( r.accept )
+				{
+					friend.state = 3;
+					other.Friend( a.Uid ).state = 3;
+				}
+				else
+				{
+					a.m_friends.Remove( friend );
+					other.m_friends.RemoveAll( x => x.friendUid == a.Uid );
+				}
+				return new FriendAcceptResult();
+			} );
+			on<FriendDeleteRequest>( MessageType.kFriendDeleteRequest, ( a, r ) =>
+			{
+				FriendInfo friend = a.Friend( r.friendUid );
+				check( null != friend && 3 == friend.state, RequestErrorType.kFriendNotFriend );
+				a.m_friends.Remove( friend );
+				Find( r.friendUid ).m_friends.RemoveAll( x => x.friendUid == a.Uid );
+				return new FriendDeleteResult();
+			} );
+			on<FriendSendPointRequest>( MessageType.kFriendSendFriendPointRequest, ( a, r ) =>
+			{
+				FriendInfo friend = a.Friend( r.friendUid );
+				check( null != friend && 3 == friend.state, RequestErrorType.kFriendNotFriend );
+				check( friend.lastFriendPointSendTimestamp / kDay != Now / kDay, RequestErrorType.kFriendAlreadySendPoint );
+				UserBasicInfo other = Find( r.friendUid ).User;
+				check( other.friendPoint + 10 <= 1000, RequestErrorType.kFriendTargetFriendPointMax );
+				other.friendPoint += 10;
+				friend.lastFriendPointSendTimestamp = Now;
+				return new FriendSendPointResult();
+			} );
+
+			// guilds
+			on<GuildCreateRequest>( MessageType.kGuildCreateRequest, ( a, r ) =>
+			{
+				check( null == a.m_guild, RequestErrorType.kGuildAlreadyJoined );
+				checkGuildName( r.name );
+				check( null == r.desc || r.desc.Length <= 100, RequestErrorType.kGuildDescOverflow );
+				pay( a, kGold, 1000 );
+				var guild = new Guild { m_info = new GuildInfo { guildId = nextId(), name = r.name, desc = r.desc, emblem = r.emblem, admin = a.Uid, createTimestamp = Now }, m_raid = newGuildRaid( 1 ) };
+				m_guilds.Add( guild.m_info.guildId, guild );
+				addMember( guild, a, 1 );
+				return new GuildCreateResult { guildId = guild.m_info.guildId };
+			} );
+			on<GuildJoinRequest>( MessageType.kGuildJoinRequest, ( a, r ) =>
+			{
+				check( null == a.m_guild, RequestErrorType.kGuildAlreadyJoined );
+				Guild guild = guildOf( r.guildId );
+				check( guild.m_members.Count < 30, RequestErrorType.kGuildMemberMax );
+				check( false == guild.m_joins.Exists( x => x.uid == a.Uid ), RequestErrorType.kGuildRequestInsertFailed );
+				guild.m_joins.Add( new GuildJoinInfo { uid = a.Uid, guildId = r.guildId, requestTimestamp = Now } );
+				return new GuildJoinResult();
+			} );
+			on<GuildJoinCancelRequest>( MessageType.kGuildJoinCancelRequest, ( a, r ) =>
+			{
+				check( 0 < guildOf( r.guildId ).m_joins.RemoveAll( x => x.uid == a.Uid ), RequestErrorType.kGuildJoinNotRequested );
+				return new GuildJoinCancelResult();
+			} );
+			on<GuildJoinAcceptRequest>( MessageType.kGuildJoinAcceptRequest, ( a, r ) =>
+			{
+				Guild guild = myGuild( a, 2 );
+				check( guild.m_joins.Exists( x => x.uid == r.uid ), RequestErrorType.kGuildJoinNotRequested );
+				Account other = Find( r.uid );
+				check( false == r.accept || null == other.m_guild, RequestErrorType.kGuildAlreadyJoined );
+				check( false == r.accept || guild.m_members.Count < 30, RequestErrorType.kGuildMemberMax );
+				guild.m_joins.RemoveAll( x => x.uid == r.uid );
+				if( r.accept )
+				{
+					m_guilds.Values.ToList().ForEach( x => x.m_joins.RemoveAll( y => y.uid == r.uid ) );
+					addMember( guild, other, 3 );
+				}
+				return new GuildJoinAcceptResult();
+			} );
+			on<GuildJoinDataRequest>( MessageType.kGuildJoinDataRequest, ( a, r ) => new GuildJoinDataResult { joinInfos = myGuild( a, 3 ).m_joins } );
+			on<GuildJoinRequestDataRequest>( MessageType.kGuildJoinRequestDataRequest, ( a, r ) => new GuildJoinRequestDataResult { joinInfos = m_guilds.Values.SelectMany( x => x.m_joins ).Where( x => x.uid == a.Uid ).ToList() } );
+			on<GuildDataRequest>( MessageType.kGuildDataRequest, ( a, r ) => new GuildDataResult { guildInfos = ( r.guildIds ?? new List<ulong>() ).Where( m_guilds.ContainsKey ).Select( x => m_guilds[x].m_info ).ToList() } );
+			on<GuildMemberDataRequest>( MessageType.kGuildMemberDataRequest, ( a, r ) => new GuildMemberDataResult { memberInfos = guildOf( r.guildId ).m_members } );
+			on<GuildUserDataRequest>( MessageType.kGuildUserDataRequest, ( a, r ) =>
+			{
+				List<Account> users = ( r.uids ?? new List<ulong>() ).Select( Find ).Where( x => null != x && null != x.m_guild ).ToList();
+				return new GuildUserDataResult { memberInfos = users.Select( x => x.Member ).ToList(), guildInfos = users.Select( x => x.m_guild.m_info ).Distinct().ToList() };
+			} );
+			on<GuildAttendanceRequest>( MessageType.kGuildAttendanceRequest, ( a, r ) =>
+			{
+				Guild guild = myGuild( a, 3 );
+				long today = Now / kDay;
+				GuildAttendanceInfo attendance = guild.m_attendances.Find( x => x.uid == a.Uid );
+				bool isNew = null == attendance || attendance.attendanceTimestamp / kDay != today;
+				if( null == attendance )
+				{
+					guild.m_attendances.Add( attendance = new GuildAttendanceInfo { uid = a.Uid } );
+				}
+				if( isNew )
+				{
+					attendance.continuous = attendance.attendanceTimestamp / kDay == today - 1 ? attendance.continuous + 1 : 1;
+					attendance.attendanceTimestamp = Now;
+				}
+				return new GuildAttendanceResult
+				{
+					today = (uint)guild.m_attendances.Count( x => x.attendanceTimestamp / kDay == today ),
+					yesterday = (uint)guild.m_attendances.Count( x => x.attendanceTimestamp / kDay == today - 1 ),
+					continuous = attendance.continuous, lastAttendanceTimestamp = attendance.attendanceTimestamp, isNew = isNew,
+				};
+			} );
+			on<GuildAttendanceRewardRequest>( MessageType.kGuildAttendanceRewardReqeust, ( a, r ) =>
+			{
+				Guild guild = myGuild( a, 3 );
+				check( guild.m_attendances.Exists( x => x.uid == a.Uid && x.attendanceTimestamp / kDay == Now / kDay ), RequestErrorType.kGuildNotAttendance );
+				check( a.Member.attendanceRewardTimestamp / kDay != Now / kDay, RequestErrorType.kGuildAttendanceRewardAlreadyGive );
+				a.Member.attendanceRewardTimestamp = Now;
+				return new GuildAttendanceRewardResult { resultInfo = give( a, reward( kRewardGuildPoint, 0, 10 ) ) };
+			} );
+			on<GuildDeleteRequest>( MessageType.kGuildDeleteRequest, ( a, r ) =>
+			{
+				Guild guild = myGuild( a, 1 );
+				check( 1 == guild.m_members.Count, RequestErrorType.kGuildDeleteFailed );
+				m_guilds.Remove( guild.m_info.guildId );
+				a.m_guild = null;
+				return new GuildDeleteResult();
+			} );
+			on<GuildLeaveRequest>( MessageType.kGuildLeaveRequest, ( a, r ) =>
+			{
+				Guild guild = myGuild( a, 3 );
+				check( 1 != a.Member.memberType, RequestErrorType.kGuildAdmin );
+				removeMember( guild, a );
+				return new GuildLeaveResult();
+			} );
+			on<GuildBanRequest>( MessageType.kGuildBanRequest, ( a, r ) =>
+			{
+				Guild guild = myGuild( a, 2 );
+				GuildMemberInfo member = guild.Member( r.uid );
+				check( null != member, RequestErrorType.kGuildNotMember );
+				check( member.memberType > a.Member.memberType, RequestErrorType.kGuildNotAdmin );
+				removeMember( guild, Find( r.uid ) );
+				return new GuildBanResult();
+			} );
+			on<GuildAdminChangeRequest>( MessageType.kGuildAdminChangeRequest, ( a, r ) =>
+			{
+				Guild guild = myGuild( a, 1 );
+				GuildMemberInfo member = guild.Member( r.uid );
+				check( null != member && member != a.Member, RequestErrorType.kGuildNotMember );
+				member.memberType = 1;
+				a.Member.memberType = 3;
+				guild.m_info.admin = r.uid;
+				return new GuildAdminChangeResult();
+			} );
+			on<GuildSubAdminChangeRequest>( MessageType.kGuildSubAdminChangeRequest, ( a, r ) =>
+			{
+				GuildMemberInfo member = myGuild( a, 1 ).Member( r.uid );
+				check( null != member && member != a.Member, RequestErrorType.kGuildNotMember );
+				check( ( 2 == member.memberType ) != r.isSubAdmin, RequestErrorType.kGuildSubAdminAlreadyChanged );
+				member.memberType = r.isSubAdmin ? 2u : 3u;
+				return new GuildSubAdminChangeResult();
+			} );
+			on<GuildNameChangeRequest>( MessageType.kGuildNameChangeRequest, ( a, r ) =>
+			{
+				Guild guild = myGuild( a, 1 );
+				checkGuildName( r.name );
+				pay( a, kCash, 100 );
+				guild.m_info.name = r.name;
+				return new GuildNameChangeResult();
+			} );
+			on<GuildEmblemChangeRequest>( MessageType.kGuildEmblemChangeRequest, ( a, r ) => { myGuild( a, 1 ).m_info.emblem = r.emblem; return new GuildEmblemChangeResult(); } );
+			on<GuildDescChangeRequest>( MessageType.kGuildDescChangeRequest, ( a, r ) =>
+			{
+				Guild guild = myGuild( a, 2 );
+				check( null == r.desc || r.desc.Length <= 100, RequestErrorType.kGuildDescOverflow );
+				guild.m_info.desc = r.desc;
+				return new GuildDeskChangeResult();
+			} );
+			on<GuildNoticeDataRequest>( MessageType.kGuildNoticeDataRequest, ( a, r ) => new GuildNoticeDataResult { noticeInfos = myGuild( a, 3 ).m_notices } );
+			on<GuildNoticeRequest>( MessageType.kGuildNoticeRequest, ( a, r ) =>
+			{
+				Guild guild = myGuild( a, 3 );
+				check( false == string.IsNullOrWhiteSpace( r.notice ), RequestErrorType.kGuildInvalidNotice );
+				check( r.notice.Length <= 100, RequestErrorType.kGuildNoticeOverflow );
+				var notice = new GuildNoticeInfo { noticeId = nextId(), uid = a.Uid, notice = r.notice, writeTimestamp = Now, writer = a.User.nickname, writerType = a.Member.memberType };
+				guild.m_notices.Add( notice );
+				return new GuildNoticeResult { noticeId = notice.noticeId };
+			} );
+			on<GuildSearchRequest>( MessageType.kGuildSearchRequest, ( a, r ) =>
+			{
+				Guild guild = m_guilds.Values.FirstOrDefault( x => x.m_info.name == r.name );
+				check( null != guild, RequestErrorType.kGuildNotExists );
+				return new GuildSearchResult { guildInfo = guild.m_info };
+			} );
+			on<GuildRecommendRequest>( MessageType.kGuildRecommendRequest, ( a, r ) => new GuildRecommendResult { recommendGuilds = m_guilds.Values.Where( x => x != a.m_guild && x.m_members.Count < 30 ).Take( 5 ).Select( x => x.m_info.guildId ).ToList() } );
+			on<GuildRankingRangeRequest>( MessageType.kGuildRankingRangeRequest, ( a, r ) => new GuildRankingRangeResult { rankingInfos = slice( guildRanking( 1 == r.rankingType ), r.start, r.stop ) } );
+			on<GuildRankingRequest>( MessageType.kGuildRankingRequest, ( a, r ) => new GuildRankingResult
+			{
+				weekly = guildRanking( true ).Where( x => null != r.guildIds && r.guildIds.Contains( x.uid ) ).ToList(),
+				alltime = guildRanking( false ).Where( x => null != r.guildIds && r.guildIds.Contains( x.uid ) ).ToList(),
+			} );
+			on<GuildRaidDataRequest>( MessageType.kGuildRaidDataRequest, ( a, r ) =>
+			{
+				Guild guild = myGuild( a, 3 );
+				return new GuildRaidDataResult { raidInfo = guild.m_raid, raidRewardInfos = guild.m_raidRewards.FindAll( x => x.uid == a.Uid ) };
+			} );
+			on<GuildRaidEnterRequest>( MessageType.kGuildRaidEnterRequest, ( a, r ) =>
+			{
+				GuildRaidInfo raid = myGuild( a, 3 ).m_raid;
+				check( raid.chapter == r.chapter && raid.stage == r.stage, RequestErrorType.kGuildRaidNotExists );
+				check( 0 < a.Member.guildRaidEnergy, RequestErrorType.kGuildRaidEnergyNotEnough );
+				a.Member.guildRaidEnergy--;
+				a.Member.guildRaidTimestamp = Now;
+				return new GuildRaidEnterResult { dungeonInfo = enterDungeon( a, kGuildRaid, r.chapter, r.stage, r.deckId, r.helper ), clearWave = raid.clearWave, lastWaveDamage = raid.lastWaveDamage };
+			} );
+			on<GuildRaidClearRequest>( MessageType.kGuildRaidClearRequest, ( a, r ) =>
+			{
+				Guild guild = myGuild( a, 3 );
+				DungeonInfo d = clearDungeon( a, r.instanceId, kGuildRaid, r.isSucess );
+				a.Member.raidDamage += r.allDamage;
+				a.Member.currentDamage = r.allDamage;
+				if( d.chapter == guild.m_raid.chapter && d.stage == guild.m_raid.stage )
+				{
+					guild.m_raid.clearWave = Math.Max( guild.m_raid.clearWave, r.clearWave );
+					guild.m_raid.lastWaveDamage = r.lastWaveDamage;
+					if( r.isSucess )
+					{
+						guild.m_raid = newGuildRaid( guild.m_raid.stage + 1 );
+					}
+				}
+				return new GuildRaidClearResult { rewardResult = give( a, reward( kRewardGuildPoint, 0, r.isSucess ? 20 : 5 ) ) };
+			} );
+			on<GuildRaidRewardRequest>( MessageType.kGuildRaidRewardRequest, ( a, r ) =>
+			{
+				Guild guild = myGuild( a, 3 );
+				check( r.chapter == guild.m_raid.chapter && r.stage < guild.m_raid.stage, RequestErrorType.kGuildRaidNotCleared );
+				raidReward( a, guild, r.stage );
+				return new GuildRaidRewardResult();
+			} );
+			on<GuildRaidAllRewardRequest>( MessageType.kGuildRaidAllRewardRequest, ( a, r ) =>
+			{
+				Guild guild = myGuild( a, 3 );
+				for( uint stage = 1; stage < guild.m_raid.stage; stage++ )
+				{
+					if( false == guild.m_raidRewards.Exists( x => x.uid == a.Uid && x.stage == stage ) )
+					{
+						raidReward( a, guild, stage );
+					}
+				}
+				return new GuildRaidAllRewardResult();
+			} );
+		}
+
+		#region handler helpers
+
+		IMessage characterUnlock( Account a, CharacterUnlockRequest r )
+		{
+			check( 0 != r.dataId, RequestErrorType.kCharacterDataNotExists );
+			check( false == a.m_data.characterInfos.Exists( x => x.dataId == r.dataId ), RequestErrorType.kCharacterAlreadyExists );
+			check( false == r.isFirst || 0 == a.m_data.characterInfos.Count, RequestErrorType.kCharacterFreeAlreadyGiven );
+			if( false == r.isFirst )
+			{
+				pay( a, r.isCash ? kCash : kGold, r.isCash ? 100 : 5000 );
+			}
+			var character = new CharacterInfo { owner_uid = a.Uid, characterId = nextId(), dataId = r.dataId };
+			a.m_data.characterInfos.Add( character );
+			if( 0 == a.User.gameCharacter )
+			{
+				a.User.gameCharacter = character.characterId;
+			}
+			return new CharacterUnlockResult { characterInfo = character };
+		}
+
+		IMessage attendanceReward( Account a, AttendanceRewardRequest r )
+		{
+			check( 0 != r.attendanceId, RequestErrorType.kAttendanceInvalidId );
+			long today = Now / kDay;
+			AttendanceInfo attendance = a.m_attendances.Find( x => x.attendanceId == r.attendanceId );
+			bool isNew = null == attendance;
+			if( isNew )
+			{
+				a.m_attendances.Add( attendance = new AttendanceInfo { attendanceId = r.attendanceId } );
+			}
+			else
+			{
+				check( attendance.rewardLastcheck / kDay != today, RequestErrorType.kAttendanceNotTime );
+			}
+			attendance.continuous = false == isNew && attendance.rewardLastcheck / kDay == today - 1 ? attendance.continuous + 1 : 1;
+			attendance.day = attendance.day % 28 + 1;
+			attendance.rewardLastcheck = Now;
+			return new AttendanceRewardResult { attendance = attendance, isNew = isNew, reward = give( a, reward( kRewardGold, 0, 100 * (int)attendance.day ) ) };
+		}
+
+		void bindPlatform( Account a, PlatformAuthenticationData auth, bool overwrite )
+		{
+			string password;
+			string key = platformKey( auth, out password );
+			check( null != key, RequestErrorType.kPlatformInvalid );
+			Account owner;
+			if( m_platforms.TryGetValue( key, out owner ) && owner != a )
+			{
+				check( overwrite, RequestErrorType.kPlatformAlreadyJoined );
+				owner.m_platformKey = null;
+			}
+			m_platforms.Remove( a.m_platformKey ?? string.Empty );
+			m_platforms[key] = a;
+			a.m_platformKey = key;
+			a.m_password = password;
+		}
+
+		StoreInfo newStore( uint storeId )
+		{
+			var stocks = new List<StoreStockInfo>();
+			for( uint slot = 1; slot <= 4; slot++ )
+			{
+				stocks.Add( newStock( storeId, slot ) );
+			}
+			bool market = 3 < storeId;
+			return new StoreInfo { storeId = storeId, storeType = (uint)ms_stores[storeId][0], stockBoxInfo = new StockBoxInfo { stockList = stocks }, expireTimestamp = Now + kDay, renewCostId = market ? (uint)kCash : 0, renewCostValue = market ? 10u : 0 };
+		}
+
+		static StoreStockInfo newStock( uint storeId, uint slot )
+		{
+			int[] row = ms_stores[storeId];
+			bool market = 3 < storeId;
+			return new StoreStockInfo { productId = storeId * 100 + slot, rewardBox = box( reward( row[1], market ? slot : 0, market ? row[2] : row[2] * (int)slot ) ), costType = (uint)row[3], costValue = (uint)( row[4] * slot ), stock = market ? 1u : 99u };
+		}
+
+		static StoreSummonInfo summonStore( Account a )
+		{
+			return new StoreSummonInfo
+			{
+				storeId = 1, name = "monster", buttonNum = 2, startTimestamp = Now / kDay * kDay, endTimestamp = ( Now / kDay + 30 ) * kDay,
+				stockList = new List<StoreSummonStockInfo>
+				{
+					new StoreSummonStockInfo { button = 1, costType = (uint)kGold, costValue = 1000, freeable = true, freeAvaialableTimestamp = a.m_freeSummon },
+					new StoreSummonStockInfo { button = 2, costType = (uint)kCash, costValue = 100 },
+				},
+			};
+		}
+
+		static void checkSlots( Account a, List<RewardInfo> rewards )
+		{
+			check( a.m_data.monsterCardInfos.Count + rewards.Count( x => kRewardMonsterCard == x.rewardType ) <= a.User.monstercardSlot, RequestErrorType.kUserMonsterCardSlotNotEnough );
+		}
+
+		/// <summary>
+		/// Cards given up as material or sold must exist, be other than the target, and be neither
+		/// locked, in a deck, exploring nor the profile card.
+		/// </summary>
+		static List<MonsterCardInfo> checkMaterials( Account a, ulong target, List<ulong> ids )
+		{
+			List<MonsterCardInfo> cards = ( ids ?? new List<ulong>() ).Distinct().Select( a.Card ).ToList();
+			check( false == cards.Contains( null ) && false == cards.Exists( x => x.cardId == target ), RequestErrorType.kMonsterCardMaterialNotExists );
+			check( false == cards.Exists( x => x.cardLock ), RequestErrorType.kMonsterCardLocked );
+			check( false == cards.Exists( x => a.InDeck( x.cardId ) ), RequestErrorType.kMonsterCardEquiped );
+			check( false == cards.Exists( x => 0 != x.explore ), RequestErrorType.kMonsterCardInExplore );
+			check( false == cards.Exists( x => x.cardId == a.User.profileMonsterCard ), RequestErrorType.kMonsterCardInProfile );
+			return cards;
+		}
+
+		static void addCardExp( MonsterCardInfo card, uint exp )
+		{
+			card.exp += exp;
+			while( card.level < 30 && card.exp >= card.level * 100 )
+			{
+				card.exp -= card.level * 100;
+				card.level++;
+			}
+		}
+
+		/// <summary>
+		/// Chapter 1 stage 1 is open; after it, a stage opens when the one before it is cleared.
+		/// </summary>
+		static bool isOpen( Account a, uint chapter, uint stage )
+		{
+			if( 0 == chapter || 0 == stage )
+			{
+				return false;
+			}
+			if( 1 == stage )
+			{
+				return 1 == chapter || a.m_data.dungeonClearInfos.Exists( x => x.playType == kNormalDungeon && x.chapter == chapter - 1 );
+			}
+			return a.m_data.dungeonClearInfos.Exists( x => x.playType == kNormalDungeon && x.chapter == chapter && x.stage == stage - 1 );
+		}
+
+		/// <summary>
+		/// Three waves of monsters, the last led by a boss (position 9), a reward box and one
+		/// treasure box.
+		/// </summary>
+		DungeonInfo enterDungeon( Account a, int playType, uint chapter, uint stage, uint deckId, ulong helper )
+		{
+			var d = new DungeonInfo { instanceId = nextId(), playType = playType, chapter = chapter, stage = stage, deckId = deckId, helper = helper, state = 1, waveNum = 3, waveList = new List<WaveInfo>() };
+			for( int wave = 1; wave <= 3; wave++ )
+			{
+				d.waveList.Add( new WaveInfo { waveOrder = wave, monsterList = new Dictionary<int, MonsterInfo> { { 3 == wave ? 9 : 1, new MonsterInfo { dataId = 1, life = 100 * wave * Math.Max( 1, chapter ), defence = 10, pos = 3 == wave ? 9 : 1 } } } } );
+			}
+			d.rewardBox = box( reward( kRewardGold, 0, (int)( 100 + 10 * stage ) ), reward( kRewardExp, 0, 20 ) );
+			d.treasureBoxList = new List<RewardBoxInfo> { box( reward( kRewardGold, 0, 50 ) ) };
+			a.m_dungeons[d.instanceId] = d;
+			progress( a, 1 );
+			return d;
+		}
+
+		static DungeonInfo playing( Account a, ulong instanceId )
+		{
+			DungeonInfo d;
+			check( a.m_dungeons.TryGetValue( instanceId, out d ), RequestErrorType.kDungeonNotExits );
+			check( 1 == d.state, RequestErrorType.kDungeonInvalidState );
+			return d;
+		}
+
+		DungeonInfo clearDungeon( Account a, ulong instanceId, int playType, bool success )
+		{
+			DungeonInfo d = playing( a, instanceId );
+			check( d.playType == playType, RequestErrorType.kDungeonClearInvalidPlayType );
+			d.state = success ? 2 : 3;
+			if( success )
+			{
+				DungeonClearInfo clear = a.m_data.dungeonClearInfos.Find( x => x.playType == playType && x.chapter == d.chapter && x.stage == d.stage );
+				if( null == clear )
+				{
+					a.m_data.dungeonClearInfos.Add( clear = new DungeonClearInfo { playType = (uint)playType, chapter = d.chapter, stage = d.stage } );
+				}
+				clear.clearCount++;
+				progress( a, 2 );
+			}
+			return d;
+		}
+
+		RewardResultInfo clearReward( Account a, DungeonInfo d, bool success )
+		{
+			return success ? give( a, d.rewardBox.rewardList ) : snapshot( a );
+		}
+
+		static List<RankingInfo> rank( IEnumerable<RankingInfo> entries )
+		{
+			List<RankingInfo> list = entries.OrderByDescending( x => x.score ).ToList();
+			for( int i = 0; i < list.Count; i++ )
+			{
+				list[i].ranking = i + 1;
+			}
+			return list;
+		}
+
+		static List<RankingInfo> slice( List<RankingInfo> ranking, long start, long stop )
+		{
+			return ranking.Where( x => x.ranking - 1 >= start && x.ranking - 1 <= stop ).ToList();
+		}
+
+		List<RankingInfo> infiniteRanking() { return rank( m_accounts.Values.Select( x => new RankingInfo { uid = x.Uid, score = x.m_data.battleInfiniteInfo.lastClearLevel } ) ); }
+		List<RankingInfo> pvpRanking() { return rank( m_accounts.Values.Select( x => new RankingInfo { uid = x.Uid, score = x.m_pvp.point } ) ); }
+		List<RankingInfo> guildRanking( bool weekly ) { return rank( m_guilds.Values.Select( x => new RankingInfo { uid = x.m_info.guildId, score = weekly ? x.m_info.point_weekly : x.m_info.point } ) ); }
+
+		/// <summary>
+		/// Another player as others see them: the current character, spinboard, the asked deck with its
+		/// cards and their equipment, and the profile card.
+		/// </summary>
+		static PlayerInfo playerInfo( Account x, uint deckId )
+		{
+			List<MonsterCardDeckInfo> deck = x.m_data.monsterCardDeckInfos.FindAll( d => d.deckId == deckId );
+			List<MonsterCardInfo> cards = x.m_data.monsterCardInfos.FindAll( c => c.cardId == x.User.profileMonsterCard || deck.Exists( d => d.cardId == c.cardId ) );
+			return new PlayerInfo
+			{
+				uid = x.Uid, nickname = x.User.nickname, level = x.User.level, currentCharacterId = x.User.gameCharacter, currentSpinboardId = x.User.spinboard, currentDeckId = deckId,
+				profileMonsterCardId = x.User.profileMonsterCard, lastRequestTime = x.User.lastRequestTime, monsterCardDeckInfos = deck, monsterCardInfos = cards,
+				characterInfos = x.m_data.characterInfos.FindAll( c => c.characterId == x.User.gameCharacter ),
+				spinboardInfos = x.m_data.spinboardInfos.FindAll( s => s.spinboardId == x.User.spinboard ),
+				equipmentInfos = x.m_data.equipmentInfos.FindAll( e => cards.Exists( c => c.equip == e.equipId ) ),
+			};
+		}
+
+		static void checkGuildName( string name )
+		{
+			check( false == string.IsNullOrWhiteSpace( name ) && name.All( char.IsLetterOrDigit ), RequestErrorType.kGuildInvalidName );
+			check( name.Length <= 12, RequestErrorType.kGuildNameOverflow );
+		}
+
+		Guild guildOf( ulong guildId )
+		{
+			Guild guild;
+			check( m_guilds.TryGetValue( guildId, out guild ), RequestErrorType.kGuildNotExists );
+			return guild;
+		}
+
+		/// <summary>
+		/// The account's guild, when its member type (kAdmin 1, kSubAdmin 2, kMember 3) is at least the
+		/// one asked.
+		/// </summary>
+		static Guild myGuild( Account a, uint memberType )
+		{
+			check( null != a.m_guild, RequestErrorType.kGuildNotJoined );
+			check( a.Member.memberType <= memberType, RequestErrorType.kGuildNotAdmin );
+			return a.m_guild;
+		}
+
+		static void addMember( Guild guild, Account a, uint memberType )
+		{
+			guild.m_members.Add( new GuildMemberInfo { uid = a.Uid, guildId = guild.m_info.guildId, memberType = memberType, joinTimestamp = Now, nickname = a.User.nickname, guildRaidEnergy = kDailyEnergy } );
+			guild.m_info.member = (uint)guild.m_members.Count;
+			a.m_guild = guild;
+		}
+
+		static void removeMember( Guild guild, Account a )
+		{
+			guild.m_members.RemoveAll( x => x.uid == a.Uid );
+			guild.m_info.member = (uint)guild.m_members.Count;
+			a.m_guild = null;
+		}
+
+		static GuildRaidInfo newGuildRaid( uint stage )
+		{
+			return new GuildRaidInfo { chapter = 1, stage = stage, boss = new MonsterInfo { dataId = 1, life = 5000 * stage }, week = (uint)( Now / ( 7 * kDay ) ) };
+		}
+
+		void raidReward( Account a, Guild guild, uint stage )
+		{
+			check( false == guild.m_raidRewards.Exists( x => x.uid == a.Uid && x.stage == stage ), RequestErrorType.kGuildRaidRewardAlreadyReceived );
+			guild.m_raidRewards.Add( new GuildRaidRewardInfo { uid = a.Uid, chapter = guild.m_raid.chapter, stage = stage } );
+			sendPost( a, "guild raid", reward( kRewardCash, 0, 20 ) );
+		}
+
+		#endregion
+	}
+}

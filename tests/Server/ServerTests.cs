@@ -1,0 +1,91 @@
+using System;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
+using System.Collections.Generic;
+using WelriMex.Auth;
+using WelriMex.Data;
+using WelriMex.GameServer;
+using WelriMex.Logic;
+using WelriMex.Network;
+using Xunit;
+
+namespace WelriMex.Tests.Server
+{
+	/// <summary>
+	/// The game server stand-in on loopback, spoken to as the client does: a form field holding a
+	/// base64url BradeRix packet posted to the login, join and rq addresses.
+	/// </summary>
+	public class ServerTests : IDisposable
+	{
+		readonly GameServer.Server m_server;
+		readonly HttpClient m_http = new HttpClient();
+
+		public ServerTests()
+		{
+			var probe = new TcpListener( IPAddress.Loopback, 0 );
+			probe.Start();
+			int port = ( (IPEndPoint)probe.LocalEndpoint ).Port;
+			probe.Stop();
+			m_server = new GameServer.Server( port );
+			m_server.Start();
+		}
+
+		public void Dispose()
+		{
+			m_server.Dispose();
+		}
+
+		T post<T>( string url, string field, object packet )
+		{
+			var form = new FormUrlEncodedContent( new Dictionary<string, string> { { field, HttpBinaryEncodingUtility.ToBase64UrlString( World.Encode( packet ) ) } } );
+			string answer = m_http.PostAsync( url, form ).Result.Content.ReadAsStringAsync().Result;
+			return (T)World.Decode( HttpBinaryEncodingUtility.FromBase64UrlString( answer ), typeof( T ) );
+		}
+
+		static PlatformAuthenticationData guest( string id )
+		{
+			return new PlatformAuthenticationData { platformType = (int)AccountPlatformType.kDC, payload = World.Encode( new DcAuthenticationData { id = id, password = "device" } ) };
+		}
+
+		JoinResultData join( string id, string nickname )
+		{
+			return post<JoinResultData>( m_server.JoinUrl, "d", new JoinRequestData { authData = guest( id ), nickname = nickname } );
+		}
+
+		[Fact]
+		public void JoinWithDuplicateNicknameIsRefused()
+		{
+			Assert.True( join( "first", "Hero" ).isJoinSuccess );
+			JoinResultData second = join( "second", "Hero" );
+			Assert.False( second.isJoinSuccess );
+			Assert.Equal( (int)JoinErrorType.kDuplicateNickname, second.joinErrorCode );
+		}
+
+		[Fact]
+		public void LoginThenRequestRoundTrip()
+		{
+			Assert.True( join( "player", "Player1" ).isJoinSuccess );
+			LoginResult login = post<LoginResult>( m_server.LoginUrl, "d", new LoginRequest { authenticationData = guest( "player" ) } );
+			Assert.True( login.isLoginSuccess );
+
+			var auth = new RequestAuthenticationData { uid = login.uid, sessionKey = login.sessionKey, serialNumber = 1 };
+			var request = new Request { authenticationData = auth, requestedMessage = new MessagePacket { messageType = (int)MessageType.kGameLandingUserDataRequest } };
+			RequestResult result = post<RequestResult>( m_server.RequestUrl, "r", request );
+			Assert.True( result.isRequestSuccess );
+			var landing = (GameLandingUserDataResult)World.Decode( result.processedMessage.payload, typeof( GameLandingUserDataResult ) );
+			Assert.Equal( "Player1", landing.userInfo.nickname );
+			Assert.Equal( 0ul, landing.userInfo.gameCharacter );
+
+			// Unlocking the first character is free and makes it the current one; the same serial again is refused.
+			auth.serialNumber = 2;
+			request.requestedMessage = new MessagePacket { messageType = (int)MessageType.kCharacterUnlockRequest, payload = World.Encode( new CharacterUnlockRequest { dataId = 3, isFirst = true } ) };
+			result = post<RequestResult>( m_server.RequestUrl, "r", request );
+			Assert.True( result.isRequestSuccess );
+			var unlocked = (CharacterUnlockResult)World.Decode( result.processedMessage.payload, typeof( CharacterUnlockResult ) );
+			Assert.Equal( 3u, unlocked.characterInfo.dataId );
+			Assert.Equal( unlocked.characterInfo.characterId, m_server.World.Find( login.uid ).User.gameCharacter );
+			Assert.Equal( (int)RequestErrorType.kProcessedSerialNumber, post<RequestResult>( m_server.RequestUrl, "r", request ).requestErrorCode );
+		}
+	}
+}
