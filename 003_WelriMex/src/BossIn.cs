@@ -5,6 +5,17 @@ using PelbeLor.Library;
 
 public class BossIn : MonoBehaviour {
 
+    /// <summary>
+    /// A monster's appear_effect: 1 and 3 play this banner, 2 is the dragon's own entrance.
+    /// </summary>
+    public enum EffectType
+    {
+        None = 0,
+        Effect01 = 1,
+        Effect02 = 2,
+        Effect03 = 3,
+    }
+
     #region UNityInspector Property
 
     [SerializeField]    
@@ -24,6 +35,11 @@ public class BossIn : MonoBehaviour {
     /// appearType 3 plays the full boss intro; any other value plays the sub variant. The alert
     /// sound always plays first.
     /// </summary>
+    public void Play(EffectType appearType)
+    {
+        Play((int)appearType);
+    }
+
     public void Play(int appearType)
     {
         SoundManager.Instance.PlaySFX(DCAudioClipBox.GetAudioClip(InGameAudioClipType.fx_boss_alert));

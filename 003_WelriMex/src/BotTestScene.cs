@@ -102,7 +102,7 @@ public class BotTestScene : MonoBehaviour
 	{
 		// A duplicate nickname means the account already exists, so login proceeds with the same
 		// credentials.
-		if (error == JoinErrorType.NICKNAME_DUPLICATE)
+		if (error == JoinErrorType.kDuplicateNickname)
 		{
 			Login(m_currentNickname, m_currentPassword, true);
 		}

@@ -95,7 +95,7 @@ public class BottomMenuView : MonoBehaviour
             }
 			
             //메인 튜토리얼이 진행될때는 일시정지 버튼 못누르게
-            if (TMonoSingleton<TutorialManager>.Instance.CheckMainTutorial () != TutorialID.Success)
+            if (TMonoSingleton<TutorialManager>.Instance.CheckMainTutorial () != TutorialType.kNotPlaying)
             {
                 m_objectPauseButton.SetActive(false);
             }

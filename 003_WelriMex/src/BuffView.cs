@@ -90,7 +90,7 @@ public class BuffView : MonoBehaviour
     /// Only the player side passes the applied values and units on, so enemy details always show
     /// them empty. Any other position type is ignored.
     /// </summary>
-    public void AddBuffIcon(int turn, int value, int value2, string description, string iconName, BuffPositionType type, bool isBuff, float appliedValue = 0, string appliedValueUnit = "", float appliedValue2 = 0, string appliedValueUnit2 = "")
+    public void AddBuffIcon(int turn, int value, int value2, string description, string iconName, BuffPositionType type, bool isBuff = false, float appliedValue = 0, string appliedValueUnit = "", float appliedValue2 = 0, string appliedValueUnit2 = "")
     {
         switch(type)
         {

@@ -679,7 +679,7 @@ public class ClientMonsterCard
     /// <param name="buffType">버프 타입</param>
     /// <param name="value">버프값</param>
     /// <param name="isBuff">턴 진행시 FrontCheckBuff 에서 처리되어야하는 버프 인지 여부</param>
-    public void AddBuff(int turn, MonsterCardBuffType buffType, float value, bool isBuff)
+    public void AddBuff(int turn, MonsterCardBuffType buffType, float value, bool isBuff = false)
     {
         // The list is created on demand in case it is null.
         if (null == m_buffList)

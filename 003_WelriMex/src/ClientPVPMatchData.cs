@@ -33,7 +33,7 @@ public class ClientPVPMatchData
 				// constructor and the equip lookup.
 				var monsterCardInfo = matchInfo.monsterCardInfos.Find(cardInfo => cardInfo.cardId == matchInfo.monsterCardDeckInfos[i].cardId);
 
-				var clientMonsterCard = new ClientMonsterCard (CardGradeType.kNormal, monsterCardInfo);
+				var clientMonsterCard = new ClientMonsterCard ((int)CardGradeType.kNormal, monsterCardInfo);
 
 				if (matchInfo.equipmentInfos != null)
 				{

@@ -911,4 +911,31 @@ public class CommonDCUILogic {
 		
 		return rank.ToString();
 	}
+
+	/// <summary>
+	/// A card can't be spent as material while it sits in a deck, is out exploring or is the
+	/// profile (friend) card; text and color then name the reason for the card slot.
+	/// </summary>
+	public static bool IsDisableMaterialCard(List<ClientMonsterCard> deckMonsterCards, ClientMonsterCard monsterCard, out string text, out Color color) {
+		text = string.Empty;
+		color = Color.white;
+
+		if (deckMonsterCards.Exists(card => ClientMonsterCard.IsEqual(card, monsterCard))) {
+			text = LogicDataManager.Instance.StringBagStorage.GetString("monstercardlist_equipped");
+			color = new Color(0.0f, 0.5f, 0.7f);
+		}
+		else if (monsterCard.ExploreId != 0) {
+			text = LogicDataManager.Instance.StringBagStorage.GetString("static_inventory_explore");
+			color = new Color(0.98f, 0.72f, 0.0f);
+		}
+		else if (monsterCard.UniqueId == UserManager.Instance.UserProperty.profileMonsterCardId) {
+			text = LogicDataManager.Instance.StringBagStorage.GetString("static_inventory_friendcard");
+			color = new Color(0.14f, 0.61f, 0.0f);
+		}
+		else {
+			return false;
+		}
+
+		return true;
+	}
 }

@@ -300,7 +300,7 @@ public abstract class Dungeon : IStatable<DungeonState>
         return creatures;
     }
 
-    public bool CheckExistEnemy(bool isUser)
+    public bool CheckExistEnemy(bool isUser = true)
     {
         Player currentOpponent;
         if (isUser)
@@ -503,7 +503,7 @@ public abstract class Dungeon : IStatable<DungeonState>
         }
     }
 
-    public void AddBuff(DungeonBuffType buffType, int turn, SlotType type, int value, bool isActive)
+    public void AddBuff(DungeonBuffType buffType, int turn, SlotType type, int value, bool isActive = false)
     {
         if (m_buffList == null)
         {

@@ -20,7 +20,7 @@ public class EffectManager : TMonoSingleton<EffectManager>
         // Every type except kNone gets an empty pool whose prefab path is the enum name.
         foreach (EffectType type in Enum.GetValues(typeof(EffectType)))
         {
-            if (type == EffectType.kNone)
+            if (type == EffectType.None)
                 continue;
 
             var makePath = string.Format("{0}", type.ToString());
@@ -97,7 +97,7 @@ public class EffectManager : TMonoSingleton<EffectManager>
     /// </summary>
     public void SetActive(EffectType effectType, bool Monster)
     {
-        if (effectType == EffectType.kNone || !m_objectPool.ContainsKey(effectType))
+        if (effectType == EffectType.None || !m_objectPool.ContainsKey(effectType))
         {
             return;
         }
@@ -122,7 +122,7 @@ public class EffectManager : TMonoSingleton<EffectManager>
         {
             foreach (EffectType type in Enum.GetValues(typeof(EffectType)))
             {
-                if (type == EffectType.kNone)
+                if (type == EffectType.None)
                     continue;
 
                 m_objectPool[type].Clear();

@@ -152,7 +152,7 @@ public abstract class ErrorReceiver : MonoBehaviour
 
             // This is listed on its own to make clear that a low client version only shows an
             // alert, unlike the store-version errors below, which send the user to the app store.
-            case RequestErrorType.kClientVersionLow:
+            case RequestErrorType.kLowClientVersion:
                 result = ActionType.kAlert;
                 break;
             case RequestErrorType.kGoogleServerVersionLow:
@@ -199,7 +199,7 @@ public abstract class ErrorReceiver : MonoBehaviour
                 break;
 
             // 플레이 종료를 해야 하는 경우
-            case RequestErrorType.kDBMissionNotExists:
+            case RequestErrorType.kMissionNotExists:
             case RequestErrorType.kProgressIncorrect:
             case RequestErrorType.kValueNotEnough:
             case RequestErrorType.kTooFewNumber:
@@ -244,7 +244,7 @@ public abstract class ErrorReceiver : MonoBehaviour
 
             // These guild, tournament and social codes are listed explicitly, but they give the
             // same alert as the default case.
-            case RequestErrorType.kGuildNotExist:
+            case RequestErrorType.kGuildNotExists:
             case RequestErrorType.kGuildRaid_MemberNotExist:
             case RequestErrorType.kGuildRaidMemberNotParticipated:
             case RequestErrorType.kGuildRank_NotExist:
@@ -287,7 +287,7 @@ public abstract class ErrorReceiver : MonoBehaviour
             case RequestErrorType.kDB_AchievementGroupEmpty:
             case RequestErrorType.kSum_InfestDataNotFound:
             case RequestErrorType.kNotFoundMissionBoxReward:
-            case RequestErrorType.kMissionNotCleard:
+            case RequestErrorType.kMissionNotCleared:
             case RequestErrorType.kDB_TournamentRewardNotFound:
             case RequestErrorType.kinfinity_dungeon_difficult_no_exist:
             case RequestErrorType.kRedis_SetNanoCache:
@@ -515,7 +515,7 @@ public abstract class ErrorReceiver : MonoBehaviour
             case RequestErrorType.kLoginH_getValidationObject_Fail:
             case RequestErrorType.kLoginH_DoAfterLogin_Fail:
             case RequestErrorType.kForcedQuitDataCheckInvalid:
-            case RequestErrorType.kAuthorized_Fail:
+            case RequestErrorType.kAuthenticationFailed:
             case RequestErrorType.k_insert_DS_Rune_Error_228:
             case RequestErrorType.kCachingFailure:
             case RequestErrorType.kFacebookProfileNotMatched:

@@ -1,4 +1,5 @@
 using PelbeLor;
+using PelbeLor.Library;
 using UnityEngine.UI;
 using UnityEngine;
 using WelriMex.Logic;

@@ -14,7 +14,7 @@ public class FuncInfo : RendererInfo
 	public System.Action endAction;
 	public float startDelay;
 	public float endDelay;
-	public FuncInfo(RendererType _rendererType, int _animationNumber, System.Action _func, float _startDelay, float _endDelay, System.Action _endAction)
+	public FuncInfo(RendererType _rendererType, int _animationNumber, System.Action _func, float _startDelay = 0, float _endDelay = 0, System.Action _endAction = null)
 	{
 		rendererType = _rendererType;
 		animationNumber = _animationNumber;

@@ -58,7 +58,7 @@ public class InGameDefeat : MonoBehaviour
     [SerializeField] 
     private UIJoinDungeonViewItemDescription m_itemDescriptionView;
 
-    public void Init(bool getReward, System.Action endAction)
+    public void Init(bool getReward, System.Action endAction = null)
     {
         //repeat
         if (TMonoSingleton<DungeonManager>.Instance.IsRepeatMode())
@@ -135,7 +135,7 @@ public class InGameDefeat : MonoBehaviour
 
         switch (info.rewardType)
         {
-            case RewardType.kRewardEquipment:
+            case (int)RewardType.kEquipment:
                 {
                     int itemDataId = (int)info.typeId;
 
@@ -149,25 +149,25 @@ public class InGameDefeat : MonoBehaviour
                     }
                 }
                 break;
-            case RewardType.kRewardGold:
+            case (int)RewardType.kGold:
                 {
                     m_rewardImage.sprite = CommonDCUILogic.GetItemResourcePath("gold");
                     m_rewardImage.rectTransform.sizeDelta = new Vector2(80, 80);
                 }
                 break;
-            case RewardType.kRewardCash:
+            case (int)RewardType.kCash:
                 {
                     m_rewardImage.sprite = CommonDCUILogic.GetItemResourcePath("cash");
                     m_rewardImage.rectTransform.sizeDelta = new Vector2(80, 80);
                 }
                 break;
-            case RewardType.kRewardStamina:
+            case (int)RewardType.kStamina:
                 {
                     m_rewardImage.sprite = CommonDCUILogic.GetItemResourcePath("store_energy1");
                     m_rewardImage.rectTransform.sizeDelta = new Vector2(80, 80);
                 }
                 break;
-            case RewardType.KRewardGuildPoint:
+            case (int)RewardType.kGuildPoint:
                 {
                     m_rewardImage.sprite = Resources.Load<Sprite>("Sprites/Currency_Big/icon_guildpoint");
                     m_rewardImage.rectTransform.sizeDelta = new Vector2(80, 80);
@@ -183,7 +183,7 @@ public class InGameDefeat : MonoBehaviour
     {
         List<RewardInfo> rewards = TMonoSingleton<DungeonManager>.Instance.GetRewardInfoList();
         // Only equipment rewards have a description popup.
-        if (rewards[index].rewardType == RewardType.kRewardEquipment)
+        if (rewards[index].rewardType == (int)RewardType.kEquipment)
         {
             int itemDataId = (int)rewards[index].typeId;
             float pos = m_rewardImage.rectTransform.parent.localPosition.x;

@@ -96,16 +96,16 @@ public class LoginRoutine : MonoBehaviour
     void joinFailed(WelriMex.Auth.JoinErrorType error)
     {
         // A non-guest AlreadyJoined switches to Login with saved data instead of showing an error.
-        if (this.m_isGuestJoin == false && error == WelriMex.Auth.JoinErrorType.AlreadyJoined)
+        if (this.m_isGuestJoin == false && error == WelriMex.Auth.JoinErrorType.kDuplicatedUser)
         {
             // 게스트가 아닌 유저가 동일 아이디로 계정 등록 시, 로그인으로 자동 전환합니다.
             Login();
         }
-        else if (error == WelriMex.Auth.JoinErrorType.DuplicateNickname ||
-                    error == WelriMex.Auth.JoinErrorType.InvalidNickname ||
-                    error == WelriMex.Auth.JoinErrorType.EmptyNickname ||
-                    error == WelriMex.Auth.JoinErrorType.NickNotChangedYet ||
-                    error == WelriMex.Auth.JoinErrorType.NickForbiddenChar)
+        else if (error == WelriMex.Auth.JoinErrorType.kDuplicateNickname ||
+                    error == WelriMex.Auth.JoinErrorType.kInvalidNickname ||
+                    error == WelriMex.Auth.JoinErrorType.kEmptyNickname ||
+                    error == WelriMex.Auth.JoinErrorType.kNickNotChangedYet ||
+                    error == WelriMex.Auth.JoinErrorType.kNickForbiddenChar)
         {
             UIIndicator.CloseIndicator();
 
@@ -153,8 +153,8 @@ public class LoginRoutine : MonoBehaviour
         // m_errorEvent.
         UIIndicator.CloseIndicator();
 
-        if (error == WelriMex.Auth.LoginErrorType.BlockedUser ||
-            error == WelriMex.Auth.LoginErrorType.ResetTest)
+        if (error == WelriMex.Auth.LoginErrorType.kBanned ||
+            error == WelriMex.Auth.LoginErrorType.kResetTest)
         {
             // 차단 당한 경우, 게임 종료
             PopupViewDelegate dlg = new PopupViewDelegate();
@@ -167,7 +167,7 @@ public class LoginRoutine : MonoBehaviour
             TMonoSingleton<UIManager>.Instance.PopupController.DisplayLoginAlertPopup(TMonoSingleton<LogicDataManager>.Instance.StringBagStorage.GetString(string.Format($"message_{error.ToString()}", (int)error))
                 , false, false, dlg, null, false);
         }
-        else if (error == WelriMex.Auth.LoginErrorType.ResponseTimeout)
+        else if (error == WelriMex.Auth.LoginErrorType.kNetworkError)
         {
             // 타임아웃일 경우에는 확인을 누르면 재시도
             PopupViewDelegate dlg = new PopupViewDelegate();

@@ -87,7 +87,7 @@ public class MainSceneTest : MonoBehaviour {
             yield return null;
         }
 
-       if(TMonoSingleton<TutorialManager>.Instance.CheckMainTutorial() == TutorialType.ENDED)
+       if(TMonoSingleton<TutorialManager>.Instance.CheckMainTutorial() == TutorialType.kNotPlaying)
         {
             while(0 < TMonoSingleton<UserManager>.Instance.ShouldDisplayingLevelUpPopupLevels.Count)
             {

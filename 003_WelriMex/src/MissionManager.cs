@@ -139,7 +139,7 @@ public class MissionManager : TMonoSingleton<MissionManager>
 	{
 		foreach (var info in m_missionList)
 		{
-			if (info.missionType == (uint)MissionType.NORMAL || info.missionType == (uint)MissionType.WEEKLY)
+			if (info.missionType == (uint)MissionType.kDaily || info.missionType == (uint)MissionType.kAchivement)
 			{
 				// completed mission but not cleared.
 				if (!info.isCleared && info.currentValue >= info.clearValue)
@@ -370,9 +370,9 @@ public class MissionManager : TMonoSingleton<MissionManager>
 		
 		if (result.nextMission != null)
 		{
-			// A weekly next mission skips the id sort, so it stays where it was appended at the
+			// An achievement's next mission skips the id sort, so it stays where it was appended at the
 			// end of the list, after the cleared missions.
-			bool betweenNextMissionInsert = !(result.nextMission.missionType == (uint)MissionType.WEEKLY);
+			bool betweenNextMissionInsert = !(result.nextMission.missionType == (uint)MissionType.kAchivement);
 
 			// recieve next mission.
 			updatedMissionInfos.Add(result.nextMission);

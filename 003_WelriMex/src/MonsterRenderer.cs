@@ -1,3 +1,4 @@
+using WelriMex.Logic;
 using PelbeLor.Library;
 using UnityEngine;
 using Vector3 = UnityEngine.Vector3;

@@ -140,7 +140,7 @@ public class MonsterView : MonoBehaviour
 
         List<Creature> creatures = player.GetCreatureGroup().GetCreatures();
 
-        setNickName(player.GetPlayerInfo().level, player.GetPlayerInfo().name);
+        setNickName((int)player.GetPlayerInfo().level, player.GetPlayerInfo().name);
 
         for (int i = 0; i < creatures.Count; ++i)
         {

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using WelriMex.Auth;
 using WelriMex.Data;
+using WelriMex.Logic;
 using WelriMex.Network;
 using PelbeLor.Library;
 using UnityEngine;
@@ -80,7 +81,7 @@ public class NetworkManager : PelbeLor.Library.TMonoSingleton<NetworkManager>
 		request.authData = platformData;
 		request.nickname = nickname;
 		request.deviceId = SystemInfo.deviceUniqueIdentifier;
-		request.platform = ( Application.platform == RuntimePlatform.IPhonePlayer )? (int)Platform.kIOS : ( int )Platform.kAOS;
+		request.platform = ( Application.platform == RuntimePlatform.IPhonePlayer )? (int)DevicePlatformType.kIphone : ( int )DevicePlatformType.kAndroid;
 		request.region = ApplicationMain.CountryCode;
 		if( PlayerPrefs.HasKey( FireBaseInviteObject.kDeepLinkSaveString ) )
 		{
@@ -143,7 +144,7 @@ public class NetworkManager : PelbeLor.Library.TMonoSingleton<NetworkManager>
 		request.requestedMessage = packet;
 		request.authenticationData = authData;
 		request.metadata = metadata;
-		request.platform = ( Application.platform == RuntimePlatform.IPhonePlayer )? (int)Platform.kIOS : ( int )Platform.kAOS;
+		request.platform = ( Application.platform == RuntimePlatform.IPhonePlayer )? (int)DevicePlatformType.kIphone : ( int )DevicePlatformType.kAndroid;
 
 		return request;
 	}

@@ -3,6 +3,7 @@ using UnityEngine;
 
 using WelriMex;
 using WelriMex.Auth;
+using WelriMex.Data;
 using WelriMex.Logic;
 using WelriMex.Network;
 
@@ -33,7 +34,7 @@ public class NetworkTestPrefab : MonoBehaviour
         // Join Event
         TMonoSingleton<PlatformManager>.Instance.OnJoinSuccessEvent += () =>
         {
-            TMonoSingleton<PlatformManager>.Instance.Login();
+            TMonoSingleton<PlatformManager>.Instance.Login(true);
         };
         TMonoSingleton<PlatformManager>.Instance.OnJoinFailedEvent += (error) =>
         {
@@ -47,7 +48,7 @@ public class NetworkTestPrefab : MonoBehaviour
 
                 battleComicsCouponRequest.deviceId = SystemInfo.deviceUniqueIdentifier;
 
-                TMonoSingleton<NetworkManager>.Instance.RequestMessage(battleComicsCouponRequest,
+                TMonoSingleton<NetworkManager>.Instance.RequestMessage<BattleComicsCouponRequest, BattleComicsCouponResult>(battleComicsCouponRequest,
                     (battleComicsCouponResult) =>
                     {
                     },
@@ -61,7 +62,7 @@ public class NetworkTestPrefab : MonoBehaviour
             {
                 var userDataRequest = new GameLandingUserDataRequest();
 
-                TMonoSingleton<NetworkManager>.Instance.RequestMessage(userDataRequest,
+                TMonoSingleton<NetworkManager>.Instance.RequestMessage<GameLandingUserDataRequest, GameLandingUserDataResult>(userDataRequest,
                     (requestResult) =>
                     {
                         //platformChange
@@ -76,7 +77,7 @@ public class NetworkTestPrefab : MonoBehaviour
                             platformChangeRequest.authData = new PlatformAuthenticationData()
                             {
                                 payload = BradeRixfUtil<FacebookAuthenticationData>.Serialize(newAuthData),
-                                platformType = (int)PlatformType.Facebook,
+                                platformType = (int)AccountPlatformType.kFacebook,
                             };
 
                             TMonoSingleton<NetworkManager>.Instance.RequestMessage(platformChangeRequest,
@@ -86,14 +87,14 @@ public class NetworkTestPrefab : MonoBehaviour
                                 },
                                 (error) =>
                                 {
-                                    if (error == RequestErrorType.AlreadyExistValue)
+                                    if (error == RequestErrorType.kPlatformAlreadyJoined)
                                     {
                                         var platformOverwriteRequest = new PlatformOverwriteRequest();
 
                                         platformOverwriteRequest.authData = new PlatformAuthenticationData()
                                         {
                                             payload = BradeRixfUtil<FacebookAuthenticationData>.Serialize(newAuthData),
-                                            platformType = (int)PlatformType.Facebook,
+                                            platformType = (int)AccountPlatformType.kFacebook,
                                         };
 
                                         TMonoSingleton<NetworkManager>.Instance.RequestMessage(platformOverwriteRequest,
@@ -129,7 +130,7 @@ public class NetworkTestPrefab : MonoBehaviour
                         {
                             var socialDataRequest = new SocialDataRequest();
 
-                            TMonoSingleton<NetworkManager>.Instance.RequestMessage(socialDataRequest,
+                            TMonoSingleton<NetworkManager>.Instance.RequestMessage<SocialDataRequest, SocialDataResult>(socialDataRequest,
                                 (socialDataResult) =>
                                 {
                                 },
@@ -143,7 +144,7 @@ public class NetworkTestPrefab : MonoBehaviour
                         {
                             var friendRecommendRequest = new FriendRecommendRequest();
 
-                            TMonoSingleton<NetworkManager>.Instance.RequestMessage(friendRecommendRequest,
+                            TMonoSingleton<NetworkManager>.Instance.RequestMessage<FriendRecommendRequest, FriendRecommendResult>(friendRecommendRequest,
                                 (friendRecommendResult) =>
                                 {
 
@@ -157,7 +158,7 @@ public class NetworkTestPrefab : MonoBehaviour
                         {
                             var guildRecommendRequest = new GuildRecommendRequest();
 
-                            TMonoSingleton<NetworkManager>.Instance.RequestMessage(guildRecommendRequest,
+                            TMonoSingleton<NetworkManager>.Instance.RequestMessage<GuildRecommendRequest, GuildRecommendResult>(guildRecommendRequest,
                                 (guildRecommendResult) =>
                                 {
 
@@ -172,7 +173,7 @@ public class NetworkTestPrefab : MonoBehaviour
                         {
                             var storePackageDataRequest = new StorePackageDataRequest();
 
-                            TMonoSingleton<NetworkManager>.Instance.RequestMessage(storePackageDataRequest,
+                            TMonoSingleton<NetworkManager>.Instance.RequestMessage<StorePackageDataRequest, StorePackageDataResult>(storePackageDataRequest,
                                 (storePackageDataResult) =>
                                 {
                                 },
@@ -188,7 +189,7 @@ public class NetworkTestPrefab : MonoBehaviour
                             spinboardUnlockRequest.dataId = 2;
                             spinboardUnlockRequest.level = 1;
 
-                            TMonoSingleton<NetworkManager>.Instance.RequestMessage(spinboardUnlockRequest,
+                            TMonoSingleton<NetworkManager>.Instance.RequestMessage<SpinboardUnlockRequest, SpinboardUnlockResult>(spinboardUnlockRequest,
                                 (spinboardUnlockResult) =>
                                 {
                                     //spinboardEquip
@@ -219,7 +220,7 @@ public class NetworkTestPrefab : MonoBehaviour
                             var attendanceRewardRequest = new AttendanceRewardRequest();
                             attendanceRewardRequest.attendanceId = 1;
 
-                            TMonoSingleton<NetworkManager>.Instance.RequestMessage(attendanceRewardRequest,
+                            TMonoSingleton<NetworkManager>.Instance.RequestMessage<AttendanceRewardRequest, AttendanceRewardResult>(attendanceRewardRequest,
                                 (attendanceRewardResult) =>
                                 {
 
@@ -234,7 +235,7 @@ public class NetworkTestPrefab : MonoBehaviour
                             var attendanceRewardRequest = new AttendanceRewardRequest();
                             attendanceRewardRequest.attendanceId = 2;
 
-                            TMonoSingleton<NetworkManager>.Instance.RequestMessage(attendanceRewardRequest,
+                            TMonoSingleton<NetworkManager>.Instance.RequestMessage<AttendanceRewardRequest, AttendanceRewardResult>(attendanceRewardRequest,
                                 (attendanceRewardResult) =>
                                 {
 
@@ -249,7 +250,7 @@ public class NetworkTestPrefab : MonoBehaviour
                         {
                             var vipDataRequest = new VipDataRequest();
 
-                            TMonoSingleton<NetworkManager>.Instance.RequestMessage(vipDataRequest,
+                            TMonoSingleton<NetworkManager>.Instance.RequestMessage<VipDataRequest, VipDataResult>(vipDataRequest,
                                 (vipDataResult) =>
                                 {
                                 },
@@ -268,7 +269,7 @@ public class NetworkTestPrefab : MonoBehaviour
                             guildCreateRequest.desc = "설명충";
                             guildCreateRequest.emblem = 1;
 
-                            TMonoSingleton<NetworkManager>.Instance.RequestMessage(guildCreateRequest,
+                            TMonoSingleton<NetworkManager>.Instance.RequestMessage<GuildCreateRequest, GuildCreateResult>(guildCreateRequest,
                                 (guildCreateResult) =>
                                 {
                                     //centerAPI
@@ -277,7 +278,7 @@ public class NetworkTestPrefab : MonoBehaviour
 
                                         guildRankingRequest.guildIds = new System.Collections.Generic.List<ulong>() { guildCreateResult.guildId };
 
-                                        TMonoSingleton<NetworkManager>.Instance.RequestMessage(guildRankingRequest,
+                                        TMonoSingleton<NetworkManager>.Instance.RequestMessage<GuildRankingRequest, GuildRankingResult>(guildRankingRequest,
                                             (guildRankingResult) =>
                                             {
                                             },
@@ -295,7 +296,7 @@ public class NetworkTestPrefab : MonoBehaviour
                                         guildRankingRangeRequest.stop = 5;
                                         guildRankingRangeRequest.rankingType = 1;
 
-                                        TMonoSingleton<NetworkManager>.Instance.RequestMessage(guildRankingRangeRequest,
+                                        TMonoSingleton<NetworkManager>.Instance.RequestMessage<GuildRankingRangeRequest, GuildRankingRangeResult>(guildRankingRangeRequest,
                                             (guildRankingRangeResult) =>
                                             {
                                             },
@@ -309,7 +310,7 @@ public class NetworkTestPrefab : MonoBehaviour
                                     {
                                         var guildAttendanceRequest = new GuildAttendanceRequest();
 
-                                        TMonoSingleton<NetworkManager>.Instance.RequestMessage(guildAttendanceRequest,
+                                        TMonoSingleton<NetworkManager>.Instance.RequestMessage<GuildAttendanceRequest, GuildAttendanceResult>(guildAttendanceRequest,
                                             (guildAttendanceResult) =>
                                             {
                                             },
@@ -323,7 +324,7 @@ public class NetworkTestPrefab : MonoBehaviour
                                     {
                                         var guildAttendanceRewardRequest = new GuildAttendanceRewardRequest();
 
-                                        TMonoSingleton<NetworkManager>.Instance.RequestMessage(guildAttendanceRewardRequest,
+                                        TMonoSingleton<NetworkManager>.Instance.RequestMessage<GuildAttendanceRewardRequest, GuildAttendanceRewardResult>(guildAttendanceRewardRequest,
                                             (guildAttendanceRewardResult) =>
                                             {
                                             },
@@ -447,7 +448,7 @@ public class NetworkTestPrefab : MonoBehaviour
 
                                         guildUserDataRequest.uids = new System.Collections.Generic.List<ulong>() { result.uid };
 
-                                        TMonoSingleton<NetworkManager>.Instance.RequestMessage(guildUserDataRequest,
+                                        TMonoSingleton<NetworkManager>.Instance.RequestMessage<GuildUserDataRequest, GuildUserDataResult>(guildUserDataRequest,
                                             (guildUserDataResult) =>
                                             {
                                             },
@@ -462,7 +463,7 @@ public class NetworkTestPrefab : MonoBehaviour
 
                                         guildDataRequest.guildIds = new System.Collections.Generic.List<ulong> { guildCreateResult.guildId };
 
-                                        TMonoSingleton<NetworkManager>.Instance.RequestMessage(guildDataRequest,
+                                        TMonoSingleton<NetworkManager>.Instance.RequestMessage<GuildDataRequest, GuildDataResult>(guildDataRequest,
                                             (guildDataResult) =>
                                             {
                                             },
@@ -477,7 +478,7 @@ public class NetworkTestPrefab : MonoBehaviour
 
                                         guildMemberDataRequest.guildId = guildCreateResult.guildId;
 
-                                        TMonoSingleton<NetworkManager>.Instance.RequestMessage(guildMemberDataRequest,
+                                        TMonoSingleton<NetworkManager>.Instance.RequestMessage<GuildMemberDataRequest, GuildMemberDataResult>(guildMemberDataRequest,
                                             (guildMemberDataResult) =>
                                             {
                                             },
@@ -489,7 +490,7 @@ public class NetworkTestPrefab : MonoBehaviour
                                     {
                                         var guildNoticeDataRequest = new GuildNoticeDataRequest();
 
-                                        TMonoSingleton<NetworkManager>.Instance.RequestMessage(guildNoticeDataRequest,
+                                        TMonoSingleton<NetworkManager>.Instance.RequestMessage<GuildNoticeDataRequest, GuildNoticeDataResult>(guildNoticeDataRequest,
                                             (guildNoticeDataResult) =>
                                             {
                                             },
@@ -503,7 +504,7 @@ public class NetworkTestPrefab : MonoBehaviour
 
                                         guildNoticeRequest.notice = "너뭄낳다";
 
-                                        TMonoSingleton<NetworkManager>.Instance.RequestMessage(guildNoticeRequest,
+                                        TMonoSingleton<NetworkManager>.Instance.RequestMessage<GuildNoticeRequest, GuildNoticeResult>(guildNoticeRequest,
                                             (guildNoticeResult) =>
                                             {
                                             },
@@ -515,7 +516,7 @@ public class NetworkTestPrefab : MonoBehaviour
                                     {
                                         var guildRaidDataRequest = new GuildRaidDataRequest();
 
-                                        TMonoSingleton<NetworkManager>.Instance.RequestMessage(guildRaidDataRequest,
+                                        TMonoSingleton<NetworkManager>.Instance.RequestMessage<GuildRaidDataRequest, GuildRaidDataResult>(guildRaidDataRequest,
                                             (guildRaidDataResult) =>
                                             {
                                             },
@@ -527,7 +528,7 @@ public class NetworkTestPrefab : MonoBehaviour
                                     {
                                         var guildJoinRequestDataRequest = new GuildJoinRequestDataRequest();
 
-                                        TMonoSingleton<NetworkManager>.Instance.RequestMessage(guildJoinRequestDataRequest,
+                                        TMonoSingleton<NetworkManager>.Instance.RequestMessage<GuildJoinRequestDataRequest, GuildJoinRequestDataResult>(guildJoinRequestDataRequest,
                                             (guildJoinRequestDataResult) =>
                                             {
                                             },
@@ -548,7 +549,7 @@ public class NetworkTestPrefab : MonoBehaviour
 
                                                     guildSearchRequest.name = "123";
 
-                                                    TMonoSingleton<NetworkManager>.Instance.RequestMessage(guildSearchRequest,
+                                                    TMonoSingleton<NetworkManager>.Instance.RequestMessage<GuildSearchRequest, GuildSearchResult>(guildSearchRequest,
                                                         (guildSearchResult) =>
                                                         {
                                                         },
@@ -568,7 +569,7 @@ public class NetworkTestPrefab : MonoBehaviour
                                                             {
                                                                 var guildJoinDataRequest = new GuildJoinDataRequest();
 
-                                                                TMonoSingleton<NetworkManager>.Instance.RequestMessage(guildJoinDataRequest,
+                                                                TMonoSingleton<NetworkManager>.Instance.RequestMessage<GuildJoinDataRequest, GuildJoinDataResult>(guildJoinDataRequest,
                                                                     (guildJoinDataResult) =>
                                                                     {
                                                                     },
@@ -582,7 +583,7 @@ public class NetworkTestPrefab : MonoBehaviour
 
                                                                 guildJoinCancelRequest.guildId = 1;
 
-                                                                TMonoSingleton<NetworkManager>.Instance.RequestMessage(guildJoinCancelRequest,
+                                                                TMonoSingleton<NetworkManager>.Instance.RequestMessage<GuildJoinCancelRequest, GuildJoinCancelResult>(guildJoinCancelRequest,
                                                                     (guildJoinCancelResult) =>
                                                                     {
                                                                     
@@ -619,7 +620,7 @@ public class NetworkTestPrefab : MonoBehaviour
                                 dungeonUseClearTicketRequest.stage = 1;
                                 dungeonUseClearTicketRequest.count = 10;
 
-                                TMonoSingleton<NetworkManager>.Instance.RequestMessage(dungeonUseClearTicketRequest,
+                                TMonoSingleton<NetworkManager>.Instance.RequestMessage<DungeonUseClearTicketRequest, DungeonUseClearTicketResult>(dungeonUseClearTicketRequest,
                                     (dungeonUseClearTicketResult) =>
                                     {
                                     },
@@ -632,7 +633,7 @@ public class NetworkTestPrefab : MonoBehaviour
 
                                 dungeonHelperRequest.isRefresh = false;
 
-                                TMonoSingleton<NetworkManager>.Instance.RequestMessage(dungeonHelperRequest,
+                                TMonoSingleton<NetworkManager>.Instance.RequestMessage<DungeonHelperRequest, DungeonHelperResult>(dungeonHelperRequest,
                                     (dungeonHelperResult) =>
                                     {
                                     },
@@ -648,7 +649,7 @@ public class NetworkTestPrefab : MonoBehaviour
                                 dungeonEnterRequest.stage = 1;
                                 dungeonEnterRequest.deckId = 1;
 
-                                TMonoSingleton<NetworkManager>.Instance.RequestMessage(dungeonEnterRequest,
+                                TMonoSingleton<NetworkManager>.Instance.RequestMessage<DungeonEnterRequest, DungeonEnterResult>(dungeonEnterRequest,
                                     (dungeonEnterResult) =>
                                     {
                                         for (int respin = 1; respin < 10; respin++)
@@ -673,7 +674,7 @@ public class NetworkTestPrefab : MonoBehaviour
                                         dungeonClearRequest.treasureBoxKey = 5;
                                         dungeonClearRequest.isSuccess = true;
 
-                                        TMonoSingleton<NetworkManager>.Instance.RequestMessage(dungeonClearRequest,
+                                        TMonoSingleton<NetworkManager>.Instance.RequestMessage<DungeonClearRequest, DungeonClearResult>(dungeonClearRequest,
                                             (dungeonClearResult) =>
                                             {
                                                 //user
@@ -682,7 +683,7 @@ public class NetworkTestPrefab : MonoBehaviour
 
                                                     dungeonClaimTresureBoxRewardRequest.instanceId = dungeonEnterResult.dungeonInfo.instanceId;
 
-                                                    TMonoSingleton<NetworkManager>.Instance.RequestMessage(
+                                                    TMonoSingleton<NetworkManager>.Instance.RequestMessage<DungeonClaimTresureBoxRewardRequest, DungeonClaimTresureBoxRewardResult>(
                                                         dungeonClaimTresureBoxRewardRequest,
                                                         (dungeonClaimTresureBoxRewardResult) =>
                                                         {
@@ -696,7 +697,7 @@ public class NetworkTestPrefab : MonoBehaviour
 
                                                     missionClearRequest.missionId = 10003;
 
-                                                    TMonoSingleton<NetworkManager>.Instance.RequestMessage(missionClearRequest,
+                                                    TMonoSingleton<NetworkManager>.Instance.RequestMessage<MissionClearRequest, MissionClearResult>(missionClearRequest,
                                                         (missionClearResult) =>
                                                         {
 
@@ -712,7 +713,7 @@ public class NetworkTestPrefab : MonoBehaviour
 
                                                     missionClearRequest.missionId = 20901;
 
-                                                    TMonoSingleton<NetworkManager>.Instance.RequestMessage(missionClearRequest,
+                                                    TMonoSingleton<NetworkManager>.Instance.RequestMessage<MissionClearRequest, MissionClearResult>(missionClearRequest,
                                                         (missionClearResult) =>
                                                         {
                                                         },
@@ -725,7 +726,7 @@ public class NetworkTestPrefab : MonoBehaviour
                                                 {
                                                     var battleInfiniteDataRequest = new BattleInfiniteDataRequest();
 
-                                                    TMonoSingleton<NetworkManager>.Instance.RequestMessage(battleInfiniteDataRequest,
+                                                    TMonoSingleton<NetworkManager>.Instance.RequestMessage<BattleInfiniteDataRequest, BattleInfiniteDataResult>(battleInfiniteDataRequest,
                                                         (battleInfiniteDataResult) =>
                                                         {
                                                         },
@@ -740,7 +741,7 @@ public class NetworkTestPrefab : MonoBehaviour
                                                     battleInfiniteRankingRequest.start = 6;
                                                     battleInfiniteRankingRequest.stop = 10;
 
-                                                    TMonoSingleton<NetworkManager>.Instance.RequestMessage(battleInfiniteRankingRequest,
+                                                    TMonoSingleton<NetworkManager>.Instance.RequestMessage<BattleInfiniteRankingRequest, BattleInfiniteRankingResult>(battleInfiniteRankingRequest,
                                                         (battleInfiniteRankingResult) =>
                                                         {
                                                         },
@@ -755,7 +756,7 @@ public class NetworkTestPrefab : MonoBehaviour
 
                                                     battleInfiniteUserRankingRequest.uids = new System.Collections.Generic.List<ulong>() { 295, 294 };
 
-                                                    TMonoSingleton<NetworkManager>.Instance.RequestMessage(battleInfiniteUserRankingRequest,
+                                                    TMonoSingleton<NetworkManager>.Instance.RequestMessage<BattleInfiniteUserRankingRequest, BattleInfiniteUserRankingResult>(battleInfiniteUserRankingRequest,
                                                         (battleInfiniteUserRankingResult) =>
                                                         {
                                                         },
@@ -770,7 +771,7 @@ public class NetworkTestPrefab : MonoBehaviour
 
                                                     battleInfiniteEnterRequest.deckId = 1;
 
-                                                    TMonoSingleton<NetworkManager>.Instance.RequestMessage(battleInfiniteEnterRequest,
+                                                    TMonoSingleton<NetworkManager>.Instance.RequestMessage<BattleInfiniteEnterRequest, BattleInfiniteEnterResult>(battleInfiniteEnterRequest,
                                                         (battleInfiniteEnterResult) =>
                                                         {
                                                             //infiniteClear
@@ -781,7 +782,7 @@ public class NetworkTestPrefab : MonoBehaviour
                                                                 battleInfiniteClearRequest.clearTurn = 12;
                                                                 battleInfiniteClearRequest.isSuccess = true;
 
-                                                                TMonoSingleton<NetworkManager>.Instance.RequestMessage(battleInfiniteClearRequest,
+                                                                TMonoSingleton<NetworkManager>.Instance.RequestMessage<BattleInfiniteClearRequest, BattleInfiniteClearResult>(battleInfiniteClearRequest,
                                                                     (battleInfiniteClearResult) =>
                                                                     {
                                                                         //week
@@ -792,7 +793,7 @@ public class NetworkTestPrefab : MonoBehaviour
                                                                             battleDayOfWeekEnterRequest.stage = 1;
                                                                             battleDayOfWeekEnterRequest.deckId = 1;
 
-                                                                            TMonoSingleton<NetworkManager>.Instance.RequestMessage(battleDayOfWeekEnterRequest,
+                                                                            TMonoSingleton<NetworkManager>.Instance.RequestMessage<BattleDayOfWeekEnterRequest, BattleDayOfWeekEnterResult>(battleDayOfWeekEnterRequest,
                                                                                 (battleDayOfWeekEnterResult) =>
                                                                                 {
                                                                                     var battleDayOfWeekClearRequest = new BattleDayOfWeekClearRequest();
@@ -801,7 +802,7 @@ public class NetworkTestPrefab : MonoBehaviour
                                                                                     battleDayOfWeekClearRequest.clearTurn = 12;
                                                                                     battleDayOfWeekClearRequest.isSuccess = true;
 
-                                                                                    TMonoSingleton<NetworkManager>.Instance.RequestMessage(battleDayOfWeekClearRequest,
+                                                                                    TMonoSingleton<NetworkManager>.Instance.RequestMessage<BattleDayOfWeekClearRequest, BattleDayOfWeekClearResult>(battleDayOfWeekClearRequest,
                                                                                         (battleDayOfWeekClearResult) =>
                                                                                         {
                                                                                         },
@@ -841,7 +842,7 @@ public class NetworkTestPrefab : MonoBehaviour
                             {
                                 var battleFieldRaidDataRequest = new BattleFieldRaidDataRequest();
 
-                                TMonoSingleton<NetworkManager>.Instance.RequestMessage(battleFieldRaidDataRequest,
+                                TMonoSingleton<NetworkManager>.Instance.RequestMessage<BattleFieldRaidDataRequest, BattleFieldRaidDataResult>(battleFieldRaidDataRequest,
                                     (battleFieldRaidDataResult) =>
                                     {
                                     },
@@ -858,7 +859,7 @@ public class NetworkTestPrefab : MonoBehaviour
                                 battleFieldRaidEnterRequest.stage = 1;
                                 battleFieldRaidEnterRequest.deckId = 1;
 
-                                TMonoSingleton<NetworkManager>.Instance.RequestMessage(battleFieldRaidEnterRequest,
+                                TMonoSingleton<NetworkManager>.Instance.RequestMessage<BattleFieldRaidEnterRequest, BattleFieldRaidEnterResult>(battleFieldRaidEnterRequest,
                                     (battleFieldRaidEnterResult) =>
                                     {
                                         var battleFieldRaidClearRequest = new BattleFieldRaidClearRequest();
@@ -868,7 +869,7 @@ public class NetworkTestPrefab : MonoBehaviour
                                         battleFieldRaidClearRequest.isSuccess = false;
                                         battleFieldRaidClearRequest.damage = 100;
 
-                                        TMonoSingleton<NetworkManager>.Instance.RequestMessage(battleFieldRaidClearRequest,
+                                        TMonoSingleton<NetworkManager>.Instance.RequestMessage<BattleFieldRaidClearRequest, BattleFieldRaidClearResult>(battleFieldRaidClearRequest,
                                             (battleFieldRaidClearResult) =>
                                             {
                                                 //guildRaid
@@ -879,7 +880,7 @@ public class NetworkTestPrefab : MonoBehaviour
                                                     guildRaidEnterRequest.stage = 2;
                                                     guildRaidEnterRequest.deckId = 1;
 
-                                                    TMonoSingleton<NetworkManager>.Instance.RequestMessage(guildRaidEnterRequest,
+                                                    TMonoSingleton<NetworkManager>.Instance.RequestMessage<GuildRaidEnterRequest, GuildRaidEnterResult>(guildRaidEnterRequest,
                                                         (guildRaidEnterResult) =>
                                                         {
                                                             var guildRaidClearRequest = new GuildRaidClearRequest();
@@ -889,7 +890,7 @@ public class NetworkTestPrefab : MonoBehaviour
                                                             guildRaidClearRequest.lastWaveDamage = 100;
                                                             guildRaidClearRequest.allDamage = 1000;
 
-                                                            TMonoSingleton<NetworkManager>.Instance.RequestMessage(guildRaidClearRequest,
+                                                            TMonoSingleton<NetworkManager>.Instance.RequestMessage<GuildRaidClearRequest, GuildRaidClearResult>(guildRaidClearRequest,
                                                                 (guildRaidClearResult) =>
                                                                 {
                                                                 },
@@ -914,7 +915,7 @@ public class NetworkTestPrefab : MonoBehaviour
                             {
                                 var battleWeekDataRequest = new BattleWeekDataRequest();
 
-                                TMonoSingleton<NetworkManager>.Instance.RequestMessage(battleWeekDataRequest,
+                                TMonoSingleton<NetworkManager>.Instance.RequestMessage<BattleWeekDataRequest, BattleWeekDataResult>(battleWeekDataRequest,
                                         (battleWeekDataResult) =>
                                         {
                                             var battleWeekEnterRequest = new BattleWeekEnterRequest();
@@ -923,7 +924,7 @@ public class NetworkTestPrefab : MonoBehaviour
                                             battleWeekEnterRequest.chapter = battleWeekDataResult.easyChapter;
                                             battleWeekEnterRequest.stage = 1;
 
-                                            TMonoSingleton<NetworkManager>.Instance.RequestMessage(battleWeekEnterRequest,
+                                            TMonoSingleton<NetworkManager>.Instance.RequestMessage<BattleWeekEnterRequest, BattleWeekEnterResult>(battleWeekEnterRequest,
                                                 (battleWeekEnterResult) =>
                                                 {
                                                     var battleWeekClearRequest = new BattleWeekClearRequest();
@@ -932,7 +933,7 @@ public class NetworkTestPrefab : MonoBehaviour
                                                     battleWeekClearRequest.clearTurn = 12;
                                                     battleWeekClearRequest.isSuccess = true;
 
-                                                    TMonoSingleton<NetworkManager>.Instance.RequestMessage(battleWeekClearRequest,
+                                                    TMonoSingleton<NetworkManager>.Instance.RequestMessage<BattleWeekClearRequest, BattleWeekClearResult>(battleWeekClearRequest,
                                                         (battleWeekClearResult) =>
                                                         {
 
@@ -961,7 +962,7 @@ public class NetworkTestPrefab : MonoBehaviour
                             itemCraftRequest.craftId = 103;
                             itemCraftRequest.count = 1;
 
-                            TMonoSingleton<NetworkManager>.Instance.RequestMessage(itemCraftRequest,
+                            TMonoSingleton<NetworkManager>.Instance.RequestMessage<ItemCraftRequest, ItemCraftResult>(itemCraftRequest,
                                 (itemCraftResult) => { },
                                 (error) =>
                                 {
@@ -973,9 +974,9 @@ public class NetworkTestPrefab : MonoBehaviour
                         {
                             var storeDataRequest = new StoreDataRequest();
 
-                            storeDataRequest.storeType = (int)StoreType.Cash;
+                            storeDataRequest.storeType = (int)StoreType.kCurrency;
 
-                            TMonoSingleton<NetworkManager>.Instance.RequestMessage(storeDataRequest,
+                            TMonoSingleton<NetworkManager>.Instance.RequestMessage<StoreDataRequest, StoreDataResult>(storeDataRequest,
                                 (storeDataResult) =>
                                 {
                                 },
@@ -990,7 +991,7 @@ public class NetworkTestPrefab : MonoBehaviour
                             storeUpdateRequest.storeId = 5;
                             storeUpdateRequest.isForce = true;
 
-                            TMonoSingleton<NetworkManager>.Instance.RequestMessage(storeUpdateRequest,
+                            TMonoSingleton<NetworkManager>.Instance.RequestMessage<StoreUpdateRequest, StoreUpdateResult>(storeUpdateRequest,
                                 (storeUpdateResult) =>
                                 {
                                 },
@@ -1005,7 +1006,7 @@ public class NetworkTestPrefab : MonoBehaviour
                             storeStockBuyRequest.storeId = 6;
                             storeStockBuyRequest.productId = 609001;
 
-                            TMonoSingleton<NetworkManager>.Instance.RequestMessage(storeStockBuyRequest,
+                            TMonoSingleton<NetworkManager>.Instance.RequestMessage<StoreStockBuyRequest, StoreStockBuyResult>(storeStockBuyRequest,
                                 (storeStockBuyResult) =>
                                 {
                                 },
@@ -1021,7 +1022,7 @@ public class NetworkTestPrefab : MonoBehaviour
                             storeSlotUnlockRequest.slotPos = 1;
                             storeSlotUnlockRequest.isCash = true;
 
-                            TMonoSingleton<NetworkManager>.Instance.RequestMessage(storeSlotUnlockRequest,
+                            TMonoSingleton<NetworkManager>.Instance.RequestMessage<StoreSlotUnlockRequest, StoreSlotUnlockResult>(storeSlotUnlockRequest,
                                 (storeSlotUnlockResult) =>
                                 {
                                 },
@@ -1035,7 +1036,7 @@ public class NetworkTestPrefab : MonoBehaviour
                         {
                             var storeSummonDataRequest = new StoreSummonDataRequest();
 
-                            TMonoSingleton<NetworkManager>.Instance.RequestMessage(storeSummonDataRequest,
+                            TMonoSingleton<NetworkManager>.Instance.RequestMessage<StoreSummonDataRequest, StoreSummonDataResult>(storeSummonDataRequest,
                                 (storeSummonDataResult) =>
                                 {
                                     for (int i = 0; i < 2; i++)
@@ -1046,7 +1047,7 @@ public class NetworkTestPrefab : MonoBehaviour
                                         storeSummonStockBuyRequest.button = storeSummonDataResult.storeSummonList[0].stockList[0].button;
                                         storeSummonStockBuyRequest.isFree = true; 
 
-                                        TMonoSingleton<NetworkManager>.Instance.RequestMessage(storeSummonStockBuyRequest,
+                                        TMonoSingleton<NetworkManager>.Instance.RequestMessage<StoreSummonStockBuyRequest, StoreSummonStockBuyResult>(storeSummonStockBuyRequest,
                                             (storeSummonStockBuyResult) =>
                                             {
                                             },
@@ -1066,7 +1067,7 @@ public class NetworkTestPrefab : MonoBehaviour
                         {
                             var missionDataRequest = new MissionDataRequest();
 
-                            TMonoSingleton<NetworkManager>.Instance.RequestMessage(missionDataRequest,
+                            TMonoSingleton<NetworkManager>.Instance.RequestMessage<MissionDataRequest, MissionDataResult>(missionDataRequest,
                                 (missionDataResult) =>
                                 {
                                 },
@@ -1130,7 +1131,7 @@ public class NetworkTestPrefab : MonoBehaviour
                             monsterCardSellRequest.targetList = new System.Collections.Generic.List<ulong>();
                             monsterCardSellRequest.targetList.Add(requestResult.monsterCardInfos[3].cardId);
 
-                            TMonoSingleton<NetworkManager>.Instance.RequestMessage(monsterCardSellRequest,
+                            TMonoSingleton<NetworkManager>.Instance.RequestMessage<MonsterCardSellRequest, MonsterCardSellResult>(monsterCardSellRequest,
                                 (monsterCardSellResult) =>
                                 {
                                 },
@@ -1253,7 +1254,7 @@ public class NetworkTestPrefab : MonoBehaviour
 
                                 tutorialStartRequest.tutorialId = 1;
 
-                                TMonoSingleton<NetworkManager>.Instance.RequestMessage(tutorialStartRequest,
+                                TMonoSingleton<NetworkManager>.Instance.RequestMessage<TutorialStartRequest, TutorialStartResult>(tutorialStartRequest,
                                     (tutorialStartResult) =>
                                     {
                                     },
@@ -1287,7 +1288,7 @@ public class NetworkTestPrefab : MonoBehaviour
                             characterUnlockRequest.dataId = 1;
                             characterUnlockRequest.isFirst = true;
 
-                            TMonoSingleton<NetworkManager>.Instance.RequestMessage(characterUnlockRequest,
+                            TMonoSingleton<NetworkManager>.Instance.RequestMessage<CharacterUnlockRequest, CharacterUnlockResult>(characterUnlockRequest,
                                 (characterUnlockResult) =>
                                 {
                                     //characterChange
@@ -1295,7 +1296,7 @@ public class NetworkTestPrefab : MonoBehaviour
                                     var characterChangeRequest = new CharacterChangeRequest();
 
                                     characterChangeRequest.characterId = characterUnlockResult.characterInfo.characterId;
-                                    TMonoSingleton<NetworkManager>.Instance.RequestMessage(characterChangeRequest,
+                                    TMonoSingleton<NetworkManager>.Instance.RequestMessage<CharacterChangeRequest, CharacterChangeResult>(characterChangeRequest,
                                         (characterChangeResult) =>
                                         {
 
@@ -1316,7 +1317,7 @@ public class NetworkTestPrefab : MonoBehaviour
                         {
                             var exploreDataRequest = new ExploreDataRequestMessage();
 
-                            TMonoSingleton<NetworkManager>.Instance.RequestMessage(exploreDataRequest,
+                            TMonoSingleton<NetworkManager>.Instance.RequestMessage<ExploreDataRequestMessage, ExploreDataResultMessage>(exploreDataRequest,
                                 (exploreDataResult) =>
                                 {
                                     var exploreStartRequestMessage = new ExploreStartRequestMessage();
@@ -1325,7 +1326,7 @@ public class NetworkTestPrefab : MonoBehaviour
                                     exploreStartRequestMessage.member1 = requestResult.monsterCardInfos[0].cardId;
                                     exploreStartRequestMessage.member2 = requestResult.monsterCardInfos[1].cardId;
 
-                                    TMonoSingleton<NetworkManager>.Instance.RequestMessage(exploreStartRequestMessage,
+                                    TMonoSingleton<NetworkManager>.Instance.RequestMessage<ExploreStartRequestMessage, ExploreStartResultMessage>(exploreStartRequestMessage,
                                         (exploreStartResult) =>
                                         {
                                         },
@@ -1337,7 +1338,7 @@ public class NetworkTestPrefab : MonoBehaviour
 
                                     exploreFinishRequestMessage.exploreId = exploreDataResult.exploreList[0].exploreId;
 
-                                    TMonoSingleton<NetworkManager>.Instance.RequestMessage(exploreFinishRequestMessage,
+                                    TMonoSingleton<NetworkManager>.Instance.RequestMessage<ExploreFinishRequestMessage, ExploreFinishResultMessage>(exploreFinishRequestMessage,
                                         (exploreFinishResult) =>
                                         {
                                         },
@@ -1358,7 +1359,7 @@ public class NetworkTestPrefab : MonoBehaviour
                             playerDataRequest.playerList = new System.Collections.Generic.List<ulong>();
                             playerDataRequest.playerList.Add(1);
 
-                            TMonoSingleton<NetworkManager>.Instance.RequestMessage(playerDataRequest,
+                            TMonoSingleton<NetworkManager>.Instance.RequestMessage<PlayerDataRequest, PlayerDataResult>(playerDataRequest,
                                 (playerDataResult) =>
                                 {
                                 },
@@ -1374,7 +1375,7 @@ public class NetworkTestPrefab : MonoBehaviour
 
                             friendSearchRequest.nickname = "홍길동";
 
-                            TMonoSingleton<NetworkManager>.Instance.RequestMessage(friendSearchRequest,
+                            TMonoSingleton<NetworkManager>.Instance.RequestMessage<FriendSearchRequest, FriendSearchResult>(friendSearchRequest,
                                 (friendSearchResult) =>
                                 {
                                 },
@@ -1438,7 +1439,7 @@ public class NetworkTestPrefab : MonoBehaviour
                         {
                             var postBoxDataRequest = new PostBoxDataRequest();
 
-                            TMonoSingleton<NetworkManager>.Instance.RequestMessage(postBoxDataRequest,
+                            TMonoSingleton<NetworkManager>.Instance.RequestMessage<PostBoxDataRequest, PostBoxDataResult>(postBoxDataRequest,
                                 (postBoxDataResult) =>
                                 {
                                 },
@@ -1450,7 +1451,7 @@ public class NetworkTestPrefab : MonoBehaviour
 
                             postBoxReceiveRequest.posts = new System.Collections.Generic.List<ulong>() { requestResult.postInfos[0].postId};
 
-                            TMonoSingleton<NetworkManager>.Instance.RequestMessage(postBoxReceiveRequest,
+                            TMonoSingleton<NetworkManager>.Instance.RequestMessage<PostBoxReceiveRequest, PostBoxReceiveResult>(postBoxReceiveRequest,
                                 (postBoxReceiveResult) =>
                                 {
                                 },

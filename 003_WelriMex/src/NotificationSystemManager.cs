@@ -226,14 +226,14 @@ public class NotificationSystemManager : TMonoSingleton<NotificationSystemManage
 							? TMonoSingleton<UIManager>.Instance.Open(UIType.kMission, 0, false) as UIMission
 							: TMonoSingleton<UIManager>.Instance.GetUI(UIType.kMission) as UIMission;
 
-						missionUI.Tab((int)MissionTab.kDaily);
+						missionUI.Tab((int)UIMission.TabType.Mission);
 					}
 					else if (type == MissionType.kAchivement) {
 						var missionUI = TMonoSingleton<UIManager>.Instance.GetCurrentUI().GetUIType() != UIType.kMission
 							? TMonoSingleton<UIManager>.Instance.Open(UIType.kMission, 0, false) as UIMission
 							: TMonoSingleton<UIManager>.Instance.GetUI(UIType.kMission) as UIMission;
 
-						missionUI.Tab((int)MissionTab.kReward);
+						missionUI.Tab((int)UIMission.TabType.Achievement);
 					}
 					else if (type == MissionType.kMainQuest) {
 						// Main quests open the story mission screen only if it is not already
@@ -534,7 +534,7 @@ public class NotificationSystemManager : TMonoSingleton<NotificationSystemManage
 			var attendanceData = TMonoSingleton<LogicDataManager>.Instance.AttendanceDataStorage.AttendanceDataDict[(int)attendanceInfo.attendanceId];
             var lastTime = TimeUtility.GetTimeFromTimestamp(attendanceInfo.rewardLastcheck);
 
-			if (attendanceData.type == (int)AttendanceType.kNewbi && attendanceInfo.day < attendanceData.dayData.Count) {
+			if (attendanceData.type == (int)AttendanceType.kOnce && attendanceInfo.day < attendanceData.dayData.Count) {
 				var pushType = (attendanceInfo.day == 1 || attendanceInfo.day == 6) ? NewbiAttendancePushType.Day2_7 : NewbiAttendancePushType.Day3_6;
                 var timeOffset = TMonoSingleton<LogicDataManager>.Instance.GlobalValueDataStorage.GlobalValueData.time_offset;
                 var targetHour = (pushType == NewbiAttendancePushType.Day2_7) ? 10 : 20;

@@ -161,7 +161,7 @@ public class PlatformManager : TMonoSingleton<PlatformManager>
 
 	void onRequestJoinNetworkFailed(string error)
 	{
-		OnJoinFailed(WelriMex.Auth.JoinErrorType.ERROR_NETWORK);
+		OnJoinFailed(WelriMex.Auth.JoinErrorType.kNetworkError);
 		m_lastRequestedPlatformData = null;
 	}
 
@@ -179,14 +179,14 @@ public class PlatformManager : TMonoSingleton<PlatformManager>
             {
                 // Facebook and Google branches re-authenticate with the SDK to get a fresh token
                 // instead of reusing the stored payload.
-                case WelriMex.Auth.AccountPlatformType.FACEBOOK:
+                case WelriMex.Auth.AccountPlatformType.kFacebook:
                     LoginFB();
                     break;
-                case WelriMex.Auth.AccountPlatformType.GOOGLE:
+                case WelriMex.Auth.AccountPlatformType.kGoogle:
                     LoginGoogle();
                     break;
                 // A guest account logs in directly with the stored id and device-based password.
-                case WelriMex.Auth.AccountPlatformType.DC:
+                case WelriMex.Auth.AccountPlatformType.kDC:
                     UIIndicator.Display(true);
                     NetworkManager.Instance.RequestLogin(m_savedPlatformData, 
                         result =>
@@ -202,7 +202,7 @@ public class PlatformManager : TMonoSingleton<PlatformManager>
                         },
                     error => 
                         {
-                            OnLoginFailed(WelriMex.Auth.LoginErrorType.ERROR_NETWORK);
+                            OnLoginFailed(WelriMex.Auth.LoginErrorType.kNetworkError);
                         }
                     );
                     break;
@@ -241,7 +241,7 @@ public class PlatformManager : TMonoSingleton<PlatformManager>
 		},
 		error =>
 		{
-			OnLoginFailed(WelriMex.Auth.LoginErrorType.ERROR_NETWORK);
+			OnLoginFailed(WelriMex.Auth.LoginErrorType.kNetworkError);
 			UIIndicator.Display(false);
 		});
 	}
@@ -269,7 +269,7 @@ public class PlatformManager : TMonoSingleton<PlatformManager>
         },
         error =>
         {
-            OnLoginFailed(WelriMex.Auth.LoginErrorType.ERROR_NETWORK);
+            OnLoginFailed(WelriMex.Auth.LoginErrorType.kNetworkError);
         });
     }
 
@@ -336,7 +336,7 @@ public class PlatformManager : TMonoSingleton<PlatformManager>
 
         var platformData = new WelriMex.Auth.PlatformAuthenticationData()
         {
-            platformType = (int)AccountPlatformType.DC,
+            platformType = (int)AccountPlatformType.kDC,
             payload = BradeRixfUtil<WelriMex.Auth.DcAuthenticationData>.Serialize(data),
         };
 
@@ -352,7 +352,7 @@ public class PlatformManager : TMonoSingleton<PlatformManager>
 
         var platformData = new WelriMex.Auth.PlatformAuthenticationData()
         {
-            platformType = (int)AccountPlatformType.DC,
+            platformType = (int)AccountPlatformType.kDC,
             payload = BradeRixfUtil<WelriMex.Auth.DcAuthenticationData>.Serialize(data),
         };
 
@@ -362,19 +362,19 @@ public class PlatformManager : TMonoSingleton<PlatformManager>
 	public void JoinProcess(AccountPlatformType joinType, string nickname)
 	{
 		// NONE is treated as a guest join.
-		if(joinType == AccountPlatformType.NONE) joinType = AccountPlatformType.DC; // 임시 디버깅.
+		if(joinType == AccountPlatformType.kNone) joinType = AccountPlatformType.kDC; // 임시 디버깅.
         switch (joinType)
         {
-            case AccountPlatformType.DC:
+            case AccountPlatformType.kDC:
                 // The guest nickname is stored before the join reply arrives, so it is kept even
                 // if the join fails.
                 GuestNickname = nickname;
 				tryGuestJoin(nickname);
                 break;
-            case AccountPlatformType.GOOGLE:
+            case AccountPlatformType.kGoogle:
                 tryGoogleJoin(nickname);
                 break;
-            case AccountPlatformType.FACEBOOK:
+            case AccountPlatformType.kFacebook:
                 tryFacebookJoin(nickname);
                 break;
         }
@@ -404,7 +404,7 @@ public class PlatformManager : TMonoSingleton<PlatformManager>
 
                 var platformData = new PlatformAuthenticationData()
                 {
-                    platformType = (int)AccountPlatformType.GOOGLE,
+                    platformType = (int)AccountPlatformType.kGoogle,
                     payload = BradeRixfUtil<GoogleAuthenticationData>.Serialize(googledata),
                 };
 
@@ -424,7 +424,7 @@ public class PlatformManager : TMonoSingleton<PlatformManager>
 
         var platformData = new PlatformAuthenticationData()
         {
-            platformType = (int)AccountPlatformType.FACEBOOK,
+            platformType = (int)AccountPlatformType.kFacebook,
             payload = BradeRixfUtil<FacebookAuthenticationData>.Serialize(facebookData),
         };
 
@@ -435,10 +435,10 @@ public class PlatformManager : TMonoSingleton<PlatformManager>
 	{
 		switch(loginType)
 		{
-			case AccountPlatformType.FACEBOOK:
+			case AccountPlatformType.kFacebook:
 				tryFacebookChange();
 				break;
-			case AccountPlatformType.GOOGLE:
+			case AccountPlatformType.kGoogle:
 				tryGoogleChange();
 				break;
 		}
@@ -457,7 +457,7 @@ public class PlatformManager : TMonoSingleton<PlatformManager>
 
 				platformChange.authData = new PlatformAuthenticationData()
 				{
-					platformType = (int)AccountPlatformType.GOOGLE,
+					platformType = (int)AccountPlatformType.kGoogle,
 					payload = BradeRixfUtil<GoogleAuthenticationData>.Serialize(googledata),
 				};
 
@@ -481,7 +481,7 @@ public class PlatformManager : TMonoSingleton<PlatformManager>
 
 		platformChange.authData = new PlatformAuthenticationData()
 		{
-			platformType = (int)AccountPlatformType.FACEBOOK,
+			platformType = (int)AccountPlatformType.kFacebook,
 			payload = BradeRixfUtil<FacebookAuthenticationData>.Serialize(facebookdata),
 		};
 
@@ -515,7 +515,7 @@ public class PlatformManager : TMonoSingleton<PlatformManager>
 			// This error means the server refused to link this social account and offers a choice.
 			// Index 1 loads that existing account; any other index overwrites it with the current
 			// one.
-			if(error == RequestErrorType.NoDCAccountRequest)
+			if(error == RequestErrorType.kPlatformAlreadyJoined)
 			{
                 PopupViewDelegate popupDelegate = new PopupViewDelegate();
                 popupDelegate.ButtonClicked += (int index) =>
@@ -604,10 +604,10 @@ public class PlatformManager : TMonoSingleton<PlatformManager>
 	{
 		switch(loginType)
 		{
-		case AccountPlatformType.FACEBOOK :
+		case AccountPlatformType.kFacebook :
 			tryFacebookLogin();
 			break;
-		case AccountPlatformType.GOOGLE :
+		case AccountPlatformType.kGoogle :
 			tryGoogleLogin();
 			break;
 		}
@@ -625,7 +625,7 @@ public class PlatformManager : TMonoSingleton<PlatformManager>
 
                 var platformData = new PlatformAuthenticationData()
                 {
-                    platformType = (int)AccountPlatformType.GOOGLE,
+                    platformType = (int)AccountPlatformType.kGoogle,
                     payload = BradeRixfUtil<GoogleAuthenticationData>.Serialize(googledata),
                 };
 
@@ -648,7 +648,7 @@ public class PlatformManager : TMonoSingleton<PlatformManager>
 
 		var platformData = new PlatformAuthenticationData()
 		{
-			platformType = (int)AccountPlatformType.FACEBOOK,
+			platformType = (int)AccountPlatformType.kFacebook,
 			payload = BradeRixfUtil<FacebookAuthenticationData>.Serialize(facebookData),
 		};
 
@@ -681,11 +681,11 @@ public class PlatformManager : TMonoSingleton<PlatformManager>
             {
                 if (!isChangedFromGuest)
                 {
-                    PreLoginProcess(AccountPlatformType.FACEBOOK);
+                    PreLoginProcess(AccountPlatformType.kFacebook);
                 }
                 else
                 {
-                    ChangePlatform(AccountPlatformType.FACEBOOK);
+                    ChangePlatform(AccountPlatformType.kFacebook);
                 }
             }
             else
@@ -739,11 +739,11 @@ public class PlatformManager : TMonoSingleton<PlatformManager>
 			{
 				if(!isChangedFromGuest)
 				{
-					PreLoginProcess(AccountPlatformType.FACEBOOK);
+					PreLoginProcess(AccountPlatformType.kFacebook);
 				}
 				else
 				{
-					ChangePlatform(AccountPlatformType.FACEBOOK);
+					ChangePlatform(AccountPlatformType.kFacebook);
 				}
 			}
 		}
@@ -774,11 +774,11 @@ public class PlatformManager : TMonoSingleton<PlatformManager>
         {
             if (!isChangedFromGuest)
             {
-				PreLoginProcess(AccountPlatformType.GOOGLE);
+				PreLoginProcess(AccountPlatformType.kGoogle);
             }
             else
             {
-                ChangePlatform(AccountPlatformType.GOOGLE);
+                ChangePlatform(AccountPlatformType.kGoogle);
             }
         }
         else
@@ -791,11 +791,11 @@ public class PlatformManager : TMonoSingleton<PlatformManager>
                     {
 						if(!isChangedFromGuest)
 						{
-							PreLoginProcess(AccountPlatformType.GOOGLE);
+							PreLoginProcess(AccountPlatformType.kGoogle);
 						}
                         else
                         {
-                            ChangePlatform(AccountPlatformType.GOOGLE);
+                            ChangePlatform(AccountPlatformType.kGoogle);
                         }
                     }
                     else

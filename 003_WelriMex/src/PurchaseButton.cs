@@ -60,7 +60,7 @@ public class PurchaseButton : MonoBehaviour {
     }
 
     private void enableButtonIcon() {
-        m_buttonIcon.EnableSprite(m_enableButtonSprite, isEnableSpriteSize: false);
+        m_buttonIcon.EnableSprite(m_enableButtonSprite, false);
     }
 
     private void enablePriceText() {
@@ -87,7 +87,7 @@ public class PurchaseButton : MonoBehaviour {
     }
 
     private void disableButtonIcon() {
-        m_buttonIcon.EnableSprite(m_disableButtonSprite, isEnableSpriteSize: false);
+        m_buttonIcon.EnableSprite(m_disableButtonSprite, false);
     }
 
     private void disablePriceText() {

@@ -1,3 +1,4 @@
+using WelriMex.Logic;
 using UnityEngine;
 using System.Collections.Generic;
 using PelbeLor.Library;

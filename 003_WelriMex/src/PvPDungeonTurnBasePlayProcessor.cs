@@ -283,7 +283,7 @@ public class PvPDungeonTurnBasePlayProcessor : IStateProcessor
 		if (m_parent.GetEnemy() == null)
 		{
 			PlayerInfo info = new PlayerInfo();
-			info.level = (int)TMonoSingleton<UserManager>.Instance.CurrentMatchData.matchInfo.level;
+			info.level = (uint)TMonoSingleton<UserManager>.Instance.CurrentMatchData.matchInfo.level;
 			info.name = TMonoSingleton<UserManager>.Instance.CurrentMatchData.matchInfo.nickname;
 
 			info.creatureInfos = new List<CreatureInfo>();

@@ -43,10 +43,10 @@ public class PvPSkillActiveHelper
         // player is the side that casts the skill. Ally-targeting branches read its creatures;
         // monsterApply takes the opponents of this player.
         if (m_isEnemy) {
-            player = DungeonManager.Instance.GetCurrentDungeon().GetEnemy();
+            player = DungeonManager.Instance.GetCurrentDungeon().GetEnemy() as SlotMachinePlayer;
         }
         else {
-            player = DungeonManager.Instance.GetCurrentDungeon().GetUser();
+            player = DungeonManager.Instance.GetCurrentDungeon().GetUser() as SlotMachinePlayer;
         }
 
         m_buffView = gameui.GetPvPBuffView();
@@ -507,7 +507,7 @@ public class PvPSkillActiveHelper
                             playDamageEffect(monsters[i].GetRenderer().hit_dummy);
                             // A monster below 1 HP is set to die. Otherwise it goes back to the
                             // expect state.
-                            monsters[i].ChangeState(monsters[i].Hp < 1 ? CreatureState.kDieState : CreatureState.kExpectState);    
+                            monsters[i].ChangeState(monsters[i].Hp < 1 ? CreatureState.kDying : CreatureState.kIdle);    
                         }
 
                         Creature creature = player.GetCreatureGroup().GetCreatures().Find(cre => cre.InstanceId == m_monsterCard.UniqueId);
@@ -560,7 +560,7 @@ public class PvPSkillActiveHelper
                         for (int i = 0; i < monsters.Count; i++) {
                             monsters[i].DecreaseHp(damageList[i],true,true);
                             playDamageEffect(monsters[i].GetRenderer().hit_dummy);
-                            monsters[i].ChangeState(monsters[i].Hp < 1 ? CreatureState.kDieState : CreatureState.kExpectState);    
+                            monsters[i].ChangeState(monsters[i].Hp < 1 ? CreatureState.kDying : CreatureState.kIdle);    
                         }
 
                         Creature creature = player.GetCreatureGroup().GetCreatures().Find(cre => cre.InstanceId == m_monsterCard.UniqueId);

@@ -81,7 +81,7 @@ public class PvPSlotMachinePlayer : Player
 		{
 
             // Cards owned by the PvP user become kMe creatures; all other cards become kEnemy.
-            creatureInfo.type = type == PlayerType.kPvPUser ? CreatureType.kMe : CreatureType.kEnemy;
+            creatureInfo.type = type == PlayerType.kPvPUser ? CreatureType.kMonsterPvP : CreatureType.kMonsterPvPEnemy;
 
             creatureInfo.monsterInfo = new MonsterInfo();
 

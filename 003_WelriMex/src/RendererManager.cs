@@ -271,7 +271,7 @@ public class RendererManager : TMonoSingleton<RendererManager>
     /// <summary>
     /// 가장 처음에 들어있는 렌더러를 실행한다.
     /// </summary>
-    public void Play(bool isUser)
+    public void Play(bool isUser = true)
     {
         if(null == DungeonManager.Instance.GetCurrentDungeon())
         {

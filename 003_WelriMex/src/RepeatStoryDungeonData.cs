@@ -98,10 +98,10 @@ public class RepeatStoryDungeonData
     {
         m_rewards = new List<RewardResultInfo>();
 
-        // A missing key falls back to kInvalid for each condition.
-        m_energyCondition = (RepeatStoryDungeonCondition_Energy)UnityEngine.PlayerPrefs.GetInt("RepeatStoryDungeonCondition_Energy", (int)RepeatStoryDungeonCondition_Energy.kInvalid);
-        m_maxLevelCondition = (RepeatStoryDungeonCondition_MaxLevel)UnityEngine.PlayerPrefs.GetInt("RepeatStoryDungeonCondition_MaxLevel", (int)RepeatStoryDungeonCondition_MaxLevel.kInvalid);
-        m_defeatCondition = (RepeatStoryDungeonCondition_Defeat)UnityEngine.PlayerPrefs.GetInt("RepeatStoryDungeonCondition_Defeat", (int)RepeatStoryDungeonCondition_Defeat.kInvalid);
+        // A missing key falls back to the first option (0) of each condition.
+        m_energyCondition = (RepeatStoryDungeonCondition_Energy)UnityEngine.PlayerPrefs.GetInt("RepeatStoryDungeonCondition_Energy", (int)RepeatStoryDungeonCondition_Energy.WaitUntilCharge);
+        m_maxLevelCondition = (RepeatStoryDungeonCondition_MaxLevel)UnityEngine.PlayerPrefs.GetInt("RepeatStoryDungeonCondition_MaxLevel", (int)RepeatStoryDungeonCondition_MaxLevel.Ignore);
+        m_defeatCondition = (RepeatStoryDungeonCondition_Defeat)UnityEngine.PlayerPrefs.GetInt("RepeatStoryDungeonCondition_Defeat", (int)RepeatStoryDungeonCondition_Defeat.Ignore);
     }
 
     public void AddRewardData( RewardResultInfo rewardResult )

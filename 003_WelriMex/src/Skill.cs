@@ -1,3 +1,4 @@
+using SkillType = UIMonsterCardSkillDescription.SkillType;
 using WelriMex.Logic;
 
 /// <summary>

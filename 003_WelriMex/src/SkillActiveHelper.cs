@@ -481,7 +481,7 @@ public class SkillActiveHelper
                         playDamageEffect(monsters[i].GetRenderer().hit_dummy);
                         // A monster left under 1 Hp is put into the dead state even when its Hp is
                         // not exactly zero.
-                        monsters[i].ChangeState(monsters[i].Hp < 1 ? CreatureState.kDead : CreatureState.kIdle);
+                        monsters[i].ChangeState(monsters[i].Hp < 1 ? CreatureState.kDying : CreatureState.kIdle);
                         PelbeLor.Library.TMonoSingleton<DungeonManager>.Instance.GetCurrentDungeon().AllDamage += (damageList[i]);
                         PelbeLor.Library.TMonoSingleton<DungeonManager>.Instance.GetCurrentDungeon().LastWaveDamage += (damageList[i]);
                     }
@@ -546,7 +546,7 @@ public class SkillActiveHelper
                     {
                         monsters[i].DecreaseHp(damageList2[i], processDie: true, isPlayerAttack: true);
                         playDamageEffect(monsters[i].GetRenderer().hit_dummy);
-                        monsters[i].ChangeState(monsters[i].Hp < 1 ? CreatureState.kDead : CreatureState.kIdle);
+                        monsters[i].ChangeState(monsters[i].Hp < 1 ? CreatureState.kDying : CreatureState.kIdle);
                         PelbeLor.Library.TMonoSingleton<DungeonManager>.Instance.GetCurrentDungeon().AllDamage += (damageList2[i]);
                         PelbeLor.Library.TMonoSingleton<DungeonManager>.Instance.GetCurrentDungeon().LastWaveDamage += (damageList2[i]);
                     }

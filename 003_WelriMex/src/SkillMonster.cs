@@ -1,3 +1,4 @@
+using SkillType = UIMonsterCardSkillDescription.SkillType;
 using UnityEngine;
 using PelbeLor.Library;
 using WelriMex.Logic;

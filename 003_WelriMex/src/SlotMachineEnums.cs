@@ -33,3 +33,14 @@ public enum SlotMachineAudioClipType
 	allSpin,
 	Count,
 }
+
+/// <summary>
+/// Timed slot buffs a monster skill puts on the board: fixed slots keep their symbol, locked slots
+/// cannot be used.
+/// </summary>
+public enum SlotMachineBuffType
+{
+	kInvalid = 0,
+	kSlotFix,
+	kSlotLock,
+}

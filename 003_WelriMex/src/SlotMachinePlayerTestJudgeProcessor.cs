@@ -268,8 +268,8 @@ public class SlotMachinePlayerTestJudgeProcessor : IStateProcessor
 		// Holds a pass chance in percent for each wheel. Indices 1 to 4 are read, so the array
 		// needs at least 5 entries.
 		int[] autoComboSuccessRate = TMonoSingleton<LogicDataManager>.Instance.GlobalValueDataStorage.GlobalValueData.auto_combo_success_rate;
-		// Random.Range with int arguments excludes the upper bound, so +1 makes kDrug possible.
-		var randomSlotType = (SlotType)UnityEngine.Random.Range((int)SlotType.kWeapon, (int)SlotType.kDrug + 1);
+		// Random.Range with int arguments excludes the upper bound, so +1 makes kWand possible.
+		var randomSlotType = (SlotType)UnityEngine.Random.Range((int)SlotType.kHammer, (int)SlotType.kWand + 1);
 		int slotIndex = getRandomSlotIndex();
 
 		if(slotIndex == -1)
@@ -371,7 +371,7 @@ public class SlotMachinePlayerTestJudgeProcessor : IStateProcessor
 			BalanceSpinboard = false;
 
 			// Tutorial
-			if(TutorialManager.TutorialType.None == TMonoSingleton<TutorialManager>.Instance.CheckMainTutorial())
+			if(TutorialType.kNotPlaying == TMonoSingleton<TutorialManager>.Instance.CheckMainTutorial())
 			{
 				changeSlotMachineResultForAutoBalance();
 			}
@@ -456,7 +456,7 @@ public class SlotMachinePlayerTestJudgeProcessor : IStateProcessor
 
 	private void addPayLineRender()
 	{
-		for (int i = (int)SlotType.kWeapon; i <= (int)SlotType.kDrug; i++)
+		for (int i = (int)SlotType.kHammer; i <= (int)SlotType.kWand; i++)
 		{
 			TMonoSingleton<RendererManager>.Instance.AddPayLineAndIconRender((SlotType)i, m_parent.SlotMachine);
 		}

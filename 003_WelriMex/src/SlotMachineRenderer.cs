@@ -274,7 +274,7 @@ public abstract class SlotMachineRenderer : PrefabObject
 
                     int combo = -1;
 
-                    if (info.comboType == WelriMex.Logic.PayLineComboType.CrossCombo)
+                    if ((int)info.comboType == (int)WelriMex.Logic.PayLineComboType.CrossCombo)
                     {
                         continue;
                     }

@@ -208,7 +208,7 @@ public class SocialManager : TMonoSingleton<SocialManager>
         {
             FriendInfo newFriendInfo = new FriendInfo();
             newFriendInfo.friendUid = friendUid;
-            newFriendInfo.state = (uint)FriendInfoState.kWaiting;
+            newFriendInfo.state = (uint)FriendState.kRequested;
             UserManager.Instance.FriendBag.AddFriendInfo(newFriendInfo);
 
             taskDone(string.Empty);
@@ -237,11 +237,11 @@ public class SocialManager : TMonoSingleton<SocialManager>
         {
             if (accept)
             {
-                friendInfo.state = (uint)FriendInfoState.kFriend;
+                friendInfo.state = (uint)FriendState.kAccepted;
             }
             else
             {
-                friendInfo.state = (uint)FriendInfoState.kRejectFriendRequest;
+                friendInfo.state = (uint)FriendState.kRejected;
 
                 // The cooldown end is computed as UTC plus time_offset plus friend_reject_cooldown
                 // hours. Example: offset 9 and cooldown 24 at 00:00 UTC give 09:00 the next day on
@@ -302,7 +302,7 @@ public class SocialManager : TMonoSingleton<SocialManager>
         friendDeleteRequest.friendUid = friendUid;
         NetworkManager.Instance.RequestMessage<FriendDeleteRequest>(friendDeleteRequest, () =>
         {
-            friendInfo.state = (uint)FriendInfoState.kDelete;
+            friendInfo.state = (uint)FriendState.kDeleted;
 
             // This uses the same offset-shifted clock as the reject path, but with
             // friend_delete_cooldown in place of the reject cooldown.
@@ -516,11 +516,11 @@ public class SocialManager : TMonoSingleton<SocialManager>
                 FriendInfo friendInfo = UserManager.Instance.FriendBag.FindFriendInfo(m_recommendFriendList[i].uid);
                 if (friendInfo != null)
                 {
-                    if (friendInfo.state == (uint)FriendInfoState.kFriend || friendInfo.state == (uint)FriendInfoState.kAccept)
+                    if (friendInfo.state == (uint)FriendState.kAccepted || friendInfo.state == (uint)FriendState.kWaitAccept)
                     {
                         removeDatas.Add(m_recommendFriendList[i]);
                     }
-                    else if(friendInfo.state == (uint)FriendInfoState.kWaiting)
+                    else if(friendInfo.state == (uint)FriendState.kRequested)
                     {
                         m_recommendFriendList[i].isFriend = true;
                     }
@@ -965,7 +965,7 @@ public class SocialManager : TMonoSingleton<SocialManager>
                 MyGuildMemberInfo = guildUserDataResult.memberInfos[0];
 
                 //가입신청 정보도 갱신
-                if (guildUserDataResult.memberInfos[0].memberType == (uint)GuildMemberType.kAdmin || guildUserDataResult.memberInfos[0].memberType == (uint)GuildMemberType.kSubadmin)
+                if (guildUserDataResult.memberInfos[0].memberType == (uint)GuildMemberType.kAdmin || guildUserDataResult.memberInfos[0].memberType == (uint)GuildMemberType.kSubAdmin)
                 {
                     RequestRequestedUserListToMyGuild((string error) => { });
                 }
@@ -1731,7 +1731,7 @@ public class SocialManager : TMonoSingleton<SocialManager>
             {
                 // Only my-guild rows change. The total list keeps its old memberType until the
                 // next refresh.
-                memberInfo.memberType = (uint)(isSubAdmin ? GuildMemberType.kSubadmin : GuildMemberType.kMember);
+                memberInfo.memberType = (uint)(isSubAdmin ? GuildMemberType.kSubAdmin : GuildMemberType.kMember);
             }
 
             taskDone(string.Empty);

@@ -128,7 +128,7 @@ public class TabView : MonoBehaviour {
     }
 
     protected virtual void changeTabIcon(int tabIndex, bool enable) {
-        m_tabButtons[tabIndex].image.EnableSprite(enable ? m_enableSprite : m_disableSprite, isEnableSpriteSize: false);
+        m_tabButtons[tabIndex].image.EnableSprite(enable ? m_enableSprite : m_disableSprite, false);
         if (m_text.Count > tabIndex && null != m_text[tabIndex]) {
             m_text[tabIndex].color = enable ? m_enableTabTextColor : m_disableTabTextColor;
         }

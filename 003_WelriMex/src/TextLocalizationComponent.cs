@@ -1,4 +1,5 @@
 using PelbeLor;
+using PelbeLor.Library;
 using System.Collections.Generic;
 using System.Collections;
 using UnityEngine.UI;

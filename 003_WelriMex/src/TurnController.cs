@@ -71,7 +71,7 @@ public class TurnController : IDisposable, IUpdatable
         });
     }
 
-    public void NextTurn(Action turnFinishCallback)
+    public void NextTurn(Action turnFinishCallback = null)
     {
         if(m_turnPlayer.Count == 0)
         {

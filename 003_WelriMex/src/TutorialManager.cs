@@ -1,3 +1,10 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using PelbeLor.Library;
+using WelriMex.Logic;
+using WelriMex.Network;
+
 /// <summary>
 /// Story steps are numbered from 1 by position.
 /// </summary>
@@ -31,6 +38,7 @@ public enum StoryActionType
 public enum TutorialType
 {
 	kInvalid = 0,
+	kNotPlaying = -1,                          // no main tutorial left to play (CheckMainTutorial)
 	//인트로                                   // 튜토리얼 포인트
 	kStageStart = 1,                           // 스테이지 시작
 
@@ -74,6 +82,7 @@ public enum TutorialType
 	kGuild3,                                    // 길드인피니트
     // 스테이지10 - PVP
     kPvP,                                       // PVP
+    kGzipRightTower,                            // tower (24): the tower screen opens after it (UIBettingView)
 
     kTutorial = 1001,       // 튜토리얼 카드 족보
     
@@ -121,4 +130,198 @@ public enum TutorialOpenConditionType
 {
 	kNone = 0,					// 항상
 	kOpen,						// 이전 튜토리얼이 종료되면 무조건 오픈.
+}
+
+/// <summary>
+/// Runs the tutorials on the TutorialCanvas (made from "Prefabs/TutorialCanvas" on first use) and
+/// keeps the user's tutorial records in step with the server: a tutorial is recorded as started
+/// when it begins and as cleared (state 2) when its result is sent. The main tutorials are the
+/// table's ids below kTutorial, played in id order once the user's level allows.
+/// </summary>
+public class TutorialManager : TMonoSingleton<TutorialManager>
+{
+	const uint m_kClearedState = 2;
+
+	public bool isPlayingTutorial;
+	public bool isWait;
+
+	TutorialCanvas m_tutorialCanvas;
+	TutorialType m_currentTutorial;
+
+	public override void Initialize()
+	{
+		isPlayingTutorial = false;
+		isWait = false;
+		m_currentTutorial = TutorialType.kInvalid;
+	}
+
+	public override void Destroy()
+	{
+	}
+
+	public TutorialCanvas GetTutorialCanvas()
+	{
+		return m_tutorialCanvas;
+	}
+
+	public TutorialType GetCurrentTutorial()
+	{
+		return m_currentTutorial;
+	}
+
+	public bool IsTutorial()
+	{
+		return isPlayingTutorial;
+	}
+
+	/// <summary>
+	/// The first main tutorial not yet cleared, or kNotPlaying when none is left or the next one
+	/// needs a higher level.
+	/// </summary>
+	public TutorialType CheckMainTutorial()
+	{
+		var tutorialDataDict = TMonoSingleton<LogicDataManager>.Instance.TutorialDataStorage.TutorialDataDict;
+		var ids = new List<int>(tutorialDataDict.Keys);
+		ids.Sort();
+
+		foreach (int id in ids)
+		{
+			if (id >= (int)TutorialType.kTutorial || isCleared(id))
+			{
+				continue;
+			}
+
+			if (tutorialDataDict[id].player_level > TMonoSingleton<UserManager>.Instance.Level)
+			{
+				break;
+			}
+
+			return (TutorialType)id;
+		}
+
+		return TutorialType.kNotPlaying;
+	}
+
+	/// <summary>
+	/// Plays a main tutorial found by CheckMainTutorial; with waitForLoading it starts once the
+	/// scene change in progress has finished.
+	/// </summary>
+	public void DoTutorial(TutorialType tutorialType, bool waitForLoading = false)
+	{
+		if (TMonoSingleton<LogicDataManager>.Instance.TutorialDataStorage.TutorialDataDict.ContainsKey((int)tutorialType) == false)
+		{
+			return;
+		}
+
+		if (waitForLoading)
+		{
+			StartCoroutine(startTutorialAfterLoading(tutorialType));
+		}
+		else
+		{
+			StartTutorial(tutorialType);
+		}
+	}
+
+	public void StartTutorial(TutorialType tutorialType)
+	{
+		m_currentTutorial = tutorialType;
+		isPlayingTutorial = true;
+		isWait = false;
+		TMonoSingleton<SystemManager>.Instance.UseESCKey = false;
+
+		var request = new TutorialStartRequest();
+		request.tutorialId = (uint)tutorialType;
+		TMonoSingleton<NetworkManager>.Instance.RequestMessage<TutorialStartRequest, TutorialStartResult>(request, (TutorialStartResult result) =>
+		{
+			if (result.tutorial != null)
+			{
+				setTutorialInfo(result.tutorial.tutorialId, result.tutorial.state);
+			}
+		}, (RequestErrorType error) => { });
+
+		if (m_tutorialCanvas == null)
+		{
+			m_tutorialCanvas = InstantiationHelper.Instantiate(TMonoSingleton<ResourceManager>.Instance.Load<GameObject>("Prefabs/TutorialCanvas")).GetComponent<TutorialCanvas>();
+		}
+		m_tutorialCanvas.DoTutorial(tutorialType);
+	}
+
+	/// <summary>
+	/// A dungeon cleared during a tutorial completes that tutorial.
+	/// </summary>
+	public void CheckDungeonCompleteTutorial()
+	{
+		if (isPlayingTutorial)
+		{
+			RequestTutorialResult();
+		}
+	}
+
+	/// <summary>
+	/// Tells the server the current tutorial is cleared and records it so.
+	/// </summary>
+	public void RequestTutorialResult()
+	{
+		uint tutorialId = (uint)m_currentTutorial;
+
+		var request = new TutorialClearRequest();
+		request.tutorialId = tutorialId;
+		TMonoSingleton<NetworkManager>.Instance.RequestMessage<TutorialClearRequest>(request, () =>
+		{
+			setTutorialInfo(tutorialId, m_kClearedState);
+		}, (RequestErrorType error) => { });
+	}
+
+	/// <summary>
+	/// Stops the tutorial being played, as when leaving a dungeon.
+	/// </summary>
+	public void TutorialReset()
+	{
+		isPlayingTutorial = false;
+		isWait = false;
+		m_currentTutorial = TutorialType.kInvalid;
+		TMonoSingleton<SystemManager>.Instance.UseESCKey = true;
+
+		if (m_tutorialCanvas != null)
+		{
+			m_tutorialCanvas.gameObject.SetActive(false);
+		}
+	}
+
+	IEnumerator startTutorialAfterLoading(TutorialType tutorialType)
+	{
+		while (TMonoSingleton<SceneManager>.Instance.IsLoading)
+		{
+			yield return null;
+		}
+
+		StartTutorial(tutorialType);
+	}
+
+	bool isCleared(int tutorialId)
+	{
+		return null != TMonoSingleton<UserManager>.Instance.TutorialInfos.Find((TutorialInfo info) =>
+		{
+			return info.tutorialId == tutorialId && info.state == m_kClearedState;
+		});
+	}
+
+	void setTutorialInfo(uint tutorialId, uint state)
+	{
+		var infos = TMonoSingleton<UserManager>.Instance.TutorialInfos;
+		TutorialInfo info = infos.Find((TutorialInfo item) => item.tutorialId == tutorialId);
+		if (info == null)
+		{
+			info = new TutorialInfo();
+			info.tutorialId = tutorialId;
+			infos.Add(info);
+		}
+
+		// A cleared record stays cleared.
+		if (info.state != m_kClearedState)
+		{
+			info.state = state;
+		}
+	}
 }

@@ -130,7 +130,7 @@ public class UIAttendanceIcon : MonoBehaviour
   public void OnClickIcon()
   {
     // Passes the last reported day, not the next day shown on the icon.
-    UIPopupController popupController = UIManager.Instance.PopupController;
-    popupController.DisplayAttendancePopupForOnce(m_dataId, m_data, (int)m_result.attendance.day);
+    UIPopupManager popupController = UIManager.Instance.PopupController;
+    popupController.DisplayAttendancePopupForOnce(m_dataId, m_data, (int)m_result.attendance.day, false);
   }
 }

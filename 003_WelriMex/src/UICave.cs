@@ -595,7 +595,7 @@ public class UICave : UIBase
 		m_resetTicketCountView.SetView(
 			string.Format(
 				TMonoSingleton<LogicDataManager>.Instance.StringBagStorage.GetString("message_overnumberofexplorationdescription"),
-				CommonDCUILogic.GetCurrencyName(CurrencyType.kCash),
+				CommonDCUILogic.GetCurrencyName((int)RewardType.kCash),
 				price),
 			price);
 		m_resetTicketCountView.Display(true);

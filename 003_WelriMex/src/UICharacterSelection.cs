@@ -438,12 +438,12 @@ public class UICharacterSelection : MonoBehaviour
         // Both purchase buttons open the currency shop on a tab, and do not buy the character
         // here.
         var dialog = UIManager.Instance.Open(UIType.kCurrency, 0, false) as UIShopCurrency;
-        dialog.OnTab((int)UIShopCurrency.CurrencyIcon.kGold);
+        dialog.OnTab((int)UIShopCurrency.TabType.Gold);
     }
 
     public void OnClickPurchaseCashButton()
     {
         var dialog = UIManager.Instance.Open(UIType.kCurrency, 0, false) as UIShopCurrency;
-        dialog.OnTab((int)UIShopCurrency.CurrencyIcon.kCash);
+        dialog.OnTab((int)UIShopCurrency.TabType.Cash);
     }
 }

@@ -1,3 +1,4 @@
+using WelriMex.Logic;
 using System.Collections;
 using System.Collections.Generic;
 using PelbeLor.Library;

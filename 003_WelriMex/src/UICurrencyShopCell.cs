@@ -4,6 +4,7 @@ using WelriMex.Logic;
 
 using UnityEngine;
 using UnityEngine.UI;
+using PelbeLor.Library;
 
 /// <summary>
 /// A single store row that shows the product, its reward amounts, an optional badge with a spinning

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using PelbeLor.Library;
 using System.Collections.Generic;
 using WelriMex.Data;
 using WelriMex.Logic;

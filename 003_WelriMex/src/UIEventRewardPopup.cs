@@ -61,21 +61,21 @@ public class UIEventRewardPopup : UIPopupBase
             RewardInfo rewardInfo = generateRewardInfo(RewardType.kCash, 0, rewardResultInfo.cash);
             m_rewards[currentIndex].SetRewardInfo(rewardInfo);
             currentIndex++;
-            addRewardNames(CommonDCUILogic.GetCurrencyName((int)CurrencyIndex.kCash));
+            addRewardNames(CommonDCUILogic.GetCurrencyName((int)RewardType.kCash));
         }
         if (rewardResultInfo.gold > 0 && currentIndex < m_rewards.Count)
         {
             RewardInfo rewardInfo = generateRewardInfo(RewardType.kGold, 0, rewardResultInfo.gold);
             m_rewards[currentIndex].SetRewardInfo(rewardInfo);
             currentIndex++;
-            addRewardNames(CommonDCUILogic.GetCurrencyName((int)CurrencyIndex.kGold));
+            addRewardNames(CommonDCUILogic.GetCurrencyName((int)RewardType.kGold));
         }
         if (rewardResultInfo.stamina > 0 && currentIndex < m_rewards.Count)
         {
             RewardInfo rewardInfo = generateRewardInfo(RewardType.kStamina, 0, rewardResultInfo.stamina);
             m_rewards[currentIndex].SetRewardInfo(rewardInfo);
             currentIndex++;
-            addRewardNames(CommonDCUILogic.GetCurrencyName((int)CurrencyIndex.kStamina));
+            addRewardNames(CommonDCUILogic.GetCurrencyName((int)RewardType.kStamina));
         }
 
         if (rewardResultInfo.itemList != null && rewardResultInfo.itemList.Count > 0)

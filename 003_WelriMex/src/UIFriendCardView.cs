@@ -337,7 +337,7 @@ public class UIFriendCardView : UIBase
                 {
                     // 課金.
                     var ui = TMonoSingleton<UIManager>.Instance.Open(UIType.kCurrency, 0) as UIShopCurrency;
-                    ui.OnTab((int)CurrencyConversionType.kGold);
+                    ui.OnTab((int)UIShopCurrency.TabType.Gold);
                 }
             };
             TMonoSingleton<UIManager>.Instance.PopupController.DisplayAlertPopup(TMonoSingleton<LogicDataManager>.Instance.StringBagStorage.GetString("message_notenoughgold"), true, delegatePopup);

@@ -331,7 +331,7 @@ public class UIGuildAttendanceView : MonoBehaviour
         // Consumable items are identified by an item id held in the option string. If that string
         // does not parse, the sprite stays null and the amount stays 0. Every other target is
         // treated as a currency code.
-        if (data.target == TargetCodeType.kConsumeItem)
+        if (data.target == (int)RewardType.kItem)
         {
             int intValue;
             if (int.TryParse(data.option, out intValue))

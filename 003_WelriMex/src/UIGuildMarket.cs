@@ -188,7 +188,7 @@ public class UIGuildMarket : MonoBehaviour
         // 서버에서 아직 내려받지 않은 경우, 서버에 요청한다.
         if (m_storeInfo == null)
         {
-            UIIndicator.Display(true, supportsCancel: true);
+            UIIndicator.Display(true, true);
             TMonoSingleton<StoreManager>.Instance.RequestShopData(StoreType.kGuild, error =>
             {
                 // The callback does not check its error, so m_storeInfo can still be null here if
@@ -197,7 +197,7 @@ public class UIGuildMarket : MonoBehaviour
                 setGuildMarketSlots();
                 setRefreshButton((int)m_storeInfo.renewCostValue);
                 m_objectEnableUI.SetActive(true);
-                UIIndicator.Display(false, supportsCancel: true);
+                UIIndicator.Display(false, true);
             });
         }
         else

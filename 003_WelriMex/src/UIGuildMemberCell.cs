@@ -55,7 +55,7 @@ public class UIGuildMemberCell : MonoBehaviour
         if (targetCard != null)
         {
             var card = TMonoSingleton<UserManager>.Instance.UserMonsterCardBag.ConvertMonsterCardInfoToClientMonsterCard(
-                index: 0, monsterCardInfo: targetCard);
+                0, targetCard);
 
             m_slot.SetMonsterCard(card);
             m_slot.SetSelectSlotEvent(0, onSelectUserFriendMonsterCard);

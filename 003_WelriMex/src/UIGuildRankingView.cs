@@ -213,7 +213,7 @@ public class UIGuildRankingView : MonoBehaviour
     bool isMyRank = m_currentRankingType == UIRankingType.Total_MyGuild || m_currentRankingType == UIRankingType.Weekly_MyGuild;
 
     WelriMex.Logic.GuildRankingType type = GetCurrentGuildRankingType();
-    RankingManager.RankingType rankingManagerType = (type == WelriMex.Logic.GuildRankingType.kAlltime) ? RankingManager.RankingType.AllTime : RankingManager.RankingType.Weekly;
+    RankingManager.RankingType rankingManagerType = (type == WelriMex.Logic.GuildRankingType.kAlltime) ? RankingManager.RankingType.GuildRanking_Total : RankingManager.RankingType.GuildRanking_Weekly;
     TMonoSingleton<RankingManager>.Instance.RequestGuildRanking(type, start, end, (requestRankingError) =>
     {
       if (string.IsNullOrEmpty(requestRankingError))
@@ -413,6 +413,6 @@ public class UIGuildRankingView : MonoBehaviour
   public void OnClickRankingRewardInformationButton()
   {
     TMonoSingleton<SoundManager>.Instance.PlaySFX(DCAudioClipBox.GetAudioClip(LobbyAudioClipType.bt_smallButton));
-    TMonoSingleton<UIManager>.Instance.PopupController.DisplayRankingRewardPopup(RankingManager.RankingType.Guild, TMonoSingleton<LogicDataManager>.Instance.StringBagStorage.GetString("static_guildrankdescription"));
+    TMonoSingleton<UIManager>.Instance.PopupController.DisplayRankingRewardPopup((int)WelriMex.Logic.RankingType.kGuildWeekly, TMonoSingleton<LogicDataManager>.Instance.StringBagStorage.GetString("static_guildrankdescription"));
   }
 }

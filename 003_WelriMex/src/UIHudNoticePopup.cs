@@ -158,7 +158,7 @@ public class UIHudNoticePopup : UIPopupBase
         {
             if (string.IsNullOrEmpty(purcahseError))
             {
-                UIIndicator.Display(isAsyncLoading: true);
+                UIIndicator.Display(true);
                 StoreManager.Instance.RequestPackageStoreData((packageStoreError) =>
                 {
                         buttonClickEvent(m_imageChecked.enabled ? 1 : 0);

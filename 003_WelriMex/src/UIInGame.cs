@@ -391,7 +391,7 @@ public class UIInGame : UIBase
         }
 
         // Back only toggles pause once the main tutorial check reports Success.
-        if (TMonoSingleton<TutorialManager>.Instance.CheckMainTutorial() == TutorialManager.TutorialCheckType.Success)
+        if (TMonoSingleton<TutorialManager>.Instance.CheckMainTutorial() == TutorialType.kNotPlaying)
         {
             if(this.m_pauseView.IsPause == true)
             {
@@ -1190,13 +1190,13 @@ public class UIInGame : UIBase
     }
 
     /// <summary>
-    /// Walks the SlotType values from kHorizontalMiddle to kDiagonalUpper inclusive. This relies on
-    /// the paylines being contiguous in the enum.
+    /// Walks the weapon SlotType values from kHammer to kWand inclusive. This relies on them being
+    /// contiguous in the enum.
     /// </summary>
     private void drawPayline(SlotMachine slotMachine)
     {
-        int startIndex = (int)SlotType.kHorizontalMiddle;
-        for (int payLine = startIndex; payLine <= (int)SlotType.kDiagonalUpper; payLine++)
+        int startIndex = (int)SlotType.kHammer;
+        for (int payLine = startIndex; payLine <= (int)SlotType.kWand; payLine++)
         {
             TMonoSingleton<RendererManager>.Instance.AddPayLineAndIconRender((SlotType)payLine, slotMachine);
         }

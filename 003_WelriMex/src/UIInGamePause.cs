@@ -184,7 +184,7 @@ public class UIInGamePause : MonoBehaviour {
 
 			// A pending main tutorial takes priority, and then no mode view is opened; modes with
 			// no case here land on the plain main scene.
-			if (tutorialType == TutorialType.kNone) {
+			if (tutorialType == TutorialType.kNotPlaying) {
 				switch (playType) {
 					case WelriMex.Logic.PlayType.kNormalDungeon:
 					{
@@ -304,7 +304,7 @@ public class UIInGamePause : MonoBehaviour {
 
 		SceneManager.Instance.ChangeScene(SceneType.kMain, () => {
 			TutorialType tutorialType = TutorialManager.Instance.CheckMainTutorial();
-			if (tutorialType != TutorialType.kNone) {
+			if (tutorialType != TutorialType.kNotPlaying) {
 				TutorialManager.Instance.DoTutorial(tutorialType, true);
 			}else {
 				if (playType == PlayType.kNormalDungeon) {

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 
 using UnityEngine;
 using UnityEngine.UI;
+using PelbeLor.Library;
 
 /// <summary>
 /// Popup for crafting one recipe in batches of 1 to 10; material slots, price and arrow sprites are

@@ -138,7 +138,7 @@ public class UILogin : UIBase
 
     void RequestFirstCharacterSetting(int characterId)
     {
-        UIIndicator.Display(isAsyncLoading: true);
+        UIIndicator.Display(true);
         UserManager.Instance.RequestCharacterUnlock(characterId, true, false, (error) =>
         {
             if (string.IsNullOrEmpty(error))
@@ -206,7 +206,7 @@ public class UILogin : UIBase
 
     void login(bool isSavedLoginData = true)
     {
-        UIIndicator.Display(isAsyncLoading: true);
+        UIIndicator.Display(true);
 
         m_loginRoutine.Login(isSavedLoginData);
     }
@@ -256,7 +256,7 @@ public class UILogin : UIBase
             isSuccess = false;
             UIManager.Instance.PopupController.DisplayLoginAlertPopup(LogicDataManager.Instance.StringBagStorage.GetString("message_pleasechecknicknamecharactertype"), false, false);
         }
-        else if (CommonDCUILogic.CheckAllowStringType(m_currentNickname, 2, 8, false) != AllowStringErrorType.kSuccess)
+        else if (CommonDCUILogic.CheckAllowStringType(m_currentNickname, 2, 8, false) != CommonDCUILogic.StringTypeError.Nothing)
         {
             isSuccess = false;
             UIManager.Instance.PopupController.DisplayLoginAlertPopup(LogicDataManager.Instance.StringBagStorage.GetString("message_nicknametoolong"), false, false);
@@ -339,7 +339,7 @@ public class UILogin : UIBase
     public void OnClickGuestButton()
     {
 
-        m_loginType = AccountPlatformType.kGuest;
+        m_loginType = AccountPlatformType.kDC;
 
         // A guest without a saved nickname first sees a two-button warning; only the okay button,
         // index 1, opens the terms view.
@@ -383,7 +383,7 @@ public class UILogin : UIBase
         string nickname = m_inputFieldGuestNickname.text;
         if (checkCanJoinAndWarringPopup())
         {
-            UIIndicator.Display(isAsyncLoading: true);
+            UIIndicator.Display(true);
             PlatformManager.Instance.JoinProcess(m_loginType, nickname);
             GoogleAnalyticsLS.LogEvent("Funnel", "Initiate", "FunnelInitiateInputNickname");
         }
@@ -399,7 +399,7 @@ public class UILogin : UIBase
         m_currentNickname = m_inputFieldTestLogin.text;
         if (checkCanJoinAndWarringPopup())
         {
-            UIIndicator.Display(isAsyncLoading: true);
+            UIIndicator.Display(true);
 
             // Builds a guest auth payload from the typed id and a fixed password, saves it as
             // platform data, then logs in with saved data.
@@ -409,13 +409,13 @@ public class UILogin : UIBase
 
             PlatformAuthenticationData testAuthData = new PlatformAuthenticationData
             {
-                platformType = (int)AccountPlatformType.kGuest,
+                platformType = (int)AccountPlatformType.kDC,
                 payload = BradeRixfUtil<DcAuthenticationData>.Serialize(dataSet)
             };
 
             PlatformManager.Instance.SavePlatformData(testAuthData);
 
-            m_loginType = AccountPlatformType.kGuest;
+            m_loginType = AccountPlatformType.kDC;
             m_loginRoutine.Login(true);
         }
     }
@@ -425,8 +425,8 @@ public class UILogin : UIBase
         m_currentNickname = m_inputFieldTestLogin.text;
         if (checkCanJoinAndWarringPopup())
         {
-            UIIndicator.Display(isAsyncLoading: true);
-            m_loginType = AccountPlatformType.kGuest;
+            UIIndicator.Display(true);
+            m_loginType = AccountPlatformType.kDC;
 
             PlatformManager.Instance.TryTestJoin(m_currentNickname);
         }

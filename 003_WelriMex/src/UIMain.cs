@@ -382,7 +382,7 @@ public class UIMain : UIBase
                     {
                          bool condition = true;
 
-                        List<long> productIds = TMonoSingleton<LogicDataManager>.Instance
+                        List<int> productIds = TMonoSingleton<LogicDataManager>.Instance
                             .StoreHudPopupDataStorage.StoreHudPopupDataDict[(int)aData.Value.appear_value].product_ids;
 
                         for (int index = 0; index < productIds.Count; ++index)
@@ -571,8 +571,8 @@ public class UIMain : UIBase
 
             foreach (RankingType type in Enum.GetValues(typeof(RankingType)))
             {
-                // kNone is not a real ranking, and kGuildAll is excluded from the reward check.
-                if (type == RankingType.kNone || 
+                // kInvalid is not a real ranking, and kGuildAll is excluded from the reward check.
+                if (type == RankingType.kInvalid || 
                     type == RankingType.kGuildAll)
                 {
                     continue;

@@ -737,7 +737,7 @@ public class UIMonsterCard : UIBase
 				if(index == (int)GameDefine.POPUP_BUTTON_INDEX.Confirm)
 				{
 					UIShopCurrency uiShopCurrency = TMonoSingleton<UIManager>.Instance.Open(UIType.kCurrency) as UIShopCurrency;
-					uiShopCurrency.OnTab(UIShopCurrency.UIShopCurrencyIndex.Cash);
+					uiShopCurrency.OnTab((int)UIShopCurrency.TabType.Cash);
 				}
 			});
 			
@@ -873,7 +873,7 @@ public class UIMonsterCard : UIBase
 				if(index == (int)GameDefine.POPUP_BUTTON_INDEX.Confirm)
 				{
 					UIShopCurrency uiShopCurrency = TMonoSingleton<UIManager>.Instance.Open(UIType.kCurrency) as UIShopCurrency;
-					uiShopCurrency.OnTab(UIShopCurrency.UIShopCurrencyIndex.Gold);
+					uiShopCurrency.OnTab((int)UIShopCurrency.TabType.Gold);
 				}
 			});
 			
@@ -981,7 +981,7 @@ public class UIMonsterCard : UIBase
 				if(index == (int)GameDefine.POPUP_BUTTON_INDEX.Confirm)
 				{
 					UIShopCurrency uiShopCurrency = TMonoSingleton<UIManager>.Instance.Open(UIType.kCurrency) as UIShopCurrency;
-					uiShopCurrency.OnTab(UIShopCurrency.UIShopCurrencyIndex.Gold);
+					uiShopCurrency.OnTab((int)UIShopCurrency.TabType.Gold);
 				}
 			});
 			

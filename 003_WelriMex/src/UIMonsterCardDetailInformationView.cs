@@ -417,14 +417,14 @@ public class UIMonsterCardDetailInformationView : UIBase
 	{
 		// symbol is 1-based. Symbol 1 uses the first sprite in the list, so the list must have at
 		// least as many entries as the highest symbol value.
-		m_imageSymbolMark.EnableSprite(m_spriteListSymbol[symbol - 1], preserveAspect: true);
+		m_imageSymbolMark.EnableSprite(m_spriteListSymbol[symbol - 1], true);
 	}
 
 	private void setMonsterCardGrade(int grade)
 	{
 		// grade is 1-based, like symbol. The same grade sprite list is also used for equipment
 		// grade icons.
-		m_imageGradeIcon.EnableSprite(m_spriteListGrade[grade - 1], preserveAspect: true);
+		m_imageGradeIcon.EnableSprite(m_spriteListGrade[grade - 1], true);
 	}
 
 	private void setMonsterCardCost(int cost)
@@ -517,12 +517,12 @@ public class UIMonsterCardDetailInformationView : UIBase
 
 	private void setEquipmentIcon(Sprite sprite)
 	{
-		m_imageEquipmentIcon.EnableSprite(sprite, preserveAspect: true, 0.7f);
+		m_imageEquipmentIcon.EnableSprite(sprite, true, 0.7f);
 	}
 
 	private void setEquipmentGrade(int grade)
 	{
-		m_imageEquipmentGradeIcon.EnableSprite(m_spriteListGrade[grade - 1], preserveAspect: true);
+		m_imageEquipmentGradeIcon.EnableSprite(m_spriteListGrade[grade - 1], true);
 	}
 
 	private void setEquipmentStat(List<EquipmentAbilityInfo> abilityInfos)
@@ -1020,7 +1020,7 @@ public class UIMonsterCardDetailInformationView : UIBase
 					uIShopCurrency.OnTab(3);
 				}
 			};
-			TMonoSingleton<UIManager>.Instance.PopupController.DisplayAlertPopup(TMonoSingleton<LogicDataManager>.Instance.StringBagStorage.GetString("message_notenoughgold"), needTwoBtn: true, popupViewDelegate);
+			TMonoSingleton<UIManager>.Instance.PopupController.DisplayAlertPopup(TMonoSingleton<LogicDataManager>.Instance.StringBagStorage.GetString("message_notenoughgold"), true, popupViewDelegate);
 		}
 		else if (!flag)
 		{
@@ -1087,7 +1087,7 @@ public class UIMonsterCardDetailInformationView : UIBase
 		{
 			UIMonsterCardSelectMaterialCardView uIMonsterCardSelectMaterialCardView = TMonoSingleton<UIManager>.Instance.Open(UIType.kMonsterCardGrowUp, 0, hidden: true) as UIMonsterCardSelectMaterialCardView;
 			uIMonsterCardSelectMaterialCardView.SetTargetMonsterCard(GetCurrentMonsterCard());
-			uIMonsterCardSelectMaterialCardView.Display(display: true, invalidate: true);
+			uIMonsterCardSelectMaterialCardView.Display(display: true, resetView: true);
 		}
 	}
 

@@ -235,7 +235,7 @@ public class UIMonsterCardSelectMaterialCardView : UIBase
 
     private void setTargetMonsterCardExpInformation(int resultLevel, int remainingExp)
     {
-        uint maxExp = TMonoSingleton<LogicDataManager>.Instance.MonsterCardStatusDataStorage.MonsterCardStatusDataDict[resultLevel].value[m_targetMonsterCard.GradeData.exp_table];
+        uint maxExp = (uint)TMonoSingleton<LogicDataManager>.Instance.MonsterCardStatusDataStorage.MonsterCardStatusDataDict[resultLevel].value[m_targetMonsterCard.GradeData.exp_table];
         string result = string.Format("{0}/{1}", remainingExp, maxExp);
         m_textExpInformation.text = result;
         m_textExpInformationShadow.text = result;
@@ -771,7 +771,7 @@ public class UIMonsterCardSelectMaterialCardView : UIBase
                     currencyPopup.OnTab(3);
                 }
             };
-            TMonoSingleton<UIManager>.Instance.PopupController.DisplayAlertPopup(TMonoSingleton<LogicDataManager>.Instance.StringBagStorage.GetString("message_notenoughgold"), popupCommonCategoryType: true, popupViewDelegate: popupViewDelegate);
+            TMonoSingleton<UIManager>.Instance.PopupController.DisplayAlertPopup(TMonoSingleton<LogicDataManager>.Instance.StringBagStorage.GetString("message_notenoughgold"), true, popupViewDelegate);
         }
         else
         {

@@ -255,14 +255,14 @@ public class UIMonsterCardSelectMaterialCardViewForGradeup : UIBase
     {
         if (equipment != null)
         {
-            m_equipmentSlot.SetEquipment(equipment);
+            m_equipmentSlot.SetEquipment(equipment, 0);
             m_equipmentSlot.SetSelectedEvent(null);
             m_equipmentSlot.gameObject.SetActive(true);
             m_objectEmptyEquipmentUI.SetActive(false);
         }
         else
         {
-            m_equipmentSlot.SetEquipment(null);
+            m_equipmentSlot.SetEquipment(null, 0);
             m_equipmentSlot.SetSelectedEvent(null);
             m_equipmentSlot.gameObject.SetActive(false);
             m_objectEmptyEquipmentUI.SetActive(true);
@@ -325,14 +325,14 @@ public class UIMonsterCardSelectMaterialCardViewForGradeup : UIBase
     {
         if (equipment != null)
         {
-            m_materialCardEquipmentSlot.SetEquipment(equipment);
+            m_materialCardEquipmentSlot.SetEquipment(equipment, 0);
             m_materialCardEquipmentSlot.SetSelectedEvent(null);
             m_materialCardEquipmentSlot.gameObject.SetActive(true);
             m_objectEmptyMaterialEquipmentUI.SetActive(false);
         }
         else
         {
-            m_materialCardEquipmentSlot.SetEquipment(null);
+            m_materialCardEquipmentSlot.SetEquipment(null, 0);
             m_materialCardEquipmentSlot.SetSelectedEvent(null);
             m_materialCardEquipmentSlot.gameObject.SetActive(false);
             m_objectEmptyMaterialEquipmentUI.SetActive(true);

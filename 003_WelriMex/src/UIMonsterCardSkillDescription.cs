@@ -15,6 +15,7 @@ public class UIMonsterCardSkillDescription : MonoBehaviour
         kLeader,
         kPassive,
         kActive,
+        kMonster,
     }
 
     [SerializeField]

@@ -694,7 +694,7 @@ public class UIMonsterCardSynthesisSelectMaterialCardView : UIBase
                 if (index == 1)
                 {
                     UIShopCurrency ui = TMonoSingleton<UIManager>.Instance.Open(UIType.kCurrency) as UIShopCurrency;
-                    ui.OnTab((int)UIShopCurrency.ScreenType.Shop);
+                    ui.OnTab((int)UIShopCurrency.TabType.Gold);
                 }
             };
 

@@ -162,7 +162,7 @@ public class UIPopupManager
 	
 	#region Call Methods for Display Popup
 
-	public void DisplayAlertPopup(string body, bool useTwoButton, PopupViewDelegate viewDelegate = null, string[] buttonMessage = null, bool ignoreESCKey = false)
+	public void DisplayAlertPopup(string body, bool useTwoButton = false, PopupViewDelegate viewDelegate = null, string[] buttonMessage = null, bool ignoreESCKey = false)
 	{
 		IUIPopUp popup = GeneratePopup(UIPopupType.kAlert);
 		// Depth is read before addPopup, so it equals the number of popups already open. The first

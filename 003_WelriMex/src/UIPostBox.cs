@@ -353,7 +353,7 @@ public class UIPostBox : UIBase
             // view over the common result popup.
             var randomGift = allowMails.Count == 1 && allowMails[0].RewardInfo.rewardType ==
                                  (int) RewardType.kRandomGift;
-            var rewardMI = allowMails.Count == 1 && (allowMails[0].RewardInfo.rewardType == (int)RewardType.kPointStamina || allowMails[0].RewardInfo.rewardType == (int)RewardType.kMonsterCard);
+            var rewardMI = allowMails.Count == 1 && (allowMails[0].RewardInfo.rewardType == (int)RewardType.kEquipment || allowMails[0].RewardInfo.rewardType == (int)RewardType.kMonsterCard);
             // The callback ignores error and chooses a view only from the flags set before the
             // request.
             UserManager.Instance.PostBag.ReceivePost(ids, delegate(string error, RewardResultInfo result)

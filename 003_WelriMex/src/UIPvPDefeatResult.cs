@@ -207,7 +207,7 @@ public class UIPvPDefeatResult : UIBase
             TMonoSingleton<TutorialManager>.Instance.DoTutorial(tutorialType, true);
             // The competition view only opens when no main tutorial is pending, so it doesn't
             // cover the tutorial.
-            if (tutorialType == TutorialType.kNone)
+            if (tutorialType == TutorialType.kNotPlaying)
             {
                 displayCompertitionView();
             }

@@ -374,7 +374,7 @@ public class UIResult : UIBase
 
 	private void enableRewardMonsterCardSlot(int index, MonsterCardInfo cardInfo)
 	{
-		this.m_rewardMonsterCardSlots[index].SetMonsterCard(TMonoSingleton<UserManager>.Instance.UserMonsterCardBag.ConvertMonsterCardInfoToClientMonsterCard(0uL, cardInfo), false);
+		this.m_rewardMonsterCardSlots[index].SetMonsterCard(TMonoSingleton<UserManager>.Instance.UserMonsterCardBag.ConvertMonsterCardInfoToClientMonsterCard(0, cardInfo), false);
 		this.m_rewardMonsterCardSlots[index].SetSelectSlotEvent(0, null);
 		this.displayRewardMonsterCardSlot(index, true);
 	}
@@ -386,7 +386,7 @@ public class UIResult : UIBase
 
 	private void enableRewardEquipmentItem(int index, EquipmentInfo equipmentInfo)
 	{
-		this.m_rewardEquipmentItems[index].SetEquipment(new EquipmentItem(0uL, equipmentInfo), index);
+		this.m_rewardEquipmentItems[index].SetEquipment(new EquipmentItem(0, equipmentInfo), index);
 		this.m_rewardEquipmentItems[index].SetSelectedEvent(null);
 		this.displayRewardEquipmentItem(index, true);
 	}
@@ -732,9 +732,9 @@ public class UIResult : UIBase
 			{
 				TutorialType tutorialType = TMonoSingleton<TutorialManager>.Instance.CheckMainTutorial();
 				TMonoSingleton<TutorialManager>.Instance.DoTutorial(tutorialType, true);
-				// kMax means no main tutorial is pending; only then is the view for the previous
+				// kNotPlaying means no main tutorial is pending; only then is the view for the previous
 				// play type opened.
-				if (tutorialType == TutorialType.kMax)
+				if (tutorialType == TutorialType.kNotPlaying)
 				{
 					switch (playType)
 					{
@@ -866,7 +866,7 @@ public class UIResult : UIBase
 			TMonoSingleton<SceneManager>.Instance.ChangeScene(SceneType.kMain, delegate
 			{
 				TutorialType tutorialType = TMonoSingleton<TutorialManager>.Instance.CheckMainTutorial();
-				if (tutorialType != TutorialType.kMax)
+				if (tutorialType != TutorialType.kNotPlaying)
 				{
 					TMonoSingleton<TutorialManager>.Instance.DoTutorial(tutorialType, true);
 				}
@@ -968,7 +968,7 @@ public class UIResult : UIBase
 		{
 			TutorialType tutorialType = TMonoSingleton<TutorialManager>.Instance.CheckMainTutorial();
 			TMonoSingleton<TutorialManager>.Instance.DoTutorial(tutorialType, true);
-			if (tutorialType == TutorialType.kMax)
+			if (tutorialType == TutorialType.kNotPlaying)
 			{
 				switch (playType)
 				{
@@ -1082,7 +1082,7 @@ public class UIResult : UIBase
 			friendCard.userName = helperInfos[i].nickname;
 			friendCard.uid = helperInfos[i].uid;
 			friendCard.dungeonHelperType = (DungeonHelperType)helperInfos[i].helperType;
-			ClientMonsterCard clientMonsterCard = TMonoSingleton<UserManager>.Instance.UserMonsterCardBag.ConvertMonsterCardInfoToClientMonsterCard(0uL, helperInfos[i].profileMonster);
+			ClientMonsterCard clientMonsterCard = TMonoSingleton<UserManager>.Instance.UserMonsterCardBag.ConvertMonsterCardInfoToClientMonsterCard(0, helperInfos[i].profileMonster);
 			clientMonsterCard.UpdateEquipment(helperInfos[i].equipInfo);
 			friendCard.monsterCard = clientMonsterCard;
 			list.Add(friendCard);

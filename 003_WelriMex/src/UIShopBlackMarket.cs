@@ -401,7 +401,7 @@ public class UIShopBlackMarket : MonoBehaviour
             // error is set, before the redraw.
             if (useVipBenefit)
             {
-                UserManager.Instance.VipBag.UseBenefit(VipBenefitType.kBasicStoreUdpate);
+                UserManager.Instance.VipBag.UseBenefit(VipBenefitType.kBasicStoreUdpate, 1);
             }
             else
             {

@@ -116,12 +116,12 @@ public class UIShopBlackMarketDetailPopup : MonoBehaviour
         m_objectEquipment.SetActive(false);
         m_objectNormalItem.SetActive(false);
 
-        if (rewardInfo.rewardType == (uint)WelriMex.Logic.RewardType.kMonster)
+        if (rewardInfo.rewardType == (uint)WelriMex.Logic.RewardType.kMonsterCard)
         {
             m_objectMonsterCard.SetActive(true);
             setMonsterCard(rewardInfo);
         }
-        else if (rewardInfo.rewardType == (uint)WelriMex.Logic.RewardType.kEquip)
+        else if (rewardInfo.rewardType == (uint)WelriMex.Logic.RewardType.kEquipment)
         {
             m_objectEquipment.SetActive(true);
             setEquipment(rewardInfo);
@@ -151,7 +151,7 @@ public class UIShopBlackMarketDetailPopup : MonoBehaviour
             setItemCount(rewardInfo.amount);
             setItemDescription(string.Empty);
         }
-        else if (rewardInfo.rewardType == (int)WelriMex.Logic.RewardType.kEnergy)
+        else if (rewardInfo.rewardType == (int)WelriMex.Logic.RewardType.kStamina)
         {
             setItemIcon(CommonDCUILogic.GetItemResourcePath("store_energy1"), 1.7f);
             setItemName(CommonDCUILogic.GetRewardName(rewardInfo));
@@ -172,7 +172,7 @@ public class UIShopBlackMarketDetailPopup : MonoBehaviour
 
     void setItemIcon(Sprite sprite, float size = 1)
     {
-        m_imageItemIcon.EnableSprite(sprite, size:size);
+        m_imageItemIcon.EnableSprite(sprite, true, size);
     }
 
     void setItemCount(int count)

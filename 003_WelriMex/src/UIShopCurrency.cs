@@ -390,33 +390,33 @@ public class UIShopCurrency : UIBase
 	/// </summary>
 	int getStoreId(int tabIndex)
 	{
-		int storeId = (int)StoreManager.StoreIDType.CurrencyBox;
+		int storeId = (int)StoreManager.StoreIDType.Currency_Gold;
 
 		switch ((TabType)tabIndex)
 		{
 			case TabType.Package_Special:
 			{
-				storeId = (int)StoreManager.StoreIDType.PackageSpecialBox;
+				storeId = (int)StoreManager.StoreIDType.Event_Special;
 				break;
 			}
 			case TabType.Package_Normal:
 			{
-				storeId = (int)StoreManager.StoreIDType.PackageNormalBox;
+				storeId = (int)StoreManager.StoreIDType.Event_StartPackage;
 				break;
 			}
 			case TabType.Cash:
 			{
-				storeId = (int)StoreManager.StoreIDType.CashBox;
+				storeId = (int)StoreManager.StoreIDType.Currency_Cash;
 				break;
 			}
 			case TabType.Gold:
 			{
-				storeId = (int)StoreManager.StoreIDType.CurrencyBox;
+				storeId = (int)StoreManager.StoreIDType.Currency_Gold;
 				break;
 			}
 			case TabType.Energy:
 			{
-				storeId = (int)StoreManager.StoreIDType.EnergyBox;
+				storeId = (int)StoreManager.StoreIDType.Currency_Stamina;
 				break;
 			}
 		}

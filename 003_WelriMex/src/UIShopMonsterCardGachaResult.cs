@@ -195,7 +195,7 @@ public class UIShopMonsterCardGachaResult : UIBase
 				if(monsterCardCount < m_resultMonsterCardInfos.Count)
 				{
 					m_cards[cardCount].SetMonsterCard(m_resultMonsterCardInfos[monsterCardCount], onSelectCard);
-					m_cards[cardCount].Display();
+					m_cards[cardCount].Display(true);
 
 					++monsterCardCount;
 
@@ -206,7 +206,7 @@ public class UIShopMonsterCardGachaResult : UIBase
 			if(equipmentCount < m_resultEquipmentInfos.Count)
 			{
 				m_cards[cardCount].SetEquipment(m_resultEquipmentInfos[equipmentCount], onSelectCard);
-				m_cards[cardCount].Display();
+				m_cards[cardCount].Display(true);
 
 				++equipmentCount;
 			}
@@ -472,7 +472,7 @@ public class UIShopMonsterCardGachaResult : UIBase
                         // missing currency.
                         Close();
                         UIShopCurrency uiCurrency = PelbeLor.Library.TMonoSingleton<UIManager>.Instance.Open(UIType.kCurrency) as UIShopCurrency;
-                        uiCurrency.OnTab((int)(currencyType == CurrencyType.kGold ? LogicDataManager.PurchaseType.kGoldTab : LogicDataManager.PurchaseType.kCashTab));
+                        uiCurrency.OnTab((int)(currencyType == CurrencyType.kGold ? UIShopCurrency.TabType.Gold : UIShopCurrency.TabType.Cash));
                     }
                 });
 

@@ -71,7 +71,7 @@ public class UISpinboardCell : MonoBehaviour
         // uses sprite 2).
         setBackgroundImage(index % 2 == 0);
 
-        int level = spinboardInfo == null ? 1 : spinboardInfo.level;
+        int level = spinboardInfo == null ? 1 : (int)spinboardInfo.level;
 
         m_currentDataId = dataId;
         m_currentData = spinboardLevelData[level];
@@ -91,7 +91,7 @@ public class UISpinboardCell : MonoBehaviour
         }
         else
         {
-            int spinboardLevel = m_spinboardInfo.level;
+            int spinboardLevel = (int)m_spinboardInfo.level;
 
             setSpinboardName(string.Format("Lv.{0} {1}", spinboardLevel, TMonoSingleton<LogicDataManager>.Instance.StringBagStorage.GetString(spinboardLevelData[level].name)));
 
@@ -199,7 +199,7 @@ public class UISpinboardCell : MonoBehaviour
         TMonoSingleton<SoundManager>.Instance.PlaySFX(DCAudioClipBox.GetAudioClip(LobbyAudioClipType.bt_smallButton));
         UISpinboardInformationView spinboardInformationView = TMonoSingleton<UIManager>.Instance.GetUI(UIType.kSpinboardInformation) as UISpinboardInformationView;
         // An unowned board opens its information at level 1, matching what this cell displays.
-        spinboardInformationView.SetSpinboardInfo(m_currentDataId, m_spinboardInfo == null ? 1 : m_spinboardInfo.level);
+        spinboardInformationView.SetSpinboardInfo(m_currentDataId, m_spinboardInfo == null ? 1 : (int)m_spinboardInfo.level);
         TMonoSingleton<UIManager>.Instance.Open(UIType.kSpinboardInformation, 0, true);
     }
 }

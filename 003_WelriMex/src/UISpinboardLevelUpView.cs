@@ -148,7 +148,7 @@ public class UISpinboardLevelUpView : UIBase
     public void SetSpinboard(int dataId, SpinboardInfo spinboardInfo)
     {
         m_currentDataId = dataId;
-        m_currentLevel = spinboardInfo == null ? 1 : spinboardInfo.level;
+        m_currentLevel = spinboardInfo == null ? 1 : (int)spinboardInfo.level;
         // Next level is always current + 1, even in Craft mode, so DrawUI needs level 2 data as
         // well.
         m_nextLevel = m_currentLevel + 1;

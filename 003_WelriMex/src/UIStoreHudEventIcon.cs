@@ -174,14 +174,14 @@ public class UIStoreHudEventIcon : MonoBehaviour
 		}
 		else if(eventType == EventStoreType.Package_Normal)
 		{
-			UIShopCurrency ui = PelbeLor.Library.TMonoSingleton<UIManager>.Instance.Open(UIType.kCurrency, (int)LogicDataManager.PurchaseType.kPackageNormalTab) as UIShopCurrency;
+			UIShopCurrency ui = PelbeLor.Library.TMonoSingleton<UIManager>.Instance.Open(UIType.kCurrency, (int)UIShopCurrency.TabType.Package_Normal) as UIShopCurrency;
 			UIPackageProduct product = ui.FindPackageProductUI(package);
 			if(null != product)
 				product.OnClickSlot();
 		}
 		else if(eventType == EventStoreType.Package_Special)
 		{
-			UIShopCurrency ui = PelbeLor.Library.TMonoSingleton<UIManager>.Instance.Open(UIType.kCurrency, (int)LogicDataManager.PurchaseType.kPackageSpecialTab) as UIShopCurrency;
+			UIShopCurrency ui = PelbeLor.Library.TMonoSingleton<UIManager>.Instance.Open(UIType.kCurrency, (int)UIShopCurrency.TabType.Package_Special) as UIShopCurrency;
 			UIPackageProduct product = ui.FindPackageProductUI(package);
 			if(null != product)
 				product.OnClickSlot();

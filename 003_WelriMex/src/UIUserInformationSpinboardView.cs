@@ -66,7 +66,7 @@ public class UIUserInformationSpinboardView : MonoBehaviour
     {
         UISpinboardLevelUpView ui = UIManager.Instance.GetUI(UIType.kSpinboardLevelUp) as UISpinboardLevelUpView;
         ui.SetSpinboard(dataId, spinboardInfo);
-        UIManager.Instance.Open(UIType.kSpinboardLevelUp, (int)UISpinboardLevelUpView.UITabType.kLevelUp);
+        UIManager.Instance.Open(UIType.kSpinboardLevelUp, (int)UISpinboardLevelUpView.ScreenType.LevelUp);
     }
 
     private void onSelectedEquipButton(int dataId, SpinboardLevelData spinboardData, SpinboardInfo spinboardInfo)

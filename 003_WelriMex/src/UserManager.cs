@@ -153,12 +153,12 @@ public partial class UserManager : TMonoSingleton<UserManager>
             m_userProperty.slotMachineInfo = new SlotMachineInfo();
             m_userProperty.slotMachineInfo.instanceId = 1;
             m_userProperty.slotMachineInfo.slotMachineId = 1;
-            m_userProperty.slotMachineInfo.slotMachineType = (uint)SlotMachineType.kNoraml;
+            m_userProperty.slotMachineInfo.slotMachineType = (int)SlotMachineType.kNormal;
             
             m_userProperty.feverSlotMachineInfo = new SlotMachineInfo();
             m_userProperty.feverSlotMachineInfo.instanceId = 2;
             m_userProperty.feverSlotMachineInfo.slotMachineId = 2;
-            m_userProperty.feverSlotMachineInfo.slotMachineType = (uint)SlotMachineType.kFever;
+            m_userProperty.feverSlotMachineInfo.slotMachineType = (int)SlotMachineType.kFever;
         }
     }
 
@@ -173,7 +173,7 @@ public partial class UserManager : TMonoSingleton<UserManager>
         // a null check.
         playerInfo.characterInfo = m_characterBag.FindCharacter(m_userProperty.gameCharacter).GetCreatureInfo();
         playerInfo.creatureInfos = creatureInfos.ToList();
-        playerInfo.level = m_userProperty.level;
+        playerInfo.level = (uint)m_userProperty.level;
         playerInfo.instanceId = m_userProperty.instanceId;
         playerInfo.name = m_userProperty.name;
 
@@ -191,11 +191,11 @@ public partial class UserManager : TMonoSingleton<UserManager>
         // The normal slot machine takes the PvP type while the dungeon manager is in PvP play.
         if (TMonoSingleton<DungeonManager>.Instance.playType == PlayType.kPvP)
         {
-            normalSlotMachineInfo.slotMachineType = (uint)SlotMachineType.kPvP;
+            normalSlotMachineInfo.slotMachineType = (int)SlotMachineType.kPvP;
         }
         else
         {
-            normalSlotMachineInfo.slotMachineType = (uint)SlotMachineType.kNoraml;
+            normalSlotMachineInfo.slotMachineType = (int)SlotMachineType.kNormal;
         }
 
         playerInfo.slotmachineInfo = normalSlotMachineInfo;
@@ -1457,8 +1457,8 @@ public partial class UserManager : TMonoSingleton<UserManager>
                 PVPInfo = result.pvpInfo;
                 // Makes sure the two PvP decks exist locally; the false flag is passed through to
                 // AddDeck.
-                m_monsterCardBag.AddDeck((int)ConditionCardSlotType.kPvPDeck, false);
-                m_monsterCardBag.AddDeck((int)ConditionCardSlotType.kModPvPDeck, false);
+                m_monsterCardBag.AddDeck((int)MonsterCardDeckType.kPVPAttack, false);
+                m_monsterCardBag.AddDeck((int)MonsterCardDeckType.kPVPDefence, false);
                 RankingManager.Instance.PvPMyRanking = result.rank;
                 RankingManager.Instance.PvPTotalRankUser = result.length;
 

@@ -2,7 +2,7 @@ using UnityEngine;
 
 namespace PelbeLor.Library
 {
-    public class InstantiationHelper
+    public static class InstantiationHelper
     {
         /**
          * @brief prefabからGameObjectをインスタンシエートする
@@ -30,7 +30,7 @@ namespace PelbeLor.Library
             return SetParent(Instantiate(prefab), parent, applyChildrenLayer);
         }
 
-        public static T Instantiate<T>(GameObject prefab,
+        public static T Instantiate<T>(this GameObject prefab,
                                        Transform parent,
                                        bool applyChildrenLayer = false)
         {
@@ -42,7 +42,7 @@ namespace PelbeLor.Library
         /**
          * @brief 親をセットするだけ
          */
-        public static GameObject SetParent(GameObject     go,
+        public static GameObject SetParent(this GameObject go,
                                            Transform      parent,
                                            bool           applyChildrenLayer = false)
         {

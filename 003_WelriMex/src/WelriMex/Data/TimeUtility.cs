@@ -7,7 +7,7 @@ namespace WelriMex.Data
         public static DateTime unixTimestampMinTime = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
         public static DateTime unixTimestampMaxTime = new DateTime(2038, 1, 19, 3, 14, 0, DateTimeKind.Utc);
 
-        public static long GetUnixTimestamp(DateTime date)
+        public static long GetUnixTimestamp(this DateTime date)
         {
             DateTime epoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
             // The tick difference uses raw ticks whatever the Kind, so a local DateTime gives a
@@ -19,7 +19,7 @@ namespace WelriMex.Data
             return seconds;
         }
 
-        public static DateTime GetTimeFromTimestamp(long timestamp)
+        public static DateTime GetTimeFromTimestamp(this long timestamp)
         {
             return new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(timestamp);
         }

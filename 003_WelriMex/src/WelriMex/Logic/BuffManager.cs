@@ -16,6 +16,8 @@ namespace WelriMex.Logic
         kInvalid = 0,
         kPlayerBuff,					// 보드판의 유저 버프
         kEnemyBuff,						// 보드판의 몬스터 버프
+        kPvPUser,						// PvP 유저 버프
+        kPvPEnemyUser,					// PvP 상대 유저 버프
     }
 
 	/// <summary>

@@ -11,6 +11,15 @@ namespace WelriMex.Logic
 		kMember,					// 일반 멤버
 	}
 
+	/// <summary>
+	/// A guild notice written by a member shows its text as it is (1).
+	/// </summary>
+	public enum GuildNoticeType
+	{
+		kInvalid = 0,
+		kGuild = 1,
+	}
+
 	public enum GuildRankingType
 	{
 		kInvalid = 0,

@@ -80,6 +80,12 @@ namespace WelriMex.Logic
 		kNumberOfSwordSymbol = 72,					// 소드 심볼 갯수		
 		kNumberOfBowSymbol = 73,					// 보우 심볼 갯수		
 		kNumberOfWandSymbol = 74,					// 완드 심볼 개수		
+		/// <summary>
+		/// Board symbols matching a card: kMatchSlotSimbol + n - 1 stands for SlotType n, up to
+		/// kMatchSlotAll (SlotType 4).
+		/// </summary>
+		kMatchSlotSimbol = 81,
+		kMatchSlotAll = 84,
 	}
 
 	// 액티브 스킬 타겟 타입
@@ -252,5 +258,40 @@ namespace WelriMex.Logic
 		kRespinUse = 31,						// 리스핀 사용			
 		kPlayerHp = 41,							// 플레이어 Hp 			
 		kBoardSlotType = 51,					// 보드 슬롯 의 종류
+	}
+
+	/// <summary>
+	/// Passive skill conditions as skill_passive numbers them. A weapon symbol t (1 to 4) on wheel
+	/// w (0 to 4) is (t - 1) * 5 + w + 1, so the first wheel's number also stands for the whole
+	/// symbol; luck and death scatters count from 21 and 26 the same way. Rate conditions are
+	/// above 300.
+	/// </summary>
+	public enum SkillPassiveCondition
+	{
+		kInvalid = 0,
+		kLuckCombo = 21,
+		kScatterCombo = 26,
+		kDamagedByFist = 31,
+		kDamagedBySword = 32,
+		kDamagedByBow = 33,
+		kDamagedByMagic = 34,
+		kLifeLessThan75 = 41,
+		kLifeLessThan50 = 42,
+		kLifeLessThan25 = 43,
+		kHammerRate = 301,
+		kSwordRate = 302,
+		kBowRate = 303,
+		kWandRate = 304,
+		kSlotRate = 305,
+	}
+
+	// 패시브 스킬 종류
+	public enum SkillPassiveOption
+	{
+		kInvalid = 0,
+		kDamagePer = 1,							// 데미지 증가
+		kHealPer = 2,							// 체력 회복
+		kSkillTurnReduce = 3,					// 스킬 턴 감소
+		kDamageReduce = 4,						// 받는 데미지 감소
 	}
 }

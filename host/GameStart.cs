@@ -1,0 +1,209 @@
+// The start: does the part of the Unity player that launches the game. It sets the player's data
+// folder, points the client at the game server stand-in (WELRIMEX_SERVER, a base URL, or else one
+// started here on 127.0.0.1) through the server status file the loading scene asks for first,
+// creates each scene's root objects when the scene is loaded, and runs frames.
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using PelbeLor.Library;
+using UnityEngine;
+using WelriMex.Logic;
+
+namespace WelriMex.Host
+{
+	public static class GameStart
+	{
+		static GameServer.Server ms_server;
+		static HttpListener ms_status;
+
+		/// <summary>
+		/// Loads the first scene. persistentPath, when given, replaces the player's saved state
+		/// folder (PlayerPrefs, bundle versions).
+		/// </summary>
+		public static void Start(string persistentPath = null)
+		{
+			CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
+			CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+			EnginePlayer.DataPath = Environment.GetEnvironmentVariable("WELRIMEX_DATA") ?? findData();
+			if (persistentPath != null)
+			{
+				EnginePlayer.PersistentDataPath = persistentPath;
+			}
+
+			string server = Environment.GetEnvironmentVariable("WELRIMEX_SERVER");
+			if (string.IsNullOrEmpty(server))
+			{
+				ms_server = new GameServer.Server(freePort());
+				ms_server.Start();
+				server = ms_server.Url(string.Empty);
+			}
+			ServerStatus.kServerStatusUrl = startStatus(server.EndsWith("/") ? server : server + "/");
+
+			EnginePlayer.Scenes["LoadingGame"] = () => EnginePlayer.Placeholder("LoadingGame").AddComponent<LoadingGame>();
+			EnginePlayer.Scenes["Login"] = () => new GameObject("Login").AddComponent<LoginScene>();
+			EnginePlayer.Scenes["Main"] = () => new GameObject("Main").AddComponent<MainSceneTest>();
+			EnginePlayer.Scenes["Game"] = () => battleScene<GameSceneTest>("Game");
+			EnginePlayer.Scenes["PvP"] = () => battleScene<PvPScene>("PvP");
+
+			UnityEngine.SceneManagement.SceneManager.LoadScene("LoadingGame");
+			EnginePlayer.Frame();
+		}
+
+		public static void Stop()
+		{
+			if (ms_status != null)
+			{
+				ms_status.Close();
+			}
+			if (ms_server != null)
+			{
+				ms_server.Dispose();
+			}
+		}
+
+		/// <summary>
+		/// Runs frames until done holds, at most maxFrames; tells whether it held.
+		/// </summary>
+		public static bool RunUntil(Func<bool> done, int maxFrames)
+		{
+			for (int i = 0; i < maxFrames && !EnginePlayer.HasQuit; i++)
+			{
+				if (done())
+				{
+					return true;
+				}
+				EnginePlayer.Frame();
+			}
+			return done();
+		}
+
+		/// <summary>
+		/// Lets a command's effect play out: a couple of seconds, then on until no scene is being
+		/// loaded and the loading scene, if still there, waits for the player (a popup, the download
+		/// slideshow).
+		/// </summary>
+		public static void Settle()
+		{
+			EnginePlayer.Run(60);
+			RunUntil(() => !TMonoSingleton<SceneManager>.Instance.IsLoading && (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name != "LoadingGame"
+				|| TMonoSingleton<UIManager>.Instance.PopupController.GetCurrentEnablePopupCount() > 0 || UnityEngine.Object.FindObjectOfType<UILoadingSceneDownload>() != null), 5000);
+		}
+
+		public static bool IsShowing(SceneType scene, UIType ui)
+		{
+			SceneManager sceneManager = TMonoSingleton<SceneManager>.Instance;
+			UIBase current = TMonoSingleton<UIManager>.Instance.GetCurrentUI();
+			return sceneManager.CurrentScene == scene && !sceneManager.IsLoading && current != null && current.GetUIType() == ui && current.IsActive();
+		}
+
+		/// <summary>
+		/// The player's commands. A tap on a name no active object has calls the handler of that
+		/// name on the topmost screen that has it, as its prefab's button would ("tap
+		/// OkayButtonClicked", "tap OnTab 2"); show also lists those handlers.
+		/// </summary>
+		public static string Execute(string command)
+		{
+			string[] words = command.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+			if (words.Length > 1 && words[0] == "tap" && GameObject.Find(words[1]) == null)
+			{
+				foreach (MonoBehaviour behaviour in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().Reverse())
+				{
+					MethodInfo method = behaviour.GetType().GetMethods().FirstOrDefault(m => m.Name == words[1] && m.GetParameters().Length == words.Length - 2);
+					if (method != null)
+					{
+						object[] args = method.GetParameters().Select(p => Convert.ChangeType(words[2], p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
+						method.Invoke(behaviour, args);
+						EnginePlayer.Frame();
+						return "tapped " + words[1];
+					}
+				}
+			}
+			string result = EnginePlayer.Execute(command);
+			if (words.Length > 0 && words[0] == "show")
+			{
+				result += "\nhandlers: " + string.Join(" ", UnityEngine.Object.FindObjectsOfType<MonoBehaviour>()
+					.Where(b => b.GetType().Assembly == typeof(UIBase).Assembly)
+					.SelectMany(b => b.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+					.Where(m => m.ReturnType == typeof(void) && m.GetParameters().Length <= 1 && (m.Name.StartsWith("OnClick") || m.Name.EndsWith("Clicked")))
+					.Select(m => m.Name).Distinct());
+			}
+			return result;
+		}
+
+		static void battleScene<T>(string name) where T : MonoBehaviour
+		{
+			new GameObject("Event Camera").AddComponent<Camera>();
+			new GameObject(name).AddComponent<T>();
+		}
+
+		/// <summary>
+		/// The data folder that ships with the client (003_WelriMex/data), found from the program's
+		/// folder upwards.
+		/// </summary>
+		static string findData()
+		{
+			for (DirectoryInfo dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
+			{
+				string path = Path.Combine(dir.FullName, "003_WelriMex", "data");
+				if (Directory.Exists(path))
+				{
+					return path;
+				}
+			}
+			throw new DirectoryNotFoundException("003_WelriMex/data not found above " + AppContext.BaseDirectory + "; set WELRIMEX_DATA");
+		}
+
+		static int freePort()
+		{
+			var probe = new TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
+			return port;
+		}
+
+		/// <summary>
+		/// Stands in for the server status service: every GET gets the one status file (server
+		/// live, the game server's addresses). Returns its base URL.
+		/// </summary>
+		static string startStatus(string server)
+		{
+			string url = "http://127.0.0.1:" + freePort() + "/";
+			string version = Application.version;
+			byte[] file = Encoding.UTF8.GetBytes("<plist version=\"1.0\"><dict><key>server</key><dict><key>" + version + "</key><dict>"
+				+ "<key>status</key><dict><key>notice</key><string></string><key>state</key><integer>1</integer>"
+				+ "<key>minDataVersion</key><integer>0</integer><key>minClientVersion</key><string>" + version + "</string></dict>"
+				+ "<key>join</key><string>" + server + "join.aspx</string><key>login</key><string>" + server + "login.aspx</string>"
+				+ "<key>request</key><string>" + server + "rq.aspx</string><key>cash</key><string>" + server + "rq.aspx</string>"
+				+ "<key>assetBundle</key><string>" + url + "</string><key>assetBundle_china</key><string>" + url + "</string>"
+				+ "</dict></dict></dict></plist>");
+			ms_status = new HttpListener();
+			ms_status.Prefixes.Add(url);
+			ms_status.Start();
+			new Thread(() =>
+			{
+				while (true)
+				{
+					HttpListenerContext context;
+					try
+					{
+						context = ms_status.GetContext();
+					}
+					catch (Exception)
+					{
+						return;
+					}
+					context.Response.OutputStream.Write(file, 0, file.Length);
+					context.Response.Close();
+				}
+			}) { IsBackground = true }.Start();
+			return url;
+		}
+	}
+}

@@ -1,0 +1,45 @@
+// The host's entry: starts the game (Player) and plays it with typed commands, from the console
+// or from the file named by the first argument: tap NAME, toggle NAME, fill NAME TEXT, wait N,
+// show, quit.
+using System;
+using System.IO;
+using UnityEngine;
+
+namespace WelriMex.Host
+{
+	public static class Program
+	{
+		public static int Main(string[] args)
+		{
+			TextReader input = args.Length > 0 ? File.OpenText(args[0]) : Console.In;
+			GameStart.Start();
+			try
+			{
+				GameStart.Settle();
+				Console.WriteLine(GameStart.Execute("show"));
+				string line;
+				while (!EnginePlayer.HasQuit && (line = input.ReadLine()) != null)
+				{
+					if (line.Trim().Length == 0 || line.StartsWith("#"))
+					{
+						continue;
+					}
+					if (args.Length > 0)
+					{
+						Console.WriteLine("> " + line);
+					}
+					Console.WriteLine(GameStart.Execute(line));
+					if (!line.StartsWith("wait") && !line.StartsWith("show"))
+					{
+						GameStart.Settle();
+					}
+				}
+			}
+			finally
+			{
+				GameStart.Stop();
+			}
+			return 0;
+		}
+	}
+}
