@@ -10,18 +10,50 @@ using Xunit;
 /// The client's battle through its real classes and storages, reading small logic-data tables
 /// written to a data folder.
 /// </summary>
+[Collection("EnginePlayer")]
 public class BattleTests
 {
-    static BattleTests()
+    static readonly object s_lock = new object();
+    static bool s_loaded;
+
+    /// <summary>
+    /// Points the player at the test tables while the storages the battle reads are built, once.
+    /// </summary>
+    public BattleTests()
     {
-        string dir = Path.Combine(Path.GetTempPath(), "WelriMexBattleTests", "logicdata");
-        Directory.CreateDirectory(dir);
-        foreach (KeyValuePair<string, string> table in s_tables)
+        lock (s_lock)
         {
-            File.WriteAllText(Path.Combine(dir, table.Key + ".plist"), "<plist version=\"1.0\"><dict>" + table.Value + "</dict></plist>");
+            if (s_loaded)
+            {
+                return;
+            }
+
+            string dataPath = Path.Combine(Path.GetTempPath(), "WelriMexBattleTests");
+            Directory.CreateDirectory(Path.Combine(dataPath, "logicdata"));
+            foreach (KeyValuePair<string, string> table in s_tables)
+            {
+                File.WriteAllText(Path.Combine(dataPath, "logicdata", table.Key + ".plist"), "<plist version=\"1.0\"><dict>" + table.Value + "</dict></plist>");
+            }
+
+            string previous = EnginePlayer.DataPath;
+            EnginePlayer.DataPath = dataPath;
+            try
+            {
+                LogicDataManager manager = LogicDataManager.Instance;
+                Assert.NotNull(manager.SlotMachineDataStorage.SlotMachineDataDict);
+                Assert.NotNull(manager.WheelDataStorage.WheelDataDict);
+                Assert.NotNull(manager.SlotProbDataStorage.SlotProbDataDict);
+                Assert.NotNull(manager.MonsterDataStorage.MonsterDataDict);
+                Assert.NotNull(manager.CreatureBatchSetDataStorage.CreatureBatchSetDataDict);
+                Assert.NotNull(manager.SkillLeaderDataStorage.SkillLeaderDataDict);
+            }
+            finally
+            {
+                EnginePlayer.DataPath = previous;
+            }
+            TMonoSingleton<UpdateManager>.Instance.Start();
+            s_loaded = true;
         }
-        EnginePlayer.DataPath = Path.GetDirectoryName(dir);
-        TMonoSingleton<UpdateManager>.Instance.Start();
     }
 
     static string i(string key, int value) { return "<key>" + key + "</key><integer>" + value + "</integer>"; }

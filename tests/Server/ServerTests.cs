@@ -3,6 +3,8 @@ using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
 using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
 using WelriMex.Auth;
 using WelriMex.Data;
 using WelriMex.GameServer;
@@ -14,8 +16,10 @@ namespace WelriMex.Tests.Server
 {
 	/// <summary>
 	/// The game server stand-in on loopback, spoken to as the client does: a form field holding a
-	/// base64url BradeRix packet posted to the login, join and rq addresses.
+	/// base64url BradeRix packet posted to the login, join and rq addresses. The client's own path
+	/// runs in the Unity stand-in, whose player is one for all tests: hence the shared collection.
 	/// </summary>
+	[Collection( "EnginePlayer" )]
 	public class ServerTests : IDisposable
 	{
 		readonly GameServer.Server m_server;
@@ -86,6 +90,51 @@ namespace WelriMex.Tests.Server
 			Assert.Equal( 3u, unlocked.characterInfo.dataId );
 			Assert.Equal( unlocked.characterInfo.characterId, m_server.World.Find( login.uid ).User.gameCharacter );
 			Assert.Equal( (int)RequestErrorType.kProcessedSerialNumber, post<RequestResult>( m_server.RequestUrl, "r", request ).requestErrorCode );
+		}
+
+		/// <summary>
+		/// The client joins as a guest and logs in through PlatformManager and NetworkManager, then asks
+		/// for its landing data as LoginRoutine does (UserManager.RequestUserData), all over WWW in frames.
+		/// </summary>
+		[Fact]
+		public void ClientLogsInAndReceivesItsUserData()
+		{
+			string persistent = EnginePlayer.PersistentDataPath;
+			EnginePlayer.PersistentDataPath = Path.Combine( Path.GetTempPath(), "WelriMexServerTests" );
+			NetworkConfig.JoinUrl = m_server.JoinUrl;
+			NetworkConfig.LoginUrl = m_server.LoginUrl;
+			NetworkConfig.RequestUrl = m_server.RequestUrl;
+			// NetworkManager comes first, as in the game, so it takes the session before the login's listeners ask.
+			NetworkManager.Create();
+			PlatformManager platform = PlatformManager.Instance;
+			LoginResult login = null;
+			string userData = null;
+			Action joined = () => platform.Login( true );
+			Action<LoginResult> loggedIn = result => { login = result; UserManager.Instance.RequestUserData( error => userData = error ); };
+			platform.OnJoinSuccessEvent += joined;
+			platform.OnLoginSuccessEvent += loggedIn;
+			try
+			{
+				platform.JoinProcess( AccountPlatformType.kDC, "NetTest" );
+				for( int frame = 0; frame < 600 && null == userData; frame++ )
+				{
+					EnginePlayer.Frame();
+				}
+			}
+			finally
+			{
+				platform.OnJoinSuccessEvent -= joined;
+				platform.OnLoginSuccessEvent -= loggedIn;
+				EnginePlayer.PersistentDataPath = persistent;
+				// The landing data brought in the notification manager, which listens to ClientExploration for good.
+				UnityEngine.Object.DestroyImmediate( NotificationSystemManager.Instance.gameObject );
+			}
+
+			Assert.True( null != login && login.isLoginSuccess );
+			Assert.Equal( string.Empty, userData );
+			GameLandingUserDataResult landing = UserManager.Instance.GetGameLandingUserDataResult();
+			Assert.Equal( "NetTest", landing.userInfo.nickname );
+			Assert.Equal( login.uid, landing.userInfo.uid );
 		}
 	}
 }
