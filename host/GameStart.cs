@@ -13,7 +13,6 @@ using System.Text;
 using System.Threading;
 using PelbeLor.Library;
 using UnityEngine;
-using WelriMex.Logic;
 
 namespace WelriMex.Host
 {
@@ -21,20 +20,18 @@ namespace WelriMex.Host
 	{
 		static GameServer.Server ms_server;
 		static HttpListener ms_status;
+		static string ms_fresh;
 
 		/// <summary>
 		/// Loads the first scene. persistentPath, when given, replaces the player's saved state
-		/// folder (PlayerPrefs, bundle versions).
+		/// folder (PlayerPrefs, bundle versions, the guest login); with the game server started
+		/// here, which forgets its accounts at the end, the player starts from a fresh one too.
 		/// </summary>
 		public static void Start(string persistentPath = null)
 		{
 			CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
 			CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 			EnginePlayer.DataPath = Environment.GetEnvironmentVariable("WELRIMEX_DATA") ?? findData();
-			if (persistentPath != null)
-			{
-				EnginePlayer.PersistentDataPath = persistentPath;
-			}
 
 			string server = Environment.GetEnvironmentVariable("WELRIMEX_SERVER");
 			if (string.IsNullOrEmpty(server))
@@ -42,10 +39,16 @@ namespace WelriMex.Host
 				ms_server = new GameServer.Server(freePort());
 				ms_server.Start();
 				server = ms_server.Url(string.Empty);
+				ms_fresh = persistentPath == null ? Path.Combine(Path.GetTempPath(), "welrimex-" + Guid.NewGuid().ToString("N")) : null;
+			}
+			if ((persistentPath ?? ms_fresh) != null)
+			{
+				EnginePlayer.PersistentDataPath = persistentPath ?? ms_fresh;
 			}
 			ServerStatus.kServerStatusUrl = startStatus(server.EndsWith("/") ? server : server + "/");
 
-			EnginePlayer.Scenes["LoadingGame"] = () => EnginePlayer.Placeholder("LoadingGame").AddComponent<LoadingGame>();
+			Prefabs.Register();
+			EnginePlayer.Scenes["LoadingGame"] = loadingScene;
 			EnginePlayer.Scenes["Login"] = () => new GameObject("Login").AddComponent<LoginScene>();
 			EnginePlayer.Scenes["Main"] = () => new GameObject("Main").AddComponent<MainSceneTest>();
 			EnginePlayer.Scenes["Game"] = () => battleScene<GameSceneTest>("Game");
@@ -57,6 +60,7 @@ namespace WelriMex.Host
 
 		public static void Stop()
 		{
+			EnginePlayer.Shutdown();
 			if (ms_status != null)
 			{
 				ms_status.Close();
@@ -64,6 +68,10 @@ namespace WelriMex.Host
 			if (ms_server != null)
 			{
 				ms_server.Dispose();
+			}
+			if (ms_fresh != null && Directory.Exists(ms_fresh))
+			{
+				Directory.Delete(ms_fresh, true);
 			}
 		}
 
@@ -105,20 +113,28 @@ namespace WelriMex.Host
 		/// <summary>
 		/// The player's commands. A tap on a name no active object has calls the handler of that
 		/// name on the topmost screen that has it, as its prefab's button would ("tap
-		/// OkayButtonClicked", "tap OnTab 2"); show also lists those handlers.
+		/// OkayButtonClicked", "tap OnTab 2"); show also lists the OnClick... and ...Clicked ones.
 		/// </summary>
 		public static string Execute(string command)
 		{
-			string[] words = command.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+			string[] words = command.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 			if (words.Length > 1 && words[0] == "tap" && GameObject.Find(words[1]) == null)
 			{
 				foreach (MonoBehaviour behaviour in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().Reverse())
 				{
-					MethodInfo method = behaviour.GetType().GetMethods().FirstOrDefault(m => m.Name == words[1] && m.GetParameters().Length == words.Length - 2);
+					int given = words.Length - 2;
+					MethodInfo method = behaviour.GetType().GetMethods().FirstOrDefault(m => m.Name == words[1] && m.GetParameters().Count(p => !p.IsOptional) <= given && given <= m.GetParameters().Length);
 					if (method != null)
 					{
-						object[] args = method.GetParameters().Select(p => Convert.ChangeType(words[2], p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
-						method.Invoke(behaviour, args);
+						object[] args = method.GetParameters().Select(p => p.Position < given ? Convert.ChangeType(words[p.Position + 2], p.ParameterType, CultureInfo.InvariantCulture) : p.DefaultValue).ToArray();
+						try
+						{
+							method.Invoke(behaviour, args);
+						}
+						catch (TargetInvocationException e)
+						{
+							Debug.LogException(e.InnerException);
+						}
 						EnginePlayer.Frame();
 						return "tapped " + words[1];
 					}
@@ -136,10 +152,34 @@ namespace WelriMex.Host
 			return result;
 		}
 
+		/// <summary>
+		/// The first scene: the network manager (there before any login is heard of), LoadingGame
+		/// with its login routine and screen, and under a canvas kept across scenes the network
+		/// indicator and the description texts (their fonts set by FontChanger).
+		/// </summary>
+		static void loadingScene()
+		{
+			new GameObject("NetworkManager").AddComponent<NetworkManager>();
+			GameObject canvas = EnginePlayer.Placeholder("Canvas");
+			child<UIIndicator>(canvas, "Indicator");
+			foreach (UnityEngine.UI.Text text in child<UIDescriptionText>(canvas, "Description Texts").GetComponentsInChildren<UnityEngine.UI.Text>(true))
+			{
+				text.gameObject.AddComponent<FontChanger>();
+			}
+			EnginePlayer.Placeholder("LoadingGame").AddComponent<LoadingGame>();
+		}
+
+		static T child<T>(GameObject parent, string name) where T : Component
+		{
+			GameObject go = EnginePlayer.Placeholder(name);
+			go.transform.SetParent(parent.transform);
+			return go.AddComponent<T>();
+		}
+
 		static void battleScene<T>(string name) where T : MonoBehaviour
 		{
-			new GameObject("Event Camera").AddComponent<Camera>();
-			new GameObject(name).AddComponent<T>();
+			EnginePlayer.Placeholder("Event Camera").AddComponent<Camera>();
+			EnginePlayer.Placeholder(name).AddComponent<T>();
 		}
 
 		/// <summary>

@@ -1,4 +1,4 @@
-// The host's entry: starts the game (Player) and plays it with typed commands, from the console
+// The host's entry: starts the game (GameStart) and plays it with typed commands, from the console
 // or from the file named by the first argument: tap NAME, toggle NAME, fill NAME TEXT, wait N,
 // show, quit.
 using System;

@@ -157,31 +157,8 @@ public class UIPopupManager
 		
 		// The prefab must carry a component implementing IUIPopUp. The Display methods cast it
 		// with "as", which yields null for any other type, so the next call on it throws.
-		return InstantiationHelper.Instantiate(popupGameObject, m_popupUIRoot, false).GetComponent(ms_popupComponentTypes[type]) as IUIPopUp;
+		return InstantiationHelper.Instantiate(popupGameObject, m_popupUIRoot, false).GetComponent<IUIPopUp>();
 	}
-
-	/// <summary>
-	/// The popup component each prefab carries; the login alert prefab carries the plain alert.
-	/// </summary>
-	static readonly Dictionary<UIPopupType, System.Type> ms_popupComponentTypes = new Dictionary<UIPopupType, System.Type>()
-	{
-		{ UIPopupType.kAlert, typeof(UIAlertPopup) }, { UIPopupType.kLoginAlert, typeof(UIAlertPopup) },
-		{ UIPopupType.kPurchase, typeof(UIPurchasePopup) }, { UIPopupType.kSettings, typeof(UISettingsPopup) },
-		{ UIPopupType.kMailResult, typeof(UIMailResultPopup) }, { UIPopupType.kMaterialItem, typeof(UIMaterialItemPopup) },
-		{ UIPopupType.kUserLevelUp, typeof(UIUserLevelUpPopup) }, { UIPopupType.kSelectFirstCharacter, typeof(UISelectFirstCharacterPopup) },
-		{ UIPopupType.kSellMonsterCardList, typeof(UISellMonsterCardListPopup) }, { UIPopupType.kSellEquipmentList, typeof(UISellEquipmentListPopup) },
-		{ UIPopupType.kCraftItem, typeof(UIItemCraftPopup) }, { UIPopupType.kUserProfile, typeof(UIUserProfilePopup) },
-		{ UIPopupType.kAttendance, typeof(UIAttendanceBookPopup) }, { UIPopupType.kNewbieAttendanceBook, typeof(UINewbieAttendanceBookPopup) },
-		{ UIPopupType.kPurchaseTicket, typeof(UIPurchaseTicketPopup) }, { UIPopupType.kDoNotPurchaseTicket, typeof(UIDoNotPurchaseTicketPopup) },
-		{ UIPopupType.kMonsterObject, typeof(UIMonsterObjectPopup) }, { UIPopupType.kRepeatStoryDungeonHistories, typeof(UIRepeatStortDungeonHistoriesPopup) },
-		{ UIPopupType.kRepeatStoryDungeonWaitForChargeStamina, typeof(UIRepeatStoryDungeonWaitForChargePopup) },
-		{ UIPopupType.kContentsDescription, typeof(UIContentsDescriptionPopup) }, { UIPopupType.kCBTCoupon, typeof(UICBTCouponPopup) },
-		{ UIPopupType.kRankingReward, typeof(UIRankingRewardPopup) }, { UIPopupType.kPurchaseInventorySlot, typeof(UIPurchaseInventorySlotPopup) },
-		{ UIPopupType.kDungeonRequestFriend, typeof(UIDungeonRequestFriendPopup) }, { UIPopupType.kPackageDetail, typeof(UIPackageDetailPopup) },
-		{ UIPopupType.kChaperCleared, typeof(UIChapterClearPopup) }, { UIPopupType.kBattleComicsCoupon, typeof(UIBattleComicsCouponPopup) },
-		{ UIPopupType.kEventReward, typeof(UIEventRewardPopup) }, { UIPopupType.kWeeklyReward, typeof(UIWeeklyRewardPopup) },
-		{ UIPopupType.kRankingRewardMain, typeof(UIRankingRewardMainPopup) }, { UIPopupType.kHudNotice, typeof(UIHudNoticePopup) },
-	};
 	
 	#region Call Methods for Display Popup
 

@@ -94,22 +94,19 @@ namespace WelriMex.GameServer
 				a.m_data.tutorialInfos.ForEach( x => x.state = 2 );
 				return new TutorialSkipResult { clearTutorialInfos = a.m_data.tutorialInfos };
 			} );
-			on<VipDataRequest>( MessageType.kVipDataRequest, ( a, r ) => new VipDataResult { grade = a.User.vipGrade, vipInfos = a.m_vipBenefits } );
+			on<VipDataRequest>( MessageType.kVipDataRequest, ( a, r ) =>
+			{
+				a.m_vipBenefits.ForEach( x => refill( a, x ) );
+				return new VipDataResult { grade = a.User.vipGrade, vipInfos = a.m_vipBenefits };
+			} );
 			on<VipBenefitUseRequest>( MessageType.kVipBenefitUseRequest, ( a, r ) =>
 			{
 				check( 0 < a.User.vipGrade, RequestErrorType.kVipNotExists );
 				VipBenefitInfo benefit = a.m_vipBenefits.Find( x => x.benefitType == r.benefitType );
-				if( null == benefit )
-				{
-					a.m_vipBenefits.Add( benefit = new VipBenefitInfo { benefitType = r.benefitType } );
-				}
-				if( benefit.lastcheck / kDay != Now / kDay )
-				{
-					benefit.value = 0;
-				}
-				check( benefit.value < a.User.vipGrade, RequestErrorType.kVipBenefitValueNotEnough );
-				benefit.value++;
-				benefit.lastcheck = Now;
+				check( null != benefit, RequestErrorType.kVipInvalidId );
+				refill( a, benefit );
+				check( 0 < benefit.value, RequestErrorType.kVipBenefitValueNotEnough );
+				benefit.value--;
 				return new VipBenefitUseResult();
 			} );
 			on<AttendanceRewardRequest>( MessageType.kAttendanceRewardRequest, attendanceReward );
@@ -148,13 +145,13 @@ namespace WelriMex.GameServer
 				check( mission.currentValue >= mission.clearValue, RequestErrorType.kMissionNotCleared );
 				mission.isCleared = true;
 				MissionInfo next = null;
-				if( 3 == mission.missionType )
+				if( 3 == mission.missionType && ms_missions.ContainsKey( mission.missionId + 1 ) )
 				{
-					next = new MissionInfo { missionId = mission.missionId + 1, missionType = 3, missionClearType = mission.missionClearType, clearValue = mission.clearValue + 1 };
+					next = newMission( mission.missionId + 1 );
 					a.m_missions.Remove( mission );
 					a.m_missions.Add( next );
 				}
-				return new MissionClearResult { nextMission = next, rewardResult = give( a, reward( kRewardGold, 0, 200 ), reward( kRewardExp, 0, 30 ) ) };
+				return new MissionClearResult { nextMission = next, rewardResult = give( a, ms_packages[ms_missions[mission.missionId][3]] ) };
 			} );
 			on<CouponUseRequest>( MessageType.kCouponUseRequest, ( a, r ) =>
 			{
@@ -252,7 +249,11 @@ namespace WelriMex.GameServer
 				}
 				return new StoreSummonStockBuyResult { rewardResult = give( a, reward( kRewardMonsterCard, (ulong)m_random.Next( 1, 11 ), 1 ) ), coolTime = Math.Max( 0, a.m_freeSummon - Now ) };
 			} );
-			on<StorePackageDataRequest>( MessageType.kStorePackageDataRequest, ( a, r ) => new StorePackageDataResult { storePackageList = new List<StorePackageInfo>() } );
+			// One package (IAP 1, the event store's tab 1), bought at most once; it is never paid here.
+			on<StorePackageDataRequest>( MessageType.kStorePackageDataRequest, ( a, r ) => new StorePackageDataResult { storePackageList = new List<StorePackageInfo>
+			{
+				new StorePackageInfo { packageId = 1, iapId = 1, name = "package", tabType = 1, buyType = 2, buyValue = 1, buyCount = a.m_data.purchasedIAPInfos.Where( x => 1 == x.packageId ).Select( x => x.count ).FirstOrDefault(), startTimestamp = Now / kDay * kDay, endTimestamp = ( Now / kDay + 30 ) * kDay },
+			} } );
 			on<PurchaseReadyRequest>( MessageType.kPurchaseReadyRequest, ( a, r ) => new PurchaseReadyResult { developerPayload = Guid.NewGuid().ToString( "N" ) } );
 			on<PurchaseValidationRequest>( MessageType.kPurchaseValidationRequest, ( a, r ) =>
 			{
@@ -277,10 +278,13 @@ namespace WelriMex.GameServer
 			} );
 			on<ItemCraftRequest>( MessageType.kItemCraftRequest, ( a, r ) =>
 			{
-				check( 0 < r.craftId, RequestErrorType.kItemInvalidCraftId );
+				check( 1 == r.craftId, RequestErrorType.kItemInvalidCraftId );
 				check( 0 < r.count, RequestErrorType.kInvalidRequestData );
-				pay( a, kGold, 100 * r.count );
-				return new ItemCraftResult { rewardResult = give( a, reward( kRewardItem, (ulong)r.craftId, r.count ) ) };
+				check( a.m_data.itemInfos.Exists( x => 1 == x.dataId && x.count >= 2 * r.count ) && a.m_data.itemInfos.Exists( x => 2 == x.dataId && x.count >= r.count ), RequestErrorType.kItemNotEnough );
+				pay( a, kGold, 500 * r.count );
+				takeItem( a, 1, 2 * (uint)r.count );
+				takeItem( a, 2, (uint)r.count );
+				return new ItemCraftResult { rewardResult = give( a, reward( kRewardEquipment, 1, r.count ) ) };
 			} );
 			on<EquipmentEnhanceRequest>( MessageType.kEquipmentEnhanceRequest, ( a, r ) =>
 			{
@@ -330,7 +334,8 @@ namespace WelriMex.GameServer
 			} );
 			on<SpinboardUnlockRequest>( MessageType.kSpinboardUnlockRequest, ( a, r ) =>
 			{
-				check( 0 != r.dataId, RequestErrorType.kSpinboardInvalidDataId );
+				check( 1 == r.dataId, RequestErrorType.kSpinboardInvalidDataId );
+				check( r.level <= 2, RequestErrorType.kSpinboardInvalidLevel );
 				SpinboardInfo board = a.m_data.spinboardInfos.Find( x => x.dataId == r.dataId );
 				check( null == board || board.level < r.level, RequestErrorType.kSpinboardAlreadyExists );
 				check( ( null == board ? 0 : board.level ) + 1 == Math.Max( 1, r.level ), RequestErrorType.kSpinboardLevelNotMatched );
@@ -464,10 +469,10 @@ namespace WelriMex.GameServer
 				List<ulong> ids = new List<ulong> { r.member1, r.member2, r.member3, r.member4 }.Where( x => 0 != x ).ToList();
 				check( 0 < ids.Count && ids.All( x => null != a.Card( x ) ), RequestErrorType.kMonsterCardNotExists );
 				check( ids.All( x => 0 == a.Card( x ).explore ), RequestErrorType.kMonsterCardInExplore );
-				pay( a, kGold, 200 );
+				pay( a, kGold, 100 );
 				ids.ForEach( x => a.Card( x ).explore = explore.exploreId );
 				explore.state = 2;
-				explore.expireTimstamp = Now + 3600;
+				explore.expireTimstamp = Now + 600 * 60;
 				return new ExploreStartResultMessage { explore = explore };
 			} );
 			on<ExploreFinishRequestMessage>( MessageType.kExploreFinishRequest, ( a, r ) =>
@@ -483,11 +488,11 @@ namespace WelriMex.GameServer
 				foreach( MonsterCardInfo card in a.m_data.monsterCardInfos.Where( x => x.explore == explore.exploreId ) )
 				{
 					card.explore = 0;
-					addCardExp( card, 50 );
+					addCardExp( card, 10 );
 				}
 				ExploreInfo next = newExplore( explore.slot );
 				a.m_explores[a.m_explores.IndexOf( explore )] = next;
-				return new ExploreFinishResultMessage { rewardResult = give( a, explore.reward.rewardList ), newExplore = next, earnedExp = 50 };
+				return new ExploreFinishResultMessage { rewardResult = give( a, explore.reward.rewardList ), newExplore = next, earnedExp = 10 };
 			} );
 
 			// dungeons
@@ -543,10 +548,17 @@ namespace WelriMex.GameServer
 				}
 				return new DungeonUseClearTicketResult { rewardResults = results };
 			} );
-			on<DungeonHelperRequest>( MessageType.kDungeonHelperRequest, ( a, r ) => new DungeonHelperResult
+			// Other players lend their profile cards, friends first; with none, a bot (DungeonHelperType
+			// kBot) lends monster card 1 at the player's level.
+			on<DungeonHelperRequest>( MessageType.kDungeonHelperRequest, ( a, r ) =>
 			{
-				helpers = m_accounts.Values.Where( x => x != a ).OrderBy( x => null == a.Friend( x.Uid ) ).Take( 5 )
-					.Select( x => new HelperInfo { uid = x.Uid, nickname = x.User.nickname, profileMonster = x.Card( x.User.profileMonsterCard ), helperType = null == a.Friend( x.Uid ) ? 2 : 1, equipInfo = null == x.Card( x.User.profileMonsterCard ) ? null : x.Equipment( x.Card( x.User.profileMonsterCard ).equip ) } ).ToList()
+				List<HelperInfo> helpers = m_accounts.Values.Where( x => x != a && null != x.Card( x.User.profileMonsterCard ) ).OrderBy( x => null == a.Friend( x.Uid ) ).Take( 5 )
+					.Select( x => new HelperInfo { uid = x.Uid, nickname = x.User.nickname, profileMonster = x.Card( x.User.profileMonsterCard ), helperType = null == a.Friend( x.Uid ) ? 2 : 1, equipInfo = null == x.Card( x.User.profileMonsterCard ) ? null : x.Equipment( x.Card( x.User.profileMonsterCard ).equip ) } ).ToList();
+				if( 0 == helpers.Count )
+				{
+					helpers.Add( new HelperInfo { nickname = "bot", helperType = 4, profileMonster = new MonsterCardInfo { dataId = 1, grade = 1, level = a.User.level, activeSkillLevel = 1 } } );
+				}
+				return new DungeonHelperResult { helpers = helpers };
 			} );
 			on<EpisodeClearRewardRequest>( MessageType.kEpisodeClearRewardRequest, ( a, r ) =>
 			{
@@ -567,11 +579,11 @@ namespace WelriMex.GameServer
 				DungeonInfo d = clearDungeon( a, r.instanceId, kDayOfWeek, r.isSuccess );
 				return new BattleDayOfWeekClearResult { rewardResult = clearReward( a, d, r.isSuccess ), earnedExp = r.isSuccess ? 20 : 0 };
 			} );
-			on<BattleWeekDataRequest>( MessageType.kBattleWeekDataRequest, ( a, r ) => new BattleWeekDataResult { weekId = (uint)( Now / ( 7 * kDay ) ), easyChapter = 1, hardChapter = 2, startDate = Now / ( 7 * kDay ) * 7 * kDay, endDate = ( Now / ( 7 * kDay ) + 1 ) * 7 * kDay } );
+			on<BattleWeekDataRequest>( MessageType.kBattleWeekDataRequest, ( a, r ) => new BattleWeekDataResult { weekId = (uint)( Now / ( 7 * kDay ) ), easyChapter = 1, hardChapter = 1, startDate = Now / ( 7 * kDay ) * 7 * kDay, endDate = ( Now / ( 7 * kDay ) + 1 ) * 7 * kDay } );
 			on<BattleWeekEnterRequest>( MessageType.kBattleWeekEnterRequest, ( a, r ) =>
 			{
 				check( r.weekId == (uint)( Now / ( 7 * kDay ) ), RequestErrorType.kBattleWeekChanged );
-				check( 1 == r.chapter || 2 == r.chapter, RequestErrorType.kBattleWeekScheduleNotExists );
+				check( 1 == r.chapter, RequestErrorType.kBattleWeekScheduleNotExists );
 				check( 0 < a.User.battleWeekEnergy, RequestErrorType.kBattleWeekEnergyNotEnough );
 				a.User.battleWeekEnergy--;
 				a.User.battleWeekLastCheck = Now;
@@ -611,6 +623,7 @@ namespace WelriMex.GameServer
 			on<BattleInfiniteEnterRequest>( MessageType.kBattleInfiniteEnterRequest, ( a, r ) =>
 			{
 				BattleInfiniteInfo info = a.m_data.battleInfiniteInfo;
+				check( info.lastClearLevel < 2, RequestErrorType.kBattleInfiniteInvalidLevel );
 				check( 0 < info.stamina, RequestErrorType.kBattleInfiniteStaminaNotEnough );
 				info.stamina--;
 				info.lastStaminaUpdateTimestamp = Now;
@@ -970,9 +983,10 @@ namespace WelriMex.GameServer
 
 		IMessage characterUnlock( Account a, CharacterUnlockRequest r )
 		{
-			check( 0 != r.dataId, RequestErrorType.kCharacterDataNotExists );
+			check( 1 == r.dataId || 2 == r.dataId, RequestErrorType.kCharacterDataNotExists );
 			check( false == a.m_data.characterInfos.Exists( x => x.dataId == r.dataId ), RequestErrorType.kCharacterAlreadyExists );
 			check( false == r.isFirst || 0 == a.m_data.characterInfos.Count, RequestErrorType.kCharacterFreeAlreadyGiven );
+			check( r.isFirst == ( 1 == r.dataId ), RequestErrorType.kCharacterFreeGiveNotAllow );
 			if( false == r.isFirst )
 			{
 				pay( a, r.isCash ? kCash : kGold, r.isCash ? 100 : 5000 );
@@ -988,7 +1002,7 @@ namespace WelriMex.GameServer
 
 		IMessage attendanceReward( Account a, AttendanceRewardRequest r )
 		{
-			check( 0 != r.attendanceId, RequestErrorType.kAttendanceInvalidId );
+			check( 1 == r.attendanceId, RequestErrorType.kAttendanceInvalidId );
 			long today = Now / kDay;
 			AttendanceInfo attendance = a.m_attendances.Find( x => x.attendanceId == r.attendanceId );
 			bool isNew = null == attendance;
@@ -1001,9 +1015,21 @@ namespace WelriMex.GameServer
 				check( attendance.rewardLastcheck / kDay != today, RequestErrorType.kAttendanceNotTime );
 			}
 			attendance.continuous = false == isNew && attendance.rewardLastcheck / kDay == today - 1 ? attendance.continuous + 1 : 1;
-			attendance.day = attendance.day % 28 + 1;
+			attendance.day = attendance.day % 7 + 1;
 			attendance.rewardLastcheck = Now;
 			return new AttendanceRewardResult { attendance = attendance, isNew = isNew, reward = give( a, reward( kRewardGold, 0, 100 * (int)attendance.day ) ) };
+		}
+
+		/// <summary>
+		/// A VIP benefit gives vipGrade uses a day (the vip table's benefit_value); value is what is left.
+		/// </summary>
+		static void refill( Account a, VipBenefitInfo benefit )
+		{
+			if( benefit.lastcheck / kDay != Now / kDay )
+			{
+				benefit.value = a.User.vipGrade;
+				benefit.lastcheck = Now;
+			}
 		}
 
 		void bindPlatform( Account a, PlatformAuthenticationData auth, bool overwrite )
@@ -1085,31 +1111,37 @@ namespace WelriMex.GameServer
 		}
 
 		/// <summary>
-		/// Chapter 1 stage 1 is open; after it, a stage opens when the one before it is cleared.
+		/// Chapter 1 stage 1 is open; after it, a stage opens when the one before it is cleared, and a
+		/// hard chapter (100 + n) when normal chapter n is.
 		/// </summary>
 		static bool isOpen( Account a, uint chapter, uint stage )
 		{
-			if( 0 == chapter || 0 == stage )
+			if( 0 == chapter || 0 == stage || stage > kStages )
 			{
 				return false;
 			}
 			if( 1 == stage )
 			{
-				return 1 == chapter || a.m_data.dungeonClearInfos.Exists( x => x.playType == kNormalDungeon && x.chapter == chapter - 1 );
+				return 1 == chapter || a.m_data.dungeonClearInfos.Exists( x => x.playType == kNormalDungeon && x.chapter == ( chapter > 100 ? chapter - 100 : chapter - 1 ) && x.stage == kStages );
 			}
 			return a.m_data.dungeonClearInfos.Exists( x => x.playType == kNormalDungeon && x.chapter == chapter && x.stage == stage - 1 );
 		}
 
 		/// <summary>
-		/// Three waves of monsters, the last led by a boss (position 9), a reward box and one
-		/// treasure box.
+		/// Three waves of monsters, as the tables' waves: monsters 1 and 2 at positions 1 and 2, then the
+		/// boss (monster 9 at position 9); a reward box and one treasure box.
 		/// </summary>
 		DungeonInfo enterDungeon( Account a, int playType, uint chapter, uint stage, uint deckId, ulong helper )
 		{
 			var d = new DungeonInfo { instanceId = nextId(), playType = playType, chapter = chapter, stage = stage, deckId = deckId, helper = helper, state = 1, waveNum = 3, waveList = new List<WaveInfo>() };
 			for( int wave = 1; wave <= 3; wave++ )
 			{
-				d.waveList.Add( new WaveInfo { waveOrder = wave, monsterList = new Dictionary<int, MonsterInfo> { { 3 == wave ? 9 : 1, new MonsterInfo { dataId = 1, life = 100 * wave * Math.Max( 1, chapter ), defence = 10, pos = 3 == wave ? 9 : 1 } } } } );
+				var monsters = new Dictionary<int, MonsterInfo>();
+				foreach( int pos in 3 == wave ? new[] { kBoss } : new[] { 1, 2 } )
+				{
+					monsters.Add( pos, new MonsterInfo { dataId = pos, life = 100 * wave * Math.Max( 1, chapter ), defence = 10, pos = pos } );
+				}
+				d.waveList.Add( new WaveInfo { waveOrder = wave, monsterList = monsters } );
 			}
 			d.rewardBox = box( reward( kRewardGold, 0, (int)( 100 + 10 * stage ) ), reward( kRewardExp, 0, 20 ) );
 			d.treasureBoxList = new List<RewardBoxInfo> { box( reward( kRewardGold, 0, 50 ) ) };
@@ -1226,7 +1258,7 @@ namespace WelriMex.GameServer
 
 		static GuildRaidInfo newGuildRaid( uint stage )
 		{
-			return new GuildRaidInfo { chapter = 1, stage = stage, boss = new MonsterInfo { dataId = 1, life = 5000 * stage }, week = (uint)( Now / ( 7 * kDay ) ) };
+			return new GuildRaidInfo { chapter = 1, stage = stage, boss = new MonsterInfo { dataId = kBoss, life = 5000 * stage }, week = (uint)( Now / ( 7 * kDay ) ) };
 		}
 
 		void raidReward( Account a, Guild guild, uint stage )

@@ -24,6 +24,20 @@ namespace WelriMex.GameServer
 		public const int kNormalDungeon = 1, kBattleInfinite = 2, kDayOfWeek = 3, kFieldRaid = 4, kWeek = 5, kGuildRaid = 6;
 		public const long kDay = 86400, kStaminaPeriod = 300;
 		public const uint kDailyEnergy = 5;
+		// Ids of the shipped logic data: the boss (monster 9, also its wave position), stages per story chapter.
+		public const int kBoss = 9;
+		public const uint kStages = 3;
+
+		// package_table rows (rewards of missions and expeditions) and mission.xml rows: mission id ->
+		// MissionType, MissionClearType, clear value, reward package.
+		static readonly Dictionary<uint, RewardInfo> ms_packages = new Dictionary<uint, RewardInfo>
+		{
+			{ 1, reward( kRewardGold, 0, 500 ) }, { 2, reward( kRewardCash, 0, 10 ) }, { 3, reward( kRewardItem, 1, 3 ) },
+		};
+		static readonly Dictionary<uint, uint[]> ms_missions = new Dictionary<uint, uint[]>
+		{
+			{ 1, new uint[] { 3, 1, 1, 1 } }, { 2, new uint[] { 3, 2, 1, 3 } }, { 1001, new uint[] { 1, 1, 1, 1 } }, { 1002, new uint[] { 2, 2, 1, 2 } },
+		};
 
 		static readonly BradeRixSerializer ms_model = new BradeRixSerializer();
 
@@ -267,8 +281,9 @@ namespace WelriMex.GameServer
 		}
 
 		/// <summary>
-		/// What a new account starts with: a spinboard, a welcome mail, the first main quest, a daily
-		/// mission, three expeditions and a field raid.
+		/// What a new account starts with: a spinboard, monster cards 1 to 4 in deck 1 (each at its
+		/// symbol, 1 to 4) with the first as profile card, the VIP benefit, a welcome mail, the first
+		/// main quest, the other missions, three expeditions and a field raid.
 		/// </summary>
 		void seed( Account a )
 		{
@@ -276,14 +291,29 @@ namespace WelriMex.GameServer
 			var board = new SpinboardInfo { spinboardId = nextId(), dataId = 1, level = 1 };
 			a.m_data.spinboardInfos.Add( board );
 			a.User.spinboard = board.spinboardId;
+			for( uint dataId = 1; dataId <= 4; dataId++ )
+			{
+				MonsterCardInfo card = give( a, reward( kRewardMonsterCard, dataId, 1 ) ).monsterCardList[0];
+				a.m_data.monsterCardDeckInfos.Add( new MonsterCardDeckInfo { deckId = 1, symbol = dataId, cardId = card.cardId, equipTimestamp = now } );
+			}
+			a.User.profileMonsterCard = a.m_data.monsterCardInfos[0].cardId;
+			a.m_vipBenefits.Add( new VipBenefitInfo { benefitType = 1, value = a.User.vipGrade, lastcheck = now } );
 			a.m_data.postInfos.Add( post( a, "welcome", reward( kRewardCash, 0, 50 ) ) );
-			a.m_missions.Add( new MissionInfo { missionId = 1, missionType = 3, missionClearType = 2, clearValue = 1 } );
-			a.m_missions.Add( new MissionInfo { missionId = 1001, missionType = 1, missionClearType = 1, clearValue = 3, expireTimestamp = ( now / kDay + 1 ) * kDay } );
+			foreach( uint missionId in new uint[] { 1, 1001, 1002 } )
+			{
+				a.m_missions.Add( newMission( missionId ) );
+			}
 			for( uint slot = 1; slot <= 3; slot++ )
 			{
 				a.m_explores.Add( newExplore( slot ) );
 			}
-			a.m_fieldRaids.Add( new BattleFieldRaidInfo { scheduleId = 1, raidId = 1, startTimestamp = now, endTimestamp = now + 7 * kDay, boss = new MonsterInfo { dataId = 1, life = 10000 } } );
+			a.m_fieldRaids.Add( new BattleFieldRaidInfo { scheduleId = 1, raidId = 1, startTimestamp = now, endTimestamp = now + 7 * kDay, boss = new MonsterInfo { dataId = kBoss, life = 10000 } } );
+		}
+
+		static MissionInfo newMission( uint missionId )
+		{
+			uint[] row = ms_missions[missionId];
+			return new MissionInfo { missionId = missionId, missionType = row[0], missionClearType = row[1], clearValue = row[2], expireTimestamp = 1 == row[0] ? ( Now / kDay + 1 ) * kDay : 0 };
 		}
 
 		static RewardInfo reward( int type, ulong typeId, int amount )
@@ -298,7 +328,8 @@ namespace WelriMex.GameServer
 
 		PostInfo post( Account a, string title, RewardInfo rewardInfo )
 		{
-			var info = new PostInfo { postId = nextId(), uid = a.Uid, title = title, sendDateTimestamp = Now, expireDateTimestamp = Now + 30 * kDay, reward = rewardInfo };
+			// The title is plain text (type 1), not a string bag key, and serves as the message too.
+			var info = new PostInfo { postId = nextId(), uid = a.Uid, title = title, title_type = 1, message = title, message_type = 1, message_attr_type = 1, sendDateTimestamp = Now, expireDateTimestamp = Now + 30 * kDay, reward = rewardInfo };
 			return info;
 		}
 
@@ -314,7 +345,7 @@ namespace WelriMex.GameServer
 
 		ExploreInfo newExplore( uint slot )
 		{
-			return new ExploreInfo { exploreId = nextId(), dataId = slot, state = 1, slot = slot, reward = box( reward( kRewardGold, 0, 300 ) ) };
+			return new ExploreInfo { exploreId = nextId(), dataId = slot, state = 1, slot = slot, reward = box( ms_packages[1] ) };
 		}
 
 		/// <summary>

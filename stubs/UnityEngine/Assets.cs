@@ -18,8 +18,8 @@ namespace UnityEngine
 		{
 			foreach (string ext in EnginePlayer.TextExtensions)
 			{
-				string file = Path.Combine(EnginePlayer.DataPath, path + ext);
-				if (File.Exists(file))
+				string file = Locate(path + ext);
+				if (file != null && File.Exists(file))
 				{
 					return file;
 				}
@@ -27,9 +27,29 @@ namespace UnityEngine
 			return null;
 		}
 
+		// DataPath/path; where that doesn't exist, each segment matches ignoring case.
+		static string Locate(string path)
+		{
+			string found = EnginePlayer.DataPath;
+			foreach (string part in path.Split('/'))
+			{
+				string next = Path.Combine(found, part);
+				if (!File.Exists(next) && !Directory.Exists(next))
+				{
+					next = Directory.Exists(found) ? Directory.EnumerateFileSystemEntries(found).FirstOrDefault(e => string.Equals(Path.GetFileName(e), part, StringComparison.OrdinalIgnoreCase)) : null;
+					if (next == null)
+					{
+						return null;
+					}
+				}
+				found = next;
+			}
+			return found;
+		}
+
 		internal static Object Asset(string path, Type type)
 		{
-			string key = type.FullName + ":" + path;
+			string key = type.FullName + ":" + EnginePlayer.DataPath + ":" + path;
 			if (s_assets.TryGetValue(key, out Object found) && !Object.IsNull(found))
 			{
 				return found;
@@ -146,7 +166,7 @@ namespace UnityEngine
 		{
 			if (type == typeof(AssetBundleManifest))
 			{
-				return new AssetBundleManifest { name = name };
+				return new AssetBundleManifest(Resources.FindText(this.name + "/" + name)) { name = name };
 			}
 			string path = Resources.FindText(this.name + "/" + name) != null ? this.name + "/" + name : name;
 			return Resources.Asset(path, type);
@@ -173,21 +193,43 @@ namespace UnityEngine
 		}
 	}
 
+	// Read from the manifest bundle's text: one "bundle version" line per bundle; a bundle's hash
+	// is its version, so raising a version there makes the bundle new.
 	public class AssetBundleManifest : Object
 	{
+		readonly List<KeyValuePair<string, string>> m_bundles = new List<KeyValuePair<string, string>>();
+
+		internal AssetBundleManifest(string file)
+		{
+			foreach (string line in file == null ? new string[0] : File.ReadAllLines(file))
+			{
+				string[] words = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+				if (words.Length == 2)
+				{
+					m_bundles.Add(new KeyValuePair<string, string>(words[0], words[1]));
+				}
+			}
+		}
+
 		public string[] GetAllAssetBundles()
 		{
-			return Directory.Exists(EnginePlayer.DataPath) ? Directory.GetDirectories(EnginePlayer.DataPath).Select(Path.GetFileName).ToArray() : new string[0];
+			return m_bundles.Select(b => b.Key).ToArray();
 		}
 
 		public Hash128 GetAssetBundleHash(string assetBundleName)
 		{
-			return new Hash128();
+			return new Hash128 { m_text = m_bundles.FirstOrDefault(b => b.Key == assetBundleName).Value };
 		}
 	}
 
 	public struct Hash128
 	{
+		internal string m_text;
+
+		public override string ToString()
+		{
+			return m_text ?? new string('0', 32);
+		}
 	}
 
 	public class Texture : Object

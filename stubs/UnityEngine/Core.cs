@@ -242,6 +242,10 @@ namespace UnityEngine
 			{
 				return AddComponent(type);
 			}
+			if (m_placeholder && !m_destroyed && EnginePlayer.PrefabComponents.TryGetValue(name, out Type carried) && type.IsAssignableFrom(carried))
+			{
+				return AddComponent(carried);
+			}
 			return null;
 		}
 

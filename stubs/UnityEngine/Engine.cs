@@ -369,8 +369,13 @@ namespace UnityEngine
 				{
 					if (f.GetValue(c) == null || f.GetValue(c) is Object o && Object.IsNull(o))
 					{
-						f.SetValue(c, Blank(c, f.FieldType, f.Name));
+						f.SetValue(c, Blank(c, f.FieldType, f.Name, EnginePlayer.ListLengths.TryGetValue(f.DeclaringType.Name + "." + f.Name, out int count) ? count : kPlaceholderListLength));
 					}
+				}
+				// As the editor does when a selectable is added: its target graphic is the image beside it.
+				if (c is UI.Selectable s && s.image == null)
+				{
+					s.image = c.gameObject.GetComponent<UI.Image>();
 				}
 			}
 			finally
@@ -379,8 +384,9 @@ namespace UnityEngine
 			}
 		}
 
-		// How many blank elements a serialized array or list of objects gets: the prefab's count is
-		// unknown, and code indexes such lists by grade, symbol and the like.
+		// How many blank elements a serialized array or list of objects gets unless the host names
+		// the prefab's count (EnginePlayer.ListLengths): code indexes such lists by grade, symbol
+		// and the like.
 		const int kPlaceholderListLength = 10;
 
 		static bool Blankable(Type type)
@@ -389,11 +395,23 @@ namespace UnityEngine
 				&& (typeof(Component).IsAssignableFrom(type) || type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null);
 		}
 
-		static object Blank(Component owner, Type type, string name)
+		static object Blank(Component owner, Type type, string name, int count)
 		{
 			if (type == typeof(string))
 			{
 				return "";
+			}
+			if (typeof(Component).IsAssignableFrom(type) && s_filling.Contains(type))
+			{
+				// A link back to the component being filled above: the screen that holds this view.
+				for (Transform t = owner.m_gameObject.m_transform; t != null; t = t.m_parent)
+				{
+					if (t.m_gameObject.Peek(type) is Component up)
+					{
+						return up;
+					}
+				}
+				return null;
 			}
 			if (Blankable(type))
 			{
@@ -410,11 +428,11 @@ namespace UnityEngine
 			if (type.IsArray || list)
 			{
 				Type element = type.IsArray ? type.GetElementType() : type.GetGenericArguments()[0];
-				int count = Blankable(element) ? kPlaceholderListLength : 0;
+				count = Blankable(element) ? count : 0;
 				IList items = type.IsArray ? Array.CreateInstance(element, count) : (IList)Activator.CreateInstance(type);
 				for (int i = 0; i < count; i++)
 				{
-					object item = Blank(owner, element, name + i);
+					object item = Blank(owner, element, name + i, 0);
 					if (type.IsArray)
 					{
 						items[i] = item;

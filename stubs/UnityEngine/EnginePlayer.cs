@@ -21,6 +21,12 @@ namespace UnityEngine
 		public static string PersistentDataPath { get; set; } = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "WelriMexPlayer");
 		public static float FrameSeconds { get; set; } = 1f / 30f;
 		public static Dictionary<string, Action> Scenes { get; } = new Dictionary<string, Action>();
+		// The component a prefab carries, by the prefab's name, where code asks it for an interface
+		// or a base class that the placeholder can't pick by itself.
+		public static Dictionary<string, Type> PrefabComponents { get; } = new Dictionary<string, Type>();
+		// How many elements a prefab's serialized list or array holds, by "Type.field" (the type that
+		// declares the field), where the code relies on the count; others get a guess.
+		public static Dictionary<string, int> ListLengths { get; } = new Dictionary<string, int>();
 		public static bool HasQuit { get; internal set; }
 
 		public static void Frame()
@@ -34,6 +40,16 @@ namespace UnityEngine
 			{
 				Frame();
 			}
+		}
+
+		// The player shuts down: every scene object goes, those kept across scenes too.
+		public static void Shutdown()
+		{
+			foreach (GameObject root in Engine.s_objects.Where(g => !g.m_asset && g.m_transform.m_parent == null).ToArray())
+			{
+				Engine.DestroyNow(root);
+			}
+			HasQuit = false;
 		}
 
 		// A blank GameObject that stands in for a scene object or prefab: components asked of it

@@ -80,16 +80,26 @@ namespace WelriMex.Tests.Server
 			var landing = (GameLandingUserDataResult)World.Decode( result.processedMessage.payload, typeof( GameLandingUserDataResult ) );
 			Assert.Equal( "Player1", landing.userInfo.nickname );
 			Assert.Equal( 0ul, landing.userInfo.gameCharacter );
+			// A new account holds monster cards 1 to 4, all in deck 1 at their symbols, the first as profile card.
+			Assert.Equal( new uint[] { 1, 2, 3, 4 }, landing.monsterCardInfos.ConvertAll( x => x.dataId ) );
+			Assert.Equal( new uint[] { 1, 2, 3, 4 }, landing.monsterCardDeckInfos.FindAll( x => 1 == x.deckId ).ConvertAll( x => x.symbol ) );
+			Assert.Equal( landing.monsterCardInfos[0].cardId, landing.userInfo.profileMonsterCard );
 
 			// Unlocking the first character is free and makes it the current one; the same serial again is refused.
 			auth.serialNumber = 2;
-			request.requestedMessage = new MessagePacket { messageType = (int)MessageType.kCharacterUnlockRequest, payload = World.Encode( new CharacterUnlockRequest { dataId = 3, isFirst = true } ) };
+			request.requestedMessage = new MessagePacket { messageType = (int)MessageType.kCharacterUnlockRequest, payload = World.Encode( new CharacterUnlockRequest { dataId = 1, isFirst = true } ) };
 			result = post<RequestResult>( m_server.RequestUrl, "r", request );
 			Assert.True( result.isRequestSuccess );
 			var unlocked = (CharacterUnlockResult)World.Decode( result.processedMessage.payload, typeof( CharacterUnlockResult ) );
-			Assert.Equal( 3u, unlocked.characterInfo.dataId );
+			Assert.Equal( 1u, unlocked.characterInfo.dataId );
 			Assert.Equal( unlocked.characterInfo.characterId, m_server.World.Find( login.uid ).User.gameCharacter );
 			Assert.Equal( (int)RequestErrorType.kProcessedSerialNumber, post<RequestResult>( m_server.RequestUrl, "r", request ).requestErrorCode );
+
+			// Alone on the server, the player is lent a bot's card.
+			auth.serialNumber = 3;
+			request.requestedMessage = new MessagePacket { messageType = (int)MessageType.kDungeonHelperRequest, payload = World.Encode( new DungeonHelperRequest { playType = 1 } ) };
+			var helpers = (DungeonHelperResult)World.Decode( post<RequestResult>( m_server.RequestUrl, "r", request ).processedMessage.payload, typeof( DungeonHelperResult ) );
+			Assert.Equal( 4, Assert.Single( helpers.helpers ).helperType );
 		}
 
 		/// <summary>

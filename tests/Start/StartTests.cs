@@ -9,33 +9,42 @@ namespace WelriMex.Tests.Start
 	/// The game started as the host starts it, headless, against the game server stand-in on
 	/// loopback: loading scene, login screen, a new guest account, the main screen.
 	/// </summary>
+	[Collection("EnginePlayer")]
 	public class StartTests
 	{
+		static void play(params string[] commands)
+		{
+			foreach (string command in commands)
+			{
+				GameStart.Execute(command);
+				GameStart.Settle();
+			}
+		}
+
 		[Fact]
 		public void StartReachesTheMainScreenWithAScriptedGuestLogin()
 		{
-			GameStart.Start(Path.Combine(Path.GetTempPath(), "welrimex-start-" + Guid.NewGuid().ToString("N")));
+			string saved = Path.Combine(Path.GetTempPath(), "welrimex-start-" + Guid.NewGuid().ToString("N"));
+			GameStart.Start(saved);
 			try
 			{
 				GameStart.Settle();
-				// A fresh player has no bundles yet: it confirms the download and starts from the slideshow.
-				foreach (string command in new[] { "tap OkayButtonClicked", "tap OnClickStartButton" })
-				{
-					GameStart.Execute(command);
-					GameStart.Settle();
-				}
+				// A fresh player downloads the bundles first, then leaves the download slideshow.
+				play("tap OkayButtonClicked", "tap OnClickStartButton");
 				Assert.True(GameStart.IsShowing(SceneType.kLoginScene, UIType.kLogin));
-				foreach (string command in new[] { "tap OnClickGuestButton", "tap OkayButtonClicked", "tap OnClickInfoCheck", "tap OnClickTermCheck", "tap OnClickOK", "fill m_inputFieldGuestNickname Tester", "tap OnClickGuestNicknameButton" })
-				{
-					GameStart.Execute(command);
-					GameStart.Settle();
-				}
+
+				play("tap OnClickGuestButton", "tap OkayButtonClicked", "tap OnClickInfoCheck", "tap OnClickTermCheck", "tap OnClickOK",
+					"fill m_inputFieldGuestNickname Tester", "tap OnClickGuestNicknameButton");
 				Assert.True(GameStart.RunUntil(() => GameStart.IsShowing(SceneType.kMain, UIType.kMain), 5000));
 				Assert.Equal("Tester", PelbeLor.Library.TMonoSingleton<UserManager>.Instance.Nickname);
 			}
 			finally
 			{
 				GameStart.Stop();
+				if (Directory.Exists(saved))
+				{
+					Directory.Delete(saved, true);
+				}
 			}
 		}
 	}
