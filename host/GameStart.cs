@@ -3,6 +3,7 @@
 // started here on 127.0.0.1) through the server status file the loading scene asks for first,
 // creates each scene's root objects when the scene is loaded, and runs frames.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -29,6 +30,7 @@ namespace WelriMex.Host
 		/// </summary>
 		public static void Start(string persistentPath = null)
 		{
+			EnginePlayer.Shutdown();
 			CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
 			CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 			EnginePlayer.DataPath = Environment.GetEnvironmentVariable("WELRIMEX_DATA") ?? findData();
@@ -113,17 +115,19 @@ namespace WelriMex.Host
 		/// <summary>
 		/// The player's commands. A tap on a name no active object has calls the handler of that
 		/// name on the topmost screen that has it, as its prefab's button would ("tap
-		/// OkayButtonClicked", "tap OnTab 2"); show also lists the OnClick... and ...Clicked ones.
+		/// OkayButtonClicked", "tap OnTab 2"), or on the topmost of a type ("tap SlotView.OnClickSlot");
+		/// show also lists the OnClick... and ...Clicked ones.
 		/// </summary>
 		public static string Execute(string command)
 		{
 			string[] words = command.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 			if (words.Length > 1 && words[0] == "tap" && GameObject.Find(words[1]) == null)
 			{
-				foreach (MonoBehaviour behaviour in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().Reverse())
+				string[] name = words[1].Split('.');
+				foreach (MonoBehaviour behaviour in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().Reverse().Where(b => name.Length == 1 || b.GetType().Name == name[0]))
 				{
 					int given = words.Length - 2;
-					MethodInfo method = behaviour.GetType().GetMethods().FirstOrDefault(m => m.Name == words[1] && m.GetParameters().Count(p => !p.IsOptional) <= given && given <= m.GetParameters().Length);
+					MethodInfo method = behaviour.GetType().GetMethods().FirstOrDefault(m => m.Name == name[name.Length - 1] && m.GetParameters().Count(p => !p.IsOptional) <= given && given <= m.GetParameters().Length);
 					if (method != null)
 					{
 						object[] args = method.GetParameters().Select(p => p.Position < given ? Convert.ChangeType(words[p.Position + 2], p.ParameterType, CultureInfo.InvariantCulture) : p.DefaultValue).ToArray();
@@ -176,8 +180,26 @@ namespace WelriMex.Host
 			return go.AddComponent<T>();
 		}
 
+		/// <summary>
+		/// A battle scene: its camera and root object. Its screen's prefab holds each skill
+		/// description text in a panel of its own, which the screen shows and hides, and starts
+		/// the creature info view's animation when the battle starts.
+		/// </summary>
 		static void battleScene<T>(string name) where T : MonoBehaviour
 		{
+			const BindingFlags kField = BindingFlags.Instance | BindingFlags.NonPublic;
+			UIInGame inGame = Resources.Load<GameObject>("Prefabs/UI/UIInGame").GetComponent<UIInGame>();
+			foreach (string field in new[] { "m_playerSkillDesc", "m_enemySkillDesc", "m_playerPassiveSkillDesc" })
+			{
+				Transform text = ((Component)typeof(UIInGame).GetField(field, kField).GetValue(inGame)).transform;
+				if (text.parent == inGame.transform)
+				{
+					GameObject panel = EnginePlayer.Placeholder(field + "Panel");
+					panel.transform.SetParent(inGame.transform);
+					text.SetParent(panel.transform);
+				}
+			}
+			typeof(UIInGame).GetField("m_startAnimationObjects", kField).SetValue(inGame, new List<GameObject> { inGame.GetCreatureInfoView().gameObject });
 			EnginePlayer.Placeholder("Event Camera").AddComponent<Camera>();
 			EnginePlayer.Placeholder(name).AddComponent<T>();
 		}

@@ -1,10 +1,11 @@
 // Part of the start: what the popup prefabs carry. A popup prefab's placeholder is asked for its
 // IUIPopUp (UIPopupManager.GeneratePopup), which only the prefab itself could answer: this table
 // says which popup component each prefab "Prefabs/PopupUI/UI<type>Popup" carries, and which slot
-// lists of the screens hold one slot per deck slot.
+// lists of the screens hold one slot per deck slot. The effect prefabs carry their clip's end.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using WelriMex.Logic;
 
 namespace WelriMex.Host
 {
@@ -48,6 +49,35 @@ namespace WelriMex.Host
 			foreach (string list in ms_deckSlotLists)
 			{
 				EnginePlayer.ListLengths[list] = (int)MonsterCardDeckSlot.kConstCount;
+			}
+			// The battle's card strip with a friend card: the deck slots and the friend's.
+			EnginePlayer.ListLengths["m_objectMonsterCardView_5/MonsterCardView.m_slots"] = (int)MonsterCardDeckSlot.kConstCount + 1;
+			foreach (EffectType type in Enum.GetValues(typeof(EffectType)))
+			{
+				Resources.Load<GameObject>(type.ToString()).GetComponent<EffectClip>();
+			}
+		}
+	}
+
+	/// <summary>
+	/// Stands in for an effect prefab's animation clip: a second after the effect is shown, the
+	/// clip's last event calls EffectBase.End.
+	/// </summary>
+	public class EffectClip : MonoBehaviour
+	{
+		const float kLength = 1f;
+		float m_left;
+
+		void OnEnable()
+		{
+			m_left = kLength;
+		}
+
+		void Update()
+		{
+			if (m_left > 0f && (m_left -= Time.deltaTime) <= 0f)
+			{
+				GetComponent<EffectBase>().End();
 			}
 		}
 	}

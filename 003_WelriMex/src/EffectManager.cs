@@ -17,7 +17,7 @@ public class EffectManager : TMonoSingleton<EffectManager>
     {
         m_objectPool = new Dictionary<EffectType, ObjectPool<EffectBase>>();
 
-        // Every type except kNone gets an empty pool whose prefab path is the enum name.
+        // Every type except None gets an empty pool whose prefab path is the enum name.
         foreach (EffectType type in Enum.GetValues(typeof(EffectType)))
         {
             if (type == EffectType.None)
@@ -74,7 +74,7 @@ public class EffectManager : TMonoSingleton<EffectManager>
     }
 
     /// <summary>
-    /// Returns null for a type without a pool, such as kNone.
+    /// Returns null for a type without a pool, such as None.
     /// </summary>
     public EffectBase Spawn(EffectType type)
     {
@@ -114,7 +114,7 @@ public class EffectManager : TMonoSingleton<EffectManager>
     }
 
     /// <summary>
-    /// Clears each type's pool; Initialize must have created a pool for every non-kNone type.
+    /// Clears each type's pool; Initialize must have created a pool for every non-None type.
     /// </summary>
     public void Clear()
     {

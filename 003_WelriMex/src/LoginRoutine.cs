@@ -95,7 +95,7 @@ public class LoginRoutine : MonoBehaviour
     // 계정 등록 실패 시, 오류에 따른 메시지 출력
     void joinFailed(WelriMex.Auth.JoinErrorType error)
     {
-        // A non-guest AlreadyJoined switches to Login with saved data instead of showing an error.
+        // A non-guest kDuplicatedUser switches to Login with saved data instead of showing an error.
         if (this.m_isGuestJoin == false && error == WelriMex.Auth.JoinErrorType.kDuplicatedUser)
         {
             // 게스트가 아닌 유저가 동일 아이디로 계정 등록 시, 로그인으로 자동 전환합니다.

@@ -361,7 +361,7 @@ public class PlatformManager : TMonoSingleton<PlatformManager>
 
 	public void JoinProcess(AccountPlatformType joinType, string nickname)
 	{
-		// NONE is treated as a guest join.
+		// kNone is treated as a guest join.
 		if(joinType == AccountPlatformType.kNone) joinType = AccountPlatformType.kDC; // 임시 디버깅.
         switch (joinType)
         {

@@ -202,7 +202,7 @@ public class SocialManager : TMonoSingleton<SocialManager>
 
         FriendRequestRequest friendRequestRequest = new FriendRequestRequest();
         friendRequestRequest.friendUid = friendUid;
-        // On success a local kWaiting entry is added, so the list shows the pending request before
+        // On success a local kRequested entry is added, so the list shows the pending request before
         // the next full friend refresh.
         NetworkManager.Instance.RequestMessage<FriendRequestRequest>(friendRequestRequest, () =>
         {
@@ -502,8 +502,8 @@ public class SocialManager : TMonoSingleton<SocialManager>
     }
 
     /// <summary>
-    /// Rows for users who are already friends (kFriend or kAccept) are dropped. Rows with a pending
-    /// request (kWaiting) are kept but marked, so the sort moves them to the back. Removal happens
+    /// Rows for users who are already friends (kAccepted or kWaitAccept) are dropped. Rows with a pending
+    /// request (kRequested) are kept but marked, so the sort moves them to the back. Removal happens
     /// after the loop, so the list is never changed while it is being indexed.
     /// </summary>
     private void updateInvalidRecommendFriend()

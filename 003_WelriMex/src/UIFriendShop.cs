@@ -1,82 +1,14 @@
-using System;
-using System.Collections.Generic;
 using WelriMex.Data;
 using WelriMex.Logic;
 using PelbeLor.Library;
-using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
-/// The friend market tab: the social store's stock for friend points, its refresh countdown, and a
-/// paid refresh of the list.
+/// The friend market tab: the black market's view over the social store, bought with friend points;
+/// no locked slots and no VIP refresh.
 /// </summary>
-public class UIFriendShop : MonoBehaviour
+public class UIFriendShop : UIShopBlackMarket
 {
-    [SerializeField]
-    List<UIBlackMarketSlot> m_slots;
-
-    [SerializeField]
-    Text m_textRemainingTimeForRefresh;
-    [SerializeField]
-    Text m_textRemainingTimeForRefreshShadow;
-
-    [SerializeField]
-    Text m_textRefreshCost;
-    [SerializeField]
-    Text m_textRefreshCostShadow;
-
-    [SerializeField]
-    UIShopBlackMarketDetailPopup m_detailPopup;
-
-    StoreInfo m_storeInfo;
-
-    /// <summary>
-    /// Keeps the countdown from asking for a refresh every frame while one is pending.
-    /// </summary>
-    bool m_isRefreshing = false;
-
-    public bool OnBackPressed()
-    {
-        if (m_detailPopup.gameObject.activeSelf)
-        {
-            m_detailPopup.Display(false);
-            return true;
-        }
-
-        return false;
-    }
-
-    void Update()
-    {
-        if (m_storeInfo != null && !m_isRefreshing)
-        {
-            double remainSeconds = (TimeUtility.GetTimeFromTimestamp(m_storeInfo.expireTimestamp) - DateTime.UtcNow).TotalSeconds;
-            string timeString = CommonDCUILogic.GetRemainingTimeString(remainSeconds);
-            m_textRemainingTimeForRefresh.text = timeString;
-            m_textRemainingTimeForRefreshShadow.text = timeString;
-
-            if (remainSeconds < 0)
-            {
-                m_isRefreshing = true;
-                TMonoSingleton<StoreManager>.Instance.CheckShouldRefreshStoreData(() =>
-                {
-                    m_isRefreshing = false;
-                });
-            }
-        }
-    }
-
-    void OnEnable()
-    {
-        StoreManager.StoreDataUpdated += storeDataUpdated;
-    }
-
-    void OnDisable()
-    {
-        StoreManager.StoreDataUpdated -= storeDataUpdated;
-    }
-
-    void storeDataUpdated(StoreManager.StoreIDType storeType)
+    protected override void storeDataUpdated(StoreManager.StoreIDType storeType)
     {
         if (storeType == StoreManager.StoreIDType.Friend_Random)
         {
@@ -87,7 +19,7 @@ public class UIFriendShop : MonoBehaviour
     /// <summary>
     /// Shows nothing until the social store data has arrived.
     /// </summary>
-    public void Refresh()
+    public override void Refresh()
     {
         m_storeInfo = TMonoSingleton<StoreManager>.Instance.GetStoreInfoData(StoreType.kSocial, StoreManager.StoreIDType.Friend_Random);
 
@@ -101,24 +33,17 @@ public class UIFriendShop : MonoBehaviour
             {
                 m_slots[i].SetIndex(i);
                 m_slots[i].SetProductSlot(m_storeInfo.stockBoxInfo.stockList[i], soldout);
-                m_slots[i].SetSelectedSlotEvent(onSelectSlot);
+                m_slots[i].SetSelectedSlotEvent(onSelectBlackMarketSlot);
             }
         }
 
-        string cost = m_storeInfo == null ? string.Empty : m_storeInfo.renewCostValue.ToString();
-        m_textRefreshCost.text = cost;
-        m_textRefreshCostShadow.text = cost;
+        if (m_storeInfo != null)
+        {
+            setRefreshButton((int)m_storeInfo.renewCostValue);
+        }
     }
 
-    void onSelectSlot(int index, StoreStockInfo storeStockInfo)
-    {
-        TMonoSingleton<SoundManager>.Instance.PlaySFX(DCAudioClipBox.GetAudioClip(LobbyAudioClipType.bt_smallButton));
-
-        m_detailPopup.SetStoreStockInfo(storeStockInfo);
-        m_detailPopup.Display(true);
-    }
-
-    public void OnClickDetailPopupPurchaseButton()
+    public override void OnClickDetailPopupPurchaseButton()
     {
         TMonoSingleton<SoundManager>.Instance.PlaySFX(DCAudioClipBox.GetAudioClip(LobbyAudioClipType.bt_smallButton));
 
@@ -142,7 +67,7 @@ public class UIFriendShop : MonoBehaviour
     /// <summary>
     /// The renew cost is taken locally once the server has refreshed the list.
     /// </summary>
-    public void OnClickRefreshListButton()
+    public override void OnClickRefreshListButton()
     {
         TMonoSingleton<SoundManager>.Instance.PlaySFX(DCAudioClipBox.GetAudioClip(LobbyAudioClipType.bt_smallButton));
 

@@ -390,7 +390,7 @@ public class UIInGame : UIBase
             return true;
         }
 
-        // Back only toggles pause once the main tutorial check reports Success.
+        // Back only toggles pause once the main tutorial check reports kNotPlaying.
         if (TMonoSingleton<TutorialManager>.Instance.CheckMainTutorial() == TutorialType.kNotPlaying)
         {
             if(this.m_pauseView.IsPause == true)

@@ -14,7 +14,7 @@ using UnityEngine.UI;
 public class UIShopBlackMarket : MonoBehaviour
 {
     [SerializeField]
-    List<UIBlackMarketSlot> m_slots;
+    protected List<UIBlackMarketSlot> m_slots;
 
     [SerializeField]
     Text m_textRemainingTimeForRefresh;
@@ -27,9 +27,9 @@ public class UIShopBlackMarket : MonoBehaviour
     Text m_textRefreshCostShadow;
 
     [SerializeField]
-    UIShopBlackMarketDetailPopup m_detailPopup;
+    protected UIShopBlackMarketDetailPopup m_detailPopup;
 
-    StoreInfo m_storeInfo;
+    protected StoreInfo m_storeInfo;
 
     /// <summary>
     /// Guards against asking StoreManager to refresh again on every frame while a refresh triggered
@@ -96,7 +96,7 @@ public class UIShopBlackMarket : MonoBehaviour
         StoreManager.StoreDataUpdated -= storeDataUpdated;
     }
 
-    void storeDataUpdated(StoreManager.StoreIDType storeType)
+    protected virtual void storeDataUpdated(StoreManager.StoreIDType storeType)
     {
         if (storeType == StoreManager.StoreIDType.BlackMarket)
         {
@@ -104,7 +104,7 @@ public class UIShopBlackMarket : MonoBehaviour
         }
     }
 
-    public void Refresh()
+    public virtual void Refresh()
     {
         // Button mode is set before store info loads, so it reflects the VIP count even if the
         // store lookup fails.
@@ -209,13 +209,13 @@ public class UIShopBlackMarket : MonoBehaviour
         }
     }
 
-    void setRefreshButton(int price)
+    protected void setRefreshButton(int price)
     {
         m_textRefreshCost.text = price.ToString();
         m_textRefreshCostShadow.text = price.ToString();
     }
 
-    void onSelectBlackMarketSlot(int index, StoreStockInfo storeStockInfo)
+    protected void onSelectBlackMarketSlot(int index, StoreStockInfo storeStockInfo)
     {
         if (storeStockInfo != null)
         {
@@ -241,7 +241,7 @@ public class UIShopBlackMarket : MonoBehaviour
         }
     }
 
-    public void OnClickDetailPopupPurchaseButton()
+    public virtual void OnClickDetailPopupPurchaseButton()
     {
         SoundManager.Instance.PlaySFX(DCAudioClipBox.GetAudioClip(LobbyAudioClipType.bt_smallButton));
 
@@ -382,7 +382,7 @@ public class UIShopBlackMarket : MonoBehaviour
         m_textRemainingTimeForRefreshShadow.text = remainingTimeFormatString;
     }
 
-    public void OnClickRefreshListButton()
+    public virtual void OnClickRefreshListButton()
     {
         SoundManager.Instance.PlaySFX(DCAudioClipBox.GetAudioClip(LobbyAudioClipType.bt_smallButton));
 

@@ -3,8 +3,8 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 
 /// <summary>
-/// Passes the pointer, move and select events of this object on to whoever listens, so several
-/// components on one object (button scaler, item slot) can react to the same touch.
+/// Passes the pointer events of this object on to whoever listens, so several components on one
+/// object (button scaler, item slot) can react to the same touch. Nothing sends move or select.
 /// </summary>
 public class UITouchEvent : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerClickHandler
 {
@@ -30,17 +30,5 @@ public class UITouchEvent : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
     {
         if (onPointerClick != null)
             onPointerClick(eventData);
-    }
-
-    public void OnMove(AxisEventData eventData)
-    {
-        if (onMove != null)
-            onMove(eventData);
-    }
-
-    public void OnSelect(BaseEventData eventData)
-    {
-        if (onSelect != null)
-            onSelect(eventData);
     }
 }

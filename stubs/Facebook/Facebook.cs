@@ -19,7 +19,6 @@ namespace Facebook.Unity
 
 	public interface ILoginResult : IResult
 	{
-		AccessToken AccessToken { get; }
 	}
 
 	public interface IPayResult : IResult
@@ -40,7 +39,6 @@ namespace Facebook.Unity
 		public string Error { get { return null; } }
 		public IDictionary<string, object> ResultDictionary { get; } = new Dictionary<string, object> { { "cancelled", true } };
 		public bool Cancelled { get { return true; } }
-		public AccessToken AccessToken { get { return null; } }
 	}
 
 	public static class FB

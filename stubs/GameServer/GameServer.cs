@@ -19,7 +19,6 @@ namespace WelriMex.GameServer
 		Thread m_thread;
 
 		public int Port { get; private set; }
-		public World World { get { return m_world; } }
 		public string LoginUrl { get { return Url( "login.aspx" ); } }
 		public string JoinUrl { get { return Url( "join.aspx" ); } }
 		public string RequestUrl { get { return Url( "rq.aspx" ); } }

@@ -1129,7 +1129,7 @@ namespace WelriMex.GameServer
 
 		/// <summary>
 		/// Three waves of monsters, as the tables' waves: monsters 1 and 2 at positions 1 and 2, then the
-		/// boss (monster 9 at position 9); a reward box and one treasure box.
+		/// boss (monster 9 at position 9), stronger each wave; a reward box and one treasure box.
 		/// </summary>
 		DungeonInfo enterDungeon( Account a, int playType, uint chapter, uint stage, uint deckId, ulong helper )
 		{
@@ -1139,7 +1139,7 @@ namespace WelriMex.GameServer
 				var monsters = new Dictionary<int, MonsterInfo>();
 				foreach( int pos in 3 == wave ? new[] { kBoss } : new[] { 1, 2 } )
 				{
-					monsters.Add( pos, new MonsterInfo { dataId = pos, life = 100 * wave * Math.Max( 1, chapter ), defence = 10, pos = pos } );
+					monsters.Add( pos, new MonsterInfo { dataId = pos, life = 100 * wave * Math.Max( 1, chapter ), atk = 10 * wave * (int)Math.Max( 1, chapter ), defence = 10, pos = pos } );
 				}
 				d.waveList.Add( new WaveInfo { waveOrder = wave, monsterList = monsters } );
 			}

@@ -50,8 +50,6 @@ namespace WelriMex.GameServer
 		List<PostInfo> m_newPosts;
 		ulong m_current;
 
-		public IEnumerable<Account> Accounts { get { return m_accounts.Values; } }
-
 		public static byte[] Encode( object packet )
 		{
 			using( var stream = new MemoryStream() )

@@ -1,10 +1,8 @@
 // Stand-in for Unity IAP (UnityEngine.Purchasing), a billing stand-in: there is no store here.
 // Initialize answers OnInitialized with a controller listing the registered products (metadata as
 // Unity's editor fake store gives it), and every purchase answers unpaid (OnPurchaseFailed,
-// PaymentDeclined). Only a test's own call may set UnityPurchasing.TestPays to make it pay.
-using System;
+// PaymentDeclined).
 using System.Collections.Generic;
-using System.Text.Json;
 
 namespace UnityEngine.Purchasing
 {
@@ -80,7 +78,7 @@ namespace UnityEngine.Purchasing
 		public ProductDefinition definition { get; private set; }
 		public ProductMetadata metadata { get; private set; }
 		public bool availableToPurchase { get { return true; } }
-		public string receipt { get; internal set; }
+		public string receipt { get; }
 	}
 
 	public class ProductCollection
@@ -100,12 +98,7 @@ namespace UnityEngine.Purchasing
 
 	public class PurchaseEventArgs
 	{
-		internal PurchaseEventArgs(Product purchasedProduct)
-		{
-			this.purchasedProduct = purchasedProduct;
-		}
-
-		public Product purchasedProduct { get; private set; }
+		public Product purchasedProduct { get; }
 	}
 
 	public class ConfigurationBuilder
@@ -130,9 +123,6 @@ namespace UnityEngine.Purchasing
 
 	public static class UnityPurchasing
 	{
-		// Set only by a test's own call; otherwise every purchase is declined.
-		public static bool TestPays { get; set; }
-
 		public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
 		{
 			var products = builder.m_products.ConvertAll(d => new Product(d, new ProductMetadata("$0.01", "USD")));
@@ -154,13 +144,7 @@ namespace UnityEngine.Purchasing
 
 			public void InitiatePurchase(Product product, string payload)
 			{
-				if (!TestPays)
-				{
-					m_listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
-					return;
-				}
-				product.receipt = JsonSerializer.Serialize(new { Store = "fake", TransactionID = Guid.NewGuid().ToString("N"), Payload = payload });
-				m_listener.ProcessPurchase(new PurchaseEventArgs(product));
+				m_listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
 			}
 		}
 	}

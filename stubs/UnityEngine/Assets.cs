@@ -393,11 +393,6 @@ namespace UnityEngine
 			get { return isDone ? m_error : null; }
 		}
 
-		public byte[] bytes
-		{
-			get { return isDone ? m_bytes : null; }
-		}
-
 		public string text
 		{
 			get { return isDone ? Encoding.UTF8.GetString(m_bytes) : null; }

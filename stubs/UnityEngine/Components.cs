@@ -49,7 +49,6 @@ namespace UnityEngine
 
 	public class Animator : Behaviour
 	{
-		readonly Dictionary<int, object> m_Parameters = new Dictionary<int, object>();
 		int m_State;
 
 		public float speed { get; set; } = 1f;
@@ -65,8 +64,18 @@ namespace UnityEngine
 			return h;
 		}
 
-		public void Play(string stateName, int layer = -1, float normalizedTime = 0f) { m_State = StringToHash(stateName); }
-		public void PlayInFixedTime(string stateName, int layer = -1, float fixedTime = 0f) { m_State = StringToHash(stateName); }
+		public void Play(string stateName, int layer = -1, float normalizedTime = 0f) { PlayInFixedTime(stateName); }
+
+		// The clips are assets: a state played is a clip of one second, which the controller lists
+		// from then on.
+		public void PlayInFixedTime(string stateName, int layer = -1, float fixedTime = 0f)
+		{
+			m_State = StringToHash(stateName);
+			if (runtimeAnimatorController != null && !runtimeAnimatorController.animationClips.Any(c => c.name == stateName))
+			{
+				runtimeAnimatorController.animationClips = runtimeAnimatorController.animationClips.Append(new AnimationClip { name = stateName, length = 1f }).ToArray();
+			}
+		}
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { m_Hash = m_State }; }
 	}
 

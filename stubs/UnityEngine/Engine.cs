@@ -369,7 +369,8 @@ namespace UnityEngine
 				{
 					if (f.GetValue(c) == null || f.GetValue(c) is Object o && Object.IsNull(o))
 					{
-						f.SetValue(c, Blank(c, f.FieldType, f.Name, EnginePlayer.ListLengths.TryGetValue(f.DeclaringType.Name + "." + f.Name, out int count) ? count : kPlaceholderListLength));
+						string key = f.DeclaringType.Name + "." + f.Name;
+						f.SetValue(c, Blank(c, f.FieldType, f.Name, EnginePlayer.ListLengths.TryGetValue(c.m_gameObject.name + "/" + key, out int count) || EnginePlayer.ListLengths.TryGetValue(key, out count) ? count : kPlaceholderListLength));
 					}
 				}
 				// As the editor does when a selectable is added: its target graphic is the image beside it.

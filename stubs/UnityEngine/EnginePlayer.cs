@@ -25,7 +25,8 @@ namespace UnityEngine
 		// or a base class that the placeholder can't pick by itself.
 		public static Dictionary<string, Type> PrefabComponents { get; } = new Dictionary<string, Type>();
 		// How many elements a prefab's serialized list or array holds, by "Type.field" (the type that
-		// declares the field), where the code relies on the count; others get a guess.
+		// declares the field) or, for one prefab, "prefab/Type.field", where the code relies on the
+		// count; others get a guess.
 		public static Dictionary<string, int> ListLengths { get; } = new Dictionary<string, int>();
 		public static bool HasQuit { get; internal set; }
 

@@ -34,15 +34,6 @@ namespace UnityEngine
 		public static string version { get; set; } = "1.0.0";
 		public static string dataPath { get { return EnginePlayer.DataPath; } }
 
-		public static string persistentDataPath
-		{
-			get
-			{
-				Directory.CreateDirectory(EnginePlayer.PersistentDataPath);
-				return EnginePlayer.PersistentDataPath;
-			}
-		}
-
 		public static void OpenURL(string url)
 		{
 			Console.WriteLine("[OpenURL] " + url);

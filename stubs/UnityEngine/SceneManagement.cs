@@ -5,12 +5,9 @@ using System.Linq;
 
 namespace UnityEngine.SceneManagement
 {
-	public enum LoadSceneMode { Single, Additive }
-
 	public struct Scene
 	{
 		public string name { get; internal set; }
-		internal int buildIndex { get; set; }
 
 		internal GameObject[] GetRootGameObjects()
 		{
@@ -22,25 +19,15 @@ namespace UnityEngine.SceneManagement
 	{
 		static Scene s_active = new Scene { name = "" };
 		static string s_pending;
-		static LoadSceneMode s_mode;
-		static AsyncOperation s_operation;
 
 		public static Scene GetActiveScene()
 		{
 			return s_active;
 		}
 
-		public static void LoadScene(string sceneName, LoadSceneMode mode = LoadSceneMode.Single)
-		{
-			LoadSceneAsync(sceneName, mode);
-		}
-
-		public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode = LoadSceneMode.Single)
+		public static void LoadScene(string sceneName)
 		{
 			s_pending = sceneName;
-			s_mode = mode;
-			s_operation = new AsyncOperation();
-			return s_operation;
 		}
 
 		internal static void LoadPending()
@@ -50,17 +37,12 @@ namespace UnityEngine.SceneManagement
 				return;
 			}
 			string name = s_pending;
-			AsyncOperation operation = s_operation;
 			s_pending = null;
-			if (s_mode == LoadSceneMode.Single)
+			foreach (GameObject root in s_active.GetRootGameObjects().Where(g => !g.m_dontDestroy))
 			{
-				foreach (GameObject root in s_active.GetRootGameObjects().Where(g => !g.m_dontDestroy))
-				{
-					Engine.DestroyNow(root);
-				}
+				Engine.DestroyNow(root);
 			}
-			int index = EnginePlayer.Scenes.Keys.ToList().IndexOf(name);
-			s_active = new Scene { name = name, buildIndex = index };
+			s_active = new Scene { name = name };
 			if (EnginePlayer.Scenes.TryGetValue(name, out System.Action create))
 			{
 				create();
@@ -69,8 +51,7 @@ namespace UnityEngine.SceneManagement
 			{
 				Debug.LogError("Scene '" + name + "' couldn't be loaded: EnginePlayer.Scenes has no such scene.");
 			}
-			operation.m_done = true;
-			Engine.SendToAll("OnLevelWasLoaded", index);
+			Engine.SendToAll("OnLevelWasLoaded", EnginePlayer.Scenes.Keys.ToList().IndexOf(name));
 		}
 	}
 }

@@ -260,7 +260,7 @@ namespace UnityEngine.UI
 		}
 	}
 
-	public class ScrollRect : UIBehaviour, IInitializePotentialDragHandler, IBeginDragHandler, IDragHandler, IEndDragHandler
+	public class ScrollRect : UIBehaviour
 	{
 		[Serializable]
 		public class ScrollRectEvent : UnityEvent<Vector2>
@@ -295,11 +295,6 @@ namespace UnityEngine.UI
 		public void StopMovement()
 		{
 		}
-
-		public virtual void OnInitializePotentialDrag(PointerEventData eventData) { }
-		public virtual void OnBeginDrag(PointerEventData eventData) { }
-		public virtual void OnDrag(PointerEventData eventData) { }
-		public virtual void OnEndDrag(PointerEventData eventData) { }
 	}
 
 	public class Mask : UIBehaviour
@@ -380,7 +375,6 @@ namespace UnityEngine.UI
 	{
 		public Vector3 position;
 		public Color32 color;
-		public Vector2 uv0;
 	}
 
 	public class VertexHelper : IDisposable

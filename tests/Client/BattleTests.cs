@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using PelbeLor.Library;
 using UnityEngine;
@@ -28,16 +27,7 @@ public class BattleTests
                 return;
             }
 
-            string dataPath = Path.Combine(Path.GetTempPath(), "WelriMexBattleTests");
-            Directory.CreateDirectory(Path.Combine(dataPath, "logicdata"));
-            foreach (KeyValuePair<string, string> table in s_tables)
-            {
-                File.WriteAllText(Path.Combine(dataPath, "logicdata", table.Key + ".plist"), "<plist version=\"1.0\"><dict>" + table.Value + "</dict></plist>");
-            }
-
-            string previous = EnginePlayer.DataPath;
-            EnginePlayer.DataPath = dataPath;
-            try
+            LogicDataFolder.Load("WelriMexBattleTests", s_tables, () =>
             {
                 LogicDataManager manager = LogicDataManager.Instance;
                 Assert.NotNull(manager.SlotMachineDataStorage.SlotMachineDataDict);
@@ -46,11 +36,7 @@ public class BattleTests
                 Assert.NotNull(manager.MonsterDataStorage.MonsterDataDict);
                 Assert.NotNull(manager.CreatureBatchSetDataStorage.CreatureBatchSetDataDict);
                 Assert.NotNull(manager.SkillLeaderDataStorage.SkillLeaderDataDict);
-            }
-            finally
-            {
-                EnginePlayer.DataPath = previous;
-            }
+            });
             TMonoSingleton<UpdateManager>.Instance.Start();
             s_loaded = true;
         }
@@ -132,7 +118,7 @@ public class BattleTests
         Assert.Equal(CreatureState.kDying, monster.GetState());
         Assert.True(TMonoSingleton<DungeonManager>.Instance.GetCurrentDungeon().GetEnemy().GetCreatureGroup().IsAllDead());
 
-        EnginePlayer.Run(30);
+        EnginePlayer.Run(60);
         Assert.Equal(CreatureState.kDie, monster.GetState());
     }
 

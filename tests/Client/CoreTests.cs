@@ -35,22 +35,9 @@ public class CoreTests
     [Fact]
     public void MonsterStorageReadsItsTableFromTheLogicDataBundle()
     {
-        string dataPath = Path.Combine(Path.GetTempPath(), "WelriMexCoreTests");
-        Directory.CreateDirectory(Path.Combine(dataPath, "logicdata", "coretests"));
-        File.WriteAllText(Path.Combine(dataPath, "logicdata", "coretests", "monster.plist"),
-            plist(d("101", monster("slime", 1, 100)) + d("205", monster("golem", 3, 150))));
-
-        string previous = EnginePlayer.DataPath;
-        EnginePlayer.DataPath = dataPath;
-        MonsterDataStorage storage;
-        try
-        {
-            storage = new MonsterDataStorage(TDataManager.kDatabasePath + "coretests/");
-        }
-        finally
-        {
-            EnginePlayer.DataPath = previous;
-        }
+        MonsterDataStorage storage = null;
+        LogicDataFolder.Load("WelriMexCoreTests", new Dictionary<string, string> { { "coretests/monster", d("101", monster("slime", 1, 100)) + d("205", monster("golem", 3, 150)) } },
+            () => storage = new MonsterDataStorage(TDataManager.kDatabasePath + "coretests/"));
 
         Assert.Equal(new[] { 101, 205 }, new List<int>(storage.MonsterDataDict.Keys).ToArray());
         MonsterData golem = storage.MonsterDataDict[205];

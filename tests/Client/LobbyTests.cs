@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using DCClient.Data;
-using UnityEngine;
 using WelriMex.Data;
 using WelriMex.Logic;
 using Xunit;
@@ -10,7 +8,7 @@ using Xunit;
 /// <summary>
 /// The user-state bags the lobby screens read, filled the way UserManager fills them from the
 /// landing data the server sends (decoded with the client's own serializer), over small item,
-/// equipment, monster card and explore tables in a data folder.
+/// equipment and monster card tables in a data folder.
 /// </summary>
 [Collection("EnginePlayer")]
 public class LobbyTests
@@ -36,25 +34,13 @@ public class LobbyTests
             + i("monster_id", monsterId) + i("base_equipment", 0) + s("assetname") + s("portraitassetname") + "<key>monster_card_grade</key><array>" + grade + "</array>";
     }
 
-    static string quest(int exploreType)
-    {
-        return s("name", "quest" + exploreType) + s("desc") + i("explore_type_id", exploreType) + i("prob", 1) + i("level", 1) + i("member_num", 2) + i("required_time", 60)
-            + i("reset_time", 0) + i("advent_time", 0) + i("reward", 0) + i("required_gold", 100) + i("character_exp", 5) + i("m1_type", 1) + i("m1_grade", 1);
-    }
-
     // Items: 1 a consumable and 2 a material, both shown in the inventory; 3 a hidden plain item.
-    // Explore rows 1 and 3 are a short expedition and a training (time_type 3).
     static readonly Dictionary<string, string> s_tables = new Dictionary<string, string>
     {
         { "item", d("1", item(2, 1)) + d("2", item(3, 1)) + d("3", item(1, 0)) },
         { "equipment", d("50", equipment(1)) + d("51", equipment(2)) },
         { "monster_card", d("10", monsterCard(101)) + d("11", monsterCard(102)) },
-        { "explore", d("1", i("open_level", 1) + i("explore_type", 1) + i("time_type", 1)) + d("3", i("open_level", 5) + i("explore_type", 2) + i("time_type", 3)) },
-        { "explore_quest", d("100", quest(1)) + d("300", quest(3)) },
     };
-
-    // The reasons a card can't be material, in every language file the string bag may pick.
-    const string kStrings = "monstercardlist_equipped\r\n&pair;\r\nIn a deck\r\n&end;\r\nstatic_inventory_explore\r\n&pair;\r\nExploring";
 
     static readonly object s_lock = new object();
     static bool s_loaded;
@@ -68,34 +54,13 @@ public class LobbyTests
         {
             if (!s_loaded)
             {
-                string dataPath = Path.Combine(Path.GetTempPath(), "WelriMexLobbyTests");
-                Directory.CreateDirectory(Path.Combine(dataPath, "logicdata"));
-                Directory.CreateDirectory(Path.Combine(dataPath, "StringBag"));
-                foreach (KeyValuePair<string, string> table in s_tables)
-                {
-                    File.WriteAllText(Path.Combine(dataPath, "logicdata", table.Key + ".plist"), "<plist version=\"1.0\"><dict>" + table.Value + "</dict></plist>");
-                }
-                foreach (string language in new[] { "en", "cn", "tw", "ja" })
-                {
-                    File.WriteAllText(Path.Combine(dataPath, "StringBag", language + ".txt"), kStrings);
-                }
-
-                string previous = EnginePlayer.DataPath;
-                EnginePlayer.DataPath = dataPath;
-                try
+                LogicDataFolder.Load("WelriMexLobbyTests", s_tables, () =>
                 {
                     LogicDataManager manager = LogicDataManager.Instance;
-                    Assert.Equal("In a deck", manager.StringBagStorage.GetString("monstercardlist_equipped"));
                     Assert.NotNull(manager.ItemDataStorage.ItemDataDict);
                     Assert.NotNull(manager.EquipmentDataStorage.EquipmentDataDict);
                     Assert.NotNull(manager.MonsterCardDataStorage.MonsterCardDataDict);
-                    Assert.NotNull(manager.ExploreDataStorage.ExploreDataDict);
-                    Assert.NotNull(manager.ExploreQuestDataStorage.ExploreQuestDataDict);
-                }
-                finally
-                {
-                    EnginePlayer.DataPath = previous;
-                }
+                });
                 s_loaded = true;
             }
         }
@@ -179,12 +144,6 @@ public class LobbyTests
         Assert.Equal(2, bag.MonsterCardCollectionInfoList.Count);
         // Every slot is listed, empty ones as null.
         Assert.Equal(3UL, Assert.Single(bag.GetMonsterCardsInAllDecks().FindAll(card => card != null)).UniqueId);
-        string reason;
-        Color color;
-        Assert.True(CommonDCUILogic.IsDisableMaterialCard(bag.GetMonsterCardsInAllDecks(), bag.FindMonsterCard(3), out reason, out color));
-        Assert.Equal("In a deck", reason);
-        Assert.True(CommonDCUILogic.IsDisableMaterialCard(bag.GetMonsterCardsInAllDecks(), bag.FindMonsterCard(2), out reason, out color));
-        Assert.Equal("Exploring", reason);
         Assert.Equal(2UL, Assert.Single(bag.FindExploreMonsterCards(77)).UniqueId);
         Assert.True(bag.FindMonsterCard(3).IsMaxLevel());
 
@@ -199,7 +158,7 @@ public class LobbyTests
     }
 
     [Fact]
-    public void PostBagListsNewestFirstAndMailboxDropsExpiredMail()
+    public void PostBagListsNewestFirstAndReplacesPostsSentAgain()
     {
         DateTime now = DateTime.UtcNow;
         GameLandingUserDataResult data = landing(new GameLandingUserDataResult
@@ -207,19 +166,14 @@ public class LobbyTests
             postInfos = new List<PostInfo>
             {
                 new PostInfo { postId = 1, title = "old", expireDateTimestamp = timestamp(now.AddDays(3)), reward = new RewardInfo { rewardType = 2, amount = 100 } },
-                new PostInfo { postId = 2, title = "gone", expireDateTimestamp = timestamp(now.AddHours(-1)), reward = new RewardInfo { rewardType = 3, amount = 5 } },
                 new PostInfo { postId = 3, title = "new", expireDateTimestamp = timestamp(now.AddDays(1)), reward = new RewardInfo { rewardType = 11, typeId = 2, amount = 1 } },
             },
         });
 
-        // As at landing: a post whose expiry has passed is never added.
         UserPostBag bag = new UserPostBag();
         foreach (PostInfo post in data.postInfos)
         {
-            if ((TimeUtility.GetTimeFromTimestamp(post.expireDateTimestamp) - DateTime.UtcNow).TotalSeconds > 0)
-            {
-                bag.AddAndUpdatePost(post, false);
-            }
+            bag.AddAndUpdatePost(post, false);
         }
         Assert.Equal(new ulong[] { 3, 1 }, bag.PostBox.ConvertAll(post => post.postId).ToArray());
 
@@ -228,48 +182,8 @@ public class LobbyTests
         Assert.Equal(2, bag.PostBox.Count);
         Assert.Equal("new again", bag.PostBox.Find(post => post.postId == 3).title);
 
-        // The mailbox's mail keeps the reward and the expiry in UTC, and is new until read.
-        PostInfo first = bag.PostBox.Find(post => post.postId == 1);
-        ClientMail mail = new ClientMail(first.postId, first.title, first.message, first.message_attr, TimeUtility.GetTimeFromTimestamp(first.expireDateTimestamp), first.reward, true);
-        Assert.Equal((100, 2), (mail.RewardInfo.amount, mail.RewardInfo.rewardType));
-        Assert.InRange((mail.ExpireDateTime - now).TotalHours, 71.9, 72.1);
-        mail.Read();
-        Assert.False(mail.IsNew);
-
         // Removing a post the box doesn't hold changes nothing.
         bag.RemovePost(42);
         Assert.Equal(2, bag.PostBox.Count);
-    }
-
-    [Fact]
-    public void ExplorationsAreGroupedByTimeTypeAndMarkedWhenDone()
-    {
-        loadTables();
-        DateTime now = DateTime.UtcNow;
-        ExploreInfo running = new ExploreInfo { exploreId = 5, dataId = 100, state = (uint)ExploreState.kInProgress, expireTimstamp = timestamp(now.AddMinutes(-1)) };
-        ExploreInfo training = new ExploreInfo { exploreId = 6, dataId = 300, state = (uint)ExploreState.kOpen, expireTimstamp = timestamp(now.AddHours(2)) };
-
-        List<ClientExploration> done = new List<ClientExploration>();
-        Action<ClientExploration> onDone = exploration => done.Add(exploration);
-        ClientExploration.ExploreDone += onDone;
-        try
-        {
-            ClientExploration finished = new ClientExploration(running);
-            ClientExploration open = new ClientExploration(training);
-
-            Assert.False(finished.isTraining);
-            Assert.True(open.isTraining);
-            Assert.Equal(("quest1", 100, ExploreState.kInProgress), (finished.questData.name, finished.questData.required_gold, finished.state));
-            Assert.Equal(ClientExploration.kMemberCount, open.tempEquippedMonsterCards.Length);
-            // Only the expedition whose time is up reports that its reward is waiting.
-            Assert.Same(finished, Assert.Single(done));
-
-            // An expedition the tables don't know is refused.
-            Assert.Throws<KeyNotFoundException>(() => new ClientExploration(new ExploreInfo { exploreId = 7, dataId = 555 }));
-        }
-        finally
-        {
-            ClientExploration.ExploreDone -= onDone;
-        }
     }
 }

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
 using WelriMex.Host;
 using Xunit;
 
@@ -7,7 +9,8 @@ namespace WelriMex.Tests.Start
 {
 	/// <summary>
 	/// The game started as the host starts it, headless, against the game server stand-in on
-	/// loopback: loading scene, login screen, a new guest account, the main screen.
+	/// loopback: loading scene, login screen, a new guest account, the main screen, the first story
+	/// stage played to its result.
 	/// </summary>
 	[Collection("EnginePlayer")]
 	public class StartTests
@@ -37,6 +40,48 @@ namespace WelriMex.Tests.Start
 					"fill m_inputFieldGuestNickname Tester", "tap OnClickGuestNicknameButton");
 				Assert.True(GameStart.RunUntil(() => GameStart.IsShowing(SceneType.kMain, UIType.kMain), 5000));
 				Assert.Equal("Tester", PelbeLor.Library.TMonoSingleton<UserManager>.Instance.Nickname);
+			}
+			finally
+			{
+				GameStart.Stop();
+				if (Directory.Exists(saved))
+				{
+					Directory.Delete(saved, true);
+				}
+			}
+		}
+
+		[Fact]
+		public void StartPlaysTheFirstStoryStageToItsResult()
+		{
+			string saved = Path.Combine(Path.GetTempPath(), "welrimex-start-" + Guid.NewGuid().ToString("N"));
+			GameStart.Start(saved);
+			try
+			{
+				GameStart.Settle();
+				play("tap OkayButtonClicked", "tap OnClickStartButton", "tap OnClickGuestButton", "tap OkayButtonClicked", "tap OnClickInfoCheck", "tap OnClickTermCheck", "tap OnClickOK",
+					"fill m_inputFieldGuestNickname Tester", "tap OnClickGuestNicknameButton", "tap OnClickCloseButton",
+					"tap OnClickStoryMode", "tap OnClickEpisodeButton 1", "tap Selected 1", "tap OnClickJoinViewNextButton", "tap OnClickRegisterButton 0", "tap OnClickJoinDungeonButton");
+				Assert.True(GameStart.IsShowing(SceneType.kGame, UIType.kInGame));
+				UserManager user = PelbeLor.Library.TMonoSingleton<UserManager>.Instance;
+				long gold = user.Gold;
+
+				// The player taps the slot when it is offered and attacks when the attack button is lit.
+				Assert.True(GameStart.RunUntil(() =>
+				{
+					GameObject attackDisabled = GameObject.Find("m_attackButtonDisableImage");
+					if (GameObject.Find("m_slotImageObject") != null)
+					{
+						GameStart.Execute("tap SlotView.OnClickSlot");
+					}
+					else if (attackDisabled != null && !attackDisabled.GetComponent<Image>().enabled)
+					{
+						GameStart.Execute("tap OnClickAttackButton");
+					}
+					return GameStart.IsShowing(SceneType.kGame, UIType.kResult);
+				}, 20000));
+				Assert.NotNull(PelbeLor.Library.TMonoSingleton<DungeonManager>.Instance.FindStoryDungeonClearInfo(1, 1));
+				Assert.True(user.Gold > gold);
 			}
 			finally
 			{

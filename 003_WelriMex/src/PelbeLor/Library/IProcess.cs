@@ -13,10 +13,9 @@ namespace PelbeLor.Library
     }
 
     /// <summary>
-    /// Pooled objects answer whether they are free to be handed out again.
+    /// Marks an object that is kept in a pool.
     /// </summary>
     public interface IObjectPool
     {
-        bool isReusable();
     }
 }
