@@ -80,7 +80,7 @@ public class PvPSlotMachinePlayer : Player
 
 		{
 
-            // Cards owned by the PvP user become kMe creatures; all other cards become kEnemy.
+            // Cards owned by the PvP user become kMonsterPvP creatures; all other cards become kMonsterPvPEnemy.
             creatureInfo.type = type == PlayerType.kPvPUser ? CreatureType.kMonsterPvP : CreatureType.kMonsterPvPEnemy;
 
             creatureInfo.monsterInfo = new MonsterInfo();

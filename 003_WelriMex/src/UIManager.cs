@@ -158,6 +158,14 @@ public class UIManager : TMonoSingleton<UIManager>
 	/// </summary>
 	public void InitializeCurrentSceneData()
 	{
+		// The last scene's screens let go of what they listen to before they are forgotten.
+		foreach (UIBase ui in m_uis.Values)
+		{
+			if (!ReferenceEquals(ui, null))
+			{
+				ui.Dispose();
+			}
+		}
 		m_uis.Clear();
 		m_uiPaths.Clear();
 		m_histories.Clear();

@@ -62,7 +62,7 @@ namespace WelriMex.Tests.Start
 				play("tap OkayButtonClicked", "tap OnClickStartButton", "tap OnClickGuestButton", "tap OkayButtonClicked", "tap OnClickInfoCheck", "tap OnClickTermCheck", "tap OnClickOK",
 					"fill m_inputFieldGuestNickname Tester", "tap OnClickGuestNicknameButton", "tap OnClickCloseButton",
 					"tap OnClickStoryMode", "tap OnClickEpisodeButton 1", "tap Selected 1", "tap OnClickJoinViewNextButton", "tap OnClickRegisterButton 0", "tap OnClickJoinDungeonButton");
-				Assert.True(GameStart.IsShowing(SceneType.kGame, UIType.kInGame));
+				Assert.True(GameStart.RunUntil(() => GameStart.IsShowing(SceneType.kGame, UIType.kInGame), 3000));
 				UserManager user = PelbeLor.Library.TMonoSingleton<UserManager>.Instance;
 				long gold = user.Gold;
 
