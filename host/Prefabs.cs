@@ -1,9 +1,11 @@
 // Part of the start: what the popup prefabs carry. A popup prefab's placeholder is asked for its
 // IUIPopUp (UIPopupManager.GeneratePopup), which only the prefab itself could answer: this table
 // says which popup component each prefab "Prefabs/PopupUI/UI<type>Popup" carries, and which slot
-// lists of the screens hold one slot per deck slot. The effect prefabs carry their clip's end.
+// lists of the screens hold one slot per deck slot. The effect prefabs carry their clip's end; the
+// summon screen's panels and buttons carry their store id and button type.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 using WelriMex.Logic;
 
@@ -50,11 +52,35 @@ namespace WelriMex.Host
 			{
 				EnginePlayer.ListLengths[list] = (int)MonsterCardDeckSlot.kConstCount;
 			}
+			// The card growth screen's three exp items, each with its slot and count texts.
+			foreach (string list in new[] { "m_materialItemSlots", "m_textListCounting", "m_textListCountingShadow" })
+			{
+				EnginePlayer.ListLengths["UIMonsterCardSelectMaterialCardView." + list] = 3;
+			}
+			// The guild screen's raid entry view opens only from the raid tab.
+			EnginePlayer.Inactive.Add("UIGuildMainView.m_joinRaidView");
 			// The battle's card strip with a friend card: the deck slots and the friend's.
 			EnginePlayer.ListLengths["m_objectMonsterCardView_5/MonsterCardView.m_slots"] = (int)MonsterCardDeckSlot.kConstCount + 1;
 			foreach (EffectType type in Enum.GetValues(typeof(EffectType)))
 			{
 				Resources.Load<GameObject>(type.ToString()).GetComponent<EffectClip>();
+			}
+			// The summon screen: a panel for the summon store (id 1) and one for event offers, each
+			// with its free, single and ten-plus-one buttons.
+			const BindingFlags kField = BindingFlags.Instance | BindingFlags.NonPublic;
+			EnginePlayer.ListLengths["UIShopMonsterCardGacha.m_components"] = 1;
+			EnginePlayer.ListLengths["UIShopMonsterCardGacha.m_eventComponents"] = 1;
+			EnginePlayer.ListLengths["UIGachaShopComponent.m_buttons"] = 3;
+			UIShopMonsterCardGacha gacha = Resources.Load<GameObject>("Prefabs/UI/UIShopMonsterCardGacha").GetComponent<UIShopMonsterCardGacha>();
+			foreach (string list in new[] { "m_components", "m_eventComponents" })
+			{
+				List<UIGachaShopComponent> panels = (List<UIGachaShopComponent>)typeof(UIShopMonsterCardGacha).GetField(list, kField).GetValue(gacha);
+				typeof(UIGachaShopComponent).GetField("m_storeId", kField).SetValue(panels[0], list == "m_components" ? 1 : 0);
+				List<UIGachaButton> buttons = (List<UIGachaButton>)typeof(UIGachaShopComponent).GetField("m_buttons", kField).GetValue(panels[0]);
+				for (int i = 0; i < buttons.Count; i++)
+				{
+					typeof(UIGachaButton).GetField("m_buttonType", kField).SetValue(buttons[i], (UIGachaButton.ButtonType)(i + 1));
+				}
 			}
 		}
 	}

@@ -60,6 +60,7 @@ public class StoreManager : TMonoSingleton<StoreManager>
     public override void Initialize()
     {
         InitializeStoreDataDict();
+        attachEventDelegate(true);
     }
 
     public void InitializeStoreDataDict()
@@ -69,6 +70,7 @@ public class StoreManager : TMonoSingleton<StoreManager>
 
     public override void Destroy()
     {
+        attachEventDelegate(false);
     }
     #endregion
 
@@ -573,8 +575,6 @@ public class StoreManager : TMonoSingleton<StoreManager>
             messageToSend,
             (StoreSummonStockBuyResult storeSummonStockBuyResult) =>
             {
-                UserManager.Instance.AddReward(storeSummonStockBuyResult.rewardResult, false);
-
                 StoreSummonInfo storeSummonInfo = SummonStoreList.Find(info => info.storeId == storeSummonId);
                 StoreSummonStockInfo storeSummonStockInfo = storeSummonInfo.stockList.Find(stock => stock.button == button);
 
@@ -589,6 +589,7 @@ public class StoreManager : TMonoSingleton<StoreManager>
                     // Paid summons are charged the listed cost locally once the server confirms.
                     UserManager.Instance.AddResource(-(int)storeSummonStockInfo.costValue, (CurrencyType)(int)storeSummonStockInfo.costType);
                 }
+                UserManager.Instance.AddReward(storeSummonStockBuyResult.rewardResult, false);
 
                 // The first item of grade 4 or higher is moved to the front so the reward display
                 // can open with it.

@@ -72,6 +72,7 @@ public class UIGuildNotYetJoinedGuild : MonoBehaviour
 	{
 		m_tabView.TabChanged += tabChanged;
 		m_tabView.Initialize(true);
+		m_selectEmblemIconView.Initialize();
 		ResetView();
 	}
 

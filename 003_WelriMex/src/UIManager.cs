@@ -139,6 +139,7 @@ public class UIManager : TMonoSingleton<UIManager>
 		UIBase.ClosedEvent -= uiClosed;
 		m_popupController.RemovePopupDestroyedEvent();
 		m_fireBaseChatting.OnChatReceived -= chatReceived;
+		disposeScreens();
 	}
 
 	/// <summary>
@@ -153,12 +154,11 @@ public class UIManager : TMonoSingleton<UIManager>
 	}
 
 	/// <summary>
-	/// Starts the UI of a newly loaded scene: a fresh root for its screens and popups, no screens
-	/// and no history. In the lobby and the game the chat channel is listened to.
+	/// The last scene's screens (or, when the manager goes, the current ones) let go of what they
+	/// listen to before they are forgotten.
 	/// </summary>
-	public void InitializeCurrentSceneData()
+	void disposeScreens()
 	{
-		// The last scene's screens let go of what they listen to before they are forgotten.
 		foreach (UIBase ui in m_uis.Values)
 		{
 			if (!ReferenceEquals(ui, null))
@@ -166,6 +166,15 @@ public class UIManager : TMonoSingleton<UIManager>
 				ui.Dispose();
 			}
 		}
+	}
+
+	/// <summary>
+	/// Starts the UI of a newly loaded scene: a fresh root for its screens and popups, no screens
+	/// and no history. In the lobby and the game the chat channel is listened to.
+	/// </summary>
+	public void InitializeCurrentSceneData()
+	{
+		disposeScreens();
 		m_uis.Clear();
 		m_uiPaths.Clear();
 		m_histories.Clear();

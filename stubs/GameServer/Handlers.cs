@@ -1000,6 +1000,10 @@ namespace WelriMex.GameServer
 			return new CharacterUnlockResult { characterInfo = character };
 		}
 
+		/// <summary>
+		/// The day's reward (attendance.xml: 100 gold times the day) goes to the post box, where the
+		/// check-in popup sends the player; the client does not add the result's reward itself.
+		/// </summary>
 		IMessage attendanceReward( Account a, AttendanceRewardRequest r )
 		{
 			check( 1 == r.attendanceId, RequestErrorType.kAttendanceInvalidId );
@@ -1017,7 +1021,8 @@ namespace WelriMex.GameServer
 			attendance.continuous = false == isNew && attendance.rewardLastcheck / kDay == today - 1 ? attendance.continuous + 1 : 1;
 			attendance.day = attendance.day % 7 + 1;
 			attendance.rewardLastcheck = Now;
-			return new AttendanceRewardResult { attendance = attendance, isNew = isNew, reward = give( a, reward( kRewardGold, 0, 100 * (int)attendance.day ) ) };
+			sendPost( a, "attendance", reward( kRewardGold, 0, 100 * (int)attendance.day ) );
+			return new AttendanceRewardResult { attendance = attendance, isNew = isNew, reward = snapshot( a ) };
 		}
 
 		/// <summary>

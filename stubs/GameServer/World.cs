@@ -27,6 +27,8 @@ namespace WelriMex.GameServer
 		// Ids of the shipped logic data: the boss (monster 9, also its wave position), stages per story chapter.
 		public const int kBoss = 9;
 		public const uint kStages = 3;
+		// monster_card.xml base_grade by card data id: a card is given at its base grade.
+		static readonly uint[] ms_baseGrades = { 0, 1, 1, 1, 1, 2, 2, 2, 2, 4, 4 };
 
 		// package_table rows (rewards of missions and expeditions) and mission.xml rows: mission id ->
 		// MissionType, MissionClearType, clear value, reward package.
@@ -295,6 +297,8 @@ namespace WelriMex.GameServer
 				a.m_data.monsterCardDeckInfos.Add( new MonsterCardDeckInfo { deckId = 1, symbol = dataId, cardId = card.cardId, equipTimestamp = now } );
 			}
 			a.User.profileMonsterCard = a.m_data.monsterCardInfos[0].cardId;
+			// Two spare cards outside the deck: the client lets the player grow one with the other.
+			give( a, reward( kRewardMonsterCard, 1, 2 ) );
 			a.m_vipBenefits.Add( new VipBenefitInfo { benefitType = 1, value = a.User.vipGrade, lastcheck = now } );
 			a.m_data.postInfos.Add( post( a, "welcome", reward( kRewardCash, 0, 50 ) ) );
 			foreach( uint missionId in new uint[] { 1, 1001, 1002 } )
@@ -343,7 +347,8 @@ namespace WelriMex.GameServer
 
 		ExploreInfo newExplore( uint slot )
 		{
-			return new ExploreInfo { exploreId = nextId(), dataId = slot, state = 1, slot = slot, reward = box( ms_packages[1] ) };
+			// An open offer is listed for a day; the client drops open ones past their expiry.
+			return new ExploreInfo { exploreId = nextId(), dataId = slot, state = 1, slot = slot, reward = box( ms_packages[1] ), expireTimstamp = Now + kDay };
 		}
 
 		/// <summary>
@@ -382,7 +387,7 @@ namespace WelriMex.GameServer
 					case kRewardMonsterCard:
 						for( int i = 0; i < Math.Max( 1, r.amount ); i++ )
 						{
-							var card = new MonsterCardInfo { cardId = nextId(), dataId = (uint)r.typeId, grade = 1, level = 1, activeSkillLevel = 1 };
+							var card = new MonsterCardInfo { cardId = nextId(), dataId = (uint)r.typeId, grade = ms_baseGrades[r.typeId], level = 1, activeSkillLevel = 1 };
 							a.m_data.monsterCardInfos.Add( card );
 							result.monsterCardList.Add( card );
 							if( false == a.m_data.monsterCardCollectionInfos.Exists( x => x.dataId == card.dataId ) )

@@ -371,6 +371,10 @@ namespace UnityEngine
 					{
 						string key = f.DeclaringType.Name + "." + f.Name;
 						f.SetValue(c, Blank(c, f.FieldType, f.Name, EnginePlayer.ListLengths.TryGetValue(c.m_gameObject.name + "/" + key, out int count) || EnginePlayer.ListLengths.TryGetValue(key, out count) ? count : kPlaceholderListLength));
+						if (EnginePlayer.Inactive.Contains(key) && f.GetValue(c) is Component inactive)
+						{
+							inactive.gameObject.SetActive(false);
+						}
 					}
 				}
 				// As the editor does when a selectable is added: its target graphic is the image beside it.

@@ -28,6 +28,8 @@ namespace UnityEngine
 		// declares the field) or, for one prefab, "prefab/Type.field", where the code relies on the
 		// count; others get a guess.
 		public static Dictionary<string, int> ListLengths { get; } = new Dictionary<string, int>();
+		// The serialized fields, by "Type.field", whose object the prefab holds inactive.
+		public static HashSet<string> Inactive { get; } = new HashSet<string>();
 		public static bool HasQuit { get; internal set; }
 
 		public static void Frame()

@@ -1,0 +1,153 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using PelbeLor.Library;
+using UnityEngine;
+using WelriMex.Host;
+using Xunit;
+
+namespace WelriMex.Tests.Start
+{
+	/// <summary>
+	/// Lobby jobs played in the start with a new guest: growing a monster card with another card,
+	/// starting an expedition, creating a guild.
+	/// </summary>
+	[Collection("EnginePlayer")]
+	public class CardTests
+	{
+		static void play(params string[] commands)
+		{
+			foreach (string command in commands)
+			{
+				GameStart.Execute(command);
+				GameStart.Settle();
+			}
+		}
+
+		static void run(Action job)
+		{
+			string saved = Path.Combine(Path.GetTempPath(), "welrimex-start-" + Guid.NewGuid().ToString("N"));
+			GameStart.Start(saved);
+			try
+			{
+				GameStart.Settle();
+				play("tap OkayButtonClicked", "tap OnClickStartButton", "tap OnClickGuestButton", "tap OkayButtonClicked", "tap OnClickInfoCheck", "tap OnClickTermCheck", "tap OnClickOK",
+					"fill m_inputFieldGuestNickname Tester", "tap OnClickGuestNicknameButton", "tap OnClickCloseButton");
+				Assert.True(GameStart.RunUntil(() => GameStart.IsShowing(SceneType.kMain, UIType.kMain), 5000));
+				job();
+			}
+			finally
+			{
+				GameStart.Stop();
+				if (Directory.Exists(saved))
+				{
+					Directory.Delete(saved, true);
+				}
+			}
+		}
+
+		// Expeditions open at level 3 and guilds at 8 (global_value.xml), many battles away for a
+		// new guest: the test account is raised on the game server stand-in, and the client hears
+		// of it as the server's user data comes back with the welcome mail's reward.
+		static void raiseLevel(int level)
+		{
+			const BindingFlags kField = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+			object server = typeof(GameStart).GetField("ms_server", kField).GetValue(null);
+			var world = (WelriMex.GameServer.World)server.GetType().GetField("m_world", kField).GetValue(server);
+			world.FindByNickname("Tester").User.level = (uint)level;
+			play("tap OnClickMailBox", "tap UIMailCell.GetButton", "tap OnClickCloseButton");
+			Assert.Equal(level, TMonoSingleton<UserManager>.Instance.Level);
+		}
+
+		// A cell of a screen's card list (named by the screen and index), its card.
+		static ClientMonsterCard card(string name)
+		{
+			GameObject cell = GameObject.Find(name);
+			return cell == null ? null : cell.GetComponent<UIMonsterCardSlot>().GetCurrentMonsterCard();
+		}
+
+		// Taps a cell as its button would.
+		static void tapSlot(string name)
+		{
+			GameObject.Find(name).GetComponent<UIMonsterCardSlot>().OnSelectSlot();
+			GameStart.Settle();
+		}
+
+		[Fact]
+		public void MonsterCardGrowsUpWithAnotherCardAsMaterial()
+		{
+			run(() =>
+			{
+				UserManager user = TMonoSingleton<UserManager>.Instance;
+				Func<ClientMonsterCard, bool> spare = c => c != null && !user.UserMonsterCardBag.GetMonsterCardsInAllDecks().Contains(c);
+				int cards = user.UserMonsterCardBag.MonsterCards.Count;
+				long gold = user.Gold;
+
+				// A card outside the deck is picked in the inventory, opened and grown with the
+				// other spare card (deck cards are refused as material).
+				play("tap OnClickMonsterCard");
+				string cell = "UIMonsterCardDeck" + Enumerable.Range(0, cards).First(i => spare(card("UIMonsterCardDeck" + i)));
+				ClientMonsterCard target = card(cell);
+				int exp = target.Exp;
+				int level = target.Level;
+				tapSlot(cell);
+				play("tap OnClickInventorySelectedMonsterCardInformationButton", "tap OnClickDetailInformationViewMonsterCardGrowupButton");
+				Assert.True(TMonoSingleton<UIManager>.Instance.GetUI(UIType.kMonsterCardGrowUp).IsActive());
+				tapSlot("UIMonsterCardSelectMaterialCardView" + Enumerable.Range(0, cards - 1).First(i => spare(card("UIMonsterCardSelectMaterialCardView" + i))));
+				play("tap OnClickOkayButton", "tap OnClickGrowupMonsterCardViewGrowupButton");
+
+				Assert.Equal(cards - 1, user.UserMonsterCardBag.MonsterCards.Count);
+				Assert.True(user.Gold < gold);
+				Assert.True(target.Level > level || target.Exp > exp);
+			});
+		}
+
+		[Fact]
+		public void ExpeditionRunsWithCardsAndCompletesNowForGems()
+		{
+			run(() =>
+			{
+				UserManager user = TMonoSingleton<UserManager>.Instance;
+				raiseLevel(3);
+				int cash = user.Cash;
+				play("tap OnClickDungeon");
+				Assert.True(GameStart.IsShowing(SceneType.kMain, UIType.kCave));
+
+				// The first offer is opened, its team filled by the auto button and sent off.
+				play("tap UIExplorationCell.OnClickStartExplorationButton", "tap OnClickAutoEquipButton", "tap UICave.OnClickStartExplorationButton");
+				ClientExploration exploration = user.ExploreBag.GetExploreListTimeTypeAt(1).Single(e => e.state == WelriMex.Logic.ExploreState.kInProgress);
+				Assert.True(exploration.expireTime > DateTime.UtcNow);
+				Assert.NotEmpty(user.UserMonsterCardBag.FindExploreMonsterCards(exploration.info.exploreId));
+
+				// It runs for hours; the cell offers to complete it now for gems.
+				play("tap UIExplorationCell.OnClickCompleteNowButton", "tap UICave.OnClickCompleteNowButton");
+				Assert.True(user.Cash < cash);
+				Assert.Empty(user.UserMonsterCardBag.FindExploreMonsterCards(exploration.info.exploreId));
+			});
+		}
+
+		[Fact]
+		public void GuildIsFoundedWithANameAndItsFounderIsMaster()
+		{
+			run(() =>
+			{
+				UserManager user = TMonoSingleton<UserManager>.Instance;
+				raiseLevel(8);
+				long gold = user.Gold;
+				play("tap OnClickGuild");
+				Assert.True(GameStart.IsShowing(SceneType.kMain, UIType.kGuild));
+
+				// An emblem is picked (the picker starts on the first), the name filled in, and the
+				// guild founded for its price in gold.
+				play("tap OnClickSetEmblemButton", "tap OnClickSelectDoneButton", "fill m_inputFieldGuildName Hammers", "tap OnClickFoundGuildButton");
+				Assert.Equal(gold - TMonoSingleton<LogicDataManager>.Instance.GuildValueDataStorage.GuildValueData.guild_found_cost, user.Gold);
+				WelriMex.Logic.GuildInfo guild = TMonoSingleton<SocialManager>.Instance.MyGuildInfo;
+				Assert.Equal("Hammers", guild.name);
+				Assert.Equal(user.UserProperty.uid, guild.admin);
+				Assert.True(GameStart.IsShowing(SceneType.kMain, UIType.kGuild));
+				Assert.Contains("Master : Tester", GameStart.Execute("show"));
+			});
+		}
+	}
+}
