@@ -18,33 +18,12 @@ namespace WelriMex.Tests.Start
 	{
 		static void play(params string[] commands)
 		{
-			foreach (string command in commands)
-			{
-				GameStart.Execute(command);
-				GameStart.Settle();
-			}
+			GuestPlay.Play(commands);
 		}
 
 		static void run(Action job)
 		{
-			string saved = Path.Combine(Path.GetTempPath(), "welrimex-start-" + Guid.NewGuid().ToString("N"));
-			GameStart.Start(saved);
-			try
-			{
-				GameStart.Settle();
-				play("tap OkayButtonClicked", "tap OnClickStartButton", "tap OnClickGuestButton", "tap OkayButtonClicked", "tap OnClickInfoCheck", "tap OnClickTermCheck", "tap OnClickOK",
-					"fill m_inputFieldGuestNickname Tester", "tap OnClickGuestNicknameButton", "tap OnClickCloseButton");
-				Assert.True(GameStart.RunUntil(() => GameStart.IsShowing(SceneType.kMain, UIType.kMain), 5000));
-				job();
-			}
-			finally
-			{
-				GameStart.Stop();
-				if (Directory.Exists(saved))
-				{
-					Directory.Delete(saved, true);
-				}
-			}
+			GuestPlay.AtMain(user => job());
 		}
 
 		// Expeditions open at level 3 and guilds at 8 (global_value.xml), many battles away for a

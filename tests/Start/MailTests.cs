@@ -18,33 +18,12 @@ namespace WelriMex.Tests.Start
 	{
 		static void play(params string[] commands)
 		{
-			foreach (string command in commands)
-			{
-				GameStart.Execute(command);
-				GameStart.Settle();
-			}
+			GuestPlay.Play(commands);
 		}
 
 		static void run(Action<UserManager> job)
 		{
-			string saved = Path.Combine(Path.GetTempPath(), "welrimex-mail-" + Guid.NewGuid().ToString("N"));
-			GameStart.Start(saved);
-			try
-			{
-				GameStart.Settle();
-				play("tap OkayButtonClicked", "tap OnClickStartButton", "tap OnClickGuestButton", "tap OkayButtonClicked", "tap OnClickInfoCheck", "tap OnClickTermCheck", "tap OnClickOK",
-					"fill m_inputFieldGuestNickname Tester", "tap OnClickGuestNicknameButton");
-				Assert.True(GameStart.RunUntil(() => GameStart.IsShowing(SceneType.kMain, UIType.kMain), 5000));
-				job(TMonoSingleton<UserManager>.Instance);
-			}
-			finally
-			{
-				GameStart.Stop();
-				if (Directory.Exists(saved))
-				{
-					Directory.Delete(saved, true);
-				}
-			}
+			GuestPlay.AtMain(job, true);
 		}
 
 		[Fact]

@@ -15,41 +15,14 @@ namespace WelriMex.Tests.Start
 	{
 		static string play(params string[] commands)
 		{
-			string shown = null;
-			foreach (string command in commands)
-			{
-				shown = GameStart.Execute(command);
-				GameStart.Settle();
-			}
-			return shown;
-		}
-
-		static void startAtMain(string saved)
-		{
-			GameStart.Start(saved);
-			GameStart.Settle();
-			play("tap OkayButtonClicked", "tap OnClickStartButton", "tap OnClickGuestButton", "tap OkayButtonClicked", "tap OnClickInfoCheck", "tap OnClickTermCheck", "tap OnClickOK",
-				"fill m_inputFieldGuestNickname Tester", "tap OnClickGuestNicknameButton", "tap OnClickCloseButton");
-			Assert.True(GameStart.RunUntil(() => GameStart.IsShowing(SceneType.kMain, UIType.kMain), 5000));
-		}
-
-		static void stop(string saved)
-		{
-			GameStart.Stop();
-			if (Directory.Exists(saved))
-			{
-				Directory.Delete(saved, true);
-			}
+			return GuestPlay.Play(commands);
 		}
 
 		[Fact]
 		public void CurrencyShopListsProductsAndRefusesAnUnpaidCashProduct()
 		{
-			string saved = Path.Combine(Path.GetTempPath(), "welrimex-start-" + Guid.NewGuid().ToString("N"));
-			startAtMain(saved);
-			try
+			GuestPlay.AtMain(user =>
 			{
-				UserManager user = TMonoSingleton<UserManager>.Instance;
 				int cash = user.Cash;
 				int cards = user.UserMonsterCardBag.MonsterCards.Count;
 				string shown = play("tap OnClickShopButton", "tap UIShopCurrency.OnTab 2", "show");
@@ -62,21 +35,14 @@ namespace WelriMex.Tests.Start
 				Assert.Contains("PaymentDeclined", shown);
 				Assert.Equal(cash, user.Cash);
 				Assert.Equal(cards, user.UserMonsterCardBag.MonsterCards.Count);
-			}
-			finally
-			{
-				stop(saved);
-			}
+			});
 		}
 
 		[Fact]
 		public void SummonStoreSellsAMonsterCardForGems()
 		{
-			string saved = Path.Combine(Path.GetTempPath(), "welrimex-start-" + Guid.NewGuid().ToString("N"));
-			startAtMain(saved);
-			try
+			GuestPlay.AtMain(user =>
 			{
-				UserManager user = TMonoSingleton<UserManager>.Instance;
 				int cash = user.Cash;
 				int cards = user.UserMonsterCardBag.MonsterCards.Count;
 				string shown = play("tap OnClickGachaButton", "tap UIGachaButton.OnClickButton", "show");
@@ -86,11 +52,7 @@ namespace WelriMex.Tests.Start
 				Assert.True(GameStart.RunUntil(() => GameStart.IsShowing(SceneType.kMain, UIType.kGachaResultView), 1000));
 				Assert.Equal(cash - 100, user.Cash);
 				Assert.Equal(cards + 1, user.UserMonsterCardBag.MonsterCards.Count);
-			}
-			finally
-			{
-				stop(saved);
-			}
+			});
 		}
 	}
 }

@@ -17,11 +17,7 @@ namespace WelriMex.Tests.Start
 	{
 		static void play(params string[] commands)
 		{
-			foreach (string command in commands)
-			{
-				GameStart.Execute(command);
-				GameStart.Settle();
-			}
+			GuestPlay.Play(commands);
 		}
 
 		[Fact]
@@ -54,16 +50,10 @@ namespace WelriMex.Tests.Start
 		[Fact]
 		public void StartPlaysTheFirstStoryStageToItsResult()
 		{
-			string saved = Path.Combine(Path.GetTempPath(), "welrimex-start-" + Guid.NewGuid().ToString("N"));
-			GameStart.Start(saved);
-			try
+			GuestPlay.AtMain(user =>
 			{
-				GameStart.Settle();
-				play("tap OkayButtonClicked", "tap OnClickStartButton", "tap OnClickGuestButton", "tap OkayButtonClicked", "tap OnClickInfoCheck", "tap OnClickTermCheck", "tap OnClickOK",
-					"fill m_inputFieldGuestNickname Tester", "tap OnClickGuestNicknameButton", "tap OnClickCloseButton",
-					"tap OnClickStoryMode", "tap OnClickEpisodeButton 1", "tap Selected 1", "tap OnClickJoinViewNextButton", "tap OnClickRegisterButton 0", "tap OnClickJoinDungeonButton");
+				play("tap OnClickStoryMode", "tap OnClickEpisodeButton 1", "tap Selected 1", "tap OnClickJoinViewNextButton", "tap OnClickRegisterButton 0", "tap OnClickJoinDungeonButton");
 				Assert.True(GameStart.RunUntil(() => GameStart.IsShowing(SceneType.kGame, UIType.kInGame), 3000));
-				UserManager user = PelbeLor.Library.TMonoSingleton<UserManager>.Instance;
 				long gold = user.Gold;
 
 				// The player taps the slot when it is offered and attacks when the attack button is lit.
@@ -82,15 +72,7 @@ namespace WelriMex.Tests.Start
 				}, 20000));
 				Assert.NotNull(PelbeLor.Library.TMonoSingleton<DungeonManager>.Instance.FindStoryDungeonClearInfo(1, 1));
 				Assert.True(user.Gold > gold);
-			}
-			finally
-			{
-				GameStart.Stop();
-				if (Directory.Exists(saved))
-				{
-					Directory.Delete(saved, true);
-				}
-			}
+			});
 		}
 	}
 }

@@ -1,0 +1,58 @@
+using System;
+using System.IO;
+using PelbeLor.Library;
+using WelriMex.Host;
+using Xunit;
+
+namespace WelriMex.Tests.Start
+{
+	/// <summary>
+	/// The start as the tests play it: a fresh player whose new guest "Tester" reaches the main screen.
+	/// </summary>
+	static class GuestPlay
+	{
+		/// <summary>
+		/// Runs the commands one by one, letting the game settle after each; gives the last one's output.
+		/// </summary>
+		public static string Play(params string[] commands)
+		{
+			string shown = null;
+			foreach (string command in commands)
+			{
+				shown = GameStart.Execute(command);
+				GameStart.Settle();
+			}
+			return shown;
+		}
+
+		/// <summary>
+		/// Starts the game, joins a new guest, and runs job on the main screen, with the daily check-in
+		/// popup closed unless keepCheckIn.
+		/// </summary>
+		public static void AtMain(Action<UserManager> job, bool keepCheckIn = false)
+		{
+			string saved = Path.Combine(Path.GetTempPath(), "welrimex-start-" + Guid.NewGuid().ToString("N"));
+			GameStart.Start(saved);
+			try
+			{
+				GameStart.Settle();
+				Play("tap OkayButtonClicked", "tap OnClickStartButton", "tap OnClickGuestButton", "tap OkayButtonClicked", "tap OnClickInfoCheck", "tap OnClickTermCheck", "tap OnClickOK",
+					"fill m_inputFieldGuestNickname Tester", "tap OnClickGuestNicknameButton");
+				if (!keepCheckIn)
+				{
+					Play("tap OnClickCloseButton");
+				}
+				Assert.True(GameStart.RunUntil(() => GameStart.IsShowing(SceneType.kMain, UIType.kMain), 5000));
+				job(TMonoSingleton<UserManager>.Instance);
+			}
+			finally
+			{
+				GameStart.Stop();
+				if (Directory.Exists(saved))
+				{
+					Directory.Delete(saved, true);
+				}
+			}
+		}
+	}
+}
