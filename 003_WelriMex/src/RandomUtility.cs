@@ -3,11 +3,11 @@ using System.Collections.Generic;
 public static class RandomUtility
 {
 	/// <summary>
-	/// A whole number from min to max, both included.
+	/// A whole number from min up to but not including max, as callers index with it.
 	/// </summary>
 	public static int GenerateRange(int min, int max)
 	{
-		return UnityEngine.Random.Range(min, max + 1);
+		return UnityEngine.Random.Range(min, max);
 	}
 
 	/// <summary>

@@ -284,7 +284,7 @@ public class SlotMachinePlayer : Player
         }
         else
         {
-            m_currentEventSlotIndex = validSlot[RandomUtility.GenerateRange(0, validSlot.Count - 1)].GetSlotIndex();
+            m_currentEventSlotIndex = validSlot[RandomUtility.GenerateRange(0, validSlot.Count)].GetSlotIndex();
         }
 
         m_eventSlotIndexList.Add(m_currentEventSlotIndex);
