@@ -32,8 +32,15 @@ namespace PelbeLor.Library
             }
         }
 
+        /// <summary>
+        /// A task already running goes on as it is.
+        /// </summary>
         public void Start()
         {
+            if (m_running)
+            {
+                return;
+            }
             m_running = true;
             TMonoSingleton<UpdateManager>.Instance.StartCoroutine(run());
         }
