@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using PelbeLor.Library;
+using UnityEngine;
+using UnityEngine.UI;
 using WelriMex.Host;
 using Xunit;
 
@@ -23,6 +25,27 @@ namespace WelriMex.Tests.Start
 				GameStart.Settle();
 			}
 			return shown;
+		}
+
+		/// <summary>
+		/// Plays the battle shown: taps the slot when it is offered and attacks when the attack button
+		/// is lit, until the result shows.
+		/// </summary>
+		public static bool PlayToResult()
+		{
+			return GameStart.RunUntil(() =>
+			{
+				GameObject attackDisabled = GameObject.Find("m_attackButtonDisableImage");
+				if (GameObject.Find("m_slotImageObject") != null)
+				{
+					GameStart.Execute("tap SlotView.OnClickSlot");
+				}
+				else if (attackDisabled != null && !attackDisabled.GetComponent<Image>().enabled)
+				{
+					GameStart.Execute("tap OnClickAttackButton");
+				}
+				return GameStart.IsShowing(SceneType.kGame, UIType.kResult);
+			}, 20000);
 		}
 
 		/// <summary>

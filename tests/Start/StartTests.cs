@@ -56,20 +56,7 @@ namespace WelriMex.Tests.Start
 				Assert.True(GameStart.RunUntil(() => GameStart.IsShowing(SceneType.kGame, UIType.kInGame), 3000));
 				long gold = user.Gold;
 
-				// The player taps the slot when it is offered and attacks when the attack button is lit.
-				Assert.True(GameStart.RunUntil(() =>
-				{
-					GameObject attackDisabled = GameObject.Find("m_attackButtonDisableImage");
-					if (GameObject.Find("m_slotImageObject") != null)
-					{
-						GameStart.Execute("tap SlotView.OnClickSlot");
-					}
-					else if (attackDisabled != null && !attackDisabled.GetComponent<Image>().enabled)
-					{
-						GameStart.Execute("tap OnClickAttackButton");
-					}
-					return GameStart.IsShowing(SceneType.kGame, UIType.kResult);
-				}, 20000));
+				Assert.True(GuestPlay.PlayToResult());
 				Assert.NotNull(PelbeLor.Library.TMonoSingleton<DungeonManager>.Instance.FindStoryDungeonClearInfo(1, 1));
 				Assert.True(user.Gold > gold);
 			});
