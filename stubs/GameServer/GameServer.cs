@@ -15,7 +15,7 @@ namespace WelriMex.GameServer
 	public class Server : IDisposable
 	{
 		readonly HttpListener m_listener = new HttpListener();
-		readonly World m_world = new World();
+		readonly World m_world;
 		Thread m_thread;
 
 		public int Port { get; private set; }
@@ -23,9 +23,17 @@ namespace WelriMex.GameServer
 		public string JoinUrl { get { return Url( "join.aspx" ); } }
 		public string RequestUrl { get { return Url( "rq.aspx" ); } }
 
-		public Server( int port )
+		public Server( int port ) : this( port, Tables.FindData() )
+		{
+		}
+
+		/// <summary>
+		/// dataPath is the client's data folder, whose logic-data tables give the costs and rewards.
+		/// </summary>
+		public Server( int port, string dataPath )
 		{
 			Port = port;
+			m_world = new World( new Tables( dataPath ) );
 			m_listener.Prefixes.Add( Url( string.Empty ) );
 		}
 

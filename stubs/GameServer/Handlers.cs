@@ -23,18 +23,11 @@ namespace WelriMex.GameServer
 		readonly HashSet<string> m_couponDevices = new HashSet<string>();
 
 		// Store id (the client's StoreIDType) -> StoreType (kCurrency 1, kBlackMarket 2, kSocial 3,
-		// kGuild 4), reward type, reward amount, cost currency, cost value. A cost in real cash (101) is
-		// sold only through the platform store, so not here.
-		static readonly Dictionary<uint, int[]> ms_stores = new Dictionary<uint, int[]>
+		// kGuild 4); a store's stocks are its rows of product.xml (product id = store id * 100 + slot).
+		// A cost in real cash (101) is sold only through the platform store, so not here.
+		static readonly Dictionary<uint, int> ms_stores = new Dictionary<uint, int>
 		{
-			{ 1, new[] { 1, kRewardGold, 1000, kCash, 10 } },
-			{ 2, new[] { 1, kRewardCash, 100, 101, 1 } },
-			{ 3, new[] { 1, kRewardStamina, 30, kCash, 10 } },
-			{ 5, new[] { 2, kRewardItem, 1, kGold, 500 } },
-			{ 8, new[] { 3, kRewardItem, 1, kFriendPoint, 100 } },
-			{ 9, new[] { 4, kRewardItem, 1, kGuildPoint, 50 } },
-			{ 10, new[] { 4, kRewardItem, 2, kGuildPoint, 80 } },
-			{ 11, new[] { 4, kRewardItem, 3, kGuildPoint, 120 } },
+			{ 1, 1 }, { 2, 1 }, { 3, 1 }, { 5, 2 }, { 8, 3 }, { 9, 4 }, { 10, 4 }, { 11, 4 },
 		};
 
 		void on<T>( MessageType type, Func<Account, T, IMessage> handle )
@@ -42,8 +35,9 @@ namespace WelriMex.GameServer
 			Handlers[type] = new Handler { m_requestType = typeof( T ), m_handle = ( a, message ) => handle( a, (T)message ) };
 		}
 
-		public World()
+		public World( Tables tables )
 		{
+			m_tables = tables;
 			// user
 			on<GameLandingUserDataRequest>( MessageType.kGameLandingUserDataRequest, ( a, r ) => a.m_data );
 			on<CharacterUnlockRequest>( MessageType.kCharacterUnlockRequest, characterUnlock );
@@ -188,7 +182,7 @@ namespace WelriMex.GameServer
 			// store and purchases
 			on<StoreDataRequest>( MessageType.kStoreDataRequest, ( a, r ) =>
 			{
-				foreach( uint storeId in ms_stores.Keys.Where( x => ms_stores[x][0] == r.storeType && false == a.m_stores.Exists( s => s.storeId == x ) ) )
+				foreach( uint storeId in ms_stores.Keys.Where( x => ms_stores[x] == r.storeType && false == a.m_stores.Exists( s => s.storeId == x ) ) )
 				{
 					a.m_stores.Add( newStore( storeId ) );
 				}
@@ -224,7 +218,7 @@ namespace WelriMex.GameServer
 				StoreInfo store = a.m_stores.Find( x => x.storeId == r.storeId );
 				check( null != store, RequestErrorType.kStoreNotExists );
 				List<StoreStockInfo> stocks = store.stockBoxInfo.stockList;
-				check( r.slotPos == stocks.Count + 1 && stocks.Count < 8, RequestErrorType.kStoreInvalidSlot );
+				check( r.slotPos == stocks.Count + 1 && stocks.Count < 8 && null != m_tables.Row( "product", r.storeId * 100 + r.slotPos ), RequestErrorType.kStoreInvalidSlot );
 				pay( a, r.isCash ? kCash : kGold, r.isCash ? 20 * stocks.Count : 2000 * stocks.Count );
 				StoreStockInfo stock = newStock( store.storeId, r.slotPos );
 				stocks.Add( stock );
@@ -290,8 +284,13 @@ namespace WelriMex.GameServer
 			{
 				EquipmentInfo equipment = a.Equipment( r.equipId );
 				check( null != equipment, RequestErrorType.kEquipmentNotExists );
-				check( equipment.level < 10, RequestErrorType.kEquipmentLevelMax );
-				pay( a, kGold, 100 * equipment.level );
+				Dictionary<string, object> data = m_tables.Row( "equipment", equipment.dataId );
+				Dictionary<string, object> step = m_tables.Row( "equip_enhance", Tables.Int( data, "enhance_ID" ), equipment.level );
+				check( equipment.level < Tables.Int( data, "enhance_level_max" ) && null != step, RequestErrorType.kEquipmentLevelMax );
+				List<ItemInfo> materials = Enumerable.Range( 1, 3 ).Where( i => 0 != Tables.Int( step, "material" + i ) ).Select( i => new ItemInfo( (uint)Tables.Int( step, "material" + i ), (uint)Tables.Int( step, "material" + i + "_count" ) ) ).ToList();
+				materials.ForEach( x => check( a.m_data.itemInfos.Exists( y => y.dataId == x.dataId && y.count >= x.count ), RequestErrorType.kItemNotEnough ) );
+				pay( a, kGold, Tables.Int( step, "gold_cost" ) );
+				materials.ForEach( x => takeItem( a, x.dataId, x.count ) );
 				equipment.level++;
 				return new EquipmentEnhanceResult { enhancedEquip = equipment };
 			} );
@@ -323,13 +322,13 @@ namespace WelriMex.GameServer
 				check( false == equipments.Contains( null ), RequestErrorType.kEquipmentNotExists );
 				check( false == equipments.Exists( x => x.equiped ), RequestErrorType.kEquipmentAlreadyEquiped );
 				equipments.ForEach( x => a.m_data.equipmentInfos.Remove( x ) );
-				return new EquipmentSellResult { rewardResult = give( a, reward( kRewardGold, 0, 50 * equipments.Count ) ) };
+				return new EquipmentSellResult { rewardResult = give( a, reward( kRewardGold, 0, (int)equipments.Sum( x => Tables.Int( m_tables.Row( "equipment", x.dataId ), "sell_price" ) ) ) ) };
 			} );
 			on<EquipmentSlotAddRequest>( MessageType.kEquipmentSlotAddRequest, ( a, r ) =>
 			{
-				check( a.User.equipmentSlot < 200, RequestErrorType.kEquipmentSlotAddMaxLimit );
-				pay( a, kCash, 50 );
-				a.User.equipmentSlot += 10;
+				check( a.User.equipmentSlot < m_tables.Global( "equipment_inventory_slot_max" ), RequestErrorType.kEquipmentSlotAddMaxLimit );
+				pay( a, kCash, slotPrice( a.User.equipmentSlot, "equipment" ) );
+				a.User.equipmentSlot += (uint)m_tables.Global( "equipment_inventory_slot_increment" );
 				return new EquipmentSlotAddResult();
 			} );
 			on<SpinboardUnlockRequest>( MessageType.kSpinboardUnlockRequest, ( a, r ) =>
@@ -390,10 +389,11 @@ namespace WelriMex.GameServer
 				List<ItemInfo> items = r.itemUseList ?? new List<ItemInfo>();
 				items.ForEach( x => check( a.m_data.itemInfos.Exists( y => y.dataId == x.dataId && y.count >= x.count ), RequestErrorType.kItemNotEnough ) );
 				check( 0 < materials.Count + items.Count, RequestErrorType.kMonsterCardMaterialNotExists );
-				pay( a, kGold, 100 * ( materials.Count + items.Sum( x => x.count ) ) );
+				pay( a, kGold, materials.Sum( x => Tables.Int( m_tables.CardGrade( x.dataId, x.grade ), "feed_gold" ) ) );
+				long exp = materials.Sum( feedExp ) + items.Sum( itemExp );
 				materials.ForEach( x => a.m_data.monsterCardInfos.Remove( x ) );
 				items.ForEach( x => takeItem( a, x.dataId, x.count ) );
-				addCardExp( card, 100 * (uint)( materials.Count + items.Sum( x => x.count ) ) );
+				addCardExp( card, (uint)exp );
 				return new MonsterCardLevelUpResult();
 			} );
 			on<MonsterCardGradeUpgradeRequest>( MessageType.kMonsterCardGradeUpgradeRequest, ( a, r ) =>
@@ -420,7 +420,7 @@ namespace WelriMex.GameServer
 			{
 				List<MonsterCardInfo> cards = checkMaterials( a, 0, r.targetList );
 				cards.ForEach( x => a.m_data.monsterCardInfos.Remove( x ) );
-				int gold = 100 * cards.Count;
+				int gold = (int)cards.Sum( x => Tables.Int( m_tables.CardGrade( x.dataId, x.grade ), "sell_price" ) );
 				a.User.gold += (ulong)gold;
 				return new MonsterCardSellResult { earnedGold = gold };
 			} );
@@ -434,16 +434,16 @@ namespace WelriMex.GameServer
 			} );
 			on<MonsterCardSlotAddRequest>( MessageType.kMonsterCardSlotAddRequest, ( a, r ) =>
 			{
-				check( a.User.monstercardSlot < 300, RequestErrorType.kMonsterCardSlotAddMaxLimit );
-				pay( a, kCash, 50 );
-				a.User.monstercardSlot += 10;
+				check( a.User.monstercardSlot < m_tables.Global( "card_inventory_slot_max" ), RequestErrorType.kMonsterCardSlotAddMaxLimit );
+				pay( a, kCash, slotPrice( a.User.monstercardSlot, "card" ) );
+				a.User.monstercardSlot += (uint)m_tables.Global( "card_inventory_slot_increment" );
 				return new MonsterCardSlotAddResult();
 			} );
 			on<MonsterCardDeckAddRequest>( MessageType.kMonsterCardDeckAddRequest, ( a, r ) =>
 			{
 				check( false == a.m_decks.Contains( r.deckId ), RequestErrorType.kMonsterCardDeckAlreadyExists );
-				check( a.m_decks.Count < 6, RequestErrorType.kMonsterCardDeckMax );
-				pay( a, kCash, 100 );
+				check( a.m_decks.Count( x => x < 11 ) < m_tables.Global( "card_deck_max" ), RequestErrorType.kMonsterCardDeckMax );
+				pay( a, kGold, m_tables.Global( "card_deck_cost" ) );
 				a.m_decks.Add( r.deckId );
 				return new MonsterCardDeckAddResult();
 			} );
@@ -1062,14 +1062,14 @@ namespace WelriMex.GameServer
 				stocks.Add( newStock( storeId, slot ) );
 			}
 			bool market = 3 < storeId;
-			return new StoreInfo { storeId = storeId, storeType = (uint)ms_stores[storeId][0], stockBoxInfo = new StockBoxInfo { stockList = stocks }, expireTimestamp = Now + kDay, renewCostId = market ? (uint)kCash : 0, renewCostValue = market ? 10u : 0 };
+			return new StoreInfo { storeId = storeId, storeType = (uint)ms_stores[storeId], stockBoxInfo = new StockBoxInfo { stockList = stocks }, expireTimestamp = Now + kDay, renewCostId = market ? (uint)kCash : 0, renewCostValue = market ? 10u : 0 };
 		}
 
-		static StoreStockInfo newStock( uint storeId, uint slot )
+		StoreStockInfo newStock( uint storeId, uint slot )
 		{
-			int[] row = ms_stores[storeId];
+			Dictionary<string, object> row = m_tables.Row( "product", storeId * 100 + slot );
 			bool market = 3 < storeId;
-			return new StoreStockInfo { productId = storeId * 100 + slot, rewardBox = box( reward( row[1], market ? slot : 0, market ? row[2] : row[2] * (int)slot ) ), costType = (uint)row[3], costValue = (uint)( row[4] * slot ), stock = market ? 1u : 99u };
+			return new StoreStockInfo { productId = storeId * 100 + slot, rewardBox = box( reward( (int)Tables.Int( row, "type" ), (ulong)Tables.Int( row, "type_ID" ), (int)Tables.Int( row, "count" ) ) ), costType = (uint)Tables.Int( row, "cost_ID" ), costValue = (uint)Tables.Int( row, "cost_value" ), stock = market ? 1u : 99u };
 		}
 
 		static StoreSummonInfo summonStore( Account a )
@@ -1105,14 +1105,51 @@ namespace WelriMex.GameServer
 			return cards;
 		}
 
-		static void addCardExp( MonsterCardInfo card, uint exp )
+		/// <summary>
+		/// A card levels up while its experience reaches its level's need (monster_card_status), up to
+		/// its grade's max_level, where what is left is dropped (ClientMonsterCard.IncreaseExp).
+		/// </summary>
+		void addCardExp( MonsterCardInfo card, uint exp )
 		{
+			Dictionary<string, object> grade = m_tables.CardGrade( card.dataId, card.grade );
 			card.exp += exp;
-			while( card.level < 30 && card.exp >= card.level * 100 )
+			while( card.level < Tables.Int( grade, "max_level" ) && card.exp >= m_tables.CardExpToNext( card.level, grade ) )
 			{
-				card.exp -= card.level * 100;
+				card.exp -= (uint)m_tables.CardExpToNext( card.level, grade );
 				card.level++;
 			}
+			if( card.level >= Tables.Int( grade, "max_level" ) )
+			{
+				card.exp = 0;
+			}
+		}
+
+		/// <summary>
+		/// What a card given up in growth feeds: its grade's feed_exp plus feed_exp_inc per level
+		/// (UserManager.GrowUpMonsterCard); an item feeds its effect's value per count.
+		/// </summary>
+		long feedExp( MonsterCardInfo card )
+		{
+			Dictionary<string, object> grade = m_tables.CardGrade( card.dataId, card.grade );
+			return Tables.Int( grade, "feed_exp" ) + card.level * Tables.Int( grade, "feed_exp_inc" );
+		}
+
+		long itemExp( ItemInfo item )
+		{
+			Dictionary<string, object> data = m_tables.Row( "item", item.dataId );
+			Dictionary<string, object> effect = null == data ? null : m_tables.Row( "effect", Tables.Int( data, "effect_ID" ) );
+			return null == effect ? 0 : (int)( Convert.ToSingle( effect["value"] ) * (float)item.count );
+		}
+
+		/// <summary>
+		/// The price of the next slots (UIMonsterCard, UIInventoryEquipView), kind "card" or
+		/// "equipment": its cost, plus its cost increment for each whole slot increment bought past the
+		/// base.
+		/// </summary>
+		long slotPrice( uint slots, string kind )
+		{
+			long bought = slots - m_tables.Global( kind + "_inventory_slot_base" );
+			return m_tables.Global( kind + "_inventory_cost" ) + ( 0 < bought ? bought / m_tables.Global( kind + "_inventory_slot_increment" ) * m_tables.Global( kind + "_inventory_cost_increment" ) : 0 );
 		}
 
 		/// <summary>

@@ -43,6 +43,7 @@ namespace WelriMex.GameServer
 
 		static readonly BradeRixSerializer ms_model = new BradeRixSerializer();
 
+		readonly Tables m_tables;
 		readonly Dictionary<ulong, Account> m_accounts = new Dictionary<ulong, Account>();
 		readonly Dictionary<string, Account> m_platforms = new Dictionary<string, Account>();
 		readonly Dictionary<ulong, Guild> m_guilds = new Dictionary<ulong, Guild>();
