@@ -469,10 +469,15 @@ namespace WelriMex.GameServer
 				List<ulong> ids = new List<ulong> { r.member1, r.member2, r.member3, r.member4 }.Where( x => 0 != x ).ToList();
 				check( 0 < ids.Count && ids.All( x => null != a.Card( x ) ), RequestErrorType.kMonsterCardNotExists );
 				check( ids.All( x => 0 == a.Card( x ).explore ), RequestErrorType.kMonsterCardInExplore );
-				pay( a, kGold, 100 );
+				Dictionary<string, object> quest = m_tables.Row( "explore_quest", explore.dataId );
+				pay( a, kGold, Tables.Int( quest, "required_gold" ) );
 				ids.ForEach( x => a.Card( x ).explore = explore.exploreId );
 				explore.state = 2;
-				explore.expireTimstamp = Now + 600 * 60;
+				// explore_quest's required_time is in minutes; cards below the quest's level add a tenth
+				// of it per level short (UIExplorationDetailView.setExploration).
+				long levels = ids.Sum( x => (long)a.Card( x ).level );
+				int extra = (int)( Tables.Int( quest, "required_time" ) * 60 * ( ( Tables.Int( quest, "level" ) - levels ) * 0.1f ) );
+				explore.expireTimstamp = Now + Tables.Int( quest, "required_time" ) * 60 + Math.Max( 0, extra );
 				return new ExploreStartResultMessage { explore = explore };
 			} );
 			on<ExploreFinishRequestMessage>( MessageType.kExploreFinishRequest, ( a, r ) =>
@@ -483,29 +488,34 @@ namespace WelriMex.GameServer
 				check( r.isCash || explore.expireTimstamp <= Now, RequestErrorType.kExploreNotFinish );
 				if( explore.expireTimstamp > Now )
 				{
-					pay( a, kCash, 10 );
+					// One gem per started block of explore_complete_cost minutes left (UICave.OnClickCompleteNowButton).
+					long block = m_tables.Global( "explore_complete_cost" ) * 60;
+					long left = explore.expireTimstamp - Now;
+					pay( a, kCash, left / block + ( 0 < left % block ? 1 : 0 ) );
 				}
+				uint exp = (uint)Tables.Int( m_tables.Row( "explore_quest", explore.dataId ), "character_exp" );
 				foreach( MonsterCardInfo card in a.m_data.monsterCardInfos.Where( x => x.explore == explore.exploreId ) )
 				{
 					card.explore = 0;
-					addCardExp( card, 10 );
+					addCardExp( card, exp );
 				}
 				ExploreInfo next = newExplore( explore.slot );
 				a.m_explores[a.m_explores.IndexOf( explore )] = next;
-				return new ExploreFinishResultMessage { rewardResult = give( a, explore.reward.rewardList ), newExplore = next, earnedExp = 10 };
+				return new ExploreFinishResultMessage { rewardResult = give( a, explore.reward.rewardList ), newExplore = next, earnedExp = (int)exp };
 			} );
 
 			// dungeons
 			on<DungeonEnterRequest>( MessageType.kDungeonEnterRequest, ( a, r ) =>
 			{
 				check( isOpen( a, r.chapter, r.stage ), RequestErrorType.kDungeonNotOpened );
-				payStamina( a, 5 );
-				return new DungeonEnterResult { dungeonInfo = enterDungeon( a, kNormalDungeon, r.chapter, r.stage, r.deckId, r.helper ) };
+				Dictionary<string, object> stage = m_tables.StoryStage( r.chapter, r.stage );
+				payStamina( a, (uint)Tables.Int( stage, "energy" ) );
+				return new DungeonEnterResult { dungeonInfo = storyStage( enterDungeon( a, kNormalDungeon, r.chapter, r.stage, r.deckId, r.helper ), stage ) };
 			} );
 			on<DungeonClearRequest>( MessageType.kDungeonClearRequest, ( a, r ) =>
 			{
 				DungeonInfo d = clearDungeon( a, r.instanceId, kNormalDungeon, r.isSuccess );
-				return new DungeonClearResult { rewardResult = clearReward( a, d, r.isSuccess ), treasureBoxList = d.treasureBoxList, earnedExp = r.isSuccess ? 20 : 0 };
+				return new DungeonClearResult { rewardResult = clearReward( a, d, r.isSuccess ), treasureBoxList = d.treasureBoxList, earnedExp = r.isSuccess ? (int)Tables.Int( m_tables.StoryStage( d.chapter, d.stage ), "player_exp" ) : 0 };
 			} );
 			on<DungeonClaimTresureBoxRewardRequest>( MessageType.kDungeonClaimTresureBoxRewardRequest, ( a, r ) =>
 			{
@@ -540,11 +550,12 @@ namespace WelriMex.GameServer
 			{
 				check( a.m_data.dungeonClearInfos.Exists( x => x.playType == kNormalDungeon && x.chapter == r.chapter && x.stage == r.stage ), RequestErrorType.kDungeonNotOpened );
 				check( 0 < r.count, RequestErrorType.kInvalidRequestData );
-				payStamina( a, 5 * r.count );
+				Dictionary<string, object> stage = m_tables.StoryStage( r.chapter, r.stage );
+				payStamina( a, (uint)Tables.Int( stage, "energy" ) * r.count );
 				var results = new List<RewardResultInfo>();
 				for( int i = 0; i < r.count; i++ )
 				{
-					results.Add( give( a, reward( kRewardGold, 0, (int)( 100 + 10 * r.stage ) ), reward( kRewardExp, 0, 20 ) ) );
+					results.Add( give( a, storyReward( stage ).rewardList ) );
 				}
 				return new DungeonUseClearTicketResult { rewardResults = results };
 			} );
@@ -723,8 +734,8 @@ namespace WelriMex.GameServer
 				check( null == friend || 3 != friend.state, RequestErrorType.kFriendAlreadyAccepted );
 				check( null == friend || 1 != friend.state, RequestErrorType.kFriendAlreadyRequested );
 				check( null == friend, RequestErrorType.kFriendAlreadyReceiveReqeust );
-				check( a.m_friends.Count < 50, RequestErrorType.kFriendCountLimit );
-				check( other.m_friends.Count < 50, RequestErrorType.kFriendTargetFriendCountLimit );
+				check( a.m_friends.Count( x => 3 == x.state ) < m_tables.Global( "friend_max" ), RequestErrorType.kFriendCountLimit );
+				check( other.m_friends.Count( x => 3 == x.state ) < m_tables.Global( "friend_max" ), RequestErrorType.kFriendTargetFriendCountLimit );
 				a.m_friends.Add( new FriendInfo { friendUid = other.Uid, state = 1 } );
 				other.m_friends.Add( new FriendInfo { friendUid = a.Uid, state = 2 } );
 				return new FriendRequestResult();
@@ -760,8 +771,8 @@ namespace WelriMex.GameServer
 				check( null != friend && 3 == friend.state, RequestErrorType.kFriendNotFriend );
 				check( friend.lastFriendPointSendTimestamp / kDay != Now / kDay, RequestErrorType.kFriendAlreadySendPoint );
 				UserBasicInfo other = Find( r.friendUid ).User;
-				check( other.friendPoint + 10 <= 1000, RequestErrorType.kFriendTargetFriendPointMax );
-				other.friendPoint += 10;
+				check( other.friendPoint + m_tables.Global( "fp_gift" ) <= m_tables.Global( "fp_max" ), RequestErrorType.kFriendTargetFriendPointMax );
+				other.friendPoint += (uint)m_tables.Global( "fp_gift" );
 				friend.lastFriendPointSendTimestamp = Now;
 				return new FriendSendPointResult();
 			} );
@@ -771,8 +782,8 @@ namespace WelriMex.GameServer
 			{
 				check( null == a.m_guild, RequestErrorType.kGuildAlreadyJoined );
 				checkGuildName( r.name );
-				check( null == r.desc || r.desc.Length <= 100, RequestErrorType.kGuildDescOverflow );
-				pay( a, kGold, 1000 );
+				check( null == r.desc || r.desc.Length <= m_tables.GuildValue( "guild_introduce_length" ), RequestErrorType.kGuildDescOverflow );
+				pay( a, kGold, m_tables.GuildValue( "guild_found_cost" ) );
 				var guild = new Guild { m_info = new GuildInfo { guildId = nextId(), name = r.name, desc = r.desc, emblem = r.emblem, admin = a.Uid, createTimestamp = Now }, m_raid = newGuildRaid( 1 ) };
 				m_guilds.Add( guild.m_info.guildId, guild );
 				addMember( guild, a, 1 );
@@ -892,7 +903,7 @@ namespace WelriMex.GameServer
 			{
 				Guild guild = myGuild( a, 1 );
 				checkGuildName( r.name );
-				pay( a, kCash, 100 );
+				pay( a, kCash, m_tables.GuildValue( "guild_name_change_cost" ) );
 				guild.m_info.name = r.name;
 				return new GuildNameChangeResult();
 			} );
@@ -900,7 +911,7 @@ namespace WelriMex.GameServer
 			on<GuildDescChangeRequest>( MessageType.kGuildDescChangeRequest, ( a, r ) =>
 			{
 				Guild guild = myGuild( a, 2 );
-				check( null == r.desc || r.desc.Length <= 100, RequestErrorType.kGuildDescOverflow );
+				check( null == r.desc || r.desc.Length <= m_tables.GuildValue( "guild_introduce_length" ), RequestErrorType.kGuildDescOverflow );
 				guild.m_info.desc = r.desc;
 				return new GuildDeskChangeResult();
 			} );
@@ -909,7 +920,7 @@ namespace WelriMex.GameServer
 			{
 				Guild guild = myGuild( a, 3 );
 				check( false == string.IsNullOrWhiteSpace( r.notice ), RequestErrorType.kGuildInvalidNotice );
-				check( r.notice.Length <= 100, RequestErrorType.kGuildNoticeOverflow );
+				check( r.notice.Length <= m_tables.GuildValue( "guild_notice_length" ), RequestErrorType.kGuildNoticeOverflow );
 				var notice = new GuildNoticeInfo { noticeId = nextId(), uid = a.Uid, notice = r.notice, writeTimestamp = Now, writer = a.User.nickname, writerType = a.Member.memberType };
 				guild.m_notices.Add( notice );
 				return new GuildNoticeResult { noticeId = notice.noticeId };
@@ -983,13 +994,14 @@ namespace WelriMex.GameServer
 
 		IMessage characterUnlock( Account a, CharacterUnlockRequest r )
 		{
-			check( 1 == r.dataId || 2 == r.dataId, RequestErrorType.kCharacterDataNotExists );
+			Dictionary<string, object> data = m_tables.Row( "char", r.dataId );
+			check( null != data, RequestErrorType.kCharacterDataNotExists );
 			check( false == a.m_data.characterInfos.Exists( x => x.dataId == r.dataId ), RequestErrorType.kCharacterAlreadyExists );
 			check( false == r.isFirst || 0 == a.m_data.characterInfos.Count, RequestErrorType.kCharacterFreeAlreadyGiven );
-			check( r.isFirst == ( 1 == r.dataId ), RequestErrorType.kCharacterFreeGiveNotAllow );
+			check( r.isFirst == ( 1 == Tables.Int( data, "free" ) ), RequestErrorType.kCharacterFreeGiveNotAllow );
 			if( false == r.isFirst )
 			{
-				pay( a, r.isCash ? kCash : kGold, r.isCash ? 100 : 5000 );
+				pay( a, r.isCash ? kCash : kGold, Tables.Int( data, r.isCash ? "cash_cost" : "gold_cost" ) );
 			}
 			var character = new CharacterInfo { owner_uid = a.Uid, characterId = nextId(), dataId = r.dataId };
 			a.m_data.characterInfos.Add( character );
@@ -1001,7 +1013,7 @@ namespace WelriMex.GameServer
 		}
 
 		/// <summary>
-		/// The day's reward (attendance.xml: 100 gold times the day) goes to the post box, where the
+		/// The day's reward (attendance.xml) goes to the post box, where the
 		/// check-in popup sends the player; the client does not add the result's reward itself.
 		/// </summary>
 		IMessage attendanceReward( Account a, AttendanceRewardRequest r )
@@ -1019,9 +1031,11 @@ namespace WelriMex.GameServer
 				check( attendance.rewardLastcheck / kDay != today, RequestErrorType.kAttendanceNotTime );
 			}
 			attendance.continuous = false == isNew && attendance.rewardLastcheck / kDay == today - 1 ? attendance.continuous + 1 : 1;
-			attendance.day = attendance.day % 7 + 1;
+			List<object> days = (List<object>)m_tables.Row( "attendance", r.attendanceId )["attendance_reward"];
+			attendance.day = attendance.day % (uint)days.Count + 1;
 			attendance.rewardLastcheck = Now;
-			sendPost( a, "attendance", reward( kRewardGold, 0, 100 * (int)attendance.day ) );
+			Dictionary<string, object> day = days.Cast<Dictionary<string, object>>().First( x => Tables.Int( x, "date" ) == attendance.day );
+			sendPost( a, "attendance", reward( (int)Tables.Int( day, "reward_type" ), (ulong)Tables.Int( day, "reward_ID" ), (int)Tables.Int( day, "reward_value" ) ) );
 			return new AttendanceRewardResult { attendance = attendance, isNew = isNew, reward = snapshot( a ) };
 		}
 
@@ -1154,17 +1168,18 @@ namespace WelriMex.GameServer
 
 		/// <summary>
 		/// Chapter 1 stage 1 is open; after it, a stage opens when the one before it is cleared, and a
-		/// hard chapter (100 + n) when normal chapter n is.
+		/// hard chapter (100 + n) when normal chapter n is (its last stage, battle_story.xml stage_num).
 		/// </summary>
-		static bool isOpen( Account a, uint chapter, uint stage )
+		bool isOpen( Account a, uint chapter, uint stage )
 		{
-			if( 0 == chapter || 0 == stage || stage > kStages )
+			if( null == m_tables.StoryStage( chapter, stage ) )
 			{
 				return false;
 			}
 			if( 1 == stage )
 			{
-				return 1 == chapter || a.m_data.dungeonClearInfos.Exists( x => x.playType == kNormalDungeon && x.chapter == ( chapter > 100 ? chapter - 100 : chapter - 1 ) && x.stage == kStages );
+				uint before = chapter > 100 ? chapter - 100 : chapter - 1;
+				return 1 == chapter || ( null != m_tables.StoryChapter( before ) && a.m_data.dungeonClearInfos.Exists( x => x.playType == kNormalDungeon && x.chapter == before && x.stage == Tables.Int( m_tables.StoryChapter( before ), "stage_num" ) ) );
 			}
 			return a.m_data.dungeonClearInfos.Exists( x => x.playType == kNormalDungeon && x.chapter == chapter && x.stage == stage - 1 );
 		}
@@ -1190,6 +1205,40 @@ namespace WelriMex.GameServer
 			a.m_dungeons[d.instanceId] = d;
 			progress( a, 1 );
 			return d;
+		}
+
+		/// <summary>
+		/// A story stage as battle_story.xml has it: each wave's monsters at their positions (pos1 to
+		/// pos8) and its boss at position kBoss, as strong as enterDungeon makes them; its rewards.
+		/// </summary>
+		DungeonInfo storyStage( DungeonInfo d, Dictionary<string, object> stage )
+		{
+			d.waveNum = (int)Tables.Int( stage, "wave_num" );
+			d.waveList = new List<WaveInfo>();
+			for( int wave = 1; wave <= d.waveNum; wave++ )
+			{
+				Dictionary<string, object> row = Tables.Sub( (Dictionary<string, object>)stage["wave"], wave );
+				var monsters = new Dictionary<int, MonsterInfo>();
+				for( int pos = 1; pos <= kBoss; pos++ )
+				{
+					int id = (int)Tables.Int( row, kBoss == pos ? "boss" : "pos" + pos );
+					if( 0 != id )
+					{
+						monsters.Add( pos, new MonsterInfo { dataId = id, life = 100 * wave * Math.Max( 1, d.chapter ), atk = 10 * wave * (int)Math.Max( 1, d.chapter ), defence = 10, pos = pos } );
+					}
+				}
+				d.waveList.Add( new WaveInfo { waveOrder = wave, monsterList = monsters } );
+			}
+			d.rewardBox = storyReward( stage );
+			return d;
+		}
+
+		/// <summary>
+		/// A story stage's clear: gold from clear_gold_min to clear_gold_max and player_exp.
+		/// </summary>
+		RewardBoxInfo storyReward( Dictionary<string, object> stage )
+		{
+			return box( reward( kRewardGold, 0, m_random.Next( (int)Tables.Int( stage, "clear_gold_min" ), (int)Tables.Int( stage, "clear_gold_max" ) + 1 ) ), reward( kRewardExp, 0, (int)Tables.Int( stage, "player_exp" ) ) );
 		}
 
 		static DungeonInfo playing( Account a, ulong instanceId )
@@ -1260,10 +1309,10 @@ namespace WelriMex.GameServer
 			};
 		}
 
-		static void checkGuildName( string name )
+		void checkGuildName( string name )
 		{
 			check( false == string.IsNullOrWhiteSpace( name ) && name.All( char.IsLetterOrDigit ), RequestErrorType.kGuildInvalidName );
-			check( name.Length <= 12, RequestErrorType.kGuildNameOverflow );
+			check( name.Length <= m_tables.GuildValue( "guild_name_length" ), RequestErrorType.kGuildNameOverflow );
 		}
 
 		Guild guildOf( ulong guildId )
@@ -1284,11 +1333,20 @@ namespace WelriMex.GameServer
 			return a.m_guild;
 		}
 
-		static void addMember( Guild guild, Account a, uint memberType )
+		void addMember( Guild guild, Account a, uint memberType )
 		{
-			guild.m_members.Add( new GuildMemberInfo { uid = a.Uid, guildId = guild.m_info.guildId, memberType = memberType, joinTimestamp = Now, nickname = a.User.nickname, guildRaidEnergy = kDailyEnergy } );
+			guild.m_members.Add( new GuildMemberInfo { uid = a.Uid, guildId = guild.m_info.guildId, memberType = memberType, joinTimestamp = Now, nickname = a.User.nickname, guildRaidEnergy = raidEnergy( guild ) } );
 			guild.m_info.member = (uint)guild.m_members.Count;
 			a.m_guild = guild;
+		}
+
+		/// <summary>
+		/// The guild raids a member may enter a day: guild.xml's guild_raid_enter_count at the guild's
+		/// level (SocialManager.setGuildRaidEnergy).
+		/// </summary>
+		uint raidEnergy( Guild guild )
+		{
+			return (uint)Tables.Int( m_tables.Row( "guild", m_tables.GuildLevel( guild.m_info.point ) ), "guild_raid_enter_count" );
 		}
 
 		static void removeMember( Guild guild, Account a )

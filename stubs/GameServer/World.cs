@@ -24,9 +24,8 @@ namespace WelriMex.GameServer
 		public const int kNormalDungeon = 1, kBattleInfinite = 2, kDayOfWeek = 3, kFieldRaid = 4, kWeek = 5, kGuildRaid = 6;
 		public const long kDay = 86400, kStaminaPeriod = 300;
 		public const uint kDailyEnergy = 5;
-		// Ids of the shipped logic data: the boss (monster 9, also its wave position), stages per story chapter.
+		// Ids of the shipped logic data: the boss (monster 9, also its wave position).
 		public const int kBoss = 9;
-		public const uint kStages = 3;
 		// monster_card.xml base_grade by card data id: a card is given at its base grade.
 		static readonly uint[] ms_baseGrades = { 0, 1, 1, 1, 1, 2, 2, 2, 2, 4, 4 };
 
@@ -153,6 +152,8 @@ namespace WelriMex.GameServer
 				return JoinResultData.GetFailData( error );
 			}
 			var account = new Account( nextId(), request.nickname, Now ) { m_platformKey = key, m_password = password };
+			account.User.monstercardSlot = (uint)m_tables.Global( "card_inventory_slot_base" );
+			account.User.equipmentSlot = (uint)m_tables.Global( "equipment_inventory_slot_base" );
 			seed( account );
 			m_accounts.Add( account.Uid, account );
 			m_platforms.Add( key, account );
@@ -275,7 +276,7 @@ namespace WelriMex.GameServer
 				a.m_pvp.stamina = Math.Max( a.m_pvp.stamina, kDailyEnergy );
 				if( null != a.Member )
 				{
-					a.Member.guildRaidEnergy = Math.Max( a.Member.guildRaidEnergy, kDailyEnergy );
+					a.Member.guildRaidEnergy = Math.Max( a.Member.guildRaidEnergy, raidEnergy( a.m_guild ) );
 				}
 			}
 			user.lastRequestTime = now;
