@@ -287,8 +287,7 @@ namespace WelriMex.GameServer
 				Dictionary<string, object> data = m_tables.Row( "equipment", equipment.dataId );
 				Dictionary<string, object> step = m_tables.Row( "equip_enhance", Tables.Int( data, "enhance_ID" ), equipment.level );
 				check( equipment.level < Tables.Int( data, "enhance_level_max" ) && null != step, RequestErrorType.kEquipmentLevelMax );
-				List<ItemInfo> materials = Enumerable.Range( 1, 3 ).Where( i => 0 != Tables.Int( step, "material" + i ) ).Select( i => new ItemInfo( (uint)Tables.Int( step, "material" + i ), (uint)Tables.Int( step, "material" + i + "_count" ) ) ).ToList();
-				materials.ForEach( x => check( a.m_data.itemInfos.Exists( y => y.dataId == x.dataId && y.count >= x.count ), RequestErrorType.kItemNotEnough ) );
+				List<ItemInfo> materials = stepMaterials( a, step );
 				pay( a, kGold, Tables.Int( step, "gold_cost" ) );
 				materials.ForEach( x => takeItem( a, x.dataId, x.count ) );
 				equipment.level++;
@@ -400,9 +399,9 @@ namespace WelriMex.GameServer
 			{
 				MonsterCardInfo card = a.Card( r.cardId );
 				check( null != card, RequestErrorType.kMonsterCardNotExists );
-				check( card.grade < 6, RequestErrorType.kMonsterCardInvalidGrade );
+				check( null != m_tables.CardGrade( card.dataId, card.grade + 1 ), RequestErrorType.kMonsterCardInvalidGrade );
 				List<MonsterCardInfo> materials = checkMaterials( a, r.cardId, new List<ulong> { r.material } );
-				pay( a, kGold, 1000 * card.grade );
+				pay( a, kGold, Tables.Int( m_tables.CardGrade( card.dataId, card.grade ), "grade_up_gold" ) );
 				a.m_data.monsterCardInfos.Remove( materials[0] );
 				card.grade++;
 				return new MonsterCardGradeUpgradeResult();
@@ -411,8 +410,12 @@ namespace WelriMex.GameServer
 			{
 				MonsterCardInfo card = a.Card( r.cardId );
 				check( null != card, RequestErrorType.kMonsterCardNotExists );
-				check( card.activeSkillLevel < 5, RequestErrorType.kMonsterCardActiveSkillInvalidLevel );
-				pay( a, kGold, 500 * Math.Max( 1, card.activeSkillLevel ) );
+				Dictionary<string, object> grade = m_tables.CardGrade( card.dataId, card.grade );
+				Dictionary<string, object> step = m_tables.Row( "skill_active", Tables.Int( grade, "active_skill" ), "skill_active_level", card.activeSkillLevel );
+				check( card.activeSkillLevel < Tables.Int( grade, "skill_level_max" ) && null != step, RequestErrorType.kMonsterCardActiveSkillInvalidLevel );
+				List<ItemInfo> materials = stepMaterials( a, step );
+				pay( a, kGold, Tables.Int( step, "level_up_gold" ) );
+				materials.ForEach( x => takeItem( a, x.dataId, x.count ) );
 				card.activeSkillLevel++;
 				return new MonsterCardActiveSkillLevelUpResult();
 			} );
@@ -452,7 +455,7 @@ namespace WelriMex.GameServer
 				List<MonsterCardInfo> cards = checkMaterials( a, 0, r.targetList );
 				check( 3 == cards.Count, RequestErrorType.kMonsterCardSynthesisMaterialCountInvalid );
 				check( cards.All( x => x.grade == cards[0].grade && x.grade < 6 ), RequestErrorType.kMonsterCardSynthesisInvalidGrade );
-				pay( a, kGold, 1000 * cards[0].grade );
+				pay( a, kGold, m_tables.Global( "synthesis_" + cards[0].grade + "_to_" + ( cards[0].grade + 1 ) + "_cost" ) );
 				cards.ForEach( x => a.m_data.monsterCardInfos.Remove( x ) );
 				RewardResultInfo result = give( a, reward( kRewardMonsterCard, cards[m_random.Next( 3 )].dataId, 1 ) );
 				result.monsterCardList[0].grade = cards[0].grade + 1;
@@ -1153,6 +1156,17 @@ namespace WelriMex.GameServer
 			Dictionary<string, object> data = m_tables.Row( "item", item.dataId );
 			Dictionary<string, object> effect = null == data ? null : m_tables.Row( "effect", Tables.Int( data, "effect_ID" ) );
 			return null == effect ? 0 : (int)( Convert.ToSingle( effect["value"] ) * (float)item.count );
+		}
+
+		/// <summary>
+		/// The items a step of a table (equip_enhance, skill_active) takes, material1 to material3 with
+		/// their counts; refused when the account lacks one.
+		/// </summary>
+		static List<ItemInfo> stepMaterials( Account a, Dictionary<string, object> step )
+		{
+			List<ItemInfo> materials = Enumerable.Range( 1, 3 ).Where( i => 0 != Tables.Int( step, "material" + i ) ).Select( i => new ItemInfo( (uint)Tables.Int( step, "material" + i ), (uint)Tables.Int( step, "material" + i + "_count" ) ) ).ToList();
+			materials.ForEach( x => check( a.m_data.itemInfos.Exists( y => y.dataId == x.dataId && y.count >= x.count ), RequestErrorType.kItemNotEnough ) );
+			return materials;
 		}
 
 		/// <summary>

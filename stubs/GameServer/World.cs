@@ -26,8 +26,6 @@ namespace WelriMex.GameServer
 		public const uint kDailyEnergy = 5;
 		// Ids of the shipped logic data: the boss (monster 9, also its wave position).
 		public const int kBoss = 9;
-		// monster_card.xml base_grade by card data id: a card is given at its base grade.
-		static readonly uint[] ms_baseGrades = { 0, 1, 1, 1, 1, 2, 2, 2, 2, 4, 4 };
 
 		// package_table rows (rewards of missions and expeditions) and mission.xml rows: mission id ->
 		// MissionType, MissionClearType, clear value, reward package.
@@ -389,7 +387,7 @@ namespace WelriMex.GameServer
 					case kRewardMonsterCard:
 						for( int i = 0; i < Math.Max( 1, r.amount ); i++ )
 						{
-							var card = new MonsterCardInfo { cardId = nextId(), dataId = (uint)r.typeId, grade = ms_baseGrades[r.typeId], level = 1, activeSkillLevel = 1 };
+							var card = new MonsterCardInfo { cardId = nextId(), dataId = (uint)r.typeId, grade = (uint)Tables.Int( m_tables.Row( "monster_card", r.typeId ), "base_grade" ), level = 1, activeSkillLevel = 1 };
 							a.m_data.monsterCardInfos.Add( card );
 							result.monsterCardList.Add( card );
 							if( false == a.m_data.monsterCardCollectionInfos.Exists( x => x.dataId == card.dataId ) )
