@@ -38,7 +38,7 @@ namespace WelriMex.Host
 			string server = Environment.GetEnvironmentVariable("WELRIMEX_SERVER");
 			if (string.IsNullOrEmpty(server))
 			{
-				ms_server = new GameServer.Server(freePort());
+				ms_server = new GameServer.Server(freePort(), GameServer.Server.StartLevel(null));
 				ms_server.Start();
 				server = ms_server.Url(string.Empty);
 				ms_fresh = persistentPath == null ? Path.Combine(Path.GetTempPath(), "welrimex-" + Guid.NewGuid().ToString("N")) : null;

@@ -1,5 +1,6 @@
 // Stand-in for the game's server, not a rebuilt server: plain HTTP on 127.0.0.1 at the port given by
-// the first argument or the GAMESERVER_PORT variable. Each POST to .../login, .../join or .../rq
+// the first argument or the GAMESERVER_PORT variable; new accounts start at the level given by the
+// second argument or GAMESERVER_START_LEVEL (1 when unset). Each POST to .../login, .../join or .../rq
 // carries one form field holding a base64url packet (HttpBinaryEncodingUtility, BradeRixSerializer)
 // and is answered in the same encoding. State is kept in memory, one Account per user (Account.cs);
 // the request handlers are in Handlers.cs. Purchases are never validated: nothing here is paid.
@@ -23,9 +24,10 @@ namespace WelriMex.GameServer
 		public string JoinUrl { get { return Url( "join.aspx" ); } }
 		public string RequestUrl { get { return Url( "rq.aspx" ); } }
 
-		public Server( int port )
+		public Server( int port, uint startLevel = 1 )
 		{
 			Port = port;
+			m_world.m_startLevel = startLevel;
 			m_listener.Prefixes.Add( Url( string.Empty ) );
 		}
 
@@ -121,16 +123,25 @@ namespace WelriMex.GameServer
 			return HttpBinaryEncodingUtility.ToBase64UrlString( World.Encode( result ) );
 		}
 
+		/// <summary>
+		/// The level new accounts start at: the setting given, else GAMESERVER_START_LEVEL, else 1.
+		/// </summary>
+		public static uint StartLevel( string setting )
+		{
+			uint level;
+			return uint.TryParse( setting ?? Environment.GetEnvironmentVariable( "GAMESERVER_START_LEVEL" ), out level ) && 0 < level ? level : 1;
+		}
+
 		public static int Main( string[] args )
 		{
 			int port;
 			string setting = args.Length > 0 ? args[0] : Environment.GetEnvironmentVariable( "GAMESERVER_PORT" );
 			if( false == int.TryParse( setting, out port ) )
 			{
-				Console.Error.WriteLine( "usage: GameServer PORT (or set GAMESERVER_PORT)" );
+				Console.Error.WriteLine( "usage: GameServer PORT [START_LEVEL] (or set GAMESERVER_PORT, GAMESERVER_START_LEVEL)" );
 				return 2;
 			}
-			using( var server = new Server( port ) )
+			using( var server = new Server( port, StartLevel( args.Length > 1 ? args[1] : null ) ) )
 			{
 				server.Start();
 				Console.WriteLine( "game server stand-in: " + server.Url( "{login,join,rq}.aspx" ) );

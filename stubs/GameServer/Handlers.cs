@@ -643,7 +643,7 @@ namespace WelriMex.GameServer
 				List<RankingInfo> ranking = infiniteRanking();
 				return new BattleInfiniteClearResult { rewardResult = clearReward( a, d, r.isSuccess ), ranking = ranking.Find( x => x.uid == a.Uid ).ranking, rankLength = ranking.Count, earnedExp = r.isSuccess ? 20 : 0 };
 			} );
-			on<BattleInfiniteRankingRequest>( MessageType.kBattleInfiniteRankingRequest, ( a, r ) => new BattleInfiniteRankingResult { rankingInfos = slice( infiniteRanking(), r.start, r.stop ) } );
+			on<BattleInfiniteRankingRequest>( MessageType.kBattleInfiniteRankingRequest, ( a, r ) => new BattleInfiniteRankingResult { rankingInfos = slice( infiniteRanking(), r.start, r.stop, a.Uid ) } );
 			on<BattleInfiniteUserRankingRequest>( MessageType.kBattleInfiniteUserRankingRequest, ( a, r ) => new BattleInfiniteUserRankingResult { rankingInfos = infiniteRanking().Where( x => null != r.uids && r.uids.Contains( x.uid ) ).ToList() } );
 
 			// PvP
@@ -702,7 +702,7 @@ namespace WelriMex.GameServer
 				List<RankingInfo> ranking = pvpRanking();
 				return new PVPClearResult { rewardResult = r.isSuccess ? give( a, reward( kRewardGold, 0, 200 ) ) : snapshot( a ), earnedPoint = points, ranking = ranking.Find( x => x.uid == a.Uid ).ranking, rankLength = ranking.Count };
 			} );
-			on<PVPRankingRequest>( MessageType.kPVPRankingRequest, ( a, r ) => new PVPRankingResult { rankingInfos = slice( pvpRanking(), r.start, r.stop ) } );
+			on<PVPRankingRequest>( MessageType.kPVPRankingRequest, ( a, r ) => new PVPRankingResult { rankingInfos = slice( pvpRanking(), r.start, r.stop, a.Uid ) } );
 			on<PVPUserRankingRequest>( MessageType.kPVPUserRankingRequest, ( a, r ) => new PVPUserRankingResult { rankingInfos = pvpRanking().Where( x => null != r.uids && r.uids.Contains( x.uid ) ).ToList() } );
 
 			// other players and friends
@@ -807,8 +807,9 @@ namespace WelriMex.GameServer
 				}
 				return new GuildJoinAcceptResult();
 			} );
-			on<GuildJoinDataRequest>( MessageType.kGuildJoinDataRequest, ( a, r ) => new GuildJoinDataResult { joinInfos = myGuild( a, 3 ).m_joins } );
-			on<GuildJoinRequestDataRequest>( MessageType.kGuildJoinRequestDataRequest, ( a, r ) => new GuildJoinRequestDataResult { joinInfos = m_guilds.Values.SelectMany( x => x.m_joins ).Where( x => x.uid == a.Uid ).ToList() } );
+			// The player's own join requests; the requests to the player's guild.
+			on<GuildJoinDataRequest>( MessageType.kGuildJoinDataRequest, ( a, r ) => new GuildJoinDataResult { joinInfos = m_guilds.Values.SelectMany( x => x.m_joins ).Where( x => x.uid == a.Uid ).ToList() } );
+			on<GuildJoinRequestDataRequest>( MessageType.kGuildJoinRequestDataRequest, ( a, r ) => new GuildJoinRequestDataResult { joinInfos = myGuild( a, 3 ).m_joins } );
 			on<GuildDataRequest>( MessageType.kGuildDataRequest, ( a, r ) => new GuildDataResult { guildInfos = ( r.guildIds ?? new List<ulong>() ).Where( m_guilds.ContainsKey ).Select( x => m_guilds[x].m_info ).ToList() } );
 			on<GuildMemberDataRequest>( MessageType.kGuildMemberDataRequest, ( a, r ) => new GuildMemberDataResult { memberInfos = guildOf( r.guildId ).m_members } );
 			on<GuildUserDataRequest>( MessageType.kGuildUserDataRequest, ( a, r ) =>
@@ -830,6 +831,8 @@ namespace WelriMex.GameServer
 				{
 					attendance.continuous = attendance.attendanceTimestamp / kDay == today - 1 ? attendance.continuous + 1 : 1;
 					attendance.attendanceTimestamp = Now;
+					// The client adds guild_value.xml gp_attendance for a new check-in.
+					give( a, reward( kRewardGuildPoint, 0, GuildValue( "gp_attendance" ) ) );
 				}
 				return new GuildAttendanceResult
 				{
@@ -921,7 +924,7 @@ namespace WelriMex.GameServer
 				return new GuildSearchResult { guildInfo = guild.m_info };
 			} );
 			on<GuildRecommendRequest>( MessageType.kGuildRecommendRequest, ( a, r ) => new GuildRecommendResult { recommendGuilds = m_guilds.Values.Where( x => x != a.m_guild && x.m_members.Count < 30 ).Take( 5 ).Select( x => x.m_info.guildId ).ToList() } );
-			on<GuildRankingRangeRequest>( MessageType.kGuildRankingRangeRequest, ( a, r ) => new GuildRankingRangeResult { rankingInfos = slice( guildRanking( 1 == r.rankingType ), r.start, r.stop ) } );
+			on<GuildRankingRangeRequest>( MessageType.kGuildRankingRangeRequest, ( a, r ) => new GuildRankingRangeResult { rankingInfos = slice( guildRanking( 1 == r.rankingType ), r.start, r.stop, null == a.m_guild ? 0 : a.m_guild.m_info.guildId ) } );
 			on<GuildRankingRequest>( MessageType.kGuildRankingRequest, ( a, r ) => new GuildRankingResult
 			{
 				weekly = guildRanking( true ).Where( x => null != r.guildIds && r.guildIds.Contains( x.uid ) ).ToList(),
@@ -1002,7 +1005,8 @@ namespace WelriMex.GameServer
 
 		/// <summary>
 		/// The day's reward (attendance.xml: 100 gold times the day) goes to the post box, where the
-		/// check-in popup sends the player; the client does not add the result's reward itself.
+		/// check-in popup sends the player; the client does not add the result's reward itself. A
+		/// book already checked today answers as it stands, with isNew false.
 		/// </summary>
 		IMessage attendanceReward( Account a, AttendanceRewardRequest r )
 		{
@@ -1016,7 +1020,10 @@ namespace WelriMex.GameServer
 			}
 			else
 			{
-				check( attendance.rewardLastcheck / kDay != today, RequestErrorType.kAttendanceNotTime );
+				if( attendance.rewardLastcheck / kDay == today )
+				{
+					return new AttendanceRewardResult { attendance = attendance, isNew = false, reward = snapshot( a ) };
+				}
 			}
 			attendance.continuous = false == isNew && attendance.rewardLastcheck / kDay == today - 1 ? attendance.continuous + 1 : 1;
 			attendance.day = attendance.day % 7 + 1;
@@ -1196,9 +1203,14 @@ namespace WelriMex.GameServer
 			return list;
 		}
 
-		static List<RankingInfo> slice( List<RankingInfo> ranking, long start, long stop )
+		/// <summary>
+		/// Ranks start to stop, 1-based with stop left out, as the client asks (RankingManager); an
+		/// empty range answers the asking entry (own), or the empty reply (one entry of uid 0).
+		/// </summary>
+		static List<RankingInfo> slice( List<RankingInfo> ranking, long start, long stop, ulong own )
 		{
-			return ranking.Where( x => x.ranking - 1 >= start && x.ranking - 1 <= stop ).ToList();
+			List<RankingInfo> list = ranking.Where( x => x.ranking >= start && x.ranking < stop ).ToList();
+			return 0 < list.Count ? list : new List<RankingInfo> { ranking.Find( x => x.uid == own ) ?? new RankingInfo() };
 		}
 
 		List<RankingInfo> infiniteRanking() { return rank( m_accounts.Values.Select( x => new RankingInfo { uid = x.Uid, score = x.m_data.battleInfiniteInfo.lastClearLevel } ) ); }

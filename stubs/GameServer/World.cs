@@ -47,6 +47,7 @@ namespace WelriMex.GameServer
 		readonly Dictionary<string, Account> m_platforms = new Dictionary<string, Account>();
 		readonly Dictionary<ulong, Guild> m_guilds = new Dictionary<ulong, Guild>();
 		readonly Random m_random = new Random();
+		public uint m_startLevel = 1;
 		ulong m_nextId = 1000;
 		List<MissionInfo> m_updatedMissions;
 		List<PostInfo> m_newPosts;
@@ -152,6 +153,7 @@ namespace WelriMex.GameServer
 				return JoinResultData.GetFailData( error );
 			}
 			var account = new Account( nextId(), request.nickname, Now ) { m_platformKey = key, m_password = password };
+			account.User.level = m_startLevel;
 			seed( account );
 			m_accounts.Add( account.Uid, account );
 			m_platforms.Add( key, account );
