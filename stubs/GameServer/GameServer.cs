@@ -16,7 +16,7 @@ namespace WelriMex.GameServer
 	public class Server : IDisposable
 	{
 		readonly HttpListener m_listener = new HttpListener();
-		readonly World m_world = new World();
+		readonly World m_world;
 		Thread m_thread;
 
 		public int Port { get; private set; }
@@ -24,9 +24,18 @@ namespace WelriMex.GameServer
 		public string JoinUrl { get { return Url( "join.aspx" ); } }
 		public string RequestUrl { get { return Url( "rq.aspx" ); } }
 
-		public Server( int port, uint startLevel = 1 )
+		public Server( int port ) : this( port, Tables.FindData() )
+		{
+		}
+
+		/// <summary>
+		/// dataPath is the client's data folder, whose logic-data tables give the costs and rewards;
+		/// new accounts start at startLevel.
+		/// </summary>
+		public Server( int port, string dataPath, uint startLevel = 1 )
 		{
 			Port = port;
+			m_world = new World( new Tables( dataPath ) );
 			m_world.m_startLevel = startLevel;
 			m_listener.Prefixes.Add( Url( string.Empty ) );
 		}
@@ -141,7 +150,7 @@ namespace WelriMex.GameServer
 				Console.Error.WriteLine( "usage: GameServer PORT [START_LEVEL] (or set GAMESERVER_PORT, GAMESERVER_START_LEVEL)" );
 				return 2;
 			}
-			using( var server = new Server( port, StartLevel( args.Length > 1 ? args[1] : null ) ) )
+			using( var server = new Server( port, Tables.FindData(), StartLevel( args.Length > 1 ? args[1] : null ) ) )
 			{
 				server.Start();
 				Console.WriteLine( "game server stand-in: " + server.Url( "{login,join,rq}.aspx" ) );
