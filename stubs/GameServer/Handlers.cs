@@ -39,7 +39,7 @@ namespace WelriMex.GameServer
 		{
 			m_tables = tables;
 			// user
-			on<GameLandingUserDataRequest>( MessageType.kGameLandingUserDataRequest, ( a, r ) => a.m_data );
+			on<GameLandingUserDataRequest>( MessageType.kGameLandingUserDataRequest, ( a, r ) => landing( a ) );
 			on<CharacterUnlockRequest>( MessageType.kCharacterUnlockRequest, characterUnlock );
 			on<CharacterChangeRequest>( MessageType.kCharacterChangeRequest, ( a, r ) =>
 			{
@@ -272,13 +272,16 @@ namespace WelriMex.GameServer
 			} );
 			on<ItemCraftRequest>( MessageType.kItemCraftRequest, ( a, r ) =>
 			{
-				check( 1 == r.craftId, RequestErrorType.kItemInvalidCraftId );
+				// craft.xml: materials and gold per count; the client takes the result as the item
+				// result_value names (UIItemCraft) and adds the answer's itemList.
+				Dictionary<string, object> craft = m_tables.Row( "craft", r.craftId );
+				check( null != craft, RequestErrorType.kItemInvalidCraftId );
 				check( 0 < r.count, RequestErrorType.kInvalidRequestData );
-				check( a.m_data.itemInfos.Exists( x => 1 == x.dataId && x.count >= 2 * r.count ) && a.m_data.itemInfos.Exists( x => 2 == x.dataId && x.count >= r.count ), RequestErrorType.kItemNotEnough );
-				pay( a, kGold, 500 * r.count );
-				takeItem( a, 1, 2 * (uint)r.count );
-				takeItem( a, 2, (uint)r.count );
-				return new ItemCraftResult { rewardResult = give( a, reward( kRewardEquipment, 1, r.count ) ) };
+				List<ItemInfo> materials = Enumerable.Range( 1, 5 ).Where( i => 0 != Tables.Int( craft, "material" + i ) ).Select( i => new ItemInfo( (uint)Tables.Int( craft, "material" + i ), (uint)( Tables.Int( craft, "material" + i + "_count" ) * r.count ) ) ).ToList();
+				materials.ForEach( x => check( a.m_data.itemInfos.Exists( y => y.dataId == x.dataId && y.count >= x.count ), RequestErrorType.kItemNotEnough ) );
+				pay( a, kGold, Tables.Int( craft, "cost" ) * r.count );
+				materials.ForEach( x => takeItem( a, x.dataId, x.count ) );
+				return new ItemCraftResult { rewardResult = give( a, reward( kRewardItem, (ulong)Tables.Int( craft, "result_value" ), r.count ) ) };
 			} );
 			on<EquipmentEnhanceRequest>( MessageType.kEquipmentEnhanceRequest, ( a, r ) =>
 			{
@@ -538,6 +541,11 @@ namespace WelriMex.GameServer
 			} );
 			on<DungeonUseClearTicketRequest>( MessageType.kDungeonUseClearTicketRequest, ( a, r ) =>
 			{
+				// The tickets are VIP benefit 6 (kDungeonClearTicket), which the client counts down.
+				VipBenefitInfo tickets = a.m_vipBenefits.Find( x => 6 == x.benefitType );
+				check( null != tickets, RequestErrorType.kVipInvalidId );
+				refill( a, tickets );
+				check( tickets.value >= r.count, RequestErrorType.kVipBenefitValueNotEnough );
 				check( a.m_data.dungeonClearInfos.Exists( x => x.playType == kNormalDungeon && x.chapter == r.chapter && x.stage == r.stage ), RequestErrorType.kDungeonNotOpened );
 				check( 0 < r.count, RequestErrorType.kInvalidRequestData );
 				payStamina( a, 5 * r.count );
@@ -546,6 +554,7 @@ namespace WelriMex.GameServer
 				{
 					results.Add( give( a, reward( kRewardGold, 0, (int)( 100 + 10 * r.stage ) ), reward( kRewardExp, 0, 20 ) ) );
 				}
+				tickets.value -= r.count;
 				return new DungeonUseClearTicketResult { rewardResults = results };
 			} );
 			// Other players lend their profile cards, friends first; with none, a bot (DungeonHelperType
@@ -984,6 +993,27 @@ namespace WelriMex.GameServer
 
 		#region handler helpers
 
+		/// <summary>
+		/// The landing data, each deck the account holds sent as its four slots (card 0 when empty):
+		/// the client knows a deck only from these entries (UserMonsterCardBag.InitializeMonsterCardDeck).
+		/// </summary>
+		static GameLandingUserDataResult landing( Account a )
+		{
+			var data = (GameLandingUserDataResult)Decode( Encode( a.m_data ), typeof( GameLandingUserDataResult ) );
+			data.monsterCardDeckInfos = data.monsterCardDeckInfos ?? new List<MonsterCardDeckInfo>();
+			foreach( uint deckId in a.m_decks )
+			{
+				for( uint symbol = 1; symbol <= 4; symbol++ )
+				{
+					if( false == a.Deck( deckId ).Exists( x => x.symbol == symbol ) )
+					{
+						data.monsterCardDeckInfos.Add( new MonsterCardDeckInfo { deckId = deckId, symbol = symbol } );
+					}
+				}
+			}
+			return data;
+		}
+
 		IMessage characterUnlock( Account a, CharacterUnlockRequest r )
 		{
 			check( 1 == r.dataId || 2 == r.dataId, RequestErrorType.kCharacterDataNotExists );
@@ -1010,7 +1040,7 @@ namespace WelriMex.GameServer
 		/// </summary>
 		IMessage attendanceReward( Account a, AttendanceRewardRequest r )
 		{
-			check( 1 == r.attendanceId, RequestErrorType.kAttendanceInvalidId );
+			check( null != m_tables.Row( "attendance", r.attendanceId ), RequestErrorType.kAttendanceInvalidId );
 			long today = Now / kDay;
 			AttendanceInfo attendance = a.m_attendances.Find( x => x.attendanceId == r.attendanceId );
 			bool isNew = null == attendance;
@@ -1033,13 +1063,16 @@ namespace WelriMex.GameServer
 		}
 
 		/// <summary>
-		/// A VIP benefit gives vipGrade uses a day (the vip table's benefit_value); value is what is left.
+		/// A VIP benefit gives its benefit_value for the player's grade (vip.xml) a day, none when the
+		/// grade lacks it; value is what is left.
 		/// </summary>
-		static void refill( Account a, VipBenefitInfo benefit )
+		void refill( Account a, VipBenefitInfo benefit )
 		{
 			if( benefit.lastcheck / kDay != Now / kDay )
 			{
-				benefit.value = a.User.vipGrade;
+				Dictionary<string, object> grade = m_tables.Row( "vip", a.User.vipGrade );
+				Dictionary<string, object> row = null == grade ? null : ( (List<object>)grade["benefit"] ).Cast<Dictionary<string, object>>().FirstOrDefault( x => Tables.Int( x, "benefit_type" ) == benefit.benefitType );
+				benefit.value = null == row ? 0 : (uint)Tables.Int( row, "benefit_value" );
 				benefit.lastcheck = Now;
 			}
 		}

@@ -302,7 +302,11 @@ namespace WelriMex.GameServer
 			a.User.profileMonsterCard = a.m_data.monsterCardInfos[0].cardId;
 			// Two spare cards outside the deck: the client lets the player grow one with the other.
 			give( a, reward( kRewardMonsterCard, 1, 2 ) );
-			a.m_vipBenefits.Add( new VipBenefitInfo { benefitType = 1, value = a.User.vipGrade, lastcheck = now } );
+			// Every VIP benefit of vip.xml, filled for the day when first asked.
+			foreach( long type in m_tables.Row( "vip" ).Values.SelectMany( x => (List<object>)( (Dictionary<string, object>)x )["benefit"] ).Select( x => Tables.Int( (Dictionary<string, object>)x, "benefit_type" ) ).Distinct() )
+			{
+				a.m_vipBenefits.Add( new VipBenefitInfo { benefitType = (uint)type } );
+			}
 			a.m_data.postInfos.Add( post( a, "welcome", reward( kRewardCash, 0, 50 ) ) );
 			foreach( uint missionId in new uint[] { 1, 1001, 1002 } )
 			{
@@ -402,7 +406,7 @@ namespace WelriMex.GameServer
 					case kRewardEquipment:
 						for( int i = 0; i < Math.Max( 1, r.amount ); i++ )
 						{
-							var equipment = new EquipmentInfo { equipId = nextId(), dataId = (uint)r.typeId, level = 1 };
+							var equipment = new EquipmentInfo { equipId = nextId(), dataId = (uint)r.typeId, level = 1, ability = abilities( (uint)r.typeId ) };
 							a.m_data.equipmentInfos.Add( equipment );
 							result.equipmentList.Add( equipment );
 						}
@@ -414,6 +418,19 @@ namespace WelriMex.GameServer
 			}
 			result.userInfo = new UserBasicInfo( user );
 			return result;
+		}
+
+		/// <summary>
+		/// A new equipment's four ability slots (equipment.xml ability1_ID to ability4_ID, 0 when
+		/// empty), each at its ability_base_value (equip_ability.xml).
+		/// </summary>
+		List<EquipmentAbilityInfo> abilities( uint dataId )
+		{
+			Dictionary<string, object> data = m_tables.Row( "equipment", dataId );
+			return Enumerable.Range( 1, 4 ).Select( i => (uint)( null == data ? 0 : Tables.Int( data, "ability" + i + "_ID" ) ) ).Select( id => new EquipmentAbilityInfo
+			{
+				abilityId = id, stat = 0 == id ? 0 : (uint)Tables.Int( m_tables.Row( "equip_ability", id ), "ability_base_value" ),
+			} ).ToList();
 		}
 
 		RewardResultInfo give( Account a, params RewardInfo[] rewards )
