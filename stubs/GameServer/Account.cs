@@ -29,6 +29,8 @@ namespace WelriMex.GameServer
 		public long m_freeSummon;
 		public Guild m_guild;
 		public bool m_cbtCoupon;
+		public HashSet<string> m_coupons = new HashSet<string>();
+		public Dictionary<uint, long> m_rankingRewards = new Dictionary<uint, long>();
 
 		public UserBasicInfo User { get { return m_data.userInfo; } }
 		public ulong Uid { get { return m_data.userInfo.uid; } }

@@ -21,6 +21,10 @@ namespace WelriMex.GameServer
 		public readonly Dictionary<MessageType, Handler> Handlers = new Dictionary<MessageType, Handler>();
 		readonly Dictionary<string, bool> m_coupons = new Dictionary<string, bool>();
 		readonly HashSet<string> m_couponDevices = new HashSet<string>();
+		// Coupon codes the stand-in knows, with the package_table id each gives: GAMESERVER_COUPONS,
+		// "CODE=PACKAGE" pairs separated by commas.
+		readonly Dictionary<string, long> m_settingCoupons = ( Environment.GetEnvironmentVariable( "GAMESERVER_COUPONS" ) ?? string.Empty ).Split( new[] { ',' }, StringSplitOptions.RemoveEmptyEntries )
+			.Select( x => x.Split( '=' ) ).Where( x => 2 == x.Length ).ToDictionary( x => x[0].Trim(), x => long.Parse( x[1] ) );
 
 		// Store id (the client's StoreIDType) -> StoreType (kCurrency 1, kBlackMarket 2, kSocial 3,
 		// kGuild 4); a store's stocks are its rows of product.xml (product id = store id * 100 + slot).
@@ -149,6 +153,14 @@ namespace WelriMex.GameServer
 			} );
 			on<CouponUseRequest>( MessageType.kCouponUseRequest, ( a, r ) =>
 			{
+				// A code of the setting gives its package once to each account.
+				long package;
+				if( null != r.coupon && m_settingCoupons.TryGetValue( r.coupon, out package ) )
+				{
+					check( a.m_coupons.Add( r.coupon ), RequestErrorType.kCouponAlreadyUsedKey );
+					packageRewards( package ).ForEach( x => sendPost( a, "coupon", x ) );
+					return new CouponUseResult();
+				}
 				check( null != r.coupon && m_coupons.ContainsKey( r.coupon ), RequestErrorType.kCouponInvalidKey );
 				check( false == m_coupons[r.coupon], RequestErrorType.kCouponAlreadyUsedKey );
 				m_coupons[r.coupon] = true;
@@ -169,14 +181,41 @@ namespace WelriMex.GameServer
 				sendPost( a, "cbt", reward( kRewardCash, 0, 100 ) );
 				return new CBTCouponResult();
 			} );
+			// event_wordcollect.xml: a word's letters (items, one each) are given up for its reward
+			// package, sent to the post box, at most reward_count times (UIEventLetter).
 			on<EventWordCollectRewardRequest>( MessageType.kEventWordCollectRewardRequest, ( a, r ) =>
 			{
-				throw new Refusal( RequestErrorType.kEventWordCollectInvalidId );
+				Dictionary<string, object> collect = m_tables.Row( "event_wordcollect", r.eventId );
+				check( null != collect, RequestErrorType.kEventWordCollectInvalidId );
+				Dictionary<string, object> word = ( (List<object>)collect["event_wordcollect_list"] ).Cast<Dictionary<string, object>>().FirstOrDefault( x => Tables.Int( x, "word" ) == r.word );
+				check( null != word, RequestErrorType.kEventWordCollectInvalidWord );
+				EventWordCollectRewardInfo claimed = a.m_data.eventWordCollectRewardInfos.Find( x => x.eventId == r.eventId && x.word == r.word );
+				check( null == claimed || claimed.count < Tables.Int( word, "reward_count" ), RequestErrorType.kEventWordCollectAlreadyReceivedMax );
+				List<uint> letters = Enumerable.Range( 1, 8 ).Select( i => (uint)Tables.Int( word, "letter" + i ) ).Where( x => 0 != x ).ToList();
+				check( letters.All( x => a.m_data.itemInfos.Exists( y => y.dataId == x && y.count >= letters.Count( z => z == x ) ) ), RequestErrorType.kItemNotEnough );
+				letters.ForEach( x => takeItem( a, x, 1 ) );
+				if( null == claimed )
+				{
+					a.m_data.eventWordCollectRewardInfos.Add( claimed = new EventWordCollectRewardInfo { eventId = r.eventId, word = r.word } );
+				}
+				claimed.count++;
+				packageRewards( Tables.Int( word, "reward" ) ).ForEach( x => sendPost( a, "event", x ) );
+				return new EventWordCollectRewardResult();
 			} );
-			on<RankingRewardCheckRequest>( MessageType.kRankingRewardCheckRequest, ( a, r ) => new RankingRewardCheckResult { isAvailable = false } );
+			on<RankingRewardCheckRequest>( MessageType.kRankingRewardCheckRequest, ( a, r ) =>
+			{
+				RankingInfo entry;
+				long package = rankingReward( a, r.rankingType, out entry );
+				return new RankingRewardCheckResult { isAvailable = 0 != package, score = null == entry ? 0 : (uint)entry.score, ranking = null == entry ? 0 : entry.ranking };
+			} );
 			on<RankingRewardRequest>( MessageType.kRankingRewardRequest, ( a, r ) =>
 			{
-				throw new Refusal( RequestErrorType.kRankingRewardNotAvailable );
+				RankingInfo entry;
+				long package = rankingReward( a, r.rankingType, out entry );
+				check( 0 != package, RequestErrorType.kRankingRewardNotAvailable );
+				a.m_rankingRewards[r.rankingType] = Now / ( 7 * kDay );
+				packageRewards( package ).ForEach( x => sendPost( a, "ranking", x ) );
+				return new RankingRewardResult { rewardPackageId = (int)package };
 			} );
 
 			// store and purchases
@@ -1404,6 +1443,38 @@ namespace WelriMex.GameServer
 		static GuildRaidInfo newGuildRaid( uint stage )
 		{
 			return new GuildRaidInfo { chapter = 1, stage = stage, boss = new MonsterInfo { dataId = kBoss, life = 5000 * stage }, week = (uint)( Now / ( 7 * kDay ) ) };
+		}
+
+		/// <summary>
+		/// A package of package_table.xml: each row's target is a reward type, option its id, count its
+		/// amount.
+		/// </summary>
+		List<RewardInfo> packageRewards( long packageId )
+		{
+			var rows = (List<object>)m_tables.Row( "package_table" )[packageId.ToString()];
+			return rows.Cast<Dictionary<string, object>>().Select( x => reward( (int)Tables.Int( x, "target" ), string.IsNullOrEmpty( (string)x["option"] ) ? 0 : ulong.Parse( (string)x["option"] ), (int)Tables.Int( x, "count" ) ) ).ToList();
+		}
+
+		/// <summary>
+		/// The reward package a ranking (the client's RankingType: 1 infinite, 2 and 3 guild weekly and
+		/// all time, 4 PvP) holds for the player this week, 0 when none: the player (or its guild) has
+		/// scored, and its rank falls in a tier of contents_rank.xml (rank_type 1 up to rank_max, 2 in
+		/// the top rank_max percent), and it is not yet claimed this week.
+		/// </summary>
+		long rankingReward( Account a, uint rankingType, out RankingInfo entry )
+		{
+			List<RankingInfo> ranking = 1 == rankingType ? infiniteRanking() : 4 == rankingType ? pvpRanking() : guildRanking( 2 == rankingType );
+			entry = ranking.Find( x => x.uid == ( 1 == rankingType || 4 == rankingType ? a.Uid : null == a.m_guild ? 0 : a.m_guild.m_info.guildId ) );
+			object tiers;
+			long week;
+			if( null == entry || 0 == entry.score || false == m_tables.Row( "contents_rank" ).TryGetValue( rankingType.ToString(), out tiers )
+				|| ( a.m_rankingRewards.TryGetValue( rankingType, out week ) && week == Now / ( 7 * kDay ) ) )
+			{
+				return 0;
+			}
+			long rank = entry.ranking;
+			Dictionary<string, object> tier = ( (List<object>)tiers ).Cast<Dictionary<string, object>>().FirstOrDefault( x => rank <= ( 1 == Tables.Int( x, "rank_type" ) ? Tables.Int( x, "rank_max" ) : ( ranking.Count * Tables.Int( x, "rank_max" ) + 99 ) / 100 ) );
+			return null == tier ? 0 : Tables.Int( tier, "rank_reward" );
 		}
 
 		void raidReward( Account a, Guild guild, uint stage )
