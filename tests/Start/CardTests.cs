@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using PelbeLor.Library;
 using UnityEngine;
 using WelriMex.Host;
@@ -21,22 +20,29 @@ namespace WelriMex.Tests.Start
 			GuestPlay.Play(commands);
 		}
 
-		static void run(Action job)
+		// Expeditions open at level 3 and guilds at 8 (global_value.xml), many battles away for a
+		// new guest: the game server stand-in starts new accounts at the level of its setting
+		// (GAMESERVER_START_LEVEL), which the host passes on.
+		internal static void AtLevel(int level, Action<UserManager> job)
 		{
-			GuestPlay.AtMain(user => job());
+			Environment.SetEnvironmentVariable("GAMESERVER_START_LEVEL", level.ToString());
+			try
+			{
+				GuestPlay.AtMain(user =>
+				{
+					Assert.Equal(level, user.Level);
+					job(user);
+				});
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("GAMESERVER_START_LEVEL", null);
+			}
 		}
 
-		// Expeditions open at level 3 and guilds at 8 (global_value.xml), many battles away for a
-		// new guest: the test account is raised on the game server stand-in, and the client hears
-		// of it as the server's user data comes back with the welcome mail's reward.
-		static void raiseLevel(int level)
+		static void run(Action job, int level = 1)
 		{
-			const BindingFlags kField = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
-			object server = typeof(GameStart).GetField("ms_server", kField).GetValue(null);
-			var world = (WelriMex.GameServer.World)server.GetType().GetField("m_world", kField).GetValue(server);
-			world.FindByNickname("Tester").User.level = (uint)level;
-			play("tap OnClickMailBox", "tap UIMailCell.GetButton", "tap OnClickCloseButton");
-			Assert.Equal(level, TMonoSingleton<UserManager>.Instance.Level);
+			AtLevel(level, user => job());
 		}
 
 		// A cell of a screen's card list (named by the screen and index), its card.
@@ -88,7 +94,6 @@ namespace WelriMex.Tests.Start
 			run(() =>
 			{
 				UserManager user = TMonoSingleton<UserManager>.Instance;
-				raiseLevel(3);
 				int cash = user.Cash;
 				play("tap OnClickDungeon");
 				Assert.True(GameStart.IsShowing(SceneType.kMain, UIType.kCave));
@@ -103,7 +108,7 @@ namespace WelriMex.Tests.Start
 				play("tap UIExplorationCell.OnClickCompleteNowButton", "tap UICave.OnClickCompleteNowButton");
 				Assert.True(user.Cash < cash);
 				Assert.Empty(user.UserMonsterCardBag.FindExploreMonsterCards(exploration.info.exploreId));
-			});
+			}, 3);
 		}
 
 		[Fact]
@@ -112,7 +117,6 @@ namespace WelriMex.Tests.Start
 			run(() =>
 			{
 				UserManager user = TMonoSingleton<UserManager>.Instance;
-				raiseLevel(8);
 				long gold = user.Gold;
 				play("tap OnClickGuild");
 				Assert.True(GameStart.IsShowing(SceneType.kMain, UIType.kGuild));
@@ -126,7 +130,7 @@ namespace WelriMex.Tests.Start
 				Assert.Equal(user.UserProperty.uid, guild.admin);
 				Assert.True(GameStart.IsShowing(SceneType.kMain, UIType.kGuild));
 				Assert.Contains("Master : Tester", GameStart.Execute("show"));
-			});
+			}, 8);
 		}
 	}
 }

@@ -1,10 +1,13 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
+using System.Net.Http;
 using PelbeLor.Library;
 using WelriMex.Auth;
-using WelriMex.GameServer;
+using WelriMex.Data;
 using WelriMex.Host;
 using WelriMex.Logic;
+using WelriMex.Network;
 using Xunit;
 
 namespace WelriMex.Tests.Start
@@ -21,28 +24,43 @@ namespace WelriMex.Tests.Start
 			return GuestPlay.Play(commands);
 		}
 
-		// PvP opens at level 9 (global_value.xml): the test account is raised on the game server
-		// stand-in as CardTests does, and a second player "Rival" with a defence deck joins it to be
-		// matched against.
-		static void prepare()
+		// Posts a packet to a route of the game server stand-in as a client does (one form field).
+		static T post<T>(string url, object packet)
 		{
-			const BindingFlags kField = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
-			object server = typeof(GameStart).GetField("ms_server", kField).GetValue(null);
-			var world = (World)server.GetType().GetField("m_world", kField).GetValue(server);
-			world.Join(World.Encode(new JoinRequestData { nickname = "Rival", authData = new PlatformAuthenticationData { platformType = (int)AccountPlatformType.kDC, payload = World.Encode(new DcAuthenticationData { id = "rival", password = "rival" }) } }));
-			Account rival = world.FindByNickname("Rival");
-			rival.m_data.monsterCardDeckInfos.AddRange(rival.Deck(1).Select(x => new MonsterCardDeckInfo { deckId = 22, symbol = x.symbol, cardId = x.cardId, equipTimestamp = x.equipTimestamp }).ToList());
-			world.FindByNickname("Tester").User.level = 9;
-			play("tap OnClickMailBox", "tap UIMailCell.GetButton", "tap OnClickCloseButton");
-			Assert.Equal(9, TMonoSingleton<UserManager>.Instance.Level);
+			string sent = HttpBinaryEncodingUtility.ToBase64UrlString(BradeRixfUtil<object>.Serialize(packet));
+			using (var client = new HttpClient())
+			{
+				var form = new FormUrlEncodedContent(new Dictionary<string, string> { { "d", sent } });
+				string answer = client.PostAsync(url, form).Result.Content.ReadAsStringAsync().Result;
+				return BradeRixfUtil<T>.Deserialize(HttpBinaryEncodingUtility.FromBase64UrlString(answer));
+			}
 		}
 
+		// A second player "Rival" joins the stand-in, as a second client would, and sets its first
+		// deck's cards as its defence deck, to be matched against.
+		static void rivalJoins()
+		{
+			var auth = new PlatformAuthenticationData { platformType = (int)AccountPlatformType.kDC, payload = new DcAuthenticationData { id = "rival", password = "rival" }.serialize() };
+			Assert.True(post<JoinResultData>(NetworkConfig.JoinUrl, new JoinRequestData { nickname = "Rival", authData = auth }).isJoinSuccess);
+			LoginResult login = post<LoginResult>(NetworkConfig.LoginUrl, new LoginRequest { authenticationData = auth });
+			ulong serial = 0;
+			Func<IMessage, RequestResult> send = message => post<RequestResult>(NetworkConfig.RequestUrl, new Request
+			{
+				authenticationData = new RequestAuthenticationData { uid = login.uid, sessionKey = login.sessionKey, serialNumber = ++serial },
+				requestedMessage = MessagePacket.packMessage(message),
+			});
+			var landing = BradeRixfUtil<GameLandingUserDataResult>.Deserialize(send(new GameLandingUserDataRequest()).processedMessage.payload);
+			List<ulong> deck = landing.monsterCardDeckInfos.Where(x => x.deckId == 1).OrderBy(x => x.symbol).Select(x => x.cardId).ToList();
+			Assert.True(send(new MonsterCardEquipAllRequest { deckId = 22, cardIds = deck }).isRequestSuccess);
+		}
+
+		// PvP opens at level 9 (global_value.xml): the stand-in starts new accounts there (CardTests.AtLevel).
 		[Fact]
 		public void PvPMatchEntersTheBattleAgainstTheOpponent()
 		{
-			GuestPlay.AtMain(user =>
+			CardTests.AtLevel(9, user =>
 			{
-				prepare();
+				rivalJoins();
 				play("tap OnClickPvPContent", "tap OnClickMainViewPvPButton");
 				Assert.True(GameStart.IsShowing(SceneType.kMain, UIType.kPvPMain));
 				int energy = user.PVPEnergy;
