@@ -21,6 +21,10 @@ namespace WelriMex.GameServer
 		public readonly Dictionary<MessageType, Handler> Handlers = new Dictionary<MessageType, Handler>();
 		readonly Dictionary<string, bool> m_coupons = new Dictionary<string, bool>();
 		readonly HashSet<string> m_couponDevices = new HashSet<string>();
+		// Coupon codes the stand-in knows, with the package_table id each gives: GAMESERVER_COUPONS,
+		// "CODE=PACKAGE" pairs separated by commas.
+		readonly Dictionary<string, long> m_settingCoupons = ( Environment.GetEnvironmentVariable( "GAMESERVER_COUPONS" ) ?? string.Empty ).Split( new[] { ',' }, StringSplitOptions.RemoveEmptyEntries )
+			.Select( x => x.Split( '=' ) ).Where( x => 2 == x.Length ).ToDictionary( x => x[0].Trim(), x => long.Parse( x[1] ) );
 
 		// Store id (the client's StoreIDType) -> StoreType (kCurrency 1, kBlackMarket 2, kSocial 3,
 		// kGuild 4); a store's stocks are its rows of product.xml (product id = store id * 100 + slot).
@@ -39,7 +43,7 @@ namespace WelriMex.GameServer
 		{
 			m_tables = tables;
 			// user
-			on<GameLandingUserDataRequest>( MessageType.kGameLandingUserDataRequest, ( a, r ) => a.m_data );
+			on<GameLandingUserDataRequest>( MessageType.kGameLandingUserDataRequest, ( a, r ) => landing( a ) );
 			on<CharacterUnlockRequest>( MessageType.kCharacterUnlockRequest, characterUnlock );
 			on<CharacterChangeRequest>( MessageType.kCharacterChangeRequest, ( a, r ) =>
 			{
@@ -149,6 +153,14 @@ namespace WelriMex.GameServer
 			} );
 			on<CouponUseRequest>( MessageType.kCouponUseRequest, ( a, r ) =>
 			{
+				// A code of the setting gives its package once to each account.
+				long package;
+				if( null != r.coupon && m_settingCoupons.TryGetValue( r.coupon, out package ) )
+				{
+					check( a.m_coupons.Add( r.coupon ), RequestErrorType.kCouponAlreadyUsedKey );
+					packageRewards( package ).ForEach( x => sendPost( a, "coupon", x ) );
+					return new CouponUseResult();
+				}
 				check( null != r.coupon && m_coupons.ContainsKey( r.coupon ), RequestErrorType.kCouponInvalidKey );
 				check( false == m_coupons[r.coupon], RequestErrorType.kCouponAlreadyUsedKey );
 				m_coupons[r.coupon] = true;
@@ -169,14 +181,41 @@ namespace WelriMex.GameServer
 				sendPost( a, "cbt", reward( kRewardCash, 0, 100 ) );
 				return new CBTCouponResult();
 			} );
+			// event_wordcollect.xml: a word's letters (items, one each) are given up for its reward
+			// package, sent to the post box, at most reward_count times (UIEventLetter).
 			on<EventWordCollectRewardRequest>( MessageType.kEventWordCollectRewardRequest, ( a, r ) =>
 			{
-				throw new Refusal( RequestErrorType.kEventWordCollectInvalidId );
+				Dictionary<string, object> collect = m_tables.Row( "event_wordcollect", r.eventId );
+				check( null != collect, RequestErrorType.kEventWordCollectInvalidId );
+				Dictionary<string, object> word = ( (List<object>)collect["event_wordcollect_list"] ).Cast<Dictionary<string, object>>().FirstOrDefault( x => Tables.Int( x, "word" ) == r.word );
+				check( null != word, RequestErrorType.kEventWordCollectInvalidWord );
+				EventWordCollectRewardInfo claimed = a.m_data.eventWordCollectRewardInfos.Find( x => x.eventId == r.eventId && x.word == r.word );
+				check( null == claimed || claimed.count < Tables.Int( word, "reward_count" ), RequestErrorType.kEventWordCollectAlreadyReceivedMax );
+				List<uint> letters = Enumerable.Range( 1, 8 ).Select( i => (uint)Tables.Int( word, "letter" + i ) ).Where( x => 0 != x ).ToList();
+				check( letters.All( x => a.m_data.itemInfos.Exists( y => y.dataId == x && y.count >= letters.Count( z => z == x ) ) ), RequestErrorType.kItemNotEnough );
+				letters.ForEach( x => takeItem( a, x, 1 ) );
+				if( null == claimed )
+				{
+					a.m_data.eventWordCollectRewardInfos.Add( claimed = new EventWordCollectRewardInfo { eventId = r.eventId, word = r.word } );
+				}
+				claimed.count++;
+				packageRewards( Tables.Int( word, "reward" ) ).ForEach( x => sendPost( a, "event", x ) );
+				return new EventWordCollectRewardResult();
 			} );
-			on<RankingRewardCheckRequest>( MessageType.kRankingRewardCheckRequest, ( a, r ) => new RankingRewardCheckResult { isAvailable = false } );
+			on<RankingRewardCheckRequest>( MessageType.kRankingRewardCheckRequest, ( a, r ) =>
+			{
+				RankingInfo entry;
+				long package = rankingReward( a, r.rankingType, out entry );
+				return new RankingRewardCheckResult { isAvailable = 0 != package, score = null == entry ? 0 : (uint)entry.score, ranking = null == entry ? 0 : entry.ranking };
+			} );
 			on<RankingRewardRequest>( MessageType.kRankingRewardRequest, ( a, r ) =>
 			{
-				throw new Refusal( RequestErrorType.kRankingRewardNotAvailable );
+				RankingInfo entry;
+				long package = rankingReward( a, r.rankingType, out entry );
+				check( 0 != package, RequestErrorType.kRankingRewardNotAvailable );
+				a.m_rankingRewards[r.rankingType] = Now / ( 7 * kDay );
+				packageRewards( package ).ForEach( x => sendPost( a, "ranking", x ) );
+				return new RankingRewardResult { rewardPackageId = (int)package };
 			} );
 
 			// store and purchases
@@ -272,13 +311,16 @@ namespace WelriMex.GameServer
 			} );
 			on<ItemCraftRequest>( MessageType.kItemCraftRequest, ( a, r ) =>
 			{
-				check( 1 == r.craftId, RequestErrorType.kItemInvalidCraftId );
+				// craft.xml: materials and gold per count; the client takes the result as the item
+				// result_value names (UIItemCraft) and adds the answer's itemList.
+				Dictionary<string, object> craft = m_tables.Row( "craft", r.craftId );
+				check( null != craft, RequestErrorType.kItemInvalidCraftId );
 				check( 0 < r.count, RequestErrorType.kInvalidRequestData );
-				check( a.m_data.itemInfos.Exists( x => 1 == x.dataId && x.count >= 2 * r.count ) && a.m_data.itemInfos.Exists( x => 2 == x.dataId && x.count >= r.count ), RequestErrorType.kItemNotEnough );
-				pay( a, kGold, 500 * r.count );
-				takeItem( a, 1, 2 * (uint)r.count );
-				takeItem( a, 2, (uint)r.count );
-				return new ItemCraftResult { rewardResult = give( a, reward( kRewardEquipment, 1, r.count ) ) };
+				List<ItemInfo> materials = Enumerable.Range( 1, 5 ).Where( i => 0 != Tables.Int( craft, "material" + i ) ).Select( i => new ItemInfo( (uint)Tables.Int( craft, "material" + i ), (uint)( Tables.Int( craft, "material" + i + "_count" ) * r.count ) ) ).ToList();
+				materials.ForEach( x => check( a.m_data.itemInfos.Exists( y => y.dataId == x.dataId && y.count >= x.count ), RequestErrorType.kItemNotEnough ) );
+				pay( a, kGold, Tables.Int( craft, "cost" ) * r.count );
+				materials.ForEach( x => takeItem( a, x.dataId, x.count ) );
+				return new ItemCraftResult { rewardResult = give( a, reward( kRewardItem, (ulong)Tables.Int( craft, "result_value" ), r.count ) ) };
 			} );
 			on<EquipmentEnhanceRequest>( MessageType.kEquipmentEnhanceRequest, ( a, r ) =>
 			{
@@ -551,6 +593,11 @@ namespace WelriMex.GameServer
 			} );
 			on<DungeonUseClearTicketRequest>( MessageType.kDungeonUseClearTicketRequest, ( a, r ) =>
 			{
+				// The tickets are VIP benefit 6 (kDungeonClearTicket), which the client counts down.
+				VipBenefitInfo tickets = a.m_vipBenefits.Find( x => 6 == x.benefitType );
+				check( null != tickets, RequestErrorType.kVipInvalidId );
+				refill( a, tickets );
+				check( tickets.value >= r.count, RequestErrorType.kVipBenefitValueNotEnough );
 				check( a.m_data.dungeonClearInfos.Exists( x => x.playType == kNormalDungeon && x.chapter == r.chapter && x.stage == r.stage ), RequestErrorType.kDungeonNotOpened );
 				check( 0 < r.count, RequestErrorType.kInvalidRequestData );
 				Dictionary<string, object> stage = m_tables.StoryStage( r.chapter, r.stage );
@@ -560,6 +607,7 @@ namespace WelriMex.GameServer
 				{
 					results.Add( give( a, storyReward( stage ).rewardList ) );
 				}
+				tickets.value -= r.count;
 				return new DungeonUseClearTicketResult { rewardResults = results };
 			} );
 			// Other players lend their profile cards, friends first; with none, a bot (DungeonHelperType
@@ -657,7 +705,7 @@ namespace WelriMex.GameServer
 				List<RankingInfo> ranking = infiniteRanking();
 				return new BattleInfiniteClearResult { rewardResult = clearReward( a, d, r.isSuccess ), ranking = ranking.Find( x => x.uid == a.Uid ).ranking, rankLength = ranking.Count, earnedExp = r.isSuccess ? 20 : 0 };
 			} );
-			on<BattleInfiniteRankingRequest>( MessageType.kBattleInfiniteRankingRequest, ( a, r ) => new BattleInfiniteRankingResult { rankingInfos = slice( infiniteRanking(), r.start, r.stop ) } );
+			on<BattleInfiniteRankingRequest>( MessageType.kBattleInfiniteRankingRequest, ( a, r ) => new BattleInfiniteRankingResult { rankingInfos = slice( infiniteRanking(), r.start, r.stop, a.Uid ) } );
 			on<BattleInfiniteUserRankingRequest>( MessageType.kBattleInfiniteUserRankingRequest, ( a, r ) => new BattleInfiniteUserRankingResult { rankingInfos = infiniteRanking().Where( x => null != r.uids && r.uids.Contains( x.uid ) ).ToList() } );
 
 			// PvP
@@ -716,7 +764,7 @@ namespace WelriMex.GameServer
 				List<RankingInfo> ranking = pvpRanking();
 				return new PVPClearResult { rewardResult = r.isSuccess ? give( a, reward( kRewardGold, 0, 200 ) ) : snapshot( a ), earnedPoint = points, ranking = ranking.Find( x => x.uid == a.Uid ).ranking, rankLength = ranking.Count };
 			} );
-			on<PVPRankingRequest>( MessageType.kPVPRankingRequest, ( a, r ) => new PVPRankingResult { rankingInfos = slice( pvpRanking(), r.start, r.stop ) } );
+			on<PVPRankingRequest>( MessageType.kPVPRankingRequest, ( a, r ) => new PVPRankingResult { rankingInfos = slice( pvpRanking(), r.start, r.stop, a.Uid ) } );
 			on<PVPUserRankingRequest>( MessageType.kPVPUserRankingRequest, ( a, r ) => new PVPUserRankingResult { rankingInfos = pvpRanking().Where( x => null != r.uids && r.uids.Contains( x.uid ) ).ToList() } );
 
 			// other players and friends
@@ -821,8 +869,9 @@ namespace WelriMex.GameServer
 				}
 				return new GuildJoinAcceptResult();
 			} );
-			on<GuildJoinDataRequest>( MessageType.kGuildJoinDataRequest, ( a, r ) => new GuildJoinDataResult { joinInfos = myGuild( a, 3 ).m_joins } );
-			on<GuildJoinRequestDataRequest>( MessageType.kGuildJoinRequestDataRequest, ( a, r ) => new GuildJoinRequestDataResult { joinInfos = m_guilds.Values.SelectMany( x => x.m_joins ).Where( x => x.uid == a.Uid ).ToList() } );
+			// The player's own join requests; the requests to the player's guild.
+			on<GuildJoinDataRequest>( MessageType.kGuildJoinDataRequest, ( a, r ) => new GuildJoinDataResult { joinInfos = m_guilds.Values.SelectMany( x => x.m_joins ).Where( x => x.uid == a.Uid ).ToList() } );
+			on<GuildJoinRequestDataRequest>( MessageType.kGuildJoinRequestDataRequest, ( a, r ) => new GuildJoinRequestDataResult { joinInfos = myGuild( a, 3 ).m_joins } );
 			on<GuildDataRequest>( MessageType.kGuildDataRequest, ( a, r ) => new GuildDataResult { guildInfos = ( r.guildIds ?? new List<ulong>() ).Where( m_guilds.ContainsKey ).Select( x => m_guilds[x].m_info ).ToList() } );
 			on<GuildMemberDataRequest>( MessageType.kGuildMemberDataRequest, ( a, r ) => new GuildMemberDataResult { memberInfos = guildOf( r.guildId ).m_members } );
 			on<GuildUserDataRequest>( MessageType.kGuildUserDataRequest, ( a, r ) =>
@@ -844,6 +893,8 @@ namespace WelriMex.GameServer
 				{
 					attendance.continuous = attendance.attendanceTimestamp / kDay == today - 1 ? attendance.continuous + 1 : 1;
 					attendance.attendanceTimestamp = Now;
+					// The client adds guild_value.xml gp_attendance for a new check-in.
+					give( a, reward( kRewardGuildPoint, 0, (int)m_tables.GuildValue( "gp_attendance" ) ) );
 				}
 				return new GuildAttendanceResult
 				{
@@ -935,7 +986,7 @@ namespace WelriMex.GameServer
 				return new GuildSearchResult { guildInfo = guild.m_info };
 			} );
 			on<GuildRecommendRequest>( MessageType.kGuildRecommendRequest, ( a, r ) => new GuildRecommendResult { recommendGuilds = m_guilds.Values.Where( x => x != a.m_guild && x.m_members.Count < 30 ).Take( 5 ).Select( x => x.m_info.guildId ).ToList() } );
-			on<GuildRankingRangeRequest>( MessageType.kGuildRankingRangeRequest, ( a, r ) => new GuildRankingRangeResult { rankingInfos = slice( guildRanking( 1 == r.rankingType ), r.start, r.stop ) } );
+			on<GuildRankingRangeRequest>( MessageType.kGuildRankingRangeRequest, ( a, r ) => new GuildRankingRangeResult { rankingInfos = slice( guildRanking( 1 == r.rankingType ), r.start, r.stop, null == a.m_guild ? 0 : a.m_guild.m_info.guildId ) } );
 			on<GuildRankingRequest>( MessageType.kGuildRankingRequest, ( a, r ) => new GuildRankingResult
 			{
 				weekly = guildRanking( true ).Where( x => null != r.guildIds && r.guildIds.Contains( x.uid ) ).ToList(),
@@ -995,6 +1046,27 @@ namespace WelriMex.GameServer
 
 		#region handler helpers
 
+		/// <summary>
+		/// The landing data, each deck the account holds sent as its four slots (card 0 when empty):
+		/// the client knows a deck only from these entries (UserMonsterCardBag.InitializeMonsterCardDeck).
+		/// </summary>
+		static GameLandingUserDataResult landing( Account a )
+		{
+			var data = (GameLandingUserDataResult)Decode( Encode( a.m_data ), typeof( GameLandingUserDataResult ) );
+			data.monsterCardDeckInfos = data.monsterCardDeckInfos ?? new List<MonsterCardDeckInfo>();
+			foreach( uint deckId in a.m_decks )
+			{
+				for( uint symbol = 1; symbol <= 4; symbol++ )
+				{
+					if( false == a.Deck( deckId ).Exists( x => x.symbol == symbol ) )
+					{
+						data.monsterCardDeckInfos.Add( new MonsterCardDeckInfo { deckId = deckId, symbol = symbol } );
+					}
+				}
+			}
+			return data;
+		}
+
 		IMessage characterUnlock( Account a, CharacterUnlockRequest r )
 		{
 			Dictionary<string, object> data = m_tables.Row( "char", r.dataId );
@@ -1016,12 +1088,13 @@ namespace WelriMex.GameServer
 		}
 
 		/// <summary>
-		/// The day's reward (attendance.xml) goes to the post box, where the
-		/// check-in popup sends the player; the client does not add the result's reward itself.
+		/// The day's reward (attendance.xml) goes to the post box, where the check-in popup sends the
+		/// player; the client does not add the result's reward itself. A book already checked today
+		/// answers as it stands, with isNew false.
 		/// </summary>
 		IMessage attendanceReward( Account a, AttendanceRewardRequest r )
 		{
-			check( 1 == r.attendanceId, RequestErrorType.kAttendanceInvalidId );
+			check( null != m_tables.Row( "attendance", r.attendanceId ), RequestErrorType.kAttendanceInvalidId );
 			long today = Now / kDay;
 			AttendanceInfo attendance = a.m_attendances.Find( x => x.attendanceId == r.attendanceId );
 			bool isNew = null == attendance;
@@ -1031,7 +1104,10 @@ namespace WelriMex.GameServer
 			}
 			else
 			{
-				check( attendance.rewardLastcheck / kDay != today, RequestErrorType.kAttendanceNotTime );
+				if( attendance.rewardLastcheck / kDay == today )
+				{
+					return new AttendanceRewardResult { attendance = attendance, isNew = false, reward = snapshot( a ) };
+				}
 			}
 			attendance.continuous = false == isNew && attendance.rewardLastcheck / kDay == today - 1 ? attendance.continuous + 1 : 1;
 			List<object> days = (List<object>)m_tables.Row( "attendance", r.attendanceId )["attendance_reward"];
@@ -1043,13 +1119,16 @@ namespace WelriMex.GameServer
 		}
 
 		/// <summary>
-		/// A VIP benefit gives vipGrade uses a day (the vip table's benefit_value); value is what is left.
+		/// A VIP benefit gives its benefit_value for the player's grade (vip.xml) a day, none when the
+		/// grade lacks it; value is what is left.
 		/// </summary>
-		static void refill( Account a, VipBenefitInfo benefit )
+		void refill( Account a, VipBenefitInfo benefit )
 		{
 			if( benefit.lastcheck / kDay != Now / kDay )
 			{
-				benefit.value = a.User.vipGrade;
+				Dictionary<string, object> grade = m_tables.Row( "vip", a.User.vipGrade );
+				Dictionary<string, object> row = null == grade ? null : ( (List<object>)grade["benefit"] ).Cast<Dictionary<string, object>>().FirstOrDefault( x => Tables.Int( x, "benefit_type" ) == benefit.benefitType );
+				benefit.value = null == row ? 0 : (uint)Tables.Int( row, "benefit_value" );
 				benefit.lastcheck = Now;
 			}
 		}
@@ -1296,9 +1375,14 @@ namespace WelriMex.GameServer
 			return list;
 		}
 
-		static List<RankingInfo> slice( List<RankingInfo> ranking, long start, long stop )
+		/// <summary>
+		/// Ranks start to stop, 1-based with stop left out, as the client asks (RankingManager); an
+		/// empty range answers the asking entry (own), or the empty reply (one entry of uid 0).
+		/// </summary>
+		static List<RankingInfo> slice( List<RankingInfo> ranking, long start, long stop, ulong own )
 		{
-			return ranking.Where( x => x.ranking - 1 >= start && x.ranking - 1 <= stop ).ToList();
+			List<RankingInfo> list = ranking.Where( x => x.ranking >= start && x.ranking < stop ).ToList();
+			return 0 < list.Count ? list : new List<RankingInfo> { ranking.Find( x => x.uid == own ) ?? new RankingInfo() };
 		}
 
 		List<RankingInfo> infiniteRanking() { return rank( m_accounts.Values.Select( x => new RankingInfo { uid = x.Uid, score = x.m_data.battleInfiniteInfo.lastClearLevel } ) ); }
@@ -1373,6 +1457,38 @@ namespace WelriMex.GameServer
 		static GuildRaidInfo newGuildRaid( uint stage )
 		{
 			return new GuildRaidInfo { chapter = 1, stage = stage, boss = new MonsterInfo { dataId = kBoss, life = 5000 * stage }, week = (uint)( Now / ( 7 * kDay ) ) };
+		}
+
+		/// <summary>
+		/// A package of package_table.xml: each row's target is a reward type, option its id, count its
+		/// amount.
+		/// </summary>
+		List<RewardInfo> packageRewards( long packageId )
+		{
+			var rows = (List<object>)m_tables.Row( "package_table" )[packageId.ToString()];
+			return rows.Cast<Dictionary<string, object>>().Select( x => reward( (int)Tables.Int( x, "target" ), string.IsNullOrEmpty( (string)x["option"] ) ? 0 : ulong.Parse( (string)x["option"] ), (int)Tables.Int( x, "count" ) ) ).ToList();
+		}
+
+		/// <summary>
+		/// The reward package a ranking (the client's RankingType: 1 infinite, 2 and 3 guild weekly and
+		/// all time, 4 PvP) holds for the player this week, 0 when none: the player (or its guild) has
+		/// scored, and its rank falls in a tier of contents_rank.xml (rank_type 1 up to rank_max, 2 in
+		/// the top rank_max percent), and it is not yet claimed this week.
+		/// </summary>
+		long rankingReward( Account a, uint rankingType, out RankingInfo entry )
+		{
+			List<RankingInfo> ranking = 1 == rankingType ? infiniteRanking() : 4 == rankingType ? pvpRanking() : guildRanking( 2 == rankingType );
+			entry = ranking.Find( x => x.uid == ( 1 == rankingType || 4 == rankingType ? a.Uid : null == a.m_guild ? 0 : a.m_guild.m_info.guildId ) );
+			object tiers;
+			long week;
+			if( null == entry || 0 == entry.score || false == m_tables.Row( "contents_rank" ).TryGetValue( rankingType.ToString(), out tiers )
+				|| ( a.m_rankingRewards.TryGetValue( rankingType, out week ) && week == Now / ( 7 * kDay ) ) )
+			{
+				return 0;
+			}
+			long rank = entry.ranking;
+			Dictionary<string, object> tier = ( (List<object>)tiers ).Cast<Dictionary<string, object>>().FirstOrDefault( x => rank <= ( 1 == Tables.Int( x, "rank_type" ) ? Tables.Int( x, "rank_max" ) : ( ranking.Count * Tables.Int( x, "rank_max" ) + 99 ) / 100 ) );
+			return null == tier ? 0 : Tables.Int( tier, "rank_reward" );
 		}
 
 		void raidReward( Account a, Guild guild, uint stage )
