@@ -51,8 +51,8 @@ namespace WelriMex.Host
 
 			Prefabs.Register();
 			EnginePlayer.Scenes["LoadingGame"] = loadingScene;
-			EnginePlayer.Scenes["Login"] = () => new GameObject("Login").AddComponent<LoginScene>();
-			EnginePlayer.Scenes["Main"] = () => new GameObject("Main").AddComponent<MainSceneTest>();
+			EnginePlayer.Scenes["Login"] = () => new GameObject("Login").AddComponent<LoginScene>().gameObject.AddComponent<LoginErrorReceiver>();
+			EnginePlayer.Scenes["Main"] = () => new GameObject("Main").AddComponent<MainSceneTest>().gameObject.AddComponent<LobbyErrorReceiver>();
 			EnginePlayer.Scenes["Game"] = () => battleScene<GameSceneTest>("Game");
 			EnginePlayer.Scenes["PvP"] = () => battleScene<PvPScene>("PvP");
 
@@ -181,7 +181,7 @@ namespace WelriMex.Host
 		}
 
 		/// <summary>
-		/// A battle scene: its camera and root object. Its screen's prefab holds each skill
+		/// A battle scene: its camera and root object with the scene's error receiver. Its screen's prefab holds each skill
 		/// description text in a panel of its own, which the screen shows and hides, and starts
 		/// the creature info view's animation when the battle starts.
 		/// </summary>
@@ -201,7 +201,7 @@ namespace WelriMex.Host
 			}
 			typeof(UIInGame).GetField("m_startAnimationObjects", kField).SetValue(inGame, new List<GameObject> { inGame.GetCreatureInfoView().gameObject });
 			EnginePlayer.Placeholder("Event Camera").AddComponent<Camera>();
-			EnginePlayer.Placeholder(name).AddComponent<T>();
+			EnginePlayer.Placeholder(name).AddComponent<T>().gameObject.AddComponent<InGameErrorReceiver>();
 		}
 
 		/// <summary>
