@@ -115,8 +115,11 @@ namespace WelriMex.Host
 		/// <summary>
 		/// The player's commands. A tap on a name no active object has calls the handler of that
 		/// name on the topmost screen that has it, as its prefab's button would ("tap
-		/// OkayButtonClicked", "tap OnTab 2"), or on the topmost of a type ("tap SlotView.OnClickSlot");
-		/// show also lists the OnClick... and ...Clicked ones.
+		/// OkayButtonClicked", "tap OnTab 2"), or on the topmost of a type ("tap SlotView.OnClickSlot"),
+		/// else on an inactive one of that type, as a button on another object calls it ("tap
+		/// UIResult.OnClickDoneDefeatButton"), or on the type's Nth active one counted from 0 in the
+		/// hierarchy's order ("tap UIMonsterCardSlot#3.OnSelectSlot"); show also lists the OnClick...
+		/// and ...Clicked ones.
 		/// </summary>
 		public static string Execute(string command)
 		{
@@ -124,7 +127,17 @@ namespace WelriMex.Host
 			if (words.Length > 1 && words[0] == "tap" && GameObject.Find(words[1]) == null)
 			{
 				string[] name = words[1].Split('.');
-				foreach (MonoBehaviour behaviour in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().Reverse().Where(b => name.Length == 1 || b.GetType().Name == name[0]))
+				string[] type = name[0].Split('#');
+				IEnumerable<MonoBehaviour> behaviours = UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().Reverse().Where(b => name.Length == 1 || b.GetType().Name == type[0]);
+				if (name.Length > 1 && type.Length > 1)
+				{
+					behaviours = inHierarchy(false).Where(b => b.GetType().Name == type[0]).Skip(int.Parse(type[1])).Take(1);
+				}
+				else if (name.Length > 1)
+				{
+					behaviours = behaviours.Concat(inHierarchy(true).Where(b => b.GetType().Name == type[0] && !b.gameObject.activeInHierarchy));
+				}
+				foreach (MonoBehaviour behaviour in behaviours)
 				{
 					int given = words.Length - 2;
 					MethodInfo method = behaviour.GetType().GetMethods().FirstOrDefault(m => m.Name == name[name.Length - 1] && m.GetParameters().Count(p => !p.IsOptional) <= given && given <= m.GetParameters().Length);
@@ -154,6 +167,15 @@ namespace WelriMex.Host
 					.Select(m => m.Name).Distinct());
 			}
 			return result;
+		}
+
+		/// <summary>
+		/// The behaviours under the active root objects in the order of the hierarchy (a list's
+		/// cells in the list's order), those of inactive objects too when inactive.
+		/// </summary>
+		static IEnumerable<MonoBehaviour> inHierarchy(bool inactive)
+		{
+			return UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.parent == null).SelectMany(t => t.GetComponentsInChildren<MonoBehaviour>(inactive));
 		}
 
 		/// <summary>

@@ -57,6 +57,9 @@ namespace WelriMex.Host
 			{
 				EnginePlayer.ListLengths["UIMonsterCardSelectMaterialCardView." + list] = 3;
 			}
+			// A cell's button calls the cell's handler.
+			EnginePlayer.ButtonHandlers["UIMonsterCardSlot.m_button"] = "OnSelectSlot";
+			EnginePlayer.ButtonHandlers["UIGachaButton.m_button"] = "OnClickButton";
 			// The guild screen's raid entry view opens only from the raid tab.
 			EnginePlayer.Inactive.Add("UIGuildMainView.m_joinRaidView");
 			// The battle's card strip with a friend card: the deck slots and the friend's.

@@ -328,9 +328,11 @@ namespace UnityEngine
 			{
 				return map.TryGetValue(o, out Object mapped) ? mapped : o;
 			}
-			if (value is Events.UnityEventBase)
+			if (value is Events.UnityEventBase e)
 			{
-				return Activator.CreateInstance(value.GetType(), true);
+				var copy = (Events.UnityEventBase)Activator.CreateInstance(value.GetType(), true);
+				copy.m_PersistentCalls.AddRange(e.m_PersistentCalls.Select(p => new KeyValuePair<Component, string>((Component)CopyValue(p.Key, map), p.Value)));
+				return copy;
 			}
 			if (value is Array array)
 			{
@@ -374,6 +376,10 @@ namespace UnityEngine
 						if (EnginePlayer.Inactive.Contains(key) && f.GetValue(c) is Component inactive)
 						{
 							inactive.gameObject.SetActive(false);
+						}
+						if (EnginePlayer.ButtonHandlers.TryGetValue(key, out string handler) && f.GetValue(c) is UI.Button button)
+						{
+							button.onClick.m_PersistentCalls.Add(new KeyValuePair<Component, string>(c, handler));
 						}
 					}
 				}

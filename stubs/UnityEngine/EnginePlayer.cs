@@ -30,6 +30,9 @@ namespace UnityEngine
 		public static Dictionary<string, int> ListLengths { get; } = new Dictionary<string, int>();
 		// The serialized fields, by "Type.field", whose object the prefab holds inactive.
 		public static HashSet<string> Inactive { get; } = new HashSet<string>();
+		// The handler, by name, of the component declaring a serialized button field ("Type.field"),
+		// that the prefab's button calls when clicked.
+		public static Dictionary<string, string> ButtonHandlers { get; } = new Dictionary<string, string>();
 		public static bool HasQuit { get; internal set; }
 
 		public static void Frame()

@@ -1,4 +1,5 @@
-// Stand-in for Unity's UnityEngine.Events module: UnityEvent with runtime listeners.
+// Stand-in for Unity's UnityEngine.Events module: UnityEvent with runtime listeners and the
+// persistent ones a prefab sets (a method by name on an object, called first, active or not).
 using System;
 using System.Collections.Generic;
 
@@ -11,6 +12,7 @@ namespace UnityEngine.Events
 	public abstract class UnityEventBase
 	{
 		internal readonly List<Delegate> m_Calls = new List<Delegate>();
+		internal readonly List<KeyValuePair<Component, string>> m_PersistentCalls = new List<KeyValuePair<Component, string>>();
 
 		protected void Add(Delegate call)
 		{
@@ -24,6 +26,13 @@ namespace UnityEngine.Events
 
 		protected void Send(params object[] args)
 		{
+			foreach (KeyValuePair<Component, string> call in m_PersistentCalls.ToArray())
+			{
+				if (!Object.IsNull(call.Key))
+				{
+					Engine.Call(call.Key, call.Value, args);
+				}
+			}
 			foreach (Delegate call in m_Calls.ToArray())
 			{
 				try
