@@ -2,9 +2,12 @@
 // IUIPopUp (UIPopupManager.GeneratePopup), which only the prefab itself could answer: this table
 // says which popup component each prefab "Prefabs/PopupUI/UI<type>Popup" carries, and which slot
 // lists of the screens hold one slot per deck slot. The effect prefabs carry their clip's end; the
-// summon screen's panels and buttons carry their store id and button type.
+// summon screen's panels and buttons carry their store id and button type. What prefabs link is
+// linked too: a cell's button to its handler, each tab to its page, the deck's selected card slot
+// to its simple information view, and the guild raid's join view beside the guild's main view.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using WelriMex.Logic;
@@ -60,6 +63,19 @@ namespace WelriMex.Host
 			// A cell's button calls the cell's handler.
 			EnginePlayer.ButtonHandlers["UIMonsterCardSlot.m_button"] = "OnSelectSlot";
 			EnginePlayer.ButtonHandlers["UIGachaButton.m_button"] = "OnClickButton";
+			// Each tab of a screen's tab view shows its page, in the order of the screen's tabs.
+			tabPages("UIShopMarket", "m_materialShop", "m_friendShop", "m_guildShop");
+			tabPages("UIInventory", "m_equipmentView", "m_itemView");
+			tabPages("UIGuildMainView", "m_informationView", "m_noticeView", "m_memberView", "m_raidView");
+			tabPages("UIProfilePopup", "m_levelView", "m_symbolView", "m_VIPView", "m_infoView");
+			// The deck screen's selected deck card is the slot of the simple information view beside it.
+			EnginePlayer.PrefabLinks["UIMonsterCardDeck"] = deck =>
+			{
+				UnityEngine.Object.DestroyImmediate(((Component)get(deck, "m_currentDeckSelectedMonsterCardSlot")).gameObject);
+				set(deck, "m_currentDeckSelectedMonsterCardSlot", get(get(deck, "m_currentSimpleInformation"), "m_slot"));
+			};
+			// The guild raid's join view is a page of the guild screen beside its main view, not inside it.
+			EnginePlayer.PrefabLinks["UIGuildMainView"] += view => ((Component)get(view, "m_joinRaidView")).transform.SetParent(view.transform.parent);
 			// The guild screen's raid entry view opens only from the raid tab.
 			EnginePlayer.Inactive.Add("UIGuildMainView.m_joinRaidView");
 			// The battle's card strip with a friend card: the deck slots and the friend's.
@@ -85,6 +101,25 @@ namespace WelriMex.Host
 					typeof(UIGachaButton).GetField("m_buttonType", kField).SetValue(buttons[i], (UIGachaButton.ButtonType)(i + 1));
 				}
 			}
+		}
+
+		static object get(object owner, string field)
+		{
+			return owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+		}
+
+		static void set(object owner, string field, object value)
+		{
+			owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(owner, value);
+		}
+
+		static void tabPages(string screen, params string[] pages)
+		{
+			EnginePlayer.PrefabLinks[screen] = c =>
+			{
+				FieldInfo tabView = c.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic).First(f => f.FieldType == typeof(TabView));
+				set(tabView.GetValue(c), "m_viewObjects", pages.Select(page => ((Component)get(c, page)).gameObject).ToList());
+			};
 		}
 	}
 

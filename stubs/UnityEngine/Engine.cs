@@ -383,6 +383,10 @@ namespace UnityEngine
 						}
 					}
 				}
+				if (EnginePlayer.PrefabLinks.TryGetValue(type.Name, out Action<Component> link))
+				{
+					link(c);
+				}
 				// As the editor does when a selectable is added: its target graphic is the image beside it.
 				if (c is UI.Selectable s && s.image == null)
 				{

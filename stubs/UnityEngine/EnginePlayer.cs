@@ -33,6 +33,9 @@ namespace UnityEngine
 		// The handler, by name, of the component declaring a serialized button field ("Type.field"),
 		// that the prefab's button calls when clicked.
 		public static Dictionary<string, string> ButtonHandlers { get; } = new Dictionary<string, string>();
+		// What a prefab links beyond blank objects, by the name of the component's type: called with
+		// the component once its serialized fields are filled.
+		public static Dictionary<string, Action<Component>> PrefabLinks { get; } = new Dictionary<string, Action<Component>>();
 		public static bool HasQuit { get; internal set; }
 
 		public static void Frame()

@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using PelbeLor.Library;
 using UnityEngine;
 using WelriMex.Host;
@@ -17,6 +18,17 @@ namespace WelriMex.Tests.Start
 		static string play(params string[] commands)
 		{
 			return GuestPlay.Play(commands);
+		}
+
+		// Guilds open at level 8: the account is raised on the game server stand-in, and the client
+		// hears of it with the welcome mail's reward.
+		static void raiseLevel(int level)
+		{
+			const BindingFlags kField = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+			object server = typeof(GameStart).GetField("ms_server", kField).GetValue(null);
+			var world = (WelriMex.GameServer.World)server.GetType().GetField("m_world", kField).GetValue(server);
+			world.FindByNickname("Tester").User.level = (uint)level;
+			play("tap OnClickMailBox", "tap UIMailCell.GetButton", "tap OnClickCloseButton");
 		}
 
 		[Fact]
@@ -40,6 +52,44 @@ namespace WelriMex.Tests.Start
 				play("tap OnClickMonsterCard", "tap OnClickSellMonsterCardButton", "tap UIMonsterCardSlot#1.OnSelectSlot", "tap OnClickSellMonsterCardOkayButton", "tap OkayButtonClicked");
 				Assert.Equal(gold + 100, user.Gold);
 				Assert.Equal(cards - 1, user.UserMonsterCardBag.MonsterCards.Count);
+			});
+		}
+
+		[Fact]
+		public void BlackMarketSellsTheSlotTappedOverItsOtherTabs()
+		{
+			GuestPlay.AtMain(user =>
+			{
+				long gold = user.Gold;
+				play("tap OnClickNormalShop", "tap UIBlackMarketSlot#1.OnClickSlot", "tap UIShopBlackMarket.OnClickDetailPopupPurchaseButton");
+				Assert.True(user.Gold < gold);
+				Assert.Null(UnityEngine.Object.FindObjectOfType<UIFriendShop>());
+			});
+		}
+
+		[Fact]
+		public void DeckOpensTheCardDetailAndItsGrowth()
+		{
+			GuestPlay.AtMain(user =>
+			{
+				play("tap OnClickMonsterCard", "tap OnClickCurrentDeckSelectedMonsterCardInformationButton");
+				Assert.True(GameStart.IsShowing(SceneType.kMain, UIType.kMonsterCardDetail));
+				Assert.Same(user.UserMonsterCardBag.GetCurrentDeckCards()[0], ((UIMonsterCardDetailInformationView)TMonoSingleton<UIManager>.Instance.GetCurrentUI()).GetCurrentMonsterCard());
+				play("tap OnClickDetailInformationViewMonsterCardGrowupButton");
+				Assert.True(GameStart.IsShowing(SceneType.kMain, UIType.kMonsterCardGrowUp));
+			});
+		}
+
+		[Fact]
+		public void GuildRaidJoinViewStaysWhenTheGuildViewHides()
+		{
+			GuestPlay.AtMain(user =>
+			{
+				raiseLevel(8);
+				play("tap OnClickGuild", "tap OnClickSetEmblemButton", "tap OnClickSelectDoneButton", "fill m_inputFieldGuildName Hammers", "tap OnClickFoundGuildButton",
+					"tap UIGuildMainView.Tab 3", "tap OnClickGoJoinViewButton");
+				Assert.NotNull(UnityEngine.Object.FindObjectOfType<UIJoinGuildRaidView>());
+				Assert.Null(UnityEngine.Object.FindObjectOfType<UIGuildMainView>());
 			});
 		}
 	}
