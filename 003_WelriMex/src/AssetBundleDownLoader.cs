@@ -59,7 +59,8 @@ public class AssetBundleDownLoader : TMonoSingleton<AssetBundleDownLoader>
 	}
 
 	/// <summary>
-	/// Loads every bundle of the manifest, reporting each step, and saves the versions taken.
+	/// Loads every bundle of the manifest, reporting each step (all marked new when any bundle is
+	/// new), and saves the versions taken.
 	/// </summary>
 	public IEnumerator Download(Action<AssetBundleDownLoadProgressInfo> progress)
 	{
@@ -68,6 +69,7 @@ public class AssetBundleDownLoader : TMonoSingleton<AssetBundleDownLoader>
 			yield return StartCoroutine(loadManifest());
 		}
 
+		bool existNewVersion = m_bundleNames.Exists(isNewVersion);
 		for (int i = 0; i < m_bundleNames.Count; ++i)
 		{
 			string bundleName = m_bundleNames[i];
@@ -75,7 +77,8 @@ public class AssetBundleDownLoader : TMonoSingleton<AssetBundleDownLoader>
 			AssetBundleDownLoadProgressInfo info = new AssetBundleDownLoadProgressInfo();
 			info.current = i + 1;
 			info.total = m_bundleNames.Count;
-			info.isNewVersion = isNewVersion(bundleName);
+			info.isNewVersion = existNewVersion;
+			info.currentSize = getBundleSize(bundleName);
 
 			string error;
 			if (AssetBundleManager.GetLoadedAssetBundle(bundleName, out error) == null)
@@ -144,6 +147,18 @@ public class AssetBundleDownLoader : TMonoSingleton<AssetBundleDownLoader>
 	private bool isNewVersion(string bundleName)
 	{
 		return GetBundleVersion(bundleName) != getManifestVersion(bundleName);
+	}
+
+	// The bundle's size in kb: the files of its folder in the data folder.
+	private float getBundleSize(string bundleName)
+	{
+		long size = 0;
+		string folder = System.IO.Path.Combine(Application.dataPath, bundleName);
+		foreach (string file in System.IO.Directory.Exists(folder) ? System.IO.Directory.GetFiles(folder, "*", System.IO.SearchOption.AllDirectories) : new string[0])
+		{
+			size += new System.IO.FileInfo(file).Length;
+		}
+		return size / 1024f;
 	}
 
 	private string getManifestVersion(string bundleName)

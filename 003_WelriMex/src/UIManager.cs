@@ -9,7 +9,7 @@ using WelriMex.Logic;
 /// first use from the prefab path the Scene table lists for it (uiList), under the scene's UI
 /// root; the component its prefab carries is known by its UIType. Open pushes the
 /// screen on the history; when a screen closes itself (UIBase.ClosedEvent), it leaves the history
-/// and the screen below is shown again if it had been hidden. The back key goes to the topmost
+/// and the screen below is shown again (redrawn if it had been hidden). The back key goes to the topmost
 /// popup first, then to the current screen. Also keeps the world chat and its channel.
 /// </summary>
 public class UIManager : TMonoSingleton<UIManager>
@@ -397,7 +397,8 @@ public class UIManager : TMonoSingleton<UIManager>
 	}
 
 	/// <summary>
-	/// Asks the server for an opponent, then opens the ready screen that shows it.
+	/// Asks the server for an opponent, then opens the ready screen that shows it; a failure is
+	/// told in an alert.
 	/// </summary>
 	public void OpenPvPReadyView()
 	{
@@ -406,6 +407,10 @@ public class UIManager : TMonoSingleton<UIManager>
 			if (string.IsNullOrEmpty(error))
 			{
 				Open(UIType.kPvPReady);
+			}
+			else
+			{
+				m_popupController.DisplayAlertPopup(TMonoSingleton<LogicDataManager>.Instance.StringBagStorage.GetString("message_" + error));
 			}
 		});
 	}
@@ -489,13 +494,11 @@ public class UIManager : TMonoSingleton<UIManager>
 
 	private void showAgain(UIHistory history)
 	{
-		if (history.isHidden == false)
+		if (history.isHidden)
 		{
-			return;
+			history.isHidden = false;
+			history.ui.Display(history.screenType);
 		}
-
-		history.isHidden = false;
-		history.ui.Display(history.screenType);
 		sendDisplayedEvent(history.ui.GetUIType());
 	}
 
@@ -519,7 +522,7 @@ public class UIManager : TMonoSingleton<UIManager>
 
 	/// <summary>
 	/// A screen closed itself: screens no longer shown (and not hidden by Open) leave the history,
-	/// and the new top is shown again if it was hidden.
+	/// and the new top is shown again (redrawn if it was hidden).
 	/// </summary>
 	private void uiClosed()
 	{
