@@ -57,6 +57,7 @@ namespace WelriMex.Host
 			{
 				EnginePlayer.ListLengths["UIMonsterCardSelectMaterialCardView." + list] = 3;
 			}
+			EnginePlayer.ListLengths["UISettingsPopup.m_toggleNotifications"] = (int)NotificationSystemManager.LocalNotificationType.Count;
 			// The guild screen's raid entry view opens only from the raid tab.
 			EnginePlayer.Inactive.Add("UIGuildMainView.m_joinRaidView");
 			// The battle's card strip with a friend card: the deck slots and the friend's.

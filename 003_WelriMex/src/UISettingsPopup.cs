@@ -2,9 +2,10 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Settings popup: notification switches (all, and one per local notification type) and the two
-/// vibrations. The values live in PlayerPrefs and are read into the static fields at start-up by
-/// InitailizeDefaultValue; the toggles write them back when the popup is closed.
+/// Settings popup: notification switches (all, and one per local notification type), the two
+/// vibrations and the sound (OptionManager.SoundEnable). The values live in PlayerPrefs and are read
+/// into the static fields at start-up by InitailizeDefaultValue; the toggles write them back when
+/// the popup is closed.
 /// </summary>
 public class UISettingsPopup : UIPopupBase
 {
@@ -24,6 +25,10 @@ public class UISettingsPopup : UIPopupBase
 	private Toggle m_toggleComboFailedVibration;
 	[SerializeField]
 	private Toggle m_toggleClearVibration;
+	[SerializeField]
+	private Toggle[] m_toggleNotifications;
+	[SerializeField]
+	private Toggle m_toggleSound;
 
 	public static void InitailizeDefaultValue()
 	{
@@ -41,6 +46,11 @@ public class UISettingsPopup : UIPopupBase
 		m_toggleAllNotification.isOn = AllNotification;
 		m_toggleComboFailedVibration.isOn = ComboFailedVibration;
 		m_toggleClearVibration.isOn = ClearVibration;
+		for (int i = 0; i < m_notificationArray.Length; ++i)
+		{
+			m_toggleNotifications[i].isOn = m_notificationArray[i];
+		}
+		m_toggleSound.isOn = PelbeLor.Library.TMonoSingleton<OptionManager>.Instance.SoundEnable;
 	}
 
 	public void CloseButtonClicked()
@@ -52,6 +62,15 @@ public class UISettingsPopup : UIPopupBase
 		PlayerPrefs.SetInt(m_kAllNotificationKey, AllNotification ? 1 : 0);
 		PlayerPrefs.SetInt(m_kComboFailedVibrationKey, ComboFailedVibration ? 1 : 0);
 		PlayerPrefs.SetInt(m_kClearVibrationKey, ClearVibration ? 1 : 0);
+		for (int i = 0; i < m_notificationArray.Length; ++i)
+		{
+			m_notificationArray[i] = m_toggleNotifications[i].isOn;
+			PlayerPrefs.SetInt(string.Format(m_kNotificationKey, i), m_notificationArray[i] ? 1 : 0);
+		}
+		if (m_toggleSound.isOn != PelbeLor.Library.TMonoSingleton<OptionManager>.Instance.SoundEnable)
+		{
+			PelbeLor.Library.TMonoSingleton<OptionManager>.Instance.ToggleSound();
+		}
 		PlayerPrefs.Save();
 
 		buttonClickEvent(cancelButtonIndex);
