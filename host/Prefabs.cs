@@ -60,6 +60,7 @@ namespace WelriMex.Host
 			EnginePlayer.ListLengths["UISettingsPopup.m_toggleNotifications"] = (int)NotificationSystemManager.LocalNotificationType.Count;
 			// The guild screen's raid entry view opens only from the raid tab.
 			EnginePlayer.Inactive.Add("UIGuildMainView.m_joinRaidView");
+			EnginePlayer.Inactive.Add("UIItemCraft.m_popup");
 			// The battle's card strip with a friend card: the deck slots and the friend's.
 			EnginePlayer.ListLengths["m_objectMonsterCardView_5/MonsterCardView.m_slots"] = (int)MonsterCardDeckSlot.kConstCount + 1;
 			foreach (EffectType type in Enum.GetValues(typeof(EffectType)))

@@ -35,7 +35,7 @@ public class UIManager : TMonoSingleton<UIManager>
 		{ UIType.kAdventureGuild, typeof(UIAdventureGuild) },
 		{ UIType.kInventory, typeof(UIInventory) },
 		{ UIType.kLogin, typeof(UILogin) },
-		{ UIType.kCraftItem, typeof(UICraftItem) },
+		{ UIType.kCraftItem, typeof(UIItemCraft) },
 		{ UIType.kCave, typeof(UICave) },
 		{ UIType.kShop, typeof(UIShop) },
 		{ UIType.kMission, typeof(UIMission) },
