@@ -4,8 +4,10 @@ using WelriMex.Logic;
 using PelbeLor.Library;
 
 /// <summary>
-/// Friend screen with two tabs: the player's friends, and the friend requests waiting for the
-/// player's answer. Rows are a fixed set of cells; players whose profile isn't loaded are skipped.
+/// Friend screen with three tabs: the player's friends (each can be sent friend points), the friend
+/// requests waiting for the player's answer, and players recommended or searched for by nickname
+/// (each can be asked to be a friend). Rows are a fixed set of cells; players whose profile isn't
+/// loaded are skipped. The shown tab is drawn again when the friend list changes.
 /// </summary>
 public class UIFriend : UIBase
 {
@@ -13,6 +15,7 @@ public class UIFriend : UIBase
     {
         Friends,
         Requests,
+        Recommends,
     }
 
     [SerializeField]
@@ -24,10 +27,16 @@ public class UIFriend : UIBase
     [SerializeField]
     GameObject m_objectEmpty;
 
+    [SerializeField]
+    UnityEngine.UI.InputField m_inputFieldSearchNickname;
+
+    List<PlayerInfo> m_playerInfos = new List<PlayerInfo>();
+
     public override void Initialize()
     {
         m_tabView.TabChanged += tabChanged;
         m_tabView.Initialize(true);
+        UserFriendBag.FriendListDataChanged += friendListDataChanged;
 
         m_isInitialized = true;
     }
@@ -35,6 +44,7 @@ public class UIFriend : UIBase
     public override void Dispose()
     {
         m_tabView.TabChanged -= tabChanged;
+        UserFriendBag.FriendListDataChanged -= friendListDataChanged;
     }
 
     public override void Open()
@@ -74,9 +84,23 @@ public class UIFriend : UIBase
         tabChanged(m_tabView.CurrentActiveTabIndex, true);
     }
 
+    void friendListDataChanged()
+    {
+        if (IsActive())
+        {
+            RefreshCurrentTab();
+        }
+    }
+
     void tabChanged(int tabIndex, bool isRefresh)
     {
         TMonoSingleton<UIManager>.Instance.ChangeCurrentUIScreenType(tabIndex);
+
+        if ((TabType)tabIndex == TabType.Recommends)
+        {
+            TMonoSingleton<SocialManager>.Instance.GetRecommendFriends(drawCells);
+            return;
+        }
 
         bool isRequests = (TabType)tabIndex == TabType.Requests;
         List<FriendInfo> friendInfos = isRequests
@@ -93,6 +117,17 @@ public class UIFriend : UIBase
             }
         }
 
+        drawCells(playerInfos, isRequests);
+    }
+
+    void drawCells(List<PlayerInfo> playerInfos)
+    {
+        drawCells(playerInfos, false);
+    }
+
+    void drawCells(List<PlayerInfo> playerInfos, bool isRequests)
+    {
+        m_playerInfos = playerInfos;
         for (int i = 0; i < m_cells.Count; i++)
         {
             m_cells[i].gameObject.SetActive(i < playerInfos.Count);
@@ -104,6 +139,40 @@ public class UIFriend : UIBase
         }
 
         m_objectEmpty.SetActive(playerInfos.Count == 0);
+    }
+
+    /// <summary>
+    /// The player found by the nickname typed is listed alone; a nickname nobody has is told.
+    /// </summary>
+    public void OnClickSearchButton()
+    {
+        TMonoSingleton<SocialManager>.Instance.RequestFriendSearch(m_inputFieldSearchNickname.text, (uid, error) =>
+        {
+            if (string.IsNullOrEmpty(error))
+            {
+                drawCells(new List<PlayerInfo>() { TMonoSingleton<SocialManager>.Instance.PlayerDict[MonsterCardDeckType.kDeck1][uid] });
+            }
+            else
+            {
+                TMonoSingleton<UIDescriptionText>.Instance.AddMessage(TMonoSingleton<LogicDataManager>.Instance.StringBagStorage.GetString("message_" + error));
+            }
+        });
+    }
+
+    public void OnClickRequestFriendButton(int index)
+    {
+        TMonoSingleton<SocialManager>.Instance.RequestFriendRequest(m_playerInfos[index].uid, error =>
+        {
+            RefreshCurrentTab();
+        });
+    }
+
+    public void OnClickSendFriendPointButton(int index)
+    {
+        TMonoSingleton<SocialManager>.Instance.RequestFriendSendPoint(m_playerInfos[index].uid, error =>
+        {
+            RefreshCurrentTab();
+        });
     }
 
     void onClickAcceptFriend(int index, bool accept, PlayerInfo playerInfo)

@@ -1,0 +1,128 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using PelbeLor.Library;
+using UnityEngine;
+using WelriMex.Auth;
+using WelriMex.GameServer;
+using WelriMex.Host;
+using WelriMex.Logic;
+using Xunit;
+
+namespace WelriMex.Tests.Start
+{
+	/// <summary>
+	/// Client jobs in the start: a raised bundle version downloaded, Home back to the lobby, the
+	/// settings popup, crafting from the house, and the friend screen's recommend and friend points.
+	/// </summary>
+	[Collection("EnginePlayer")]
+	public class ClientFlowTests
+	{
+		static string play(params string[] commands)
+		{
+			return GuestPlay.Play(commands);
+		}
+
+		static World world()
+		{
+			const BindingFlags kField = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+			object server = typeof(GameStart).GetField("ms_server", kField).GetValue(null);
+			return (World)server.GetType().GetField("m_world", kField).GetValue(server);
+		}
+
+		[Fact]
+		public void ARaisedBundleVersionDownloadsToTheLoginScreen()
+		{
+			string saved = Path.Combine(Path.GetTempPath(), "welrimex-start-" + Guid.NewGuid().ToString("N"));
+			try
+			{
+				GameStart.Start(saved);
+				GameStart.Settle();
+				play("tap OkayButtonClicked", "tap OnClickStartButton");
+				GameStart.Stop();
+
+				// Only the logic data is older than the manifest now, as after a raised version.
+				PlayerPrefs.SetString("assetbundleversion_logicdata", "0");
+				GameStart.Start(saved);
+				GameStart.Settle();
+				Assert.Contains("kb] (3/3)", play("tap OkayButtonClicked", "show"));
+				play("tap OnClickStartButton");
+				Assert.True(GameStart.IsShowing(SceneType.kLoginScene, UIType.kLogin));
+			}
+			finally
+			{
+				GameStart.Stop();
+				if (Directory.Exists(saved))
+				{
+					Directory.Delete(saved, true);
+				}
+			}
+		}
+
+		[Fact]
+		public void HomeShowsTheLobbyMenusAgain()
+		{
+			GuestPlay.AtMain(user =>
+			{
+				play("tap OnClickUserInfo");
+				Assert.Null(GameObject.Find("m_objectMainUIs0"));
+				play("tap OnClickHome");
+				Assert.True(GameStart.IsShowing(SceneType.kMain, UIType.kMain));
+				Assert.NotNull(GameObject.Find("m_objectMainUIs0"));
+			});
+		}
+
+		[Fact]
+		public void SettingsSwitchOffANotificationTypeAndTheSound()
+		{
+			GuestPlay.AtMain(user =>
+			{
+				play("tap OnClickSettings", "toggle m_toggleNotifications3", "toggle m_toggleSound", "tap UISettingsPopup.CloseButtonClicked");
+				Assert.False(UISettingsPopup.m_notificationArray[3]);
+				Assert.True(UISettingsPopup.m_notificationArray[2]);
+				Assert.False(TMonoSingleton<OptionManager>.Instance.SoundEnable);
+				Assert.Equal(0f, AudioListener.volume);
+			});
+		}
+
+		[Fact]
+		public void TheHouseOpensTheRecipeListOnItsFirstRecipe()
+		{
+			GuestPlay.AtMain(user =>
+			{
+				LogicDataManager data = TMonoSingleton<LogicDataManager>.Instance;
+				string result = data.StringBagStorage.GetString(data.ItemDataStorage.ItemDataDict[data.CraftDataStorage.CraftDataDict[1].result_value].name);
+				play("tap OnClickHouse", "tap OnClickCraftItemButton");
+				Assert.True(GameStart.IsShowing(SceneType.kMain, UIType.kCraftItem));
+				Assert.Contains(result, play("show"));
+			});
+		}
+
+		[Fact]
+		public void ARecommendedPlayerBecomesAFriendWhoGetsFriendPoints()
+		{
+			GuestPlay.AtMain(user =>
+			{
+				World server = world();
+				server.Join(World.Encode(new JoinRequestData { nickname = "Rival", authData = new PlatformAuthenticationData { platformType = (int)AccountPlatformType.kDC, payload = World.Encode(new DcAuthenticationData { id = "rival", password = "rival" }) } }));
+				Account rival = server.FindByNickname("Rival");
+				play("tap OnClickFriends", "tap TabView.Tab 2");
+				Assert.Contains("Rival", play("show"));
+				play("tap UIFriend.OnClickRequestFriendButton 0");
+				Assert.Equal(2u, rival.Friend(user.UserProperty.uid).state);
+
+				// Rival accepts; the list is fetched again as the screen shows.
+				rival.Friend(user.UserProperty.uid).state = 3;
+				server.FindByNickname("Tester").Friend(rival.Uid).state = 3;
+				play("tap OnClickHome", "tap OnClickFriends", "tap UIFriend.OnClickSendFriendPointButton 0");
+				Assert.Equal(10u, rival.User.friendPoint);
+
+				// A friend deleted elsewhere (as from the profile popup) leaves the list shown.
+				TMonoSingleton<SocialManager>.Instance.RequestDeleteFriend(rival.Uid, error => { });
+				GameStart.Settle();
+				Assert.DoesNotContain("Rival", play("show"));
+			});
+		}
+	}
+}
