@@ -11,7 +11,8 @@ public class CreatureBatchProcessHelper
     /// <summary>
     /// The attacker's hit on the target for damage already past the target's defence: the effect
     /// and damage text are shown, the target loses the Hp (hpDamage in place of damage when given)
-    /// and plays its hit, and the target's Reflect share goes back to the attacker.
+    /// and plays its hit, the Hp a hit by the player's side takes adds to the battle's damage totals, and
+    /// the target's Reflect share goes back to the attacker.
     /// </summary>
     public static IProcess GenerateAttackSet(Creature attacker, Creature target, bool playHit, bool showDamage, EffectType effectType, float damage, float hpDamage = -1f)
     {
@@ -36,7 +37,14 @@ public class CreatureBatchProcessHelper
             }
 
             bool byPlayer = attacker is Character || (attacker != null && attacker.GetCreatureType() == CreatureType.kMonsterPvP);
+            float hpBefore = target.Hp;
             target.DecreaseHp(amount, true, byPlayer);
+            Dungeon dungeon = TMonoSingleton<DungeonManager>.Instance.GetCurrentDungeon();
+            if (byPlayer && dungeon != null)
+            {
+                dungeon.AllDamage += hpBefore - target.Hp;
+                dungeon.LastWaveDamage += hpBefore - target.Hp;
+            }
 
             if (playHit && target.IsDie() == false)
             {

@@ -1,0 +1,53 @@
+using System.Reflection;
+using PelbeLor.Library;
+using WelriMex.Host;
+using Xunit;
+
+namespace WelriMex.Tests.Start
+{
+	/// <summary>
+	/// Battles and the screens around them played in the start with a new guest: a field raid's
+	/// damage.
+	/// </summary>
+	[Collection("EnginePlayer")]
+	public class BattleFlowTests
+	{
+		static void play(params string[] commands)
+		{
+			GuestPlay.Play(commands);
+		}
+
+		// Raids open at level 6, guilds at 8 and PvP at 9 (global_value.xml): the test account is
+		// raised on the game server stand-in as CardTests does.
+		static void raiseLevel(int level)
+		{
+			const BindingFlags kField = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+			object server = typeof(GameStart).GetField("ms_server", kField).GetValue(null);
+			var world = (WelriMex.GameServer.World)server.GetType().GetField("m_world", kField).GetValue(server);
+			world.FindByNickname("Tester").User.level = (uint)level;
+			play("tap OnClickMailBox", "tap UIMailCell.GetButton", "tap OnClickCloseButton");
+			Assert.Equal(level, TMonoSingleton<UserManager>.Instance.Level);
+		}
+
+		[Fact]
+		public void FieldRaidHitsAddToTheDamageSent()
+		{
+			GuestPlay.AtMain(user =>
+			{
+				raiseLevel(6);
+				play("tap OnClickAdventureGuild", "tap OnClickMainViewFieldRaidButton", "tap OnClickFieldRaidViewNextButton", "tap OnClickJoinFieldRaidViewNextButton",
+					"tap OnClickRegisterButton 0", "tap OnClickJoinDungeonButton");
+				Assert.True(GameStart.RunUntil(() => GameStart.IsShowing(SceneType.kGame, UIType.kInGame), 1000));
+				Dungeon dungeon = TMonoSingleton<DungeonManager>.Instance.GetCurrentDungeon();
+				Assert.True(GuestPlay.PlayToResult());
+				Assert.True(dungeon.AllDamage > 0);
+
+				// The server adds the damage sent to the raid's, which the raid view reads again.
+				play("tap OnClickDoneButton");
+				Assert.True(GameStart.RunUntil(() => GameStart.IsShowing(SceneType.kMain, UIType.kMain), 2000));
+				play("tap OnClickAdventureGuild");
+				Assert.Equal((uint)dungeon.AllDamage, user.BattleFieldRaidInfos[0].damage);
+			});
+		}
+	}
+}
