@@ -70,6 +70,8 @@ public class UIGuildMainView : MonoBehaviour {
         m_noticeView.Initialize();
         m_memberView.Initialize();
 
+        m_selectEmblemIconView.Initialize();
+
         m_changeGuildNameView.Initialize();
         m_changeGuildNameView.SetChangeButtonEvent(onClickedChangeGuildNameButton);
 

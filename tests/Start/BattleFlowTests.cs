@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Reflection;
 using PelbeLor.Library;
 using WelriMex.Host;
@@ -7,7 +8,7 @@ namespace WelriMex.Tests.Start
 {
 	/// <summary>
 	/// Battles and the screens around them played in the start with a new guest: a field raid's
-	/// damage.
+	/// damage; a guild's emblem.
 	/// </summary>
 	[Collection("EnginePlayer")]
 	public class BattleFlowTests
@@ -47,6 +48,23 @@ namespace WelriMex.Tests.Start
 				Assert.True(GameStart.RunUntil(() => GameStart.IsShowing(SceneType.kMain, UIType.kMain), 2000));
 				play("tap OnClickAdventureGuild");
 				Assert.Equal((uint)dungeon.AllDamage, user.BattleFieldRaidInfos[0].damage);
+			});
+		}
+
+		[Fact]
+		public void GuildEmblemChangeSendsTheChosenEmblem()
+		{
+			GuestPlay.AtMain(user =>
+			{
+				raiseLevel(8);
+				play("tap OnClickGuild", "tap OnClickSetEmblemButton", "tap OnClickSelectDoneButton", "fill m_inputFieldGuildName Hammers", "tap OnClickFoundGuildButton");
+				Assert.Equal(1u, TMonoSingleton<SocialManager>.Instance.MyGuildInfo.emblem);
+
+				// The master's picker shows the guild's emblems; the second is chosen.
+				play("tap OnClickChangeEmblemButton");
+				UnityEngine.Object.FindObjectsOfType<UIGuildSelectEmblemIcon>().First(x => x.GetId() == 2).OnPointerClick(null);
+				play("tap OnClickSelectDoneButton");
+				Assert.Equal(2u, TMonoSingleton<SocialManager>.Instance.MyGuildInfo.emblem);
 			});
 		}
 	}
