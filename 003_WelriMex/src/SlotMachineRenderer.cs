@@ -274,7 +274,9 @@ public abstract class SlotMachineRenderer : PrefabObject
 
                     int combo = -1;
 
-                    if ((int)info.comboType == (int)WelriMex.Logic.PayLineComboType.CrossCombo)
+                    // comboType is a SlotType, none of whose values is a cross combo: matched by
+                    // name, so no symbol's line is taken for one.
+                    if (info.comboType.ToString() == WelriMex.Logic.PayLineComboType.CrossCombo.ToString())
                     {
                         continue;
                     }

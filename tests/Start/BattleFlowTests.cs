@@ -1,14 +1,16 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using PelbeLor.Library;
 using WelriMex.Host;
+using WelriMex.Logic;
 using Xunit;
 
 namespace WelriMex.Tests.Start
 {
 	/// <summary>
 	/// Battles and the screens around them played in the start with a new guest: a field raid's
-	/// damage; a guild's emblem.
+	/// damage; a guild's emblem; the pay lines a spin shows.
 	/// </summary>
 	[Collection("EnginePlayer")]
 	public class BattleFlowTests
@@ -65,6 +67,22 @@ namespace WelriMex.Tests.Start
 				UnityEngine.Object.FindObjectsOfType<UIGuildSelectEmblemIcon>().First(x => x.GetId() == 2).OnPointerClick(null);
 				play("tap OnClickSelectDoneButton");
 				Assert.Equal(2u, TMonoSingleton<SocialManager>.Instance.MyGuildInfo.emblem);
+			});
+		}
+
+		[Fact]
+		public void HammerPayLineIsDrawn()
+		{
+			GuestPlay.AtMain(user =>
+			{
+				play("tap OnClickStoryMode", "tap OnClickEpisodeButton 1", "tap Selected 1", "tap OnClickJoinViewNextButton", "tap OnClickRegisterButton 0", "tap OnClickJoinDungeonButton");
+				Dungeon dungeon = TMonoSingleton<DungeonManager>.Instance.GetCurrentDungeon();
+				Assert.True(GameStart.RunUntil(() => dungeon.GetUser() != null && ((SlotMachinePlayer)dungeon.GetUser()).SlotMachine != null, 3000));
+
+				// Hammers on the top row of wheels 1 and 2 and the second row of wheel 3: two segments.
+				var result = new SlotMachineSpinResult();
+				result.payLines.Add(new Dictionary<int, List<PayLineInfo>> { { 1, new List<PayLineInfo> { new PayLineInfo { comboType = SlotType.kHammer, comboValue = 3, comboArray = new[] { 0, 0, 1 } } } } });
+				Assert.Equal(2, ((SlotMachinePlayer)dungeon.GetUser()).SlotMachine.GetSlotMachineRenderer().ShowResultLine(result).Count);
 			});
 		}
 	}
