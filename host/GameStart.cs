@@ -27,8 +27,9 @@ namespace WelriMex.Host
 		/// Loads the first scene. persistentPath, when given, replaces the player's saved state
 		/// folder (PlayerPrefs, bundle versions, the guest login); with the game server started
 		/// here, which forgets its accounts at the end, the player starts from a fresh one too.
+		/// scene, when given, is started in place of LoadingGame (the test scenes, TestScenes).
 		/// </summary>
-		public static void Start(string persistentPath = null)
+		public static void Start(string persistentPath = null, string scene = "LoadingGame")
 		{
 			EnginePlayer.Shutdown();
 			CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
@@ -55,14 +56,16 @@ namespace WelriMex.Host
 			EnginePlayer.Scenes["Main"] = () => new GameObject("Main").AddComponent<MainSceneTest>();
 			EnginePlayer.Scenes["Game"] = () => battleScene<GameSceneTest>("Game");
 			EnginePlayer.Scenes["PvP"] = () => battleScene<PvPScene>("PvP");
+			TestScenes.Register(server.EndsWith("/") ? server : server + "/");
 
-			UnityEngine.SceneManagement.SceneManager.LoadScene("LoadingGame");
+			TestScenes.Load(scene);
 			EnginePlayer.Frame();
 		}
 
 		public static void Stop()
 		{
 			EnginePlayer.Shutdown();
+			TestScenes.Stop();
 			if (ms_status != null)
 			{
 				ms_status.Close();
@@ -221,7 +224,7 @@ namespace WelriMex.Host
 			throw new DirectoryNotFoundException("003_WelriMex/data not found above " + AppContext.BaseDirectory + "; set WELRIMEX_DATA");
 		}
 
-		static int freePort()
+		internal static int freePort()
 		{
 			var probe = new TcpListener(IPAddress.Loopback, 0);
 			probe.Start();

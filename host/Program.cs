@@ -1,6 +1,6 @@
 // The host's entry: starts the game (GameStart) and plays it with typed commands, from the console
 // or from the file named by the first argument: tap NAME, toggle NAME, fill NAME TEXT, wait N,
-// show, quit.
+// show, quit. "--scene NAME" first starts that scene in place of LoadingGame (a test scene).
 using System;
 using System.IO;
 using UnityEngine;
@@ -11,8 +11,14 @@ namespace WelriMex.Host
 	{
 		public static int Main(string[] args)
 		{
+			string scene = "LoadingGame";
+			if (args.Length > 1 && args[0] == "--scene")
+			{
+				scene = args[1];
+				args = args[2..];
+			}
 			TextReader input = args.Length > 0 ? File.OpenText(args[0]) : Console.In;
-			GameStart.Start();
+			GameStart.Start(null, scene);
 			try
 			{
 				GameStart.Settle();

@@ -43,7 +43,8 @@ public class BotTestScene : MonoBehaviour
 		// becomes 2.
 		string tempNickname = string.Format("{0}{1}", m_nickNameType, m_currentBotNumber++);
 
-		Login(tempNickname, "1234", false);
+		// A bot joins first; joinSuccess, or joinFailed for a bot that already exists, logs it in.
+		Join(tempNickname, "1234");
 	}
 
 	void checkAndPlayBot()
@@ -91,6 +92,7 @@ public class BotTestScene : MonoBehaviour
 	{
 		m_currentNickname = nickname;
 		m_currentPassword = password;
+		TMonoSingleton<PlatformManager>.Instance.Join(nickname, PlatformManager.GenerateTestDCPlatformData(nickname));
 	}
 
 	void joinSuccess()
@@ -120,6 +122,7 @@ public class BotTestScene : MonoBehaviour
 	{
 		m_currentNickname = nickname;
 		m_currentPassword = password;
+		TMonoSingleton<PlatformManager>.Instance.Login(PlatformManager.GenerateTestDCPlatformData(nickname), isSavedLoginData);
 	}
 
 	void loginSucceed(LoginResult result)

@@ -1185,8 +1185,9 @@ public class NetworkTestPrefab : MonoBehaviour
                                 });
                         }
                         
-                        //equipment
+                        //equipment: only what the account holds (a new one holds none)
 
+                        if (null != requestResult.equipmentInfos)
                         {
                             var equipmentEnhanceRequest = new EquipmentEnhanceRequest();
 
@@ -1202,6 +1203,7 @@ public class NetworkTestPrefab : MonoBehaviour
                                 });
                         }
 
+                        if (null != requestResult.equipmentInfos)
                         {
                             var equipmentSellRequest = new EquipmentSellRequest();
 
@@ -1218,6 +1220,7 @@ public class NetworkTestPrefab : MonoBehaviour
                                 });
                         }
 
+                        if (null != requestResult.equipmentInfos && requestResult.equipmentInfos.Count > 1)
                         {
                             var equipmentEquipRequest = new EquipmentEquipRequest();
 

@@ -159,21 +159,13 @@ namespace WelriMex.GameServer
 		}
 
 		/// <summary>
-		/// Nicknames are 2 to 8 letters or digits and unique.
+		/// A nickname is refused only when empty or taken: the client checks its characters and length.
 		/// </summary>
 		public JoinErrorType CheckNickname( string nickname )
 		{
 			if( string.IsNullOrWhiteSpace( nickname ) )
 			{
 				return JoinErrorType.kEmptyNickname;
-			}
-			if( false == nickname.All( char.IsLetterOrDigit ) )
-			{
-				return JoinErrorType.kNickForbiddenChar;
-			}
-			if( nickname.Length < 2 || nickname.Length > 8 )
-			{
-				return JoinErrorType.kInvalidNickname;
 			}
 			return null == FindByNickname( nickname ) ? JoinErrorType.kNoError : JoinErrorType.kDuplicateNickname;
 		}

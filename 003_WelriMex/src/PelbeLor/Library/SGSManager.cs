@@ -62,8 +62,8 @@ namespace PelbeLor.Library
         }
 
         public  static int m_kBufferSize = 512;
-        private static string m_noticeUrl = "http://notice-server.example:5000/getNotice";
-        private static string m_termsUrl = "http://notice-server.example:5000/getTerms";
+        public static string m_noticeUrl = "http://notice-server.example:5000/getNotice";
+        public static string m_termsUrl = "http://notice-server.example:5000/getTerms";
 
         public override void	Initialize()
         {
