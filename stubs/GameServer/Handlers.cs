@@ -1212,6 +1212,7 @@ namespace WelriMex.GameServer
 			}
 			return System.Xml.Linq.XDocument.Load( System.IO.Path.Combine( data, "logicdata", "battle_infinite.xml" ) ).Root.Element( "dict" ).Elements( "key" ).Count();
 		} );
+
 		List<RankingInfo> infiniteRanking() { return rank( m_accounts.Values.Select( x => new RankingInfo { uid = x.Uid, score = x.m_data.battleInfiniteInfo.lastClearLevel } ) ); }
 		List<RankingInfo> pvpRanking() { return rank( m_accounts.Values.Select( x => new RankingInfo { uid = x.Uid, score = x.m_pvp.point } ) ); }
 		List<RankingInfo> guildRanking( bool weekly ) { return rank( m_guilds.Values.Select( x => new RankingInfo { uid = x.m_info.guildId, score = weekly ? x.m_info.point_weekly : x.m_info.point } ) ); }

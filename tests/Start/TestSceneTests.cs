@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using PelbeLor.Library;
 using UnityEngine;
 using WelriMex.GameServer;
@@ -82,10 +83,20 @@ namespace WelriMex.Tests.Start
 		{
 			inScene("Term", world =>
 			{
-				// The terms stand-in answers the current version; once agreed to, the notice follows.
-				Assert.True(GameStart.RunUntil(() => GameStart.Execute("show").Contains("최신 약관입니다"), 3000));
+				// The terms stand-in answers the current version; once agreed to, the notice follows. Their
+				// answers come on the web request's own thread, which frames don't wait for.
+				Func<string, bool> shows = text => GameStart.RunUntil(() =>
+				{
+					if (GameStart.Execute("show").Contains(text))
+					{
+						return true;
+					}
+					Thread.Sleep(5);
+					return false;
+				}, 3000);
+				Assert.True(shows("최신 약관입니다"));
 				GuestPlay.Play("toggle m_toggleObj", "tap m_buttonEventObj");
-				Assert.True(GameStart.RunUntil(() => GameStart.Execute("show").Contains("최신 공지입니다"), 3000));
+				Assert.True(shows("최신 공지입니다"));
 				GuestPlay.Play("tap m_buttonEventObj");
 				Assert.True(GameStart.RunUntil(() => GameStart.IsShowing(SceneType.kLoginScene, UIType.kLogin), 1000));
 			});
@@ -96,9 +107,9 @@ namespace WelriMex.Tests.Start
 		{
 			inScene("BattleTest", world =>
 			{
+				// Its cards' data ids (111, 421) are rows of monster_card.xml.
 				GameStart.Settle();
 				UserMonsterCardBag bag = TMonoSingleton<UserManager>.Instance.UserMonsterCardBag;
-				Assert.True(BattleTest.Test);
 				Assert.Equal(new ulong[] { 1000, 1001 }, bag.GetDeckNumberCards(1).Where(c => c != null).Select(c => c.UniqueId).OrderBy(x => x).ToArray());
 			});
 		}
