@@ -685,7 +685,7 @@ namespace WelriMex.GameServer
 			on<BattleInfiniteEnterRequest>( MessageType.kBattleInfiniteEnterRequest, ( a, r ) =>
 			{
 				BattleInfiniteInfo info = a.m_data.battleInfiniteInfo;
-				check( info.lastClearLevel < ms_infiniteLevels.Value, RequestErrorType.kBattleInfiniteInvalidLevel );
+				check( info.lastClearLevel < m_tables.Row( "battle_infinite" ).Count, RequestErrorType.kBattleInfiniteInvalidLevel );
 				check( 0 < info.stamina, RequestErrorType.kBattleInfiniteStaminaNotEnough );
 				info.stamina--;
 				info.lastStaminaUpdateTimestamp = Now;
@@ -1387,16 +1387,6 @@ namespace WelriMex.GameServer
 
 		// The infinite dungeon's levels: the rows of battle_infinite.xml in the shipped data (WELRIMEX_DATA, or
 		// 003_WelriMex/data found above the program).
-		static readonly Lazy<int> ms_infiniteLevels = new Lazy<int>( () =>
-		{
-			string data = Environment.GetEnvironmentVariable( "WELRIMEX_DATA" );
-			for( var dir = new System.IO.DirectoryInfo( AppContext.BaseDirectory ); string.IsNullOrEmpty( data ) && null != dir; dir = dir.Parent )
-			{
-				data = System.IO.Directory.Exists( System.IO.Path.Combine( dir.FullName, "003_WelriMex", "data" ) ) ? System.IO.Path.Combine( dir.FullName, "003_WelriMex", "data" ) : null;
-			}
-			return System.Xml.Linq.XDocument.Load( System.IO.Path.Combine( data, "logicdata", "battle_infinite.xml" ) ).Root.Element( "dict" ).Elements( "key" ).Count();
-		} );
-
 		List<RankingInfo> infiniteRanking() { return rank( m_accounts.Values.Select( x => new RankingInfo { uid = x.Uid, score = x.m_data.battleInfiniteInfo.lastClearLevel } ) ); }
 		List<RankingInfo> pvpRanking() { return rank( m_accounts.Values.Select( x => new RankingInfo { uid = x.Uid, score = x.m_pvp.point } ) ); }
 		List<RankingInfo> guildRanking( bool weekly ) { return rank( m_guilds.Values.Select( x => new RankingInfo { uid = x.m_info.guildId, score = weekly ? x.m_info.point_weekly : x.m_info.point } ) ); }
