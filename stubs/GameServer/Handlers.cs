@@ -445,6 +445,7 @@ namespace WelriMex.GameServer
 			on<MonsterCardDeckAddRequest>( MessageType.kMonsterCardDeckAddRequest, ( a, r ) =>
 			{
 				check( false == a.m_decks.Contains( r.deckId ), RequestErrorType.kMonsterCardDeckAlreadyExists );
+				// card_deck_max counts the story decks (ids below 11: 11 is the week deck, 21 and 22 PvP).
 				check( a.m_decks.Count( x => x < 11 ) < m_tables.Global( "card_deck_max" ), RequestErrorType.kMonsterCardDeckMax );
 				pay( a, kGold, m_tables.Global( "card_deck_cost" ) );
 				a.m_decks.Add( r.deckId );
@@ -1016,8 +1017,8 @@ namespace WelriMex.GameServer
 		}
 
 		/// <summary>
-		/// The day's reward (attendance.xml) goes to the post box, where the
-		/// check-in popup sends the player; the client does not add the result's reward itself.
+		/// The day's reward (attendance.xml) goes to the post box, where the check-in popup sends the
+		/// player; the client does not add the result's reward itself.
 		/// </summary>
 		IMessage attendanceReward( Account a, AttendanceRewardRequest r )
 		{

@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Xml;
 using System.Xml.Linq;
 
 namespace WelriMex.GameServer
@@ -22,8 +23,11 @@ namespace WelriMex.GameServer
 		{
 			foreach( string file in Directory.GetFiles( Path.Combine( dataPath, "logicdata" ), "*.xml" ) )
 			{
-				XElement root = XDocument.Load( file ).Root.Elements().First();
-				m_tables[Path.GetFileNameWithoutExtension( file )] = (Dictionary<string, object>)read( root );
+				// As the client's loader: a DOCTYPE is allowed, its DTD is not fetched.
+				using( XmlReader reader = XmlReader.Create( file, new XmlReaderSettings { DtdProcessing = DtdProcessing.Ignore, XmlResolver = null } ) )
+				{
+					m_tables[Path.GetFileNameWithoutExtension( file )] = (Dictionary<string, object>)read( XDocument.Load( reader ).Root.Elements().First() );
+				}
 			}
 		}
 
