@@ -260,7 +260,7 @@ namespace WelriMex.GameServer
 				List<ItemInfo> items = r.targetItemList ?? new List<ItemInfo>();
 				items.ForEach( x => check( a.m_data.itemInfos.Exists( y => y.dataId == x.dataId && y.count >= x.count ), RequestErrorType.kItemNotEnough ) );
 				items.ForEach( x => takeItem( a, x.dataId, x.count ) );
-				int gold = 10 * (int)items.Sum( x => x.count );
+				int gold = (int)items.Sum( x => Tables.Int( m_tables.Row( "item", x.dataId ), "price" ) * x.count );
 				a.User.gold += (ulong)gold;
 				return new ItemSellResult { earnedGold = gold };
 			} );
