@@ -299,7 +299,7 @@ namespace WelriMex.GameServer
 				List<ItemInfo> items = r.targetItemList ?? new List<ItemInfo>();
 				items.ForEach( x => check( a.m_data.itemInfos.Exists( y => y.dataId == x.dataId && y.count >= x.count ), RequestErrorType.kItemNotEnough ) );
 				items.ForEach( x => takeItem( a, x.dataId, x.count ) );
-				int gold = 10 * (int)items.Sum( x => x.count );
+				int gold = (int)items.Sum( x => Tables.Int( m_tables.Row( "item", x.dataId ), "price" ) * x.count );
 				a.User.gold += (ulong)gold;
 				return new ItemSellResult { earnedGold = gold };
 			} );
@@ -487,6 +487,7 @@ namespace WelriMex.GameServer
 			on<MonsterCardDeckAddRequest>( MessageType.kMonsterCardDeckAddRequest, ( a, r ) =>
 			{
 				check( false == a.m_decks.Contains( r.deckId ), RequestErrorType.kMonsterCardDeckAlreadyExists );
+				// card_deck_max counts the story decks (ids below 11: 11 is the week deck, 21 and 22 PvP).
 				check( a.m_decks.Count( x => x < 11 ) < m_tables.Global( "card_deck_max" ), RequestErrorType.kMonsterCardDeckMax );
 				pay( a, kGold, m_tables.Global( "card_deck_cost" ) );
 				a.m_decks.Add( r.deckId );
