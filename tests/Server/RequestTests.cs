@@ -131,5 +131,24 @@ namespace WelriMex.Tests.Server
 				Assert.Equal( posts, player.Request<PostBoxDataResult>( new PostBoxDataRequest() ).postList.Count );
 			}
 		}
+
+		/// <summary>
+		/// A coupon code of the setting mails its package once to each account; any other code is
+		/// refused.
+		/// </summary>
+		[Fact]
+		public void CouponsOfTheSettingGiveTheirPackageOnce()
+		{
+			System.Environment.SetEnvironmentVariable( "GAMESERVER_COUPONS", "WELCOME=2" );
+			var server = new GameServer.Server( 0 );
+			System.Environment.SetEnvironmentVariable( "GAMESERVER_COUPONS", null );
+			var player = new Player( server, "Coupon" );
+			RequestResult used = player.Send( new CouponUseRequest { coupon = "WELCOME" } );
+
+			PackageTableData package = PackageTableData.LoadFromPlist( (List<object>)table( "package_table" )["2"] );
+			Assert.Equal( package.packageTableTargetList[0].count, used.newPosts.Single().reward.amount );
+			Assert.Equal( (int)RequestErrorType.kCouponAlreadyUsedKey, player.Send( new CouponUseRequest { coupon = "WELCOME" } ).requestErrorCode );
+			Assert.Equal( (int)RequestErrorType.kCouponInvalidKey, player.Send( new CouponUseRequest { coupon = "OTHER" } ).requestErrorCode );
+		}
 	}
 }
