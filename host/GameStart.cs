@@ -116,7 +116,7 @@ namespace WelriMex.Host
 		/// The player's commands. A tap on a name no active object has calls the handler of that
 		/// name on the topmost screen that has it, as its prefab's button would ("tap
 		/// OkayButtonClicked", "tap OnTab 2"), or on the topmost of a type ("tap SlotView.OnClickSlot"),
-		/// else on an inactive one of that type, as a button on another object calls it ("tap
+		/// else, while the panel whose button calls it is shown, on an inactive one of that type ("tap
 		/// UIResult.OnClickDoneDefeatButton"), or on the type's Nth active one counted from 0 in the
 		/// hierarchy's order ("tap UIMonsterCardSlot#3.OnSelectSlot"); show also lists the OnClick...
 		/// and ...Clicked ones.
@@ -133,7 +133,7 @@ namespace WelriMex.Host
 				{
 					behaviours = inHierarchy(false).Where(b => b.GetType().Name == type[0]).Skip(int.Parse(type[1])).Take(1);
 				}
-				else if (name.Length > 1)
+				else if (Prefabs.CalledFrom.TryGetValue(words[1], out string panel) && UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().Any(b => b.GetType().Name == panel))
 				{
 					behaviours = behaviours.Concat(inHierarchy(true).Where(b => b.GetType().Name == type[0] && !b.gameObject.activeInHierarchy));
 				}

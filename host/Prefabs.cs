@@ -36,6 +36,14 @@ namespace WelriMex.Host
 			{ UIPopupType.kRankingRewardMain, typeof(UIRankingRewardMainPopup) }, { UIPopupType.kHudNotice, typeof(UIHudNoticePopup) },
 		};
 
+		// Handlers that a panel's buttons call on another object, which may be inactive: the battle's
+		// defeat panel exits through the result screen.
+		public static readonly Dictionary<string, string> CalledFrom = new Dictionary<string, string>()
+		{
+			{ "UIResult.OnClickDoneDefeatButton", "InGameDefeat" }, { "UIResult.OnClickReplayDefeatButton", "InGameDefeat" },
+			{ "UIResult.OnClickContinue", "InGameDefeat" },
+		};
+
 		// Slot lists that hold one entry per deck slot: the code walks them and reads the deck (or the
 		// team's creatures) at the same index.
 		static readonly string[] ms_deckSlotLists =
@@ -59,6 +67,12 @@ namespace WelriMex.Host
 			foreach (string list in new[] { "m_materialItemSlots", "m_textListCounting", "m_textListCountingShadow" })
 			{
 				EnginePlayer.ListLengths["UIMonsterCardSelectMaterialCardView." + list] = 3;
+			}
+			// The day-of-week dungeons' four symbols (DungeonManager.GetOpenedSymbolDict): the adventure
+			// guild's symbol marks and the day-of-week view's tab buttons, one per symbol.
+			foreach (string list in new[] { "UIAdventureGuild.m_imageListSymbolBackground", "UIAdventureGuild.m_imageListSymbolIcon", "UIDayOfWeekDungeonView.m_rectListTabButton" })
+			{
+				EnginePlayer.ListLengths[list] = 4;
 			}
 			// A cell's button calls the cell's handler.
 			EnginePlayer.ButtonHandlers["UIMonsterCardSlot.m_button"] = "OnSelectSlot";

@@ -92,5 +92,30 @@ namespace WelriMex.Tests.Start
 				Assert.Null(UnityEngine.Object.FindObjectOfType<UIGuildMainView>());
 			});
 		}
+
+		[Fact]
+		public void DayOfWeekStagePlaysToItsResult()
+		{
+			GuestPlay.AtMain(user =>
+			{
+				raiseLevel(TMonoSingleton<LogicDataManager>.Instance.GlobalValueDataStorage.GlobalValueData.open_level_dayofweek);
+				play("tap OnClickAdventureGuild", "tap OnClickMainViewDayOfWeekDungeonButton", "tap UIDayOfWeekDungeonView.Selected 1", "tap OnClickJoinDayOfWeekDungeonNextButton",
+					"tap OnClickRegisterButton 0", "tap OnClickJoinDungeonButton");
+				Assert.True(GuestPlay.PlayToResult());
+			});
+		}
+
+		[Fact]
+		public void DefeatPanelLeavesTheBattle()
+		{
+			GuestPlay.AtMain(user =>
+			{
+				play("tap OnClickStoryMode", "tap OnClickEpisodeButton 1", "tap Selected 1", "tap OnClickJoinViewNextButton", "tap OnClickRegisterButton 0", "tap OnClickJoinDungeonButton", "wait 200");
+				// The leader falls: the battle's own defeat state shows the defeat panel.
+				((SlotMachinePlayer)TMonoSingleton<DungeonManager>.Instance.GetCurrentDungeon().GetUser()).ChangeState(PlayerState.kDefeat);
+				play("wait 200", "tap UIResult.OnClickDoneDefeatButton");
+				Assert.Equal(SceneType.kMain, TMonoSingleton<SceneManager>.Instance.CurrentScene);
+			});
+		}
 	}
 }
