@@ -9,7 +9,7 @@ using WelriMex.Logic;
 /// first use from the prefab path the Scene table lists for it (uiList), under the scene's UI
 /// root; the component its prefab carries is known by its UIType. Open pushes the
 /// screen on the history; when a screen closes itself (UIBase.ClosedEvent), it leaves the history
-/// and the screen below is shown again (redrawn if it had been hidden). The back key goes to the topmost
+/// and the screen below is shown again (redrawn if hidden). The back key goes to the topmost
 /// popup first, then to the current screen. Also keeps the world chat and its channel.
 /// </summary>
 public class UIManager : TMonoSingleton<UIManager>
