@@ -66,6 +66,7 @@ namespace WelriMex.Tests.Start
 			GuestPlay.AtMain(user =>
 			{
 				play("tap OnClickUserInfo");
+				Assert.True(GameStart.RunUntil(() => GameStart.IsShowing(SceneType.kMain, UIType.kUserInformation), 600));
 				Assert.Null(GameObject.Find("m_objectMainUIs0"));
 				play("tap OnClickHome");
 				Assert.True(GameStart.IsShowing(SceneType.kMain, UIType.kMain));
