@@ -16,13 +16,12 @@ using PelbeLor.Library;
 
 /// <summary>
 /// Slot-machine player for PvP: builds its creatures and records which weapon symbols are disabled.
-/// It also tracks the event path across the wheels, one slot chosen per wheel.
+/// It also tracks the event path across the wheels, one slot chosen per wheel. The slot machine
+/// (none for the opponent) and the turn states are SlotMachinePlayer's.
 /// </summary>
-public class PvPSlotMachinePlayer : Player
+public class PvPSlotMachinePlayer : SlotMachinePlayer
 
 {
-
-    protected SlotMachineNormal m_slotMachine;
 
     private Action m_spinStopAction;
 
@@ -45,11 +44,9 @@ public class PvPSlotMachinePlayer : Player
     public List<MonsterCardSlot> ExpectCardList;
 
 
-    public PvPSlotMachinePlayer(PlayerInfo info, PlayerType type) : base(info)
+    public PvPSlotMachinePlayer(PlayerInfo info, PlayerType type) : base(info, type)
 
 	{
-
-		this.m_slotMachine = SlotMachineFactory.CreateSlotMachine(info.slotmachineInfo) as SlotMachineNormal;
 
         this.ExpectCardList = new List<MonsterCardSlot>();
 

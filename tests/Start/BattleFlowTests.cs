@@ -2,6 +2,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using PelbeLor.Library;
+using UnityEngine;
+using UnityEngine.UI;
+using WelriMex.Auth;
+using WelriMex.GameServer;
 using WelriMex.Host;
 using WelriMex.Logic;
 using Xunit;
@@ -10,7 +14,7 @@ namespace WelriMex.Tests.Start
 {
 	/// <summary>
 	/// Battles and the screens around them played in the start with a new guest: a field raid's
-	/// damage; a guild's emblem; the pay lines a spin shows.
+	/// damage; a guild's emblem; the pay lines a spin shows; a PvP battle.
 	/// </summary>
 	[Collection("EnginePlayer")]
 	public class BattleFlowTests
@@ -22,12 +26,16 @@ namespace WelriMex.Tests.Start
 
 		// Raids open at level 6, guilds at 8 and PvP at 9 (global_value.xml): the test account is
 		// raised on the game server stand-in as CardTests does.
-		static void raiseLevel(int level)
+		static World world()
 		{
 			const BindingFlags kField = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
 			object server = typeof(GameStart).GetField("ms_server", kField).GetValue(null);
-			var world = (WelriMex.GameServer.World)server.GetType().GetField("m_world", kField).GetValue(server);
-			world.FindByNickname("Tester").User.level = (uint)level;
+			return (World)server.GetType().GetField("m_world", kField).GetValue(server);
+		}
+
+		static void raiseLevel(int level)
+		{
+			world().FindByNickname("Tester").User.level = (uint)level;
 			play("tap OnClickMailBox", "tap UIMailCell.GetButton", "tap OnClickCloseButton");
 			Assert.Equal(level, TMonoSingleton<UserManager>.Instance.Level);
 		}
@@ -83,6 +91,44 @@ namespace WelriMex.Tests.Start
 				var result = new SlotMachineSpinResult();
 				result.payLines.Add(new Dictionary<int, List<PayLineInfo>> { { 1, new List<PayLineInfo> { new PayLineInfo { comboType = SlotType.kHammer, comboValue = 3, comboArray = new[] { 0, 0, 1 } } } } });
 				Assert.Equal(2, ((SlotMachinePlayer)dungeon.GetUser()).SlotMachine.GetSlotMachineRenderer().ShowResultLine(result).Count);
+			});
+		}
+
+		[Fact]
+		public void PvPBattleIsPlayedByThePvPPlayers()
+		{
+			GuestPlay.AtMain(user =>
+			{
+				// A second player "Rival" with a defence deck to be matched against, as PvPTests has it.
+				world().Join(World.Encode(new JoinRequestData { nickname = "Rival", authData = new PlatformAuthenticationData { platformType = (int)AccountPlatformType.kDC, payload = World.Encode(new DcAuthenticationData { id = "rival", password = "rival" }) } }));
+				Account rival = world().FindByNickname("Rival");
+				rival.m_data.monsterCardDeckInfos.AddRange(rival.Deck(1).Select(x => new MonsterCardDeckInfo { deckId = 22, symbol = x.symbol, cardId = x.cardId, equipTimestamp = x.equipTimestamp }).ToList());
+				raiseLevel(9);
+				play("tap OnClickPvPContent", "tap OnClickMainViewPvPButton", "tap OnClickEditOffenceDeckButton", "tap OnClickMonsterCardRecommendDeck", "tap UIMonsterCardDeck.OnClickCloseButton",
+					"tap OnClickEditDefenceDeckButton", "tap OnClickMonsterCardRecommendDeck", "tap UIMonsterCardDeck.OnClickCloseButton", "tap OnClickNextButton", "tap UIPvPReady.OnClickStartButton");
+				Dungeon dungeon = TMonoSingleton<DungeonManager>.Instance.GetCurrentDungeon();
+				Assert.True(GameStart.RunUntil(() => dungeon.GetEnemy() != null, 3000));
+				Assert.IsType<PvPSlotMachinePlayer>(dungeon.GetUser());
+				Assert.IsType<PvPSlotMachinePlayer>(dungeon.GetEnemy());
+
+				// Both sides take a turn, each hitting the other (the intro is let pass first, as
+				// ../shared/runs/j8-pvp.txt does).
+				play("wait 450");
+				Assert.True(GameStart.RunUntil(() =>
+				{
+					GameObject attackDisabled = GameObject.Find("m_attackButtonDisableImage");
+					if (GameObject.Find("m_slotImageObject") != null)
+					{
+						GameStart.Execute("tap SlotView.OnClickSlot");
+					}
+					else if (attackDisabled != null && !attackDisabled.GetComponent<Image>().enabled)
+					{
+						GameStart.Execute("tap OnClickAttackButton");
+					}
+					return dungeon.CurrentSlotTurnIndex >= 2;
+				}, 5000));
+				Assert.Contains(dungeon.GetUser().GetCreatureGroup().GetCreatures(), x => x.Hp < x.MaxHp);
+				Assert.Contains(dungeon.GetEnemy().GetCreatureGroup().GetCreatures(), x => x.Hp < x.MaxHp);
 			});
 		}
 	}
