@@ -68,4 +68,15 @@ public class DataTests
             }
         }
     }
+
+    [Fact]
+    public void ANewAccountHasATutorialWhoseStepsATapAdvances()
+    {
+        TutorialDataStorage tutorials = shipped(() => new TutorialDataStorage(TDataManager.kDatabasePath));
+        TutorialData first = tutorials.TutorialDataDict.Where(pair => pair.Key < (int)TutorialType.kTutorial).OrderBy(pair => pair.Key).First().Value;
+
+        Assert.Equal(1, first.player_level);
+        Assert.All(first.contents, step => Assert.True(step.type == 2 || step.select_UI.Count > 0));
+        Assert.Contains(first.contents, step => step.end_flag == 1);
+    }
 }
