@@ -217,7 +217,7 @@ public class UIFieldRaidView : UIBase
 		}
 
 		GameObject bossMonsterPrefab	= TMonoSingleton<AssetBundleDownLoader>.Instance.GetAsset<GameObject>(assetName, prefabName);
-		m_objectBossMonster				= InstantiationHelper.Instantiate<GameObject>(bossMonsterPrefab, m_transformBossParent, true);
+		m_objectBossMonster				= InstantiationHelper.Instantiate(bossMonsterPrefab, m_transformBossParent, true);
 		// Fixed offset relative to m_transformBossParent.
 		m_objectBossMonster.transform.localPosition = new Vector3(-1.14f, -2.05f, 0f);
 
