@@ -60,7 +60,7 @@ namespace WelriMex.Tests.Start
 			{
 				GameStart.Settle();
 				Play("tap OkayButtonClicked", "tap OnClickStartButton", "tap OnClickGuestButton", "tap OkayButtonClicked", "tap OnClickInfoCheck", "tap OnClickTermCheck", "tap OnClickOK",
-					"fill m_inputFieldGuestNickname Tester", "tap OnClickGuestNicknameButton");
+					"fill m_inputFieldGuestNickname Tester", "tap OnClickGuestNicknameButton", "tap TutorialCanvas.OnTouchParent", "tap TutorialCanvas.OnTouchParent");
 				if (!keepCheckIn)
 				{
 					Play("tap OnClickCloseButton");
