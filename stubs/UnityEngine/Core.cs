@@ -233,6 +233,10 @@ namespace UnityEngine
 
 		public Component GetComponent(Type type)
 		{
+			if (!typeof(Component).IsAssignableFrom(type) && !type.IsInterface)
+			{
+				throw new ArgumentException("GetComponent requires that the requested component '" + type.Name + "' derives from MonoBehaviour or Component or is an interface.");
+			}
 			Component found = Peek(type);
 			if (found != null)
 			{
