@@ -203,9 +203,10 @@ namespace WelriMex.Host
 		}
 
 		/// <summary>
-		/// A battle scene: its camera and root object with the scene's error receiver. Its screen's prefab holds each skill
+		/// A battle scene: its camera and root object. Its screen's prefab holds each skill
 		/// description text in a panel of its own, which the screen shows and hides, and starts
-		/// the creature info view's animation when the battle starts.
+		/// the creature info view's animation when the battle starts. The root holds the scene's
+		/// error receiver.
 		/// </summary>
 		static void battleScene<T>(string name) where T : MonoBehaviour
 		{

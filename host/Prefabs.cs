@@ -69,11 +69,20 @@ namespace WelriMex.Host
 				EnginePlayer.ListLengths["UIMonsterCardSelectMaterialCardView." + list] = 3;
 			}
 			// The day-of-week dungeons' four symbols (DungeonManager.GetOpenedSymbolDict): the adventure
-			// guild's symbol marks and the day-of-week view's tab buttons, one per symbol.
+			// guild's symbol marks and the day-of-week view's tab buttons, one per symbol (its tab view's).
 			foreach (string list in new[] { "UIAdventureGuild.m_imageListSymbolBackground", "UIAdventureGuild.m_imageListSymbolIcon", "UIDayOfWeekDungeonView.m_rectListTabButton" })
 			{
 				EnginePlayer.ListLengths[list] = 4;
 			}
+			EnginePlayer.PrefabLinks["UIDayOfWeekDungeonView"] = view =>
+			{
+				object tabView = get(view, "m_tabView");
+				foreach (UnityEngine.UI.Button blank in (List<UnityEngine.UI.Button>)get(tabView, "m_tabButtons"))
+				{
+					UnityEngine.Object.DestroyImmediate(blank.gameObject);
+				}
+				set(tabView, "m_tabButtons", ((List<RectTransform>)get(view, "m_rectListTabButton")).Select(tab => tab.GetComponent<UnityEngine.UI.Button>()).ToList());
+			};
 			// A cell's button calls the cell's handler.
 			EnginePlayer.ButtonHandlers["UIMonsterCardSlot.m_button"] = "OnSelectSlot";
 			EnginePlayer.ButtonHandlers["UIGachaButton.m_button"] = "OnClickButton";
