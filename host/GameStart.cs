@@ -131,7 +131,7 @@ namespace WelriMex.Host
 				IEnumerable<MonoBehaviour> behaviours = UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().Reverse().Where(b => name.Length == 1 || b.GetType().Name == type[0]);
 				if (name.Length > 1 && type.Length > 1)
 				{
-					behaviours = inHierarchy(false).Where(b => b.GetType().Name == type[0]).Skip(int.Parse(type[1])).Take(1);
+					behaviours = inHierarchy(false).Where(b => b.GetType().Name == type[0]).Skip(int.TryParse(type[1], out int index) ? index : int.MaxValue).Take(1);
 				}
 				else if (Prefabs.CalledFrom.TryGetValue(words[1], out string panel) && UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().Any(b => b.GetType().Name == panel))
 				{
