@@ -134,7 +134,7 @@ namespace WelriMex.Host
 				IEnumerable<MonoBehaviour> behaviours = UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().Reverse().Where(b => name.Length == 1 || b.GetType().Name == type[0]);
 				if (name.Length > 1 && type.Length > 1)
 				{
-					behaviours = inHierarchy(false).Where(b => b.GetType().Name == type[0]).Skip(int.Parse(type[1])).Take(1);
+					behaviours = inHierarchy(false).Where(b => b.GetType().Name == type[0]).Skip(int.TryParse(type[1], out int index) ? index : int.MaxValue).Take(1);
 				}
 				else if (Prefabs.CalledFrom.TryGetValue(words[1], out string panel) && UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().Any(b => b.GetType().Name == panel))
 				{
@@ -206,9 +206,10 @@ namespace WelriMex.Host
 		}
 
 		/// <summary>
-		/// A battle scene: its camera and root object with the scene's error receiver. Its screen's prefab holds each skill
+		/// A battle scene: its camera and root object. Its screen's prefab holds each skill
 		/// description text in a panel of its own, which the screen shows and hides, and starts
-		/// the creature info view's animation when the battle starts.
+		/// the creature info view's animation when the battle starts. The root holds the scene's
+		/// error receiver.
 		/// </summary>
 		static void battleScene<T>(string name) where T : MonoBehaviour
 		{
