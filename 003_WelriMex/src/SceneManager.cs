@@ -10,8 +10,9 @@ using AssetBundles;
 /// <summary>
 /// Changes between the game's scenes as the Scene table describes them: the Unity scene to load,
 /// the asset bundles it needs, the screens it has (read by UIManager) and the initialize methods
-/// that its scene objects carry, each taking a taskDone(done, progress) callback. A loading screen
-/// of the chosen kind covers the change and shows the progress of those methods.
+/// that its scene objects or screens carry, each taking a taskDone(done, progress) callback or a
+/// taskDone() told at its end. A loading screen of the chosen kind covers the change and shows
+/// the progress of those methods.
 /// </summary>
 public class SceneManager : TMonoSingleton<SceneManager>
 {
@@ -119,7 +120,7 @@ public class SceneManager : TMonoSingleton<SceneManager>
 		{
 			bool isDone = false;
 			int index = i;
-			int receiverCount = sendInitializeMethod(sceneData.initializeMethods[i], (bool done, float progress) =>
+			int receiverCount = sendInitializeMethod(sceneData.initializeMethods[i], sceneData, (bool done, float progress) =>
 			{
 				isDone |= done;
 				if (transition != null)
@@ -193,19 +194,58 @@ public class SceneManager : TMonoSingleton<SceneManager>
 
 	/// <summary>
 	/// Calls the named method (public or not) on every behaviour that has it, as SendMessage does,
-	/// and returns how many did.
+	/// and on each of the scene's screens whose class (its prefab's name) has it, made as UIManager
+	/// makes them; returns how many did. A method taking Action taskDone tells only its end: the
+	/// step is done once every such method has ended.
 	/// </summary>
-	private static int sendInitializeMethod(string methodName, Action<bool, float> taskDone)
+	private static int sendInitializeMethod(string methodName, SceneData sceneData, Action<bool, float> taskDone)
 	{
-		int count = 0;
-		foreach (MonoBehaviour behaviour in FindObjectsOfType<MonoBehaviour>())
+		const BindingFlags kFlags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+		List<MonoBehaviour> receivers = new List<MonoBehaviour>(FindObjectsOfType<MonoBehaviour>());
+		foreach (KeyValuePair<UIType, string> ui in sceneData.uiList)
 		{
-			MethodInfo method = behaviour.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			Type type = Type.GetType(ui.Value.Substring(ui.Value.LastIndexOf('/') + 1));
+			if (type != null && type.GetMethod(methodName, kFlags) != null)
+			{
+				MonoBehaviour screen = TMonoSingleton<UIManager>.Instance.GetUI(ui.Key);
+				if (receivers.Contains(screen) == false)
+				{
+					receivers.Add(screen);
+				}
+			}
+		}
+
+		int count = 0;
+		int running = 1;
+		bool endOnly = false;
+		Action ended = () =>
+		{
+			if (--running == 0)
+			{
+				taskDone(true, 1f);
+			}
+		};
+		foreach (MonoBehaviour behaviour in receivers)
+		{
+			MethodInfo method = behaviour.GetType().GetMethod(methodName, kFlags);
 			if (method != null)
 			{
-				method.Invoke(behaviour, new object[] { taskDone });
+				if (method.GetParameters()[0].ParameterType == typeof(Action))
+				{
+					++running;
+					endOnly = true;
+					method.Invoke(behaviour, new object[] { ended });
+				}
+				else
+				{
+					method.Invoke(behaviour, new object[] { taskDone });
+				}
 				++count;
 			}
+		}
+		if (endOnly)
+		{
+			ended();
 		}
 		return count;
 	}

@@ -14,7 +14,7 @@ namespace WelriMex.Tests.Start
 {
 	/// <summary>
 	/// Battles and the screens around them played in the start with a new guest: a field raid's
-	/// damage; a guild's emblem; the pay lines a spin shows; a PvP battle.
+	/// damage; a guild's emblem; the pay lines a spin shows; a PvP battle; the rank lists.
 	/// </summary>
 	[Collection("EnginePlayer")]
 	public class BattleFlowTests
@@ -31,6 +31,12 @@ namespace WelriMex.Tests.Start
 			const BindingFlags kField = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
 			object server = typeof(GameStart).GetField("ms_server", kField).GetValue(null);
 			return (World)server.GetType().GetField("m_world", kField).GetValue(server);
+		}
+
+		static Account joinRival()
+		{
+			world().Join(World.Encode(new JoinRequestData { nickname = "Rival", authData = new PlatformAuthenticationData { platformType = (int)AccountPlatformType.kDC, payload = World.Encode(new DcAuthenticationData { id = "rival", password = "rival" }) } }));
+			return world().FindByNickname("Rival");
 		}
 
 		static void raiseLevel(int level)
@@ -100,8 +106,7 @@ namespace WelriMex.Tests.Start
 			GuestPlay.AtMain(user =>
 			{
 				// A second player "Rival" with a defence deck to be matched against, as PvPTests has it.
-				world().Join(World.Encode(new JoinRequestData { nickname = "Rival", authData = new PlatformAuthenticationData { platformType = (int)AccountPlatformType.kDC, payload = World.Encode(new DcAuthenticationData { id = "rival", password = "rival" }) } }));
-				Account rival = world().FindByNickname("Rival");
+				Account rival = joinRival();
 				rival.m_data.monsterCardDeckInfos.AddRange(rival.Deck(1).Select(x => new MonsterCardDeckInfo { deckId = 22, symbol = x.symbol, cardId = x.cardId, equipTimestamp = x.equipTimestamp }).ToList());
 				raiseLevel(9);
 				play("tap OnClickPvPContent", "tap OnClickMainViewPvPButton", "tap OnClickEditOffenceDeckButton", "tap OnClickMonsterCardRecommendDeck", "tap UIMonsterCardDeck.OnClickCloseButton",
@@ -129,6 +134,21 @@ namespace WelriMex.Tests.Start
 				}, 5000));
 				Assert.Contains(dungeon.GetUser().GetCreatureGroup().GetCreatures(), x => x.Hp < x.MaxHp);
 				Assert.Contains(dungeon.GetEnemy().GetCreatureGroup().GetCreatures(), x => x.Hp < x.MaxHp);
+			});
+		}
+
+		[Fact]
+		public void LobbyLoadPreloadsTheRankLists()
+		{
+			GuestPlay.AtMain(user =>
+			{
+				// With a second player ranked, the lobby is loaded again: its rank screens fetch
+				// their first pages as the scene's preload tasks.
+				joinRival();
+				TMonoSingleton<SceneManager>.Instance.ChangeScene(SceneType.kMain);
+				Assert.True(GameStart.RunUntil(() => TMonoSingleton<SceneManager>.Instance.IsLoading == false, 3000));
+				Assert.NotEmpty(TMonoSingleton<RankingManager>.Instance.RankingDict[RankingManager.RankingType.PvP]);
+				Assert.NotEmpty(TMonoSingleton<RankingManager>.Instance.RankingDict[RankingManager.RankingType.InfiniteBattle]);
 			});
 		}
 	}
