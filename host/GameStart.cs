@@ -50,6 +50,7 @@ namespace WelriMex.Host
 			ServerStatus.kServerStatusUrl = startStatus(server.EndsWith("/") ? server : server + "/");
 
 			Prefabs.Register();
+			PrefabEvents.Register();
 			EnginePlayer.Scenes["LoadingGame"] = loadingScene;
 			EnginePlayer.Scenes["Login"] = () => new GameObject("Login").AddComponent<LoginScene>();
 			EnginePlayer.Scenes["Main"] = () => new GameObject("Main").AddComponent<MainSceneTest>();
@@ -121,6 +122,13 @@ namespace WelriMex.Host
 		public static string Execute(string command)
 		{
 			string[] words = command.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+			if (words.Length == 2 && words[0] == "invite")
+			{
+				// The app is opened from an invite's link: Firebase hands the link to the game.
+				Firebase.Invites.FirebaseInvites.Deliver(string.Empty, new Uri(words[1]));
+				EnginePlayer.Frame();
+				return "invited by " + words[1];
+			}
 			if (words.Length > 1 && words[0] == "tap" && GameObject.Find(words[1]) == null)
 			{
 				string[] name = words[1].Split('.');
@@ -170,6 +178,8 @@ namespace WelriMex.Host
 			{
 				text.gameObject.AddComponent<FontChanger>();
 			}
+			// It takes Firebase invites, from then on kept across scenes.
+			new GameObject("FireBaseInviteObject").AddComponent<FireBaseInviteObject>();
 			EnginePlayer.Placeholder("LoadingGame").AddComponent<LoadingGame>();
 		}
 

@@ -1,5 +1,6 @@
 // Stand-in for the Firebase SDK for Unity: the app (FirebaseApp, DependencyStatus), Analytics
-// (records nothing) and Invites (no invite ever arrives). Database is in Database.cs.
+// (records nothing) and Invites (an invite arrives when the host delivers one, as the device does
+// when the app is opened from its link). Database is in Database.cs.
 using System;
 using System.Threading.Tasks;
 
@@ -66,6 +67,12 @@ namespace Firebase.Invites
 	{
 		public string InvitationId { get; private set; }
 		public Uri DeepLink { get; private set; }
+
+		internal InviteReceivedEventArgs(string invitationId, Uri deepLink)
+		{
+			InvitationId = invitationId;
+			DeepLink = deepLink;
+		}
 	}
 
 	public class InviteErrorReceivedEventArgs : EventArgs
@@ -77,6 +84,13 @@ namespace Firebase.Invites
 		public static event EventHandler<InviteReceivedEventArgs> InviteReceived;
 		public static event EventHandler<EventArgs> InviteNotReceived;
 		public static event EventHandler<InviteErrorReceivedEventArgs> ErrorReceived;
+
+		// The device's part: the app was opened from an invite's link (a dynamic link carries no
+		// invitation id).
+		public static void Deliver(string invitationId, Uri deepLink)
+		{
+			InviteReceived?.Invoke(null, new InviteReceivedEventArgs(invitationId, deepLink));
+		}
 
 		public static Task ConvertInvitationAsync(string invitationId)
 		{

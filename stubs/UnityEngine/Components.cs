@@ -1,5 +1,7 @@
 // Stand-in for Unity's built-in components (rendering, animation, audio, camera, canvas): they
-// keep the state the code sets; nothing is drawn or played. Animations end at once.
+// keep the state the code sets; nothing is drawn or played. Animations end at once, but an
+// Animator's state runs its clip for a second, then raises the clip's events and goes on to the
+// next state, as the controller asset listed in EnginePlayer.AnimationEvents says.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -49,7 +51,10 @@ namespace UnityEngine
 
 	public class Animator : Behaviour
 	{
+		const float kClipLength = 1f;
 		int m_State;
+		string m_Playing;
+		float m_Time;
 
 		public float speed { get; set; } = 1f;
 		public RuntimeAnimatorController runtimeAnimatorController { get; set; } = new RuntimeAnimatorController();
@@ -71,12 +76,46 @@ namespace UnityEngine
 		public void PlayInFixedTime(string stateName, int layer = -1, float fixedTime = 0f)
 		{
 			m_State = StringToHash(stateName);
+			m_Playing = stateName;
+			m_Time = fixedTime;
 			if (runtimeAnimatorController != null && !runtimeAnimatorController.animationClips.Any(c => c.name == stateName))
 			{
 				runtimeAnimatorController.animationClips = runtimeAnimatorController.animationClips.Append(new AnimationClip { name = stateName, length = 1f }).ToArray();
 			}
 		}
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { m_Hash = m_State }; }
+
+		// Called each frame while active: at the end of the playing state's clip, the state that
+		// follows it (if any) starts, then the clip's events call their methods on this object's
+		// scripts, as Unity's animation events do. The controller is named by a component beside
+		// the animator: "Type/state".
+		internal void Advance(float seconds)
+		{
+			if (m_Playing == null || (m_Time += seconds * speed) < kClipLength)
+			{
+				return;
+			}
+			string ended = m_Playing;
+			m_Playing = null;
+			foreach (Component c in gameObject.m_components.ToArray())
+			{
+				string key = c.GetType().Name + "/" + ended;
+				if (EnginePlayer.AnimationNext.TryGetValue(key, out string next))
+				{
+					PlayInFixedTime(next);
+				}
+				if (EnginePlayer.AnimationEvents.TryGetValue(key, out string[] events))
+				{
+					foreach (string name in events)
+					{
+						foreach (MonoBehaviour mb in gameObject.m_components.OfType<MonoBehaviour>().Where(b => b.isActiveAndEnabled).ToArray())
+						{
+							Engine.Call(mb, name);
+						}
+					}
+				}
+			}
+		}
 	}
 
 	public class Camera : Behaviour

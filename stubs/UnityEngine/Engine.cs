@@ -622,6 +622,13 @@ namespace UnityEngine
 					Call(mb, "Update");
 				}
 			}
+			foreach (Animator animator in s_objects.Where(g => !g.m_destroyed && g.activeInHierarchy).SelectMany(g => g.m_components.OfType<Animator>()).ToArray())
+			{
+				if (animator.isActiveAndEnabled)
+				{
+					animator.Advance(Time.deltaTime);
+				}
+			}
 			foreach (Invocation inv in s_invokes.ToArray())
 			{
 				if (inv.m_at <= Time.time && s_invokes.Contains(inv))

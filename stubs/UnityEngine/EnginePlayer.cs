@@ -30,6 +30,11 @@ namespace UnityEngine
 		public static Dictionary<string, int> ListLengths { get; } = new Dictionary<string, int>();
 		// The serialized fields, by "Type.field", whose object the prefab holds inactive.
 		public static HashSet<string> Inactive { get; } = new HashSet<string>();
+		// What an animator controller asset holds, by "Type/state" (a component beside the animator,
+		// and a state it plays): the events its clip raises at its end, and the state that follows
+		// (the same one when it loops).
+		public static Dictionary<string, string[]> AnimationEvents { get; } = new Dictionary<string, string[]>();
+		public static Dictionary<string, string> AnimationNext { get; } = new Dictionary<string, string>();
 		public static bool HasQuit { get; internal set; }
 
 		public static void Frame()
@@ -114,6 +119,18 @@ namespace UnityEngine
 					Input.Press(key);
 					Frame();
 					return "pressed " + key;
+				case "pause":
+					if (arg != "on" && arg != "off")
+					{
+						return "pause on|off";
+					}
+					// The app goes to the background (on) or comes back (off), as the player tells
+					// every script.
+					bool paused = arg == "on";
+					Engine.SendToAll(paused ? "OnApplicationFocus" : "OnApplicationPause", false);
+					Engine.SendToAll(paused ? "OnApplicationPause" : "OnApplicationFocus", true);
+					Frame();
+					return "paused " + arg;
 				case "wait":
 					int.TryParse(arg, out int n);
 					Run(Math.Max(n, 1));
@@ -124,7 +141,7 @@ namespace UnityEngine
 					Application.Quit();
 					return "quit";
 				default:
-					return "commands: tap NAME, toggle NAME, fill NAME TEXT, key KEY, wait N, show, quit";
+					return "commands: tap NAME, toggle NAME, fill NAME TEXT, key KEY, pause on|off, wait N, show, quit";
 			}
 		}
 
