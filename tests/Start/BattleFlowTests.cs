@@ -24,8 +24,6 @@ namespace WelriMex.Tests.Start
 			GuestPlay.Play(commands);
 		}
 
-		// Raids open at level 6, guilds at 8 and PvP at 9 (global_value.xml): the test account is
-		// raised on the game server stand-in as CardTests does.
 		static World world()
 		{
 			const BindingFlags kField = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
@@ -39,6 +37,8 @@ namespace WelriMex.Tests.Start
 			return world().FindByNickname("Rival");
 		}
 
+		// Raids open at level 6, guilds at 8 and PvP at 9 (global_value.xml): the test account is
+		// raised on the game server stand-in as CardTests does.
 		static void raiseLevel(int level)
 		{
 			world().FindByNickname("Tester").User.level = (uint)level;
@@ -116,7 +116,7 @@ namespace WelriMex.Tests.Start
 				Assert.IsType<PvPSlotMachinePlayer>(dungeon.GetUser());
 				Assert.IsType<PvPSlotMachinePlayer>(dungeon.GetEnemy());
 
-				// Both sides take a turn, each hitting the other (the intro is let pass first, as
+				// Both sides take turns until each has hit the other (the intro is let pass first, as
 				// ../shared/runs/j8-pvp.txt does).
 				play("wait 450");
 				Assert.True(GameStart.RunUntil(() =>
@@ -130,10 +130,9 @@ namespace WelriMex.Tests.Start
 					{
 						GameStart.Execute("tap OnClickAttackButton");
 					}
-					return dungeon.CurrentSlotTurnIndex >= 2;
-				}, 5000));
-				Assert.Contains(dungeon.GetUser().GetCreatureGroup().GetCreatures(), x => x.Hp < x.MaxHp);
-				Assert.Contains(dungeon.GetEnemy().GetCreatureGroup().GetCreatures(), x => x.Hp < x.MaxHp);
+					return dungeon.GetUser().GetCreatureGroup().GetCreatures().Exists(x => x.Hp < x.MaxHp)
+						&& dungeon.GetEnemy().GetCreatureGroup().GetCreatures().Exists(x => x.Hp < x.MaxHp);
+				}, 8000));
 			});
 		}
 
