@@ -180,6 +180,9 @@ namespace WelriMex.Host
 			}
 			// It takes Firebase invites, from then on kept across scenes.
 			new GameObject("FireBaseInviteObject").AddComponent<FireBaseInviteObject>();
+			// Kept across scenes, it makes its popup queue when a scene is loaded, this one first:
+			// the login may already clear a mission or an exploration.
+			new GameObject("NotificationSystemManager").AddComponent<NotificationSystemManager>();
 			EnginePlayer.Placeholder("LoadingGame").AddComponent<LoadingGame>();
 		}
 

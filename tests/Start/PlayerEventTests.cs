@@ -111,6 +111,26 @@ namespace WelriMex.Tests.Start
 		}
 
 		[Fact]
+		public void NotificationQueueIsReadyBeforeTheLogin()
+		{
+			string saved = Path.Combine(Path.GetTempPath(), "welrimex-start-" + Guid.NewGuid().ToString("N"));
+			GameStart.Start(saved);
+			try
+			{
+				GameStart.Settle();
+				TMonoSingleton<NotificationSystemManager>.Instance.AddNotification(new DCNotificationData { title = "Mission done" });
+			}
+			finally
+			{
+				GameStart.Stop();
+				if (Directory.Exists(saved))
+				{
+					Directory.Delete(saved, true);
+				}
+			}
+		}
+
+		[Fact]
 		public void InviteLinkRedeemsItsPromotionCodeInTheLobby()
 		{
 			string saved = Path.Combine(Path.GetTempPath(), "welrimex-start-" + Guid.NewGuid().ToString("N"));
