@@ -117,7 +117,8 @@ namespace WelriMex.Host
 		/// The player's commands. A tap on a name no active object has calls the handler of that
 		/// name on the topmost screen that has it, as its prefab's button would ("tap
 		/// OkayButtonClicked", "tap OnTab 2"), or on the topmost of a type ("tap SlotView.OnClickSlot");
-		/// show also lists the OnClick... and ...Clicked ones.
+		/// show also lists the OnClick... and ...Clicked ones. "invite LINK": the app is opened from
+		/// an invite's deep link.
 		/// </summary>
 		public static string Execute(string command)
 		{

@@ -1,6 +1,6 @@
 // The host's entry: starts the game (GameStart) and plays it with typed commands, from the console
 // or from the file named by the first argument: tap NAME, toggle NAME, fill NAME TEXT, wait N,
-// show, quit.
+// show, quit; pause on|off (the app to the background and back), invite LINK (opened from a link).
 using System;
 using System.IO;
 using UnityEngine;
