@@ -123,7 +123,7 @@ namespace WelriMex.Host
 		/// else, while the panel whose button calls it is shown, on an inactive one of that type ("tap
 		/// UIResult.OnClickDoneDefeatButton"), or on the type's Nth active one counted from 0 in the
 		/// hierarchy's order ("tap UIMonsterCardSlot#3.OnSelectSlot"); show also lists the OnClick...
-		/// and ...Clicked ones.
+		/// and ...Clicked ones. "invite LINK": the app is opened from an invite's deep link.
 		/// </summary>
 		public static string Execute(string command)
 		{
@@ -205,6 +205,9 @@ namespace WelriMex.Host
 			}
 			// It takes Firebase invites, from then on kept across scenes.
 			new GameObject("FireBaseInviteObject").AddComponent<FireBaseInviteObject>();
+			// Kept across scenes, it makes its popup queue when a scene is loaded, this one first:
+			// the login may already clear a mission or an exploration.
+			new GameObject("NotificationSystemManager").AddComponent<NotificationSystemManager>();
 			EnginePlayer.Placeholder("LoadingGame").AddComponent<LoadingGame>();
 		}
 

@@ -1,6 +1,7 @@
 // The host's entry: starts the game (GameStart) and plays it with typed commands, from the console
 // or from the file named by the first argument: tap NAME, toggle NAME, fill NAME TEXT, wait N,
-// show, quit. "--scene NAME" first starts that scene in place of LoadingGame (a test scene).
+// show, quit; pause on|off (the app to the background and back), invite LINK (opened from a link).
+// "--scene NAME" first starts that scene in place of LoadingGame (a test scene).
 using System;
 using System.IO;
 using UnityEngine;
