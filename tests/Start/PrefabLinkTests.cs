@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using PelbeLor.Library;
 using UnityEngine;
 using WelriMex.Host;
@@ -18,17 +17,6 @@ namespace WelriMex.Tests.Start
 		static string play(params string[] commands)
 		{
 			return GuestPlay.Play(commands);
-		}
-
-		// Guilds open at level 8: the account is raised on the game server stand-in, and the client
-		// hears of it with the welcome mail's reward.
-		static void raiseLevel(int level)
-		{
-			const BindingFlags kField = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
-			object server = typeof(GameStart).GetField("ms_server", kField).GetValue(null);
-			var world = (WelriMex.GameServer.World)server.GetType().GetField("m_world", kField).GetValue(server);
-			world.FindByNickname("Tester").User.level = (uint)level;
-			play("tap OnClickMailBox", "tap UIMailCell.GetButton", "tap OnClickCloseButton");
 		}
 
 		[Fact]
@@ -83,9 +71,8 @@ namespace WelriMex.Tests.Start
 		[Fact]
 		public void GuildRaidJoinViewStaysWhenTheGuildViewHides()
 		{
-			GuestPlay.AtMain(user =>
+			CardTests.AtLevel(8, user =>
 			{
-				raiseLevel(8);
 				play("tap OnClickGuild", "tap OnClickSetEmblemButton", "tap OnClickSelectDoneButton", "fill m_inputFieldGuildName Hammers", "tap OnClickFoundGuildButton",
 					"tap UIGuildMainView.Tab 3", "tap OnClickGoJoinViewButton");
 				Assert.NotNull(UnityEngine.Object.FindObjectOfType<UIJoinGuildRaidView>());
@@ -96,9 +83,9 @@ namespace WelriMex.Tests.Start
 		[Fact]
 		public void DayOfWeekStagePlaysToItsResult()
 		{
-			GuestPlay.AtMain(user =>
+			// The day-of-week dungeons open at level 4 (global_value.xml open_level_dayofweek).
+			CardTests.AtLevel(4, user =>
 			{
-				raiseLevel(TMonoSingleton<LogicDataManager>.Instance.GlobalValueDataStorage.GlobalValueData.open_level_dayofweek);
 				play("tap OnClickAdventureGuild", "tap OnClickMainViewDayOfWeekDungeonButton", "tap UIDayOfWeekDungeonView.Selected 1", "tap OnClickJoinDayOfWeekDungeonNextButton",
 					"tap OnClickRegisterButton 0", "tap OnClickJoinDungeonButton");
 				Assert.True(GuestPlay.PlayToResult());

@@ -8,6 +8,8 @@ using WelriMex.Data;
 using WelriMex.Host;
 using WelriMex.Logic;
 using WelriMex.Network;
+using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace WelriMex.Tests.Start
@@ -38,7 +40,7 @@ namespace WelriMex.Tests.Start
 
 		// A second player "Rival" joins the stand-in, as a second client would, and sets its first
 		// deck's cards as its defence deck, to be matched against.
-		static void rivalJoins()
+		internal static void RivalJoins()
 		{
 			var auth = new PlatformAuthenticationData { platformType = (int)AccountPlatformType.kDC, payload = new DcAuthenticationData { id = "rival", password = "rival" }.serialize() };
 			Assert.True(post<JoinResultData>(NetworkConfig.JoinUrl, new JoinRequestData { nickname = "Rival", authData = auth }).isJoinSuccess);
@@ -60,7 +62,7 @@ namespace WelriMex.Tests.Start
 		{
 			CardTests.AtLevel(9, user =>
 			{
-				rivalJoins();
+				RivalJoins();
 				play("tap OnClickPvPContent", "tap OnClickMainViewPvPButton");
 				Assert.True(GameStart.IsShowing(SceneType.kMain, UIType.kPvPMain));
 				int energy = user.PVPEnergy;
@@ -80,6 +82,26 @@ namespace WelriMex.Tests.Start
 				Assert.True(GameStart.RunUntil(() => dungeon.GetEnemy() != null, 2000));
 				Assert.Equal("Rival", dungeon.GetEnemy().GetPlayerInfo().name);
 				Assert.NotEmpty(dungeon.GetEnemy().GetCreatureGroup().GetCreatures());
+				Assert.IsType<PvPSlotMachinePlayer>(dungeon.GetUser());
+				Assert.IsType<PvPSlotMachinePlayer>(dungeon.GetEnemy());
+
+				// Both sides take turns until each has hit the other (the intro is let pass first, as
+				// ../shared/runs/j8-pvp.txt does).
+				play("wait 450");
+				Assert.True(GameStart.RunUntil(() =>
+				{
+					GameObject attackDisabled = GameObject.Find("m_attackButtonDisableImage");
+					if (GameObject.Find("m_slotImageObject") != null)
+					{
+						GameStart.Execute("tap SlotView.OnClickSlot");
+					}
+					else if (attackDisabled != null && !attackDisabled.GetComponent<Image>().enabled)
+					{
+						GameStart.Execute("tap OnClickAttackButton");
+					}
+					return dungeon.GetUser().GetCreatureGroup().GetCreatures().Exists(x => x.Hp < x.MaxHp)
+						&& dungeon.GetEnemy().GetCreatureGroup().GetCreatures().Exists(x => x.Hp < x.MaxHp);
+				}, 8000));
 			});
 		}
 	}
