@@ -4,7 +4,8 @@
 // result's card clips end with IntroAnimationCompleted and EndAnimationCompleted, and its prefab
 // carries the animator on the screen itself. The UI events that prefabs link to their scripts
 // (persistent listeners) are linked when a copy wakes (PrefabEventLinks). The battle's slot view
-// holds its tap targets hidden until the code shows them.
+// holds its tap targets hidden until the code shows them. The prefabs are loaded once: what is
+// asked of them here is added on first request only.
 using System;
 using System.Reflection;
 using UnityEngine;
@@ -31,7 +32,7 @@ namespace WelriMex.Host
 				EnginePlayer.AnimationEvents[string.Format("UIShopMonsterCardGachaResult/UI_Card_{0}End", count)] = new[] { "EndAnimationCompleted" };
 			}
 			UIShopMonsterCardGachaResult result = Resources.Load<GameObject>("Prefabs/UI/UIShopMonsterCardGachaResult").GetComponent<UIShopMonsterCardGachaResult>();
-			typeof(UIShopMonsterCardGachaResult).GetField("m_animator", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(result, result.gameObject.AddComponent<Animator>());
+			typeof(UIShopMonsterCardGachaResult).GetField("m_animator", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(result, result.GetComponent<Animator>());
 
 			GameObject inGame = Resources.Load<GameObject>("Prefabs/UI/UIInGame");
 			SlotView slotView = inGame.GetComponent<UIInGame>().GetSlotView();
@@ -39,8 +40,8 @@ namespace WelriMex.Host
 			{
 				((GameObject)typeof(SlotView).GetField(target, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(slotView)).SetActive(false);
 			}
-			inGame.AddComponent<PrefabEventLinks>();
-			Resources.Load<GameObject>("Prefabs/UI/UIChat").AddComponent<PrefabEventLinks>();
+			inGame.GetComponent<PrefabEventLinks>();
+			Resources.Load<GameObject>("Prefabs/UI/UIChat").GetComponent<PrefabEventLinks>();
 		}
 	}
 
