@@ -27,7 +27,7 @@ public class UILogin : UIBase
     private GameObject m_objectGoogleButton = null;
 
     private AccountPlatformType m_loginType;
-    string m_currentNickname = null;
+    string m_currentNickname = string.Empty;
 
     public static bool IsDefaultLoginButtonEnabled = true;
     bool m_isAutologin;

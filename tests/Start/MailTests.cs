@@ -50,8 +50,10 @@ namespace WelriMex.Tests.Start
 		{
 			run(user =>
 			{
-				// The check-in shows itself after login.
-				Assert.True(GameStart.RunUntil(() => UnityEngine.Object.FindObjectOfType<UIAttendanceBookPopup>() != null, 600));
+				// After the level-1 tutorial the check-in shows when the lobby shows again: past the notice
+				// popup, the newbie book (2), then the daily one (1).
+				play("tap OnClickMailBox", "tap OnClickHome", "tap CancelButtonClicked", "tap OnClickCloseButton");
+				Assert.True(GameStart.RunUntil(() => user.AttendanceRewardResult.ContainsKey(1) && UnityEngine.Object.FindObjectOfType<UIAttendanceBookPopup>() != null, 600));
 				AttendanceInfo attendance = user.AttendanceRewardResult[1].attendance;
 				AttendanceDayData day = TMonoSingleton<LogicDataManager>.Instance.AttendanceDataStorage.AttendanceDataDict[1].dayData[(int)attendance.day];
 				Assert.Equal(RewardType.kGold, (RewardType)day.reward_type);
@@ -60,9 +62,10 @@ namespace WelriMex.Tests.Start
 				play("tap OnClickGoPostBoxButton");
 				Assert.True(GameStart.RunUntil(() => GameStart.IsShowing(SceneType.kMain, UIType.kPostBox), 600));
 				Assert.Contains(user.PostBag.PostBox, p => p.reward.rewardType == (int)RewardType.kGold && p.reward.amount == reward);
+				int mailed = user.PostBag.PostBox.Where(p => p.reward.rewardType == (int)RewardType.kGold).Sum(p => p.reward.amount);
 				play("tap OnClickGetAll");
 				Assert.True(GameStart.RunUntil(() => user.PostBag.PostBox.Count == 0, 600));
-				Assert.Equal(gold + reward, user.Gold);
+				Assert.Equal(gold + mailed, user.Gold);
 			});
 		}
 	}

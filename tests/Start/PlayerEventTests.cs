@@ -120,10 +120,14 @@ namespace WelriMex.Tests.Start
 			{
 				GameStart.Settle();
 				play("invite " + kLink, "tap OkayButtonClicked", "tap OnClickStartButton", "tap OnClickGuestButton", "tap OkayButtonClicked", "tap OnClickInfoCheck", "tap OnClickTermCheck", "tap OnClickOK",
-					"fill m_inputFieldGuestNickname Tester", "tap OnClickGuestNicknameButton", "tap OnClickCloseButton");
+					"fill m_inputFieldGuestNickname Tester", "tap OnClickGuestNicknameButton", "tap TutorialCanvas.OnTouchParent", "tap TutorialCanvas.OnTouchParent");
+				// Past the tutorial, the lobby shown again runs its popups (notice, newbie and daily check-in); the code goes after them.
+				play("tap OnClickMailBox", "tap OnClickHome", "tap CancelButtonClicked", "tap OnClickCloseButton", "tap OnClickCloseButton");
 				Assert.True(GameStart.RunUntil(() => GameStart.IsShowing(SceneType.kMain, UIType.kMain), 5000));
 				Assert.Equal(kLink, PlayerPrefs.GetString(FireBaseInviteObject.kDeepLinkSaveString));
 				Assert.False(PlayerPrefs.HasKey(FireBaseInviteObject.kDeepLinkPromotionString));
+				// SUMMER is no code the stand-in knows: its refusal shows as the promotion's message.
+				Assert.Contains("The pre-registration reward could not be given.", play("show"));
 			}
 			finally
 			{
