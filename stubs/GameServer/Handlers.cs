@@ -74,9 +74,13 @@ namespace WelriMex.GameServer
 			on<TutorialStartRequest>( MessageType.kTutorialStartRequest, ( a, r ) =>
 			{
 				check( 0 != r.tutorialId, RequestErrorType.kTutorialInvalidId );
-				check( false == a.m_data.tutorialInfos.Exists( x => x.tutorialId == r.tutorialId ), RequestErrorType.kTutorialAlreadyStart );
-				var tutorial = new TutorialInfo { tutorialId = r.tutorialId, state = 1 };
-				a.m_data.tutorialInfos.Add( tutorial );
+				// A tutorial started but not cleared is played again from its start at the next login.
+				TutorialInfo tutorial = a.m_data.tutorialInfos.Find( x => x.tutorialId == r.tutorialId );
+				check( null == tutorial || 1 == tutorial.state, RequestErrorType.kTutorialAlreadyStart );
+				if( null == tutorial )
+				{
+					a.m_data.tutorialInfos.Add( tutorial = new TutorialInfo { tutorialId = r.tutorialId, state = 1 } );
+				}
 				return new TutorialStartResult { tutorial = tutorial, material = snapshot( a ) };
 			} );
 			on<TutorialClearRequest>( MessageType.kTutorialClearRequest, ( a, r ) =>
