@@ -72,6 +72,7 @@ public class NotificationSystemManager : TMonoSingleton<NotificationSystemManage
     public override void Initialize() {
         IsRunning = false;
 
+        initializeDCNotificationQueue();
         clearAllNotifications();
         registerDCEvent(true);
     }
