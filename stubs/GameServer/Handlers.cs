@@ -374,12 +374,15 @@ namespace WelriMex.GameServer
 			} );
 			on<SpinboardUnlockRequest>( MessageType.kSpinboardUnlockRequest, ( a, r ) =>
 			{
-				check( 1 == r.dataId, RequestErrorType.kSpinboardInvalidDataId );
-				check( r.level <= 2, RequestErrorType.kSpinboardInvalidLevel );
+				check( null != m_tables.Row( "spinboard", r.dataId ), RequestErrorType.kSpinboardInvalidDataId );
+				Dictionary<string, object> step = m_tables.Row( "spinboard", r.dataId, Math.Max( 1, r.level ) );
+				check( null != step, RequestErrorType.kSpinboardInvalidLevel );
 				SpinboardInfo board = a.m_data.spinboardInfos.Find( x => x.dataId == r.dataId );
 				check( null == board || board.level < r.level, RequestErrorType.kSpinboardAlreadyExists );
 				check( ( null == board ? 0 : board.level ) + 1 == Math.Max( 1, r.level ), RequestErrorType.kSpinboardLevelNotMatched );
-				pay( a, kGold, 1000 * Math.Max( 1, r.level ) );
+				List<ItemInfo> materials = stepMaterials( a, step );
+				pay( a, (int)Tables.Int( step, "cost_type" ), Tables.Int( step, "cost" ) );
+				materials.ForEach( x => takeItem( a, x.dataId, x.count ) );
 				if( null == board )
 				{
 					a.m_data.spinboardInfos.Add( board = new SpinboardInfo { spinboardId = nextId(), dataId = r.dataId } );
