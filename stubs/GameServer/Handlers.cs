@@ -269,7 +269,8 @@ namespace WelriMex.GameServer
 				check( 1 == r.storeSummonId, RequestErrorType.kStoreSummonInvalidId );
 				StoreSummonStockInfo stock = summonStore( a ).stockList.Find( x => x.button == r.button );
 				check( null != stock, RequestErrorType.kStoreSummonStockNotExists );
-				check( a.m_data.monsterCardInfos.Count < a.User.monstercardSlot, RequestErrorType.kUserMonsterCardSlotNotEnough );
+				int count = 3 == r.button ? 11 : 1;
+				check( a.m_data.monsterCardInfos.Count + count <= a.User.monstercardSlot, RequestErrorType.kUserMonsterCardSlotNotEnough );
 				if( r.isFree )
 				{
 					check( stock.freeable, RequestErrorType.kStoreSummonFreeNotAllow );
@@ -280,7 +281,7 @@ namespace WelriMex.GameServer
 				{
 					pay( a, (int)stock.costType, stock.costValue );
 				}
-				return new StoreSummonStockBuyResult { rewardResult = give( a, reward( kRewardMonsterCard, (ulong)m_random.Next( 1, 11 ), 1 ) ), coolTime = Math.Max( 0, a.m_freeSummon - Now ) };
+				return new StoreSummonStockBuyResult { rewardResult = give( a, Enumerable.Range( 0, count ).Select( x => reward( kRewardMonsterCard, (ulong)m_random.Next( 1, 11 ), 1 ) ).ToList() ), coolTime = Math.Max( 0, a.m_freeSummon - Now ) };
 			} );
 			// One package (IAP 1, the event store's tab 1), bought at most once; it is never paid here.
 			on<StorePackageDataRequest>( MessageType.kStorePackageDataRequest, ( a, r ) => new StorePackageDataResult { storePackageList = new List<StorePackageInfo>
@@ -1176,11 +1177,12 @@ namespace WelriMex.GameServer
 		{
 			return new StoreSummonInfo
 			{
-				storeId = 1, name = "monster", buttonNum = 2, startTimestamp = Now / kDay * kDay, endTimestamp = ( Now / kDay + 30 ) * kDay,
+				storeId = 1, name = "monster", buttonNum = 3, startTimestamp = Now / kDay * kDay, endTimestamp = ( Now / kDay + 30 ) * kDay,
 				stockList = new List<StoreSummonStockInfo>
 				{
 					new StoreSummonStockInfo { button = 1, costType = (uint)kGold, costValue = 1000, freeable = true, freeAvaialableTimestamp = a.m_freeSummon },
 					new StoreSummonStockInfo { button = 2, costType = (uint)kCash, costValue = 100 },
+					new StoreSummonStockInfo { button = 3, costType = (uint)kCash, costValue = 1000 },
 				},
 			};
 		}

@@ -49,7 +49,7 @@ namespace WelriMex.Tests.Start
 		{
 			GuestPlay.AtMain(user =>
 			{
-				play("tap OnClickGachaButton", "tap UIGachaButton.OnClickButton", "tap OkayButtonClicked");
+				play("tap OnClickGachaButton", "tap UIGachaButton#1.OnClickButton", "tap OkayButtonClicked");
 				Assert.True(GameStart.RunUntil(() => GameStart.IsShowing(SceneType.kMain, UIType.kGachaResultView), 1000));
 
 				play("tap OnClickAllOpenButton", "tap UIShopMonsterCardGachaResult.OnClickCloseButton");

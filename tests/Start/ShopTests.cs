@@ -45,7 +45,7 @@ namespace WelriMex.Tests.Start
 			{
 				int cash = user.Cash;
 				int cards = user.UserMonsterCardBag.MonsterCards.Count;
-				string shown = play("tap OnClickGachaButton", "tap UIGachaButton.OnClickButton", "show");
+				string shown = play("tap OnClickGachaButton", "tap UIGachaButton#1.OnClickButton", "show");
 				Assert.Contains("Buy Summon 1?", shown);
 
 				play("tap OkayButtonClicked");
