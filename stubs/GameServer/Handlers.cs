@@ -532,12 +532,14 @@ namespace WelriMex.GameServer
 				check( null != explore, RequestErrorType.kExploreNotExists );
 				check( 2 == explore.state, RequestErrorType.kExploreInvalidState );
 				check( r.isCash || explore.expireTimstamp <= Now, RequestErrorType.kExploreNotFinish );
+				long price = 0;
 				if( explore.expireTimstamp > Now )
 				{
 					// One gem per started block of explore_complete_cost minutes left (UICave.OnClickCompleteNowButton).
 					long block = m_tables.Global( "explore_complete_cost" ) * 60;
 					long left = explore.expireTimstamp - Now;
-					pay( a, kCash, left / block + ( 0 < left % block ? 1 : 0 ) );
+					price = left / block + ( 0 < left % block ? 1 : 0 );
+					check( a.User.cash >= price, RequestErrorType.kUserCashNotEnough );
 				}
 				uint exp = (uint)Tables.Int( m_tables.Row( "explore_quest", explore.dataId ), "character_exp" );
 				foreach( MonsterCardInfo card in a.m_data.monsterCardInfos.Where( x => x.explore == explore.exploreId ) )
@@ -547,7 +549,10 @@ namespace WelriMex.GameServer
 				}
 				ExploreInfo next = newExplore( explore.slot );
 				a.m_explores[a.m_explores.IndexOf( explore )] = next;
-				return new ExploreFinishResultMessage { rewardResult = give( a, explore.reward.rewardList ), newExplore = next, earnedExp = (int)exp };
+				RewardResultInfo result = give( a, explore.reward.rewardList );
+				// Paid after the totals the answer carries: the client takes the price off them itself (UICave.OnClickCompleteNowButton).
+				pay( a, kCash, price );
+				return new ExploreFinishResultMessage { rewardResult = result, newExplore = next, earnedExp = (int)exp };
 			} );
 
 			// dungeons

@@ -303,7 +303,7 @@ namespace WelriMex.GameServer
 			{
 				a.m_missions.Add( newMission( missionId ) );
 			}
-			for( uint slot = 1; slot <= 3; slot++ )
+			for( uint slot = 1; slot <= m_tables.Row( "explore" ).Count; slot++ )
 			{
 				a.m_explores.Add( newExplore( slot ) );
 			}

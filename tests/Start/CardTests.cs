@@ -104,10 +104,17 @@ namespace WelriMex.Tests.Start
 				Assert.True(exploration.expireTime > DateTime.UtcNow);
 				Assert.NotEmpty(user.UserMonsterCardBag.FindExploreMonsterCards(exploration.info.exploreId));
 
-				// It runs for hours; the cell offers to complete it now for gems.
+				// It runs for hours; the cell offers to complete it now for a gem per started block
+				// of explore_complete_cost minutes left, taken once.
+				int block = TMonoSingleton<LogicDataManager>.Instance.GlobalValueDataStorage.GlobalValueData.explore_complete_cost * 60;
+				int price = (int)Math.Ceiling((exploration.expireTime - DateTime.UtcNow).TotalSeconds / block);
 				play("tap UIExplorationCell.OnClickCompleteNowButton", "tap UICave.OnClickCompleteNowButton");
-				Assert.True(user.Cash < cash);
+				Assert.Equal(cash - price, user.Cash);
 				Assert.Empty(user.UserMonsterCardBag.FindExploreMonsterCards(exploration.info.exploreId));
+
+				// The long and training tabs list their own offers.
+				Assert.NotEmpty(user.ExploreBag.GetExploreListTimeTypeAt(2));
+				Assert.NotEmpty(user.ExploreBag.GetExploreListTimeTypeAt(3));
 			}, 3);
 		}
 
