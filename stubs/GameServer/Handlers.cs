@@ -830,6 +830,8 @@ namespace WelriMex.GameServer
 				UserBasicInfo other = Find( r.friendUid ).User;
 				check( other.friendPoint + m_tables.Global( "fp_gift" ) <= m_tables.Global( "fp_max" ), RequestErrorType.kFriendTargetFriendPointMax );
 				other.friendPoint += (uint)m_tables.Global( "fp_gift" );
+				// The sender gains the same points (SocialManager.RequestFriendSendPoint adds them on its side).
+				a.User.friendPoint += (uint)m_tables.Global( "fp_gift" );
 				friend.lastFriendPointSendTimestamp = Now;
 				return new FriendSendPointResult();
 			} );

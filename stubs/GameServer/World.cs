@@ -277,7 +277,7 @@ namespace WelriMex.GameServer
 		/// <summary>
 		/// What a new account starts with: a spinboard, monster cards 1 to 4 in deck 1 (each at its
 		/// symbol, 1 to 4) with the first as profile card, the VIP benefit, a welcome mail, the first
-		/// main quest, the other missions, three expeditions and a field raid.
+		/// main quest, the other missions, an expedition per explore.xml slot and a field raid.
 		/// </summary>
 		void seed( Account a )
 		{

@@ -118,6 +118,12 @@ namespace WelriMex.Tests.Start
 				server.FindByNickname("Tester").Friend(rival.Uid).state = 3;
 				play("tap OnClickHome", "tap OnClickFriends", "tap UIFriend.OnClickSendFriendPointButton 0");
 				Assert.Equal(10u, rival.User.friendPoint);
+				Assert.Equal((uint)user.FriendPoint, server.FindByNickname("Tester").User.friendPoint);
+
+				// Rival's attack deck (none) fetched as for the PvP rank list leaves his main deck listed.
+				TMonoSingleton<SocialManager>.Instance.RequestPlayerData(new System.Collections.Generic.List<ulong> { rival.Uid }, error => { }, MonsterCardDeckType.kPVPAttack);
+				GameStart.Settle();
+				Assert.Equal(4, TMonoSingleton<SocialManager>.Instance.PlayerDict[MonsterCardDeckType.kDeck1][rival.Uid].monsterCardDeckInfos.Count);
 
 				// A friend deleted elsewhere (as from the profile popup) leaves the list shown.
 				TMonoSingleton<SocialManager>.Instance.RequestDeleteFriend(rival.Uid, error => { });
