@@ -4,7 +4,8 @@
 // lists of the screens hold one slot per deck slot. The effect prefabs carry their clip's end; the
 // summon screen's panels and buttons carry their store id and button type. What prefabs link is
 // linked too: a cell's button to its handler, each tab to its page, the deck's selected card slot
-// to its simple information view, and the guild raid's join view beside the guild's main view.
+// to its simple information view, the guild raid's join view beside the guild's main view, and the
+// PvP rank cells' deck type.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -99,6 +100,8 @@ namespace WelriMex.Host
 			};
 			// The guild raid's join view is a page of the guild screen beside its main view, not inside it.
 			EnginePlayer.PrefabLinks["UIGuildMainView"] += view => ((Component)get(view, "m_joinRaidView")).transform.SetParent(view.transform.parent);
+			// The PvP rank list's cells are set on the PvP attack deck: they show scores and that deck.
+			EnginePlayer.PrefabLinks["UIPvPRank"] = rank => ((List<UIInfiniteDungeonRankCell>)get(rank, "m_rankerCells")).ForEach(cell => cell.m_deckType = MonsterCardDeckType.kPVPAttack);
 			EnginePlayer.ListLengths["UISettingsPopup.m_toggleNotifications"] = (int)NotificationSystemManager.LocalNotificationType.Count;
 			// The guild screen's raid entry view opens only from the raid tab.
 			EnginePlayer.Inactive.Add("UIGuildMainView.m_joinRaidView");
