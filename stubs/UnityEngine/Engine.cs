@@ -632,7 +632,7 @@ namespace UnityEngine
 					Call(mb, "Update");
 				}
 			}
-			foreach (Animator animator in s_objects.Where(g => !g.m_destroyed && g.activeInHierarchy).SelectMany(g => g.m_components.OfType<Animator>()).ToArray())
+			foreach (Animator animator in s_objects.ToArray().Where(g => !g.m_destroyed && g.activeInHierarchy).SelectMany(g => g.m_components.ToArray().OfType<Animator>()).ToArray())
 			{
 				if (animator.isActiveAndEnabled)
 				{
