@@ -71,6 +71,7 @@ public class NotificationSystemManager : TMonoSingleton<NotificationSystemManage
     /// </summary>
     public override void Initialize() {
         IsRunning = false;
+        initializeDCNotificationQueue();
 
         clearAllNotifications();
         registerDCEvent(true);

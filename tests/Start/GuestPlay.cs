@@ -49,10 +49,10 @@ namespace WelriMex.Tests.Start
 		}
 
 		/// <summary>
-		/// Starts the game, joins a new guest, and runs job on the main screen, with the daily check-in
-		/// popup closed unless keepCheckIn.
+		/// Starts the game, joins a new guest, plays the level-1 tutorial through, and runs job on the
+		/// main screen (its notice and check-in popups wait for the lobby's next show).
 		/// </summary>
-		public static void AtMain(Action<UserManager> job, bool keepCheckIn = false)
+		public static void AtMain(Action<UserManager> job)
 		{
 			string saved = Path.Combine(Path.GetTempPath(), "welrimex-start-" + Guid.NewGuid().ToString("N"));
 			GameStart.Start(saved);
@@ -61,10 +61,6 @@ namespace WelriMex.Tests.Start
 				GameStart.Settle();
 				Play("tap OkayButtonClicked", "tap OnClickStartButton", "tap OnClickGuestButton", "tap OkayButtonClicked", "tap OnClickInfoCheck", "tap OnClickTermCheck", "tap OnClickOK",
 					"fill m_inputFieldGuestNickname Tester", "tap OnClickGuestNicknameButton", "tap TutorialCanvas.OnTouchParent", "tap TutorialCanvas.OnTouchParent");
-				if (!keepCheckIn)
-				{
-					Play("tap OnClickCloseButton");
-				}
 				Assert.True(GameStart.RunUntil(() => GameStart.IsShowing(SceneType.kMain, UIType.kMain), 5000));
 				job(TMonoSingleton<UserManager>.Instance);
 			}

@@ -11,7 +11,7 @@ namespace WelriMex.Tests.Start
 {
 	/// <summary>
 	/// The post box and the daily check-in in the start: a new guest's mail is taken from the post box,
-	/// and the check-in shown after login sends its day's reward there.
+	/// and the check-in, shown when the lobby shows again after the tutorial, sends its day's reward there.
 	/// </summary>
 	[Collection("EnginePlayer")]
 	public class MailTests
@@ -23,7 +23,7 @@ namespace WelriMex.Tests.Start
 
 		static void run(Action<UserManager> job)
 		{
-			GuestPlay.AtMain(job, true);
+			GuestPlay.AtMain(job);
 		}
 
 		[Fact]
@@ -31,7 +31,7 @@ namespace WelriMex.Tests.Start
 		{
 			run(user =>
 			{
-				play("tap OnClickCloseButton", "tap OnClickMailBox");
+				play("tap OnClickMailBox");
 				Assert.True(GameStart.RunUntil(() => GameStart.IsShowing(SceneType.kMain, UIType.kPostBox), 600));
 				List<PostInfo> posts = new List<PostInfo>(user.PostBag.PostBox);
 				Assert.Contains(posts, p => p.title == "welcome" && p.reward.rewardType == (int)RewardType.kCash && p.reward.amount > 0);
