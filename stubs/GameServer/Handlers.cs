@@ -1279,6 +1279,13 @@ namespace WelriMex.GameServer
 		}
 
 		/// <summary>
+		/// The missions' clear kind (MissionClearType) of entering and of clearing each play type
+		/// (story 1 and 2, infinite 22 and 23, day-of-week 18 and 19, field raid 20 and 21, week 28
+		/// and 29, guild raid 34); 0 counts none.
+		/// </summary>
+		static readonly uint[] ms_enterMissions = { 0, 1, 22, 18, 20, 28, 34 }, ms_clearMissions = { 0, 2, 23, 19, 21, 29, 0 };
+
+		/// <summary>
 		/// Three waves of monsters, as the tables' waves: monsters 1 and 2 at positions 1 and 2, then the
 		/// boss (monster 9 at position 9), stronger each wave; a reward box and one treasure box.
 		/// </summary>
@@ -1297,7 +1304,7 @@ namespace WelriMex.GameServer
 			d.rewardBox = box( reward( kRewardGold, 0, (int)( 100 + 10 * stage ) ), reward( kRewardExp, 0, 20 ) );
 			d.treasureBoxList = new List<RewardBoxInfo> { box( reward( kRewardGold, 0, 50 ) ) };
 			a.m_dungeons[d.instanceId] = d;
-			progress( a, 1 );
+			progress( a, ms_enterMissions[playType] );
 			return d;
 		}
 
@@ -1356,7 +1363,7 @@ namespace WelriMex.GameServer
 					a.m_data.dungeonClearInfos.Add( clear = new DungeonClearInfo { playType = (uint)playType, chapter = d.chapter, stage = d.stage } );
 				}
 				clear.clearCount++;
-				progress( a, 2 );
+				progress( a, ms_clearMissions[playType] );
 			}
 			return d;
 		}
