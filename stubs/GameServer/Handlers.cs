@@ -675,7 +675,9 @@ namespace WelriMex.GameServer
 				DungeonInfo d = clearDungeon( a, r.instanceId, kFieldRaid, r.isSuccess );
 				BattleFieldRaidInfo raid = a.m_fieldRaids.Find( x => x.raidId == d.indexId );
 				raid.damage += r.damage;
-				raid.isClear = raid.damage >= raid.boss.life;
+				// The raid ends when its boss falls or its last stage (battle_fieldraid.xml) is won: the
+				// client opens the raid on the stage after the last one won.
+				raid.isClear = raid.damage >= raid.boss.life || ( r.isSuccess && null == m_tables.Row( "battle_fieldraid", raid.raidId, "battle_fieldraid_stage", d.stage + 1 ) );
 				return new BattleFieldRaidClearResult { rewardResult = clearReward( a, d, r.isSuccess ) };
 			} );
 			on<BattleInfiniteDataRequest>( MessageType.kBattleInfiniteDataRequest, ( a, r ) =>
