@@ -50,7 +50,9 @@ namespace WelriMex.Tests.Start
 		{
 			run(user =>
 			{
-				// The check-in shows itself after login.
+				// The check-in books show themselves when the lobby comes back after the tutorial, after
+				// the notice popup: the newbie book, then the daily one.
+				play("tap OnClickUserInfo", "tap OnClickHome", "tap CancelButtonClicked", "tap OnClickCloseButton");
 				Assert.True(GameStart.RunUntil(() => UnityEngine.Object.FindObjectOfType<UIAttendanceBookPopup>() != null, 600));
 				AttendanceInfo attendance = user.AttendanceRewardResult[1].attendance;
 				AttendanceDayData day = TMonoSingleton<LogicDataManager>.Instance.AttendanceDataStorage.AttendanceDataDict[1].dayData[(int)attendance.day];
@@ -60,9 +62,10 @@ namespace WelriMex.Tests.Start
 				play("tap OnClickGoPostBoxButton");
 				Assert.True(GameStart.RunUntil(() => GameStart.IsShowing(SceneType.kMain, UIType.kPostBox), 600));
 				Assert.Contains(user.PostBag.PostBox, p => p.reward.rewardType == (int)RewardType.kGold && p.reward.amount == reward);
+				int posted = user.PostBag.PostBox.Where(p => p.reward.rewardType == (int)RewardType.kGold).Sum(p => p.reward.amount);
 				play("tap OnClickGetAll");
 				Assert.True(GameStart.RunUntil(() => user.PostBag.PostBox.Count == 0, 600));
-				Assert.Equal(gold + reward, user.Gold);
+				Assert.Equal(gold + posted, user.Gold);
 			});
 		}
 	}

@@ -120,7 +120,8 @@ namespace WelriMex.Tests.Start
 			{
 				GameStart.Settle();
 				play("invite " + kLink, "tap OkayButtonClicked", "tap OnClickStartButton", "tap OnClickGuestButton", "tap OkayButtonClicked", "tap OnClickInfoCheck", "tap OnClickTermCheck", "tap OnClickOK",
-					"fill m_inputFieldGuestNickname Tester", "tap OnClickGuestNicknameButton", "tap OnClickCloseButton");
+					"fill m_inputFieldGuestNickname Tester", "tap OnClickGuestNicknameButton", "tap TutorialCanvas.OnTouchParent", "tap TutorialCanvas.OnTouchParent",
+					"tap OnClickUserInfo", "tap OnClickHome", "tap CancelButtonClicked", "tap OnClickCloseButton", "tap OnClickCloseButton");
 				Assert.True(GameStart.RunUntil(() => GameStart.IsShowing(SceneType.kMain, UIType.kMain), 5000));
 				Assert.Equal(kLink, PlayerPrefs.GetString(FireBaseInviteObject.kDeepLinkSaveString));
 				Assert.False(PlayerPrefs.HasKey(FireBaseInviteObject.kDeepLinkPromotionString));

@@ -38,7 +38,7 @@ namespace WelriMex.Tests.Start
 			{
 				// The first quest's reward before the quest is done: the server refuses.
 				string shown = play("tap OnClickMainQuestGetRewardButton", "show");
-				Assert.Contains("A server error occurred", shown);
+				Assert.Contains(TMonoSingleton<LogicDataManager>.Instance.StringBagStorage.GetString("message_kMissionNotCleared"), shown);
 			});
 		}
 
