@@ -71,7 +71,6 @@ public class NotificationSystemManager : TMonoSingleton<NotificationSystemManage
     /// </summary>
     public override void Initialize() {
         IsRunning = false;
-        initializeDCNotificationQueue();
 
         initializeDCNotificationQueue();
         clearAllNotifications();

@@ -688,7 +688,9 @@ namespace WelriMex.GameServer
 				DungeonInfo d = clearDungeon( a, r.instanceId, kFieldRaid, r.isSuccess );
 				BattleFieldRaidInfo raid = a.m_fieldRaids.Find( x => x.raidId == d.indexId );
 				raid.damage += r.damage;
-				raid.isClear = raid.damage >= raid.boss.life;
+				// The raid ends when its boss falls or its last stage (battle_fieldraid.xml) is won: the
+				// client opens the raid on the stage after the last one won.
+				raid.isClear = raid.damage >= raid.boss.life || ( r.isSuccess && null == m_tables.Row( "battle_fieldraid", raid.raidId, "battle_fieldraid_stage", d.stage + 1 ) );
 				return new BattleFieldRaidClearResult { rewardResult = clearReward( a, d, r.isSuccess ) };
 			} );
 			on<BattleInfiniteDataRequest>( MessageType.kBattleInfiniteDataRequest, ( a, r ) =>
@@ -1295,6 +1297,13 @@ namespace WelriMex.GameServer
 		}
 
 		/// <summary>
+		/// The missions' clear kind (MissionClearType) of entering and of clearing each play type
+		/// (story 1 and 2, infinite 22 and 23, day-of-week 18 and 19, field raid 20 and 21, week 28
+		/// and 29, guild raid 34); 0 counts none.
+		/// </summary>
+		static readonly uint[] ms_enterMissions = { 0, 1, 22, 18, 20, 28, 34 }, ms_clearMissions = { 0, 2, 23, 19, 21, 29, 0 };
+
+		/// <summary>
 		/// Three waves of monsters, as the tables' waves: monsters 1 and 2 at positions 1 and 2, then the
 		/// boss (monster 9 at position 9), stronger each wave; a reward box and one treasure box.
 		/// </summary>
@@ -1313,7 +1322,7 @@ namespace WelriMex.GameServer
 			d.rewardBox = box( reward( kRewardGold, 0, (int)( 100 + 10 * stage ) ), reward( kRewardExp, 0, 20 ) );
 			d.treasureBoxList = new List<RewardBoxInfo> { box( reward( kRewardGold, 0, 50 ) ) };
 			a.m_dungeons[d.instanceId] = d;
-			progress( a, 1 );
+			progress( a, ms_enterMissions[playType] );
 			return d;
 		}
 
@@ -1372,7 +1381,7 @@ namespace WelriMex.GameServer
 					a.m_data.dungeonClearInfos.Add( clear = new DungeonClearInfo { playType = (uint)playType, chapter = d.chapter, stage = d.stage } );
 				}
 				clear.clearCount++;
-				progress( a, 2 );
+				progress( a, ms_clearMissions[playType] );
 			}
 			return d;
 		}
