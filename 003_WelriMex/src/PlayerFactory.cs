@@ -1,8 +1,8 @@
 using WelriMex.Logic;
 
 /// <summary>
-/// Builds the player for a side: the user plays a slot machine, the PvP sides are PvP slot machine
-/// players, a dungeon's monsters are a plain Player placed on batch set 1.
+/// Builds the player for a side: the user and the PvP sides play a slot machine, a dungeon's
+/// monsters are a plain Player placed on batch set 1.
 /// </summary>
 public class PlayerFactory
 {
@@ -11,10 +11,9 @@ public class PlayerFactory
         switch (type)
         {
             case PlayerType.kSlotMachine:
-                return new SlotMachinePlayer(info, type);
             case PlayerType.kPvPUser:
             case PlayerType.kPvPEnemy:
-                return new PvPSlotMachinePlayer(info, type);
+                return new SlotMachinePlayer(info, type);
         }
 
         Player player = new Player(info, type);

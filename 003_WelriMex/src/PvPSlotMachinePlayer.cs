@@ -16,12 +16,13 @@ using PelbeLor.Library;
 
 /// <summary>
 /// Slot-machine player for PvP: builds its creatures and records which weapon symbols are disabled.
-/// It also tracks the event path across the wheels, one slot chosen per wheel. The slot machine
-/// (none for the opponent) and the turn states are SlotMachinePlayer's.
+/// It also tracks the event path across the wheels, one slot chosen per wheel.
 /// </summary>
-public class PvPSlotMachinePlayer : SlotMachinePlayer
+public class PvPSlotMachinePlayer : Player
 
 {
+
+    protected SlotMachineNormal m_slotMachine;
 
     private Action m_spinStopAction;
 
@@ -44,9 +45,11 @@ public class PvPSlotMachinePlayer : SlotMachinePlayer
     public List<MonsterCardSlot> ExpectCardList;
 
 
-    public PvPSlotMachinePlayer(PlayerInfo info, PlayerType type) : base(info, type)
+    public PvPSlotMachinePlayer(PlayerInfo info, PlayerType type) : base(info)
 
 	{
+
+		this.m_slotMachine = SlotMachineFactory.CreateSlotMachine(info.slotmachineInfo) as SlotMachineNormal;
 
         this.ExpectCardList = new List<MonsterCardSlot>();
 

@@ -49,15 +49,31 @@ public class SlotMachinePlayer : Player
     }
 
     /// <summary>
-    /// In a dungeon the side is its character; the PvP sides are PvPSlotMachinePlayer, which
-    /// makes theirs from the deck cards.
+    /// In a dungeon the side is its character; in PvP it is one creature a deck card, numbered
+    /// from 1 in deck order, on batch set 2 for the user and 1 for the opponent.
     /// </summary>
     private void makeCreature(PlayerInfo info)
     {
         if (m_type == PlayerType.kSlotMachine)
         {
             m_creatureGroup.AddCreature(CreatureFactory.CreateCreature(info.characterInfo));
+            return;
         }
+
+        int numeric = 1;
+        foreach (CreatureInfo creatureInfo in info.creatureInfos)
+        {
+            creatureInfo.type = m_type == PlayerType.kPvPUser ? CreatureType.kMonsterPvP : CreatureType.kMonsterPvPEnemy;
+            creatureInfo.monsterInfo = new MonsterInfo();
+            creatureInfo.pos = numeric++;
+            creatureInfo.monsterInfo.dataId = (int)creatureInfo.monsterCard.DataId;
+
+            m_creatureGroup.AddCreature(CreatureFactory.CreateCreature(creatureInfo));
+        }
+
+        m_creatureGroup.SetCreatureBatchs(m_type == PlayerType.kPvPUser ? 2 : 1);
+        m_creatureGroup.SortOrder(SpriteSortingManager.SortingType.kZ);
+        m_creatureGroup.AddLayerSorting();
     }
 
     private void addStates()

@@ -82,11 +82,8 @@ namespace WelriMex.Tests.Start
 				Assert.True(GameStart.RunUntil(() => dungeon.GetEnemy() != null, 2000));
 				Assert.Equal("Rival", dungeon.GetEnemy().GetPlayerInfo().name);
 				Assert.NotEmpty(dungeon.GetEnemy().GetCreatureGroup().GetCreatures());
-				Assert.IsType<PvPSlotMachinePlayer>(dungeon.GetUser());
-				Assert.IsType<PvPSlotMachinePlayer>(dungeon.GetEnemy());
 
-				// Both sides take turns until each has hit the other (the intro is let pass first, as
-				// ../shared/runs/j8-pvp.txt does).
+				// Both sides take turns until each has hit the other (the intro is let pass first).
 				play("wait 450");
 				Assert.True(GameStart.RunUntil(() =>
 				{
