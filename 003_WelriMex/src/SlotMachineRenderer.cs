@@ -274,9 +274,7 @@ public abstract class SlotMachineRenderer : PrefabObject
 
                     int combo = -1;
 
-                    // comboType is a SlotType, none of whose values is a cross combo: matched by
-                    // name, so no symbol's line is taken for one.
-                    if (info.comboType.ToString() == WelriMex.Logic.PayLineComboType.CrossCombo.ToString())
+                    if (info.comboType == WelriMex.Logic.PayLineComboType.CrossCombo)
                     {
                         continue;
                     }

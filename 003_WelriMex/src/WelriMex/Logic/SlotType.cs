@@ -54,9 +54,12 @@ namespace WelriMex.Logic
 		kWand = 4,
 	}
 
-	public enum PayLineComboType
+	/// <summary>
+	/// Pay line kinds kept in PayLineInfo.comboType beside the symbols: CrossCombo is a SlotType
+	/// value no symbol has (SlotType's own values are iterated as the board's symbols).
+	/// </summary>
+	public static class PayLineComboType
 	{
-		kInvalid = 0,
-		CrossCombo,
+		public const SlotType CrossCombo = (SlotType)(-1);
 	}
 }
