@@ -4,14 +4,18 @@
 // pointed at the game server stand-in. Also a stand-in for the terms/notice service the Term
 // scene asks (SGSManager): on 127.0.0.1, it answers a game key's current terms and notice.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
+using System.Net.Http;
 using System.Reflection;
 using System.Text;
 using System.Threading;
 using PelbeLor.Library;
 using UnityEngine;
 using UnityEngine.UI;
+using WelriMex.Auth;
+using WelriMex.Data;
 
 namespace WelriMex.Host
 {
@@ -21,6 +25,9 @@ namespace WelriMex.Host
 		const string kTermsVersion = "1.0.1";
 		const int kNoticeDays = 7;
 		const BindingFlags kField = BindingFlags.Instance | BindingFlags.NonPublic;
+		// The bot scene's nickname prefix and bot count.
+		const string kBotNickname = "bot";
+		const int kBotCount = 3;
 
 		static string ms_server;
 		static HttpListener ms_terms;
@@ -34,10 +41,16 @@ namespace WelriMex.Host
 			EnginePlayer.Scenes["BotTestScene"] = () =>
 			{
 				pointAtServer();
+				// The bots log in to accounts a test server already holds: bots 1 to count-1, each
+				// joined through the stand-in's join with the auth data the scene logs in with.
+				for (int number = 1; number < kBotCount; number++)
+				{
+					joinBot(kBotNickname + number);
+				}
 				root<BotTestScene>("BotTestScene", b =>
 				{
-					typeof(BotTestScene).GetField("m_nickNameType", kField).SetValue(b, "bot");
-					typeof(BotTestScene).GetField("m_numberOfBots", kField).SetValue(b, 3);
+					typeof(BotTestScene).GetField("m_nickNameType", kField).SetValue(b, kBotNickname);
+					typeof(BotTestScene).GetField("m_numberOfBots", kField).SetValue(b, kBotCount);
 				});
 			};
 			EnginePlayer.Scenes["NetworkTestPrefab"] = () =>
@@ -104,6 +117,21 @@ namespace WelriMex.Host
 			}
 			go.SetActive(true);
 			return behaviour;
+		}
+
+		/// <summary>
+		/// Joins a bot's account on the game server: a join packet posted to its join address, as the
+		/// client posts one (a bot already held is refused as a duplicate and stays as it is).
+		/// </summary>
+		static void joinBot(string nickname)
+		{
+			var join = new JoinRequestData { nickname = nickname, authData = PlatformManager.GenerateTestDCPlatformData(nickname) };
+			string packet = HttpBinaryEncodingUtility.ToBase64UrlString(BradeRixfUtil<JoinRequestData>.Serialize(join));
+			using (var client = new HttpClient())
+			{
+				var form = new FormUrlEncodedContent(new Dictionary<string, string> { { "d", packet } });
+				client.PostAsync(ms_server + "join.aspx", form).Result.Dispose();
+			}
 		}
 
 		/// <summary>

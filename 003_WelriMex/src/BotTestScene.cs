@@ -43,8 +43,7 @@ public class BotTestScene : MonoBehaviour
 		// becomes 2.
 		string tempNickname = string.Format("{0}{1}", m_nickNameType, m_currentBotNumber++);
 
-		// A bot joins first; joinSuccess, or joinFailed for a bot that already exists, logs it in.
-		Join(tempNickname, "1234");
+		Login(tempNickname, "1234", false);
 	}
 
 	void checkAndPlayBot()
