@@ -310,8 +310,9 @@ public class RankingManager : TMonoSingleton<RankingManager>
 			NetworkManager.Instance.RequestMessage<BattleInfiniteRankingRequest, BattleInfiniteRankingResult>(request,
 				(BattleInfiniteRankingResult result) =>
 				{
-					// A single entry with uid 0 is the server's empty reply.
-					if (result.rankingInfos == null || (result.rankingInfos.Count == 1 && result.rankingInfos[0].uid == 0))
+					// A single entry with uid 0 is the server's empty reply. Unlike the other
+					// handlers this one does not check for a null list.
+					if (result.rankingInfos.Count == 1 && result.rankingInfos[0].uid == 0)
 					{
 						taskDone("Empty data.");
 					}
