@@ -72,7 +72,6 @@ public class NotificationSystemManager : TMonoSingleton<NotificationSystemManage
     public override void Initialize() {
         IsRunning = false;
 
-        initializeDCNotificationQueue();
         clearAllNotifications();
         registerDCEvent(true);
     }
