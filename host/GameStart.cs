@@ -208,6 +208,8 @@ namespace WelriMex.Host
 			// Kept across scenes, it makes its popup queue when a scene is loaded, this one first:
 			// the login may already clear a mission or an exploration.
 			new GameObject("NotificationSystemManager").AddComponent<NotificationSystemManager>();
+			// Kept across scenes, it holds the sound switch (the settings popup's sound toggle).
+			new GameObject("OptionManager").AddComponent<OptionManager>();
 			EnginePlayer.Placeholder("LoadingGame").AddComponent<LoadingGame>();
 		}
 

@@ -104,7 +104,6 @@ public class LoadingGame : MonoBehaviour {
     private void Start() {
         UIManager.Instance.InitializeDelegate();
         UISettingsPopup.InitailizeDefaultValue();
-        TMonoSingleton<OptionManager>.Create();
 
         // Graphic level maps to frame rate in steps of 15: level 0 gives 30, the default 1 gives
         // 45, 2 gives 60.
