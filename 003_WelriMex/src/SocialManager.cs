@@ -105,7 +105,8 @@ public class SocialManager : TMonoSingleton<SocialManager>
     /// Stores playerInfo under deckType, replacing any entry with the same uid. It then copies the
     /// shared profile fields into every other deck where this uid is already cached. Example: a
     /// player cached under kDeck1 and kDeck2 who is refreshed through kDeck2 gets kDeck2's nickname
-    /// and level in both entries; each entry keeps the card lists of its own deck.
+    /// and level in both entries. The kDeck2 card lists are used for both entries as well, because
+    /// the lists are read from the deckType entry.
     /// </summary>
     public void AddPlayerInfo(PlayerInfo playerInfo, MonsterCardDeckType deckType)
     {
@@ -136,14 +137,15 @@ public class SocialManager : TMonoSingleton<SocialManager>
                 newPlayerInfo.spinboardInfos = playerInfo.spinboardInfos;
                 newPlayerInfo.currentCharacterId = playerInfo.currentCharacterId;
                 newPlayerInfo.currentSpinboardId = playerInfo.currentSpinboardId;
-                newPlayerInfo.currentDeckId = PlayerDict[type][playerInfo.uid].currentDeckId;
+                newPlayerInfo.currentDeckId = playerInfo.currentDeckId;
                 newPlayerInfo.profileMonsterCardId = playerInfo.profileMonsterCardId;
                 newPlayerInfo.lastRequestTime = playerInfo.lastRequestTime;
-                // Types with no entry for this uid are skipped, so a player fetched for one deck
-                // does not appear in the other deck dictionaries.
-                newPlayerInfo.monsterCardInfos = PlayerDict[type][playerInfo.uid].monsterCardInfos;
-                newPlayerInfo.monsterCardDeckInfos = PlayerDict[type][playerInfo.uid].monsterCardDeckInfos;
-                newPlayerInfo.equipmentInfos = PlayerDict[type][playerInfo.uid].equipmentInfos;
+                // Only the deckType entry is certain to exist here, because the first loop just
+                // stored it. The loop below skips types with no entry for this uid, so a player
+                // fetched for one deck does not appear in the other deck dictionaries.
+                newPlayerInfo.monsterCardInfos = PlayerDict[deckType][playerInfo.uid].monsterCardInfos;
+                newPlayerInfo.monsterCardDeckInfos = PlayerDict[deckType][playerInfo.uid].monsterCardDeckInfos;
+                newPlayerInfo.equipmentInfos = PlayerDict[deckType][playerInfo.uid].equipmentInfos;
                 PlayerDict[type][playerInfo.uid] = newPlayerInfo;
             }
         }
