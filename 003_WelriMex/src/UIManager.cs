@@ -397,8 +397,8 @@ public class UIManager : TMonoSingleton<UIManager>
 	}
 
 	/// <summary>
-	/// Asks the server for an opponent, then opens the ready screen that shows it; a failure is
-	/// told in an alert.
+	/// Asks the server for an opponent, then opens the ready screen that shows it; a refusal is
+	/// shown by the scene's error receiver (NetworkManager hands it on).
 	/// </summary>
 	public void OpenPvPReadyView()
 	{
@@ -407,10 +407,6 @@ public class UIManager : TMonoSingleton<UIManager>
 			if (string.IsNullOrEmpty(error))
 			{
 				Open(UIType.kPvPReady);
-			}
-			else
-			{
-				m_popupController.DisplayAlertPopup(TMonoSingleton<LogicDataManager>.Instance.StringBagStorage.GetString("message_" + error));
 			}
 		});
 	}
