@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using AssetBundles;
 using PelbeLor.Library;
 using UnityEngine;
@@ -149,14 +150,19 @@ public class AssetBundleDownLoader : TMonoSingleton<AssetBundleDownLoader>
 		return GetBundleVersion(bundleName) != getManifestVersion(bundleName);
 	}
 
-	// The bundle's size in kb: the files of its folder in the data folder.
+	/// <summary>
+	/// The bundle's size in kb: the files of its folder in the data folder.
+	/// </summary>
 	private float getBundleSize(string bundleName)
 	{
 		long size = 0;
-		string folder = System.IO.Path.Combine(Application.dataPath, bundleName);
-		foreach (string file in System.IO.Directory.Exists(folder) ? System.IO.Directory.GetFiles(folder, "*", System.IO.SearchOption.AllDirectories) : new string[0])
+		string folder = Path.Combine(Application.dataPath, bundleName);
+		if (Directory.Exists(folder))
 		{
-			size += new System.IO.FileInfo(file).Length;
+			foreach (string file in Directory.GetFiles(folder, "*", SearchOption.AllDirectories))
+			{
+				size += new FileInfo(file).Length;
+			}
 		}
 		return size / 1024f;
 	}

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.UI;
 using WelriMex.Logic;
 using PelbeLor.Library;
 
@@ -28,7 +29,7 @@ public class UIFriend : UIBase
     GameObject m_objectEmpty;
 
     [SerializeField]
-    UnityEngine.UI.InputField m_inputFieldSearchNickname;
+    InputField m_inputFieldSearchNickname;
 
     List<PlayerInfo> m_playerInfos = new List<PlayerInfo>();
 

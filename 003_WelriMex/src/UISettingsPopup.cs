@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using PelbeLor.Library;
 
 /// <summary>
 /// Settings popup: notification switches (all, and one per local notification type), the two
@@ -50,7 +51,7 @@ public class UISettingsPopup : UIPopupBase
 		{
 			m_toggleNotifications[i].isOn = m_notificationArray[i];
 		}
-		m_toggleSound.isOn = PelbeLor.Library.TMonoSingleton<OptionManager>.Instance.SoundEnable;
+		m_toggleSound.isOn = TMonoSingleton<OptionManager>.Instance.SoundEnable;
 	}
 
 	public void CloseButtonClicked()
@@ -67,9 +68,9 @@ public class UISettingsPopup : UIPopupBase
 			m_notificationArray[i] = m_toggleNotifications[i].isOn;
 			PlayerPrefs.SetInt(string.Format(m_kNotificationKey, i), m_notificationArray[i] ? 1 : 0);
 		}
-		if (m_toggleSound.isOn != PelbeLor.Library.TMonoSingleton<OptionManager>.Instance.SoundEnable)
+		if (m_toggleSound.isOn != TMonoSingleton<OptionManager>.Instance.SoundEnable)
 		{
-			PelbeLor.Library.TMonoSingleton<OptionManager>.Instance.ToggleSound();
+			TMonoSingleton<OptionManager>.Instance.ToggleSound();
 		}
 		PlayerPrefs.Save();
 

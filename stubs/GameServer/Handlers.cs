@@ -1411,8 +1411,8 @@ namespace WelriMex.GameServer
 			return 0 < list.Count ? list : new List<RankingInfo> { ranking.Find( x => x.uid == own ) ?? new RankingInfo() };
 		}
 
-		// The infinite dungeon's levels: the rows of battle_infinite.xml in the shipped data (WELRIMEX_DATA, or
-		// 003_WelriMex/data found above the program).
+		// The rankings, best first: every account by its endless dungeon's last cleared level or its PvP
+		// points, the guilds by their points (the week's or all).
 		List<RankingInfo> infiniteRanking() { return rank( m_accounts.Values.Select( x => new RankingInfo { uid = x.Uid, score = x.m_data.battleInfiniteInfo.lastClearLevel } ) ); }
 		List<RankingInfo> pvpRanking() { return rank( m_accounts.Values.Select( x => new RankingInfo { uid = x.Uid, score = x.m_pvp.point } ) ); }
 		List<RankingInfo> guildRanking( bool weekly ) { return rank( m_guilds.Values.Select( x => new RankingInfo { uid = x.m_info.guildId, score = weekly ? x.m_info.point_weekly : x.m_info.point } ) ); }
