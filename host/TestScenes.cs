@@ -1,7 +1,8 @@
 // Part of the start: the first commit's own test scenes, started by name in place of LoadingGame
 // ("--scene NAME"). Each scene's root object is made as its scene holds it (serialized fields, the
 // Animator, the SGSTest children and the links of their buttons and toggle), with the client
-// pointed at the game server stand-in. Also a stand-in for the terms/notice service the Term
+// pointed at the game server stand-in (which holds the bot scene's accounts, as a test server
+// would). Also a stand-in for the terms/notice service the Term
 // scene asks (SGSManager): on 127.0.0.1, it answers a game key's current terms and notice.
 using System;
 using System.Collections.Generic;
