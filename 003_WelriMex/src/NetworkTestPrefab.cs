@@ -1185,9 +1185,8 @@ public class NetworkTestPrefab : MonoBehaviour
                                 });
                         }
                         
-                        //equipment: only what the account holds (a new one holds none)
+                        //equipment
 
-                        if (null != requestResult.equipmentInfos)
                         {
                             var equipmentEnhanceRequest = new EquipmentEnhanceRequest();
 
@@ -1203,7 +1202,6 @@ public class NetworkTestPrefab : MonoBehaviour
                                 });
                         }
 
-                        if (null != requestResult.equipmentInfos)
                         {
                             var equipmentSellRequest = new EquipmentSellRequest();
 
@@ -1220,7 +1218,6 @@ public class NetworkTestPrefab : MonoBehaviour
                                 });
                         }
 
-                        if (null != requestResult.equipmentInfos && requestResult.equipmentInfos.Count > 1)
                         {
                             var equipmentEquipRequest = new EquipmentEquipRequest();
 

@@ -276,8 +276,9 @@ namespace WelriMex.GameServer
 
 		/// <summary>
 		/// What a new account starts with: a spinboard, monster cards 1 to 4 in deck 1 (each at its
-		/// symbol, 1 to 4) with the first as profile card, the VIP benefit, a welcome mail, the first
-		/// main quest, the other missions, an expedition per explore.xml slot and a field raid.
+		/// symbol, 1 to 4) with the first as profile card, two pieces of equipment, the VIP benefit, a
+		/// welcome mail, the first main quest, the other missions, an expedition per explore.xml slot and
+		/// a field raid.
 		/// </summary>
 		void seed( Account a )
 		{
@@ -293,6 +294,8 @@ namespace WelriMex.GameServer
 			a.User.profileMonsterCard = a.m_data.monsterCardInfos[0].cardId;
 			// Two spare cards outside the deck: the client lets the player grow one with the other.
 			give( a, reward( kRewardMonsterCard, 1, 2 ) );
+			// Two pieces of equipment (equipment.xml 1 and 2), neither worn: nothing else gives equipment.
+			give( a, reward( kRewardEquipment, 1, 1 ), reward( kRewardEquipment, 2, 1 ) );
 			// Every VIP benefit of vip.xml, filled for the day when first asked.
 			foreach( long type in m_tables.Row( "vip" ).Values.SelectMany( x => (List<object>)( (Dictionary<string, object>)x )["benefit"] ).Select( x => Tables.Int( (Dictionary<string, object>)x, "benefit_type" ) ).Distinct() )
 			{

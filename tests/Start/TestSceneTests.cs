@@ -75,6 +75,8 @@ namespace WelriMex.Tests.Start
 				Account account = accounts.Values.Single();
 				ulong welcome = account.m_data.postInfos[0].postId;
 				Assert.True(GameStart.RunUntil(() => !account.m_data.postInfos.Exists(p => p.postId == welcome), 3000));
+				// Of the new account's two pieces of equipment, the first was sold and the second is worn by the first card.
+				Assert.Equal(account.m_data.equipmentInfos.Single().equipId, account.m_data.monsterCardInfos[0].equip);
 			});
 		}
 
