@@ -1501,7 +1501,8 @@ namespace WelriMex.GameServer
 		/// The reward package a ranking (the client's RankingType: 1 infinite, 2 and 3 guild weekly and
 		/// all time, 4 PvP) holds for the player this week, 0 when none: the player (or its guild) has
 		/// scored, and its rank falls in a tier of contents_rank.xml (rank_type 1 up to rank_max, 2 in
-		/// the top rank_max percent), and it is not yet claimed this week.
+		/// the top rank_max percent), and it is not yet claimed this week. The table's ids are those
+		/// the client's reward information shows: 1 infinite, 2 guild (both rankings), 3 PvP.
 		/// </summary>
 		long rankingReward( Account a, uint rankingType, out RankingInfo entry )
 		{
@@ -1509,7 +1510,7 @@ namespace WelriMex.GameServer
 			entry = ranking.Find( x => x.uid == ( 1 == rankingType || 4 == rankingType ? a.Uid : null == a.m_guild ? 0 : a.m_guild.m_info.guildId ) );
 			object tiers;
 			long week;
-			if( null == entry || 0 == entry.score || false == m_tables.Row( "contents_rank" ).TryGetValue( rankingType.ToString(), out tiers )
+			if( null == entry || 0 == entry.score || false == m_tables.Row( "contents_rank" ).TryGetValue( 1 == rankingType ? "1" : 4 == rankingType ? "3" : "2", out tiers )
 				|| ( a.m_rankingRewards.TryGetValue( rankingType, out week ) && week == Now / ( 7 * kDay ) ) )
 			{
 				return 0;
