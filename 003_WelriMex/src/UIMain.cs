@@ -467,6 +467,7 @@ public class UIMain : UIBase
             TMonoSingleton<NetworkManager>.Instance.RequestMessage<CouponUseRequest>(request,
                                                                                      ()=> {
                                                                                          UIIndicator.Display(false, true);
+                                                                                         FireBaseInviteObject.isPromotionCodeEnable = false;
                                                                                      },
                                                                                      (RequestErrorType error) => {
                                                                                          UIIndicator.Display(false, true);

@@ -492,9 +492,13 @@ public class UIManager : TMonoSingleton<UIManager>
 		}
 	}
 
-	private void showAgain(UIHistory history)
+	/// <summary>
+	/// The screen is shown again; one that was hidden, or below a deck editor that closed, is
+	/// redrawn (as the PvP screen draws its decks on Display).
+	/// </summary>
+	private void showAgain(UIHistory history, bool redraw = false)
 	{
-		if (history.isHidden)
+		if (history.isHidden || redraw)
 		{
 			history.isHidden = false;
 			history.ui.Display(history.screenType);
@@ -522,7 +526,7 @@ public class UIManager : TMonoSingleton<UIManager>
 
 	/// <summary>
 	/// A screen closed itself: screens no longer shown (and not hidden by Open) leave the history,
-	/// and the new top is shown again (redrawn if it was hidden).
+	/// and the new top is shown again (redrawn if it was hidden or the deck editor closed).
 	/// </summary>
 	private void uiClosed()
 	{
@@ -531,12 +535,13 @@ public class UIManager : TMonoSingleton<UIManager>
 			return;
 		}
 
+		bool deckEdited = m_histories.Exists((UIHistory history) => history.ui != null && history.isHidden == false && history.ui.IsActive() == false && history.ui.GetUIType() == UIType.kMonsterCardDeck);
 		m_histories.RemoveAll((UIHistory history) => history.ui == null || (history.isHidden == false && history.ui.IsActive() == false));
 
 		UIHistory current = getCurrentHistory();
 		if (current != null)
 		{
-			showAgain(current);
+			showAgain(current, deckEdited);
 		}
 	}
 

@@ -736,14 +736,18 @@ namespace WelriMex.GameServer
 				check( 0 < a.Deck( 21 ).Count, RequestErrorType.kPVPDeckEmptyNotAvailable );
 				List<Account> opponents = m_accounts.Values.Where( x => x != a && 0 < x.PvPDefence.Count ).ToList();
 				check( 0 < opponents.Count, RequestErrorType.kPVPMatchingFailed );
+				// A rematch counts on from the match it replaces (a new match starts at 0), and the
+				// nth costs pvp_match_search_gold plus its increment n - 1 times, as the ready screen's
+				// button shows it (UIPvPReady) and the client takes it (UserManager.RequestPvPMatch).
+				uint rematch = r.isRematch ? ( null == a.m_match ? 0 : a.m_match.rematch ) + 1 : 0;
 				if( r.isRematch )
 				{
-					pay( a, kGold, 100 );
+					pay( a, kGold, m_tables.Global( "pvp_match_search_gold" ) + m_tables.Global( "pvp_match_search_gold_increment" ) * ( rematch - 1 ) );
 				}
 				Account opponent = opponents[m_random.Next( opponents.Count )];
 				List<MonsterCardDeckInfo> deck = opponent.PvPDefence;
 				List<MonsterCardInfo> cards = opponent.m_data.monsterCardInfos.FindAll( x => deck.Exists( y => y.cardId == x.cardId ) );
-				a.m_match = new PVPMatchInfo { uid = opponent.Uid, nickname = opponent.User.nickname, level = opponent.User.level, monsterCardDeckInfos = deck, monsterCardInfos = cards, profileMonsterCardId = opponent.User.profileMonsterCard, equipmentInfos = opponent.m_data.equipmentInfos.FindAll( x => cards.Exists( y => y.equip == x.equipId ) ), matchId = nextId(), rematch = r.isRematch ? 1u : 0u, expireTimestamp = Now + 600 };
+				a.m_match = new PVPMatchInfo { uid = opponent.Uid, nickname = opponent.User.nickname, level = opponent.User.level, monsterCardDeckInfos = deck, monsterCardInfos = cards, profileMonsterCardId = opponent.User.profileMonsterCard, equipmentInfos = opponent.m_data.equipmentInfos.FindAll( x => cards.Exists( y => y.equip == x.equipId ) ), matchId = nextId(), rematch = rematch, expireTimestamp = Now + 600 };
 				a.m_matchEntered = false;
 				return new PVPMatchResult { matchInfo = a.m_match, ranking = pvpRanking().Find( x => x.uid == opponent.Uid ).ranking, point = opponent.m_pvp.point };
 			} );
