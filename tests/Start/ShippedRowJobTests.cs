@@ -1,0 +1,163 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using DCClient.Data;
+using PelbeLor.Library;
+using UnityEngine;
+using WelriMex.GameServer;
+using WelriMex.Host;
+using WelriMex.Logic;
+using Xunit;
+
+namespace WelriMex.Tests.Start
+{
+	/// <summary>
+	/// Lobby jobs a new guest plays in the start on rows of the shipped data: the equipment a new
+	/// account holds, the rankings' reward information, Scarlet's gem unlock, the VIP pages, the PvP
+	/// rematch price and deck panels, and a refusal after a coupon is redeemed.
+	/// </summary>
+	[Collection("EnginePlayer")]
+	public class ShippedRowJobTests
+	{
+		static string play(params string[] commands)
+		{
+			return GuestPlay.Play(commands);
+		}
+
+		static bool shows(string shown, string line)
+		{
+			return shown.Split('\n').Select(x => x.Trim()).Contains(line);
+		}
+
+		[Fact]
+		public void NewAccountsEquipmentIsEnhancedSoldAndWorn()
+		{
+			GuestPlay.AtMain(user =>
+			{
+				Assert.Equal(2, user.ItemBag.InventoryEquipments.Count);
+				// The enhance's material from the black market.
+				play("tap OnClickNormalShop", "tap UIBlackMarketSlot#0.OnClickSlot", "tap UIShopBlackMarket.OnClickDetailPopupPurchaseButton", "tap OnClickInventory", "tap UIEquipmentItemSlot#0.OnSelected");
+				EquipmentItem first = user.ItemBag.InventoryEquipments[0];
+				int gold = user.Gold;
+				first.GetEnhanceMaterials(out _, out int price);
+				play("tap UIInventoryEquipView.OnClickLevelUpButton", "tap UIMonsterCardItemGrowupView.OnClickLevelUpButton", "tap OnClickResultViewOkayButton", "tap UIMonsterCardItemGrowupView.OnClickCloseViewButton");
+				Assert.Equal(2, user.ItemBag.FindEquipment(first.EquipmentId).Level);
+				Assert.Equal(gold - price, user.Gold);
+
+				// The sale list's cells come after the inventory's, one a slot.
+				play("tap UIInventoryEquipView.OnClickSellButton", "tap UIEquipmentItemSlot#" + user.UserProperty.equipmentSlot + ".OnSelected", "tap OnClickSellEquipmentOkayButton", "tap OkayButtonClicked");
+				Assert.Null(user.ItemBag.FindEquipment(first.EquipmentId));
+				Assert.Equal(gold - price + first.EquipmentData.sell_price, user.Gold);
+
+				// The equip screen lists the inventory from its second opening on.
+				play("key Escape", "tap OnClickCloseViewButton", "tap OnClickMonsterCard", "tap OnClickCurrentDeckSelectedMonsterCardInformationButton", "tap OnClickEquipEquipmentButton",
+					"tap UIMonsterCardEquipEquipment.OnClickCloseButton", "tap OnClickEquipEquipmentButton", "tap UIEquipmentItemSlot#0.OnSelected", "tap UIMonsterCardEquipEquipment.OnClickEquipEquipmentButton");
+				EquipmentItem worn = user.ItemBag.Equipments.Single();
+				Assert.True(worn.Equipped);
+				Assert.Same(worn, user.UserMonsterCardBag.FindMonsterCard(user.UserProperty.profileMonsterCardId).Equipment);
+			});
+		}
+
+		// Guilds open at level 8 and PvP at 9 (global_value.xml).
+		[Fact]
+		public void EachRankingsRewardInformationOpens()
+		{
+			CardTests.AtLevel(9, user =>
+			{
+				play("tap OnClickGuild", "tap OnClickSetEmblemButton", "tap OnClickSelectDoneButton", "fill m_inputFieldGuildName Guild", "tap OnClickFoundGuildButton", "tap OnClickGuildRankingButton");
+				// Each shows its contents_rank.xml tiers: guild 2, PvP 3, endless 1.
+				Assert.Contains("Top 50%", play("tap OnClickRankingRewardInformationButton", "show"));
+				play("tap CancelButtonClicked", "tap OnClickGuildRankingViewCloseButton", "tap OnClickHome", "tap OnClickPvPContent", "tap OnClickMainViewPvPButton", "tap OnClickRankingButton");
+				Assert.Contains("Top 30%", play("tap UIPvPRank.OnClickRewardInformationButton", "show"));
+				play("tap CancelButtonClicked", "tap UIPvPRank.OnClickMainCloseButton", "tap UIPvPMain.OnClickCloseButton", "tap OnClickMainViewInfiniteDungeonButton");
+				Assert.Contains("Top 20%", play("tap UIInfiniteDungeonView.OnClickRewardInformationButton", "show"));
+			});
+		}
+
+		[Fact]
+		public void ScarletsGemUnlockIsRefusedWhenShortAndChargesHerPrice()
+		{
+			GuestPlay.AtMain(user =>
+			{
+				int price = TMonoSingleton<LogicDataManager>.Instance.CharacterDataStorage.CharacterDataDict[2].cash_cost;
+				Assert.True(user.Cash < price);
+				play("tap OnClickUserInfo", "tap OnClickCharacterButton", "tap OnClickCharacterSlot 1", "tap OnClickPurchaseButton False");
+				Assert.Contains("Not enough gems.", play("show"));
+				Assert.Null(user.CharacterBag.FindCharacter(2));
+
+				// The welcome mail's gems make up the price.
+				play("tap CancelButtonClicked", "tap OnClickCloseViewButton", "tap OnClickMailBox", "tap OnClickGetAll", "tap OnClickHome");
+				int cash = user.Cash;
+				Assert.True(cash >= price);
+				play("tap OnClickUserInfo", "tap OnClickCharacterButton", "tap OnClickCharacterSlot 1", "tap OnClickPurchaseButton False", "tap OkayButtonClicked");
+				Assert.NotNull(user.CharacterBag.FindCharacter(2));
+				Assert.Equal(cash - price, user.Cash);
+			});
+		}
+
+		[Fact]
+		public void VipPagesNameTheirLevelAndTheirPoints()
+		{
+			GuestPlay.AtMain(user =>
+			{
+				string shown = play("tap OnClickUserInfo", "tap OnClickVipButton", "tap OnClickNextVipLevelButton", "show");
+				Assert.True(shows(shown, "VIP 1 benefits"));
+				Assert.True(shows(shown, TMonoSingleton<LogicDataManager>.Instance.VipDataStorage.VipDataDict[1].charge + " points to reach this VIP level"));
+			});
+		}
+
+		// PvP opens at level 9; Rival is the opponent (PvPTests.RivalJoins).
+		[Fact]
+		public void PvPDeckPanelsShowTheDecksFilledAndRematchesChargeTheirLabels()
+		{
+			CardTests.AtLevel(9, user =>
+			{
+				PvPTests.RivalJoins();
+				play("tap OnClickPvPContent", "tap OnClickMainViewPvPButton");
+				string shown = play("tap OnClickEditOffenceDeckButton", "tap OnClickMonsterCardRecommendDeck", "tap UIMonsterCardDeck.OnClickCloseButton",
+					"tap OnClickEditDefenceDeckButton", "tap OnClickMonsterCardRecommendDeck", "tap UIMonsterCardDeck.OnClickCloseButton", "show");
+				Assert.False(shows(shown, "0/65"));
+
+				// The nth rematch is labelled and charged base + increment x (n - 1), by client and server alike.
+				GlobalValueData global = TMonoSingleton<LogicDataManager>.Instance.GlobalValueDataStorage.GlobalValueData;
+				const BindingFlags kField = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+				object server = typeof(GameStart).GetField("ms_server", kField).GetValue(null);
+				Account account = ((World)server.GetType().GetField("m_world", kField).GetValue(server)).FindByNickname("Tester");
+				play("tap OnClickNextButton");
+				int gold = user.Gold;
+				for (int rematch = 1; rematch <= 2; rematch++)
+				{
+					int price = global.pvp_match_search_gold + global.pvp_match_search_gold_increment * (rematch - 1);
+					Assert.True(shows(play("show"), price.ToString("n0")));
+					play("tap UIPvPReady.OnClickRefreshButton");
+					gold -= price;
+					Assert.Equal(gold, user.Gold);
+					Assert.Equal((ulong)gold, account.User.gold);
+				}
+			});
+		}
+
+		// A coupon code the stand-in gives (GAMESERVER_COUPONS: package 3), redeemed from an invite's link.
+		[Fact]
+		public void AfterACouponAnUnfinishedMissionsClaimShowsItsOwnRefusal()
+		{
+			Environment.SetEnvironmentVariable("GAMESERVER_COUPONS", "GIFT=3");
+			try
+			{
+				GuestPlay.AtMain(user =>
+				{
+					play("invite https://welrimex.page.link/?link=x&utm_campaign=openpromo&utm_source=GIFT", "tap OnClickMailBox", "tap OnClickHome", "tap CancelButtonClicked",
+						"tap OnClickCloseButton", "tap OnClickCloseButton");
+					Assert.False(PlayerPrefs.HasKey(FireBaseInviteObject.kDeepLinkPromotionString));
+					string shown = play("tap OnClickMission", "tap UIMissionCell#0.OnSelected", "show");
+					Assert.Contains(TMonoSingleton<LogicDataManager>.Instance.StringBagStorage.GetString("message_kMissionNotCleared"), shown);
+				});
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("GAMESERVER_COUPONS", null);
+			}
+		}
+	}
+}
