@@ -736,14 +736,18 @@ namespace WelriMex.GameServer
 				check( 0 < a.Deck( 21 ).Count, RequestErrorType.kPVPDeckEmptyNotAvailable );
 				List<Account> opponents = m_accounts.Values.Where( x => x != a && 0 < x.PvPDefence.Count ).ToList();
 				check( 0 < opponents.Count, RequestErrorType.kPVPMatchingFailed );
+				// A rematch counts on from the match it replaces (a new match starts at 0), and the
+				// nth costs pvp_match_search_gold plus its increment n - 1 times, as the ready screen's
+				// button shows it (UIPvPReady) and the client takes it (UserManager.RequestPvPMatch).
+				uint rematch = r.isRematch ? ( null == a.m_match ? 0 : a.m_match.rematch ) + 1 : 0;
 				if( r.isRematch )
 				{
-					pay( a, kGold, 100 );
+					pay( a, kGold, m_tables.Global( "pvp_match_search_gold" ) + m_tables.Global( "pvp_match_search_gold_increment" ) * ( rematch - 1 ) );
 				}
 				Account opponent = opponents[m_random.Next( opponents.Count )];
 				List<MonsterCardDeckInfo> deck = opponent.PvPDefence;
 				List<MonsterCardInfo> cards = opponent.m_data.monsterCardInfos.FindAll( x => deck.Exists( y => y.cardId == x.cardId ) );
-				a.m_match = new PVPMatchInfo { uid = opponent.Uid, nickname = opponent.User.nickname, level = opponent.User.level, monsterCardDeckInfos = deck, monsterCardInfos = cards, profileMonsterCardId = opponent.User.profileMonsterCard, equipmentInfos = opponent.m_data.equipmentInfos.FindAll( x => cards.Exists( y => y.equip == x.equipId ) ), matchId = nextId(), rematch = r.isRematch ? 1u : 0u, expireTimestamp = Now + 600 };
+				a.m_match = new PVPMatchInfo { uid = opponent.Uid, nickname = opponent.User.nickname, level = opponent.User.level, monsterCardDeckInfos = deck, monsterCardInfos = cards, profileMonsterCardId = opponent.User.profileMonsterCard, equipmentInfos = opponent.m_data.equipmentInfos.FindAll( x => cards.Exists( y => y.equip == x.equipId ) ), matchId = nextId(), rematch = rematch, expireTimestamp = Now + 600 };
 				a.m_matchEntered = false;
 				return new PVPMatchResult { matchInfo = a.m_match, ranking = pvpRanking().Find( x => x.uid == opponent.Uid ).ranking, point = opponent.m_pvp.point };
 			} );
@@ -1509,7 +1513,8 @@ namespace WelriMex.GameServer
 		/// The reward package a ranking (the client's RankingType: 1 infinite, 2 and 3 guild weekly and
 		/// all time, 4 PvP) holds for the player this week, 0 when none: the player (or its guild) has
 		/// scored, and its rank falls in a tier of contents_rank.xml (rank_type 1 up to rank_max, 2 in
-		/// the top rank_max percent), and it is not yet claimed this week.
+		/// the top rank_max percent), and it is not yet claimed this week. The table's ids are those
+		/// the client's reward information shows: 1 infinite, 2 guild (both rankings), 3 PvP.
 		/// </summary>
 		long rankingReward( Account a, uint rankingType, out RankingInfo entry )
 		{
@@ -1517,7 +1522,7 @@ namespace WelriMex.GameServer
 			entry = ranking.Find( x => x.uid == ( 1 == rankingType || 4 == rankingType ? a.Uid : null == a.m_guild ? 0 : a.m_guild.m_info.guildId ) );
 			object tiers;
 			long week;
-			if( null == entry || 0 == entry.score || false == m_tables.Row( "contents_rank" ).TryGetValue( rankingType.ToString(), out tiers )
+			if( null == entry || 0 == entry.score || false == m_tables.Row( "contents_rank" ).TryGetValue( 1 == rankingType ? "1" : 4 == rankingType ? "3" : "2", out tiers )
 				|| ( a.m_rankingRewards.TryGetValue( rankingType, out week ) && week == Now / ( 7 * kDay ) ) )
 			{
 				return 0;
