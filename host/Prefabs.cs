@@ -38,11 +38,14 @@ namespace WelriMex.Host
 		};
 
 		// Handlers that a panel's buttons call on another object, which may be inactive: the battle's
-		// defeat panel exits through the result screen.
+		// defeat panel exits through the result screen; the guild raid's join view goes on (Next),
+		// back or closes through the guild's main view, which it hides.
 		public static readonly Dictionary<string, string> CalledFrom = new Dictionary<string, string>()
 		{
 			{ "UIResult.OnClickDoneDefeatButton", "InGameDefeat" }, { "UIResult.OnClickReplayDefeatButton", "InGameDefeat" },
 			{ "UIResult.OnClickContinue", "InGameDefeat" },
+			{ "UIGuildMainView.OnClickGoSelectFriendCardButton", "UIJoinGuildRaidView" }, { "UIGuildMainView.OnClickJoinviewBackButton", "UIJoinGuildRaidView" },
+			{ "UIGuildMainView.OnClickJoiViewCloseButton", "UIJoinGuildRaidView" },
 		};
 
 		// Slot lists that hold one entry per deck slot: the code walks them and reads the deck (or the
@@ -103,6 +106,10 @@ namespace WelriMex.Host
 			// The PvP rank list's cells are set on the PvP attack deck: they show scores and that deck.
 			EnginePlayer.PrefabLinks["UIPvPRank"] = rank => ((List<UIInfiniteDungeonRankCell>)get(rank, "m_rankerCells")).ForEach(cell => cell.m_deckType = MonsterCardDeckType.kPVPAttack);
 			EnginePlayer.ListLengths["UISettingsPopup.m_toggleNotifications"] = (int)NotificationSystemManager.LocalNotificationType.Count;
+			// A card's stat arrows: up (the chosen card's stat is higher) and down.
+			EnginePlayer.ListLengths["UIMonsterCardSimpleInformation.m_imageArrowList"] = 2;
+			// The expedition team editor's slots, one per team member.
+			EnginePlayer.ListLengths["UIExplorationEditDeckView.m_monsterCardSlots"] = ClientExploration.kMemberCount;
 			// The guild screen's raid entry view opens only from the raid tab.
 			EnginePlayer.Inactive.Add("UIGuildMainView.m_joinRaidView");
 			EnginePlayer.Inactive.Add("UIItemCraft.m_popup");
@@ -118,6 +125,8 @@ namespace WelriMex.Host
 			EnginePlayer.ListLengths["UIShopMonsterCardGacha.m_components"] = 1;
 			EnginePlayer.ListLengths["UIShopMonsterCardGacha.m_eventComponents"] = 1;
 			EnginePlayer.ListLengths["UIGachaShopComponent.m_buttons"] = 3;
+			// The summon result's card places, for up to ten plus one cards.
+			EnginePlayer.ListLengths["UIShopMonsterCardGachaResult.m_cards"] = 11;
 			UIShopMonsterCardGacha gacha = Resources.Load<GameObject>("Prefabs/UI/UIShopMonsterCardGacha").GetComponent<UIShopMonsterCardGacha>();
 			foreach (string list in new[] { "m_components", "m_eventComponents" })
 			{

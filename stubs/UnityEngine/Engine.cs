@@ -369,10 +369,12 @@ namespace UnityEngine
 			{
 				foreach (FieldInfo f in SerializedFields(type))
 				{
-					if (f.GetValue(c) == null || f.GetValue(c) is Object o && Object.IsNull(o))
+					string key = f.DeclaringType.Name + "." + f.Name;
+					bool counted = EnginePlayer.ListLengths.TryGetValue(c.m_gameObject.name + "/" + key, out int count) || EnginePlayer.ListLengths.TryGetValue(key, out count);
+					// The prefab's list replaces a list the field starts with, where the host names its count.
+					if (f.GetValue(c) == null || f.GetValue(c) is Object o && Object.IsNull(o) || counted && f.GetValue(c) is ICollection items && items.Count == 0)
 					{
-						string key = f.DeclaringType.Name + "." + f.Name;
-						f.SetValue(c, Blank(c, f.FieldType, f.Name, EnginePlayer.ListLengths.TryGetValue(c.m_gameObject.name + "/" + key, out int count) || EnginePlayer.ListLengths.TryGetValue(key, out count) ? count : kPlaceholderListLength));
+						f.SetValue(c, Blank(c, f.FieldType, f.Name, counted ? count : kPlaceholderListLength));
 						if (EnginePlayer.Inactive.Contains(key) && f.GetValue(c) is Component inactive)
 						{
 							inactive.gameObject.SetActive(false);
