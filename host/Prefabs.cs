@@ -1,11 +1,13 @@
 // Part of the start: what the popup prefabs carry. A popup prefab's placeholder is asked for its
 // IUIPopUp (UIPopupManager.GeneratePopup), which only the prefab itself could answer: this table
 // says which popup component each prefab "Prefabs/PopupUI/UI<type>Popup" carries, and which slot
-// lists of the screens hold one slot per deck slot. The effect prefabs carry their clip's end; the
-// summon screen's panels and buttons carry their store id and button type. What prefabs link is
+// lists of the screens hold one slot per deck slot (and a few other lists their prefab's count: a
+// card's two stat arrows, the expedition team's four slots, the summon result's eleven cards). The
+// effect prefabs carry their clip's end; the summon screen's panels and buttons carry their store
+// id and button type. What prefabs link is
 // linked too: a cell's button to its handler, each tab to its page, the deck's selected card slot
-// to its simple information view, the guild raid's join view beside the guild's main view, and the
-// PvP rank cells' deck type.
+// to its simple information view, the guild raid's join view beside the guild's main view (its
+// buttons calling the hidden main view), and the PvP rank cells' deck type.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,9 @@
 using System;
+using System.IO;
+using System.Linq;
 using PelbeLor.Library;
 using UnityEngine;
+using UnityEngine.UI;
 using WelriMex.Host;
 using Xunit;
 
@@ -69,7 +72,7 @@ namespace WelriMex.Tests.Start
 		}
 
 		[Fact]
-		public void GuildRaidJoinViewStaysWhenTheGuildViewHides()
+		public void GuildRaidIsPlayedFromItsJoinViewAndItsDamageCounted()
 		{
 			CardTests.AtLevel(8, user =>
 			{
@@ -77,7 +80,97 @@ namespace WelriMex.Tests.Start
 					"tap UIGuildMainView.Tab 3", "tap OnClickGoJoinViewButton");
 				Assert.NotNull(UnityEngine.Object.FindObjectOfType<UIJoinGuildRaidView>());
 				Assert.Null(UnityEngine.Object.FindObjectOfType<UIGuildMainView>());
+
+				// The join view's Next goes on through the hidden guild view to the friend card choice.
+				play("tap UIGuildMainView.OnClickGoSelectFriendCardButton", "tap OnClickRegisterButton 0", "tap OnClickJoinDungeonButton");
+				Assert.True(GuestPlay.PlayToResult());
+				play("tap UIResult.OnClickDoneButton");
+				Assert.True(GameStart.RunUntil(() => GameStart.IsShowing(SceneType.kMain, UIType.kMain), 1000));
+				// The raid tab counts the battle's damage as the player's.
+				string shown = play("tap OnClickGuild", "tap UIGuildMainView.Tab 3", "show");
+				ulong damage = TMonoSingleton<SocialManager>.Instance.MyGuildMemberInfo.raidDamage;
+				Assert.True(damage > 0);
+				Assert.Contains(damage.ToString(), shown);
 			});
+		}
+
+		[Fact]
+		public void DeckShowsTheStatArrowsOfACardChosenForAnEmptySlot()
+		{
+			GuestPlay.AtMain(user =>
+			{
+				// Slot 2's card taken out, then a spare chosen: each of its stats is compared with the empty
+				// slot's, every arrow showing the same one of the view's two arrow sprites.
+				play("tap OnClickMonsterCard", "tap UIMonsterCardSlot#1.OnSelectSlot", "tap OnClickCurrentDeckSelectMonsterCardUnequipButton", "tap UIMonsterCardSlot#7.OnSelectSlot");
+				string[] names = { "m_imageAttackArrow", "m_imageDefenseArrow", "m_imageHealthArrow" };
+				Assert.Contains(UnityEngine.Object.FindObjectsOfType<UIMonsterCardSimpleInformation>(), view =>
+				{
+					Image[] arrows = view.GetComponentsInChildren<Image>().Where(image => names.Contains(image.name)).ToArray();
+					return arrows.Length == 3 && arrows[0].sprite != null && arrows.All(image => image.sprite == arrows[0].sprite);
+				});
+			});
+		}
+
+		[Fact]
+		public void TrainingStartsWithTheTeamPickedInTheEditor()
+		{
+			CardTests.AtLevel(3, user =>
+			{
+				long gold = user.Gold;
+				play("tap OnClickDungeon", "tap UICave.Tab 2", "tap UIExplorationCell#0.OnClickStartExplorationButton", "tap OnClickDisplayEditDeckViewButton",
+					"tap UIMonsterCardSlot#0.OnSelectSlot", "tap OnClickEditDeckViewOkayButton", "tap UICave.OnClickStartExplorationButton");
+				ClientExploration training = user.ExploreBag.GetExploreListTimeTypeAt(3).Single(e => e.state == WelriMex.Logic.ExploreState.kInProgress);
+				Assert.Single(user.UserMonsterCardBag.FindExploreMonsterCards(training.info.exploreId));
+				Assert.Equal(gold - training.questData.required_gold, user.Gold);
+			});
+		}
+
+		[Fact]
+		public void TenPlusOneSummonListsElevenCards()
+		{
+			// A data copy whose package 4 gives 1,000 gems, by a coupon that an invite's link redeems.
+			string data = Path.Combine(Path.GetTempPath(), "welrimex-data-" + Guid.NewGuid().ToString("N"));
+			copy(shippedData(new DirectoryInfo(AppContext.BaseDirectory)), data);
+			string packages = Path.Combine(data, "logicdata", "package_table.xml");
+			File.WriteAllText(packages, File.ReadAllText(packages).Replace("</dict>\n</plist>",
+				"\t<key>4</key>\n\t<array>\n\t\t<dict><key>target</key><integer>3</integer><key>option</key><string></string><key>count</key><integer>1000</integer></dict>\n\t</array>\n</dict>\n</plist>"));
+			Environment.SetEnvironmentVariable("WELRIMEX_DATA", data);
+			Environment.SetEnvironmentVariable("GAMESERVER_COUPONS", "GEMS=4");
+			try
+			{
+				GuestPlay.AtMain(user =>
+				{
+					play("invite https://welrimex.page.link/?link=x&utm_campaign=openpromo&utm_source=GEMS", "tap OnClickMailBox", "tap OnClickHome", "tap CancelButtonClicked",
+						"tap OnClickCloseButton", "tap OnClickCloseButton", "tap OnClickMailBox", "tap OnClickGetAll", "tap OkayButtonClicked");
+					Assert.True(user.Cash >= 1000);
+					play("tap OnClickGachaButton", "tap UIGachaButton#2.OnClickButton", "tap OkayButtonClicked");
+					Assert.True(GameStart.RunUntil(() => GameStart.IsShowing(SceneType.kMain, UIType.kGachaResultView), 1000));
+					Assert.Equal(11, UnityEngine.Object.FindObjectsOfType<UIShopMonsterCardGachaCard>().Count(card => card.GetMonsterCardInfo() != null));
+				});
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("WELRIMEX_DATA", null);
+				Environment.SetEnvironmentVariable("GAMESERVER_COUPONS", null);
+				Directory.Delete(data, true);
+			}
+		}
+
+		// The data folder that ships with the client, above the tests' folder.
+		static string shippedData(DirectoryInfo dir)
+		{
+			string path = Path.Combine(dir.FullName, "003_WelriMex", "data");
+			return Directory.Exists(path) ? path : shippedData(dir.Parent);
+		}
+
+		static void copy(string from, string to)
+		{
+			foreach (string file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+			{
+				string target = Path.Combine(to, Path.GetRelativePath(from, file));
+				Directory.CreateDirectory(Path.GetDirectoryName(target));
+				File.Copy(file, target);
+			}
 		}
 
 		[Fact]
