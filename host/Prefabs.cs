@@ -108,7 +108,7 @@ namespace WelriMex.Host
 			// The PvP rank list's cells are set on the PvP attack deck: they show scores and that deck.
 			EnginePlayer.PrefabLinks["UIPvPRank"] = rank => ((List<UIInfiniteDungeonRankCell>)get(rank, "m_rankerCells")).ForEach(cell => cell.m_deckType = MonsterCardDeckType.kPVPAttack);
 			EnginePlayer.ListLengths["UISettingsPopup.m_toggleNotifications"] = (int)NotificationSystemManager.LocalNotificationType.Count;
-			// A card's stat arrows: up (the chosen card's stat is higher) and down.
+			// A card's information view holds its two stat arrow sprites (one for a higher stat, one for a lower).
 			EnginePlayer.ListLengths["UIMonsterCardSimpleInformation.m_imageArrowList"] = 2;
 			// The expedition team editor's slots, one per team member.
 			EnginePlayer.ListLengths["UIExplorationEditDeckView.m_monsterCardSlots"] = ClientExploration.kMemberCount;
