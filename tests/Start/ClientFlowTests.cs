@@ -1,11 +1,6 @@
-using System;
-using System.IO;
 using System.Linq;
-using System.Reflection;
 using PelbeLor.Library;
 using UnityEngine;
-using WelriMex.Auth;
-using WelriMex.GameServer;
 using WelriMex.Host;
 using WelriMex.Logic;
 using Xunit;
@@ -24,20 +19,11 @@ namespace WelriMex.Tests.Start
 			return GuestPlay.Play(commands);
 		}
 
-		static World world()
-		{
-			const BindingFlags kField = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
-			object server = typeof(GameStart).GetField("ms_server", kField).GetValue(null);
-			return (World)server.GetType().GetField("m_world", kField).GetValue(server);
-		}
-
 		[Fact]
 		public void ARaisedBundleVersionDownloadsToTheLoginScreen()
 		{
-			string saved = Path.Combine(Path.GetTempPath(), "welrimex-start-" + Guid.NewGuid().ToString("N"));
-			try
+			GuestPlay.Fresh(saved =>
 			{
-				GameStart.Start(saved);
 				GameStart.Settle();
 				play("tap OkayButtonClicked", "tap OnClickStartButton");
 				GameStart.Stop();
@@ -49,15 +35,7 @@ namespace WelriMex.Tests.Start
 				Assert.Contains("kb] (3/3)", play("tap OkayButtonClicked", "show"));
 				play("tap OnClickStartButton");
 				Assert.True(GameStart.IsShowing(SceneType.kLoginScene, UIType.kLogin));
-			}
-			finally
-			{
-				GameStart.Stop();
-				if (Directory.Exists(saved))
-				{
-					Directory.Delete(saved, true);
-				}
-			}
+			});
 		}
 
 		[Fact]
@@ -105,20 +83,21 @@ namespace WelriMex.Tests.Start
 		{
 			GuestPlay.AtMain(user =>
 			{
-				World server = world();
-				server.Join(World.Encode(new JoinRequestData { nickname = "Rival", authData = new PlatformAuthenticationData { platformType = (int)AccountPlatformType.kDC, payload = World.Encode(new DcAuthenticationData { id = "rival", password = "rival" }) } }));
-				Account rival = server.FindByNickname("Rival");
+				var rival = new GuestPlay.OtherPlayer("Rival");
 				play("tap OnClickFriends", "tap TabView.Tab 2");
 				Assert.Contains("Rival", play("show"));
 				play("tap UIFriend.OnClickRequestFriendButton 0");
-				Assert.Equal(2u, rival.Friend(user.UserProperty.uid).state);
+				Assert.Equal(2u, rival.Request<SocialDataResult>(new SocialDataRequest()).friendInfos.Single(x => x.friendUid == user.UserProperty.uid).state);
 
-				// Rival accepts; the list is fetched again as the screen shows.
-				rival.Friend(user.UserProperty.uid).state = 3;
-				server.FindByNickname("Tester").Friend(rival.Uid).state = 3;
+				// Rival accepts; the list is fetched again as the screen shows. Both get fp_gift, as the
+				// client's landing data, asked again, shows for its own side.
+				rival.Request<FriendAcceptResult>(new FriendAcceptRequest { friendUid = user.UserProperty.uid, accept = true });
 				play("tap OnClickHome", "tap OnClickFriends", "tap UIFriend.OnClickSendFriendPointButton 0");
-				Assert.Equal(10u, rival.User.friendPoint);
-				Assert.Equal((uint)user.FriendPoint, server.FindByNickname("Tester").User.friendPoint);
+				Assert.Equal(10u, rival.Request<GameLandingUserDataResult>(new GameLandingUserDataRequest()).userInfo.friendPoint);
+				string received = null;
+				user.RequestUserData(error => received = error);
+				Assert.True(GameStart.RunUntil(() => null != received, 3000));
+				Assert.Equal((uint)user.FriendPoint, user.GetGameLandingUserDataResult().userInfo.friendPoint);
 
 				// Rival's attack deck (none) fetched as for the PvP rank list leaves his main deck listed.
 				TMonoSingleton<SocialManager>.Instance.RequestPlayerData(new System.Collections.Generic.List<ulong> { rival.Uid }, error => { }, MonsterCardDeckType.kPVPAttack);

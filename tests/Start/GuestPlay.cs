@@ -1,9 +1,17 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Net.Http;
+using System.Reflection;
 using PelbeLor.Library;
 using UnityEngine;
 using UnityEngine.UI;
+using WelriMex.Auth;
+using WelriMex.Data;
+using WelriMex.GameServer;
 using WelriMex.Host;
+using WelriMex.Logic;
+using WelriMex.Network;
 using Xunit;
 
 namespace WelriMex.Tests.Start
@@ -49,20 +57,16 @@ namespace WelriMex.Tests.Start
 		}
 
 		/// <summary>
-		/// Starts the game, joins a new guest, plays the level-1 tutorial through, and runs job on the
-		/// main screen (its notice and check-in popups wait for the lobby's next show).
+		/// Starts the scene with a fresh saved-state folder, runs job with that folder (a later start
+		/// in it finds the saved state), then stops and removes the folder.
 		/// </summary>
-		public static void AtMain(Action<UserManager> job)
+		public static void Fresh(Action<string> job, string scene = "LoadingGame")
 		{
 			string saved = Path.Combine(Path.GetTempPath(), "welrimex-start-" + Guid.NewGuid().ToString("N"));
-			GameStart.Start(saved);
 			try
 			{
-				GameStart.Settle();
-				Play("tap OkayButtonClicked", "tap OnClickStartButton", "tap OnClickGuestButton", "tap OkayButtonClicked", "tap OnClickInfoCheck", "tap OnClickTermCheck", "tap OnClickOK",
-					"fill m_inputFieldGuestNickname Tester", "tap OnClickGuestNicknameButton", "tap TutorialCanvas.OnTouchParent", "tap TutorialCanvas.OnTouchParent");
-				Assert.True(GameStart.RunUntil(() => GameStart.IsShowing(SceneType.kMain, UIType.kMain), 5000));
-				job(TMonoSingleton<UserManager>.Instance);
+				GameStart.Start(saved, scene);
+				job(saved);
 			}
 			finally
 			{
@@ -70,6 +74,114 @@ namespace WelriMex.Tests.Start
 				if (Directory.Exists(saved))
 				{
 					Directory.Delete(saved, true);
+				}
+			}
+		}
+
+		/// <summary>
+		/// A new guest "Tester" joins from the download prompt on and plays the level-1 tutorial through
+		/// to the main screen (its notice and check-in popups wait for the lobby's next show).
+		/// </summary>
+		public static UserManager JoinToMain()
+		{
+			GameStart.Settle();
+			Play("tap OkayButtonClicked", "tap OnClickStartButton", "tap OnClickGuestButton", "tap OkayButtonClicked", "tap OnClickInfoCheck", "tap OnClickTermCheck", "tap OnClickOK",
+				"fill m_inputFieldGuestNickname Tester", "tap OnClickGuestNicknameButton", "tap TutorialCanvas.OnTouchParent", "tap TutorialCanvas.OnTouchParent");
+			Assert.True(GameStart.RunUntil(() => GameStart.IsShowing(SceneType.kMain, UIType.kMain), 5000));
+			return TMonoSingleton<UserManager>.Instance;
+		}
+
+		/// <summary>
+		/// Starts the game, joins a new guest, plays the level-1 tutorial through, and runs job on the
+		/// main screen.
+		/// </summary>
+		public static void AtMain(Action<UserManager> job)
+		{
+			Fresh(saved => job(JoinToMain()));
+		}
+
+		/// <summary>
+		/// The exceptions logged while job runs.
+		/// </summary>
+		public static List<string> Exceptions(Action job)
+		{
+			var logged = new List<string>();
+			Application.LogCallback log = (message, stackTrace, type) =>
+			{
+				if (type == LogType.Exception)
+				{
+					logged.Add(message + "\n" + stackTrace);
+				}
+			};
+			Application.logMessageReceived += log;
+			try
+			{
+				job();
+			}
+			finally
+			{
+				Application.logMessageReceived -= log;
+			}
+			return logged;
+		}
+
+		/// <summary>
+		/// The accounts of the game server stand-in the host started, read to check what only the
+		/// server keeps (the test scenes' own accounts); no test changes them.
+		/// </summary>
+		public static World ServerWorld()
+		{
+			const BindingFlags kField = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+			object server = typeof(GameStart).GetField("ms_server", kField).GetValue(null);
+			return (World)server.GetType().GetField("m_world", kField).GetValue(server);
+		}
+
+		/// <summary>
+		/// A second player on the server the client uses: it joins and logs in over HTTP as a second
+		/// client would and sends its requests the same way.
+		/// </summary>
+		public class OtherPlayer
+		{
+			readonly LoginResult m_login;
+			ulong m_serial;
+
+			public OtherPlayer(string nickname)
+			{
+				var auth = new PlatformAuthenticationData { platformType = (int)AccountPlatformType.kDC, payload = new DcAuthenticationData { id = nickname, password = nickname }.serialize() };
+				Assert.True(post<JoinResultData>(NetworkConfig.JoinUrl, new JoinRequestData { nickname = nickname, authData = auth }).isJoinSuccess);
+				m_login = post<LoginResult>(NetworkConfig.LoginUrl, new LoginRequest { authenticationData = auth });
+			}
+
+			public ulong Uid
+			{
+				get { return m_login.uid; }
+			}
+
+			public RequestResult Send(IMessage message)
+			{
+				return post<RequestResult>(NetworkConfig.RequestUrl, new Request
+				{
+					authenticationData = new RequestAuthenticationData { uid = m_login.uid, sessionKey = m_login.sessionKey, serialNumber = ++m_serial },
+					requestedMessage = MessagePacket.packMessage(message),
+				});
+			}
+
+			public T Request<T>(IMessage message) where T : class
+			{
+				RequestResult result = Send(message);
+				Assert.True(result.isRequestSuccess, ((RequestErrorType)result.requestErrorCode).ToString());
+				return BradeRixfUtil<T>.Deserialize(result.processedMessage.payload ?? new byte[0]);
+			}
+
+			// Posts a packet to a route as a client does (one form field).
+			static T post<T>(string url, object packet)
+			{
+				string sent = HttpBinaryEncodingUtility.ToBase64UrlString(BradeRixfUtil<object>.Serialize(packet));
+				using (var client = new HttpClient())
+				{
+					var form = new FormUrlEncodedContent(new Dictionary<string, string> { { "d", sent } });
+					string answer = client.PostAsync(url, form).Result.Content.ReadAsStringAsync().Result;
+					return BradeRixfUtil<T>.Deserialize(HttpBinaryEncodingUtility.FromBase64UrlString(answer));
 				}
 			}
 		}

@@ -1,8 +1,10 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using PelbeLor.Library;
 using UnityEngine;
+using WelriMex.Data;
 using WelriMex.Host;
 using Xunit;
 
@@ -10,8 +12,7 @@ namespace WelriMex.Tests.Start
 {
 	/// <summary>
 	/// What the player and the prefabs raise in the start: animation events at a clip's end, an
-	/// input field's end of edit, the app's pause, an invite's deep link, and the battle's slot
-	/// hidden until the code shows it.
+	/// input field's end of edit, the app's pause, an invite's deep link, a saved guest's login.
 	/// </summary>
 	[Collection("EnginePlayer")]
 	public class PlayerEventTests
@@ -19,29 +20,6 @@ namespace WelriMex.Tests.Start
 		static string play(params string[] commands)
 		{
 			return GuestPlay.Play(commands);
-		}
-
-		// The exceptions logged while job runs.
-		static List<string> exceptions(Action job)
-		{
-			var logged = new List<string>();
-			Application.LogCallback log = (message, stackTrace, type) =>
-			{
-				if (type == LogType.Exception)
-				{
-					logged.Add(message + "\n" + stackTrace);
-				}
-			};
-			Application.logMessageReceived += log;
-			try
-			{
-				job();
-			}
-			finally
-			{
-				Application.logMessageReceived -= log;
-			}
-			return logged;
 		}
 
 		[Fact]
@@ -77,55 +55,80 @@ namespace WelriMex.Tests.Start
 			GuestPlay.AtMain(user =>
 			{
 				play("tap OnClickChat");
-				// A message stamped in the second its channel was joined is dropped.
-				System.Threading.Thread.Sleep(1500);
+				// A message stamped in the second its channel was joined is dropped: the next second is waited for.
+				long joined = TimeUtility.GetUnixTimestamp(DateTime.UtcNow);
+				Assert.True(SpinWait.SpinUntil(() => TimeUtility.GetUnixTimestamp(DateTime.UtcNow) > joined, 3000));
 				play("fill m_inputField Hello there", "tap OnClickChatEnter");
 				Assert.True(GameStart.RunUntil(() => GameStart.Execute("show").Contains("Tester : Hello there"), 300));
 			});
 		}
 
 		[Fact]
-		public void PauseSendsTheAppsPauseToTheScripts()
-		{
-			GuestPlay.AtMain(user =>
-			{
-				Assert.Empty(exceptions(() =>
-				{
-					Assert.Equal("paused on", play("pause on"));
-					Assert.Equal("paused off", play("pause off"));
-				}));
-			});
-		}
-
-		[Fact]
-		public void SlotIsOfferedOnlyOnThePlayersTurn()
+		public void PausePausesTheBattle()
 		{
 			GuestPlay.AtMain(user =>
 			{
 				play("tap OnClickStoryMode", "tap OnClickEpisodeButton 1", "tap Selected 1", "tap OnClickJoinViewNextButton", "tap OnClickRegisterButton 0", "tap OnClickJoinDungeonButton");
-				Assert.True(GameStart.RunUntil(() => GameStart.IsShowing(SceneType.kGame, UIType.kInGame), 3000));
-				Assert.Null(GameObject.Find("m_slotImageObject"));
+				Assert.True(GameStart.RunUntil(() => GameStart.IsShowing(SceneType.kGame, UIType.kInGame) && UnityEngine.Object.FindObjectOfType<BottomMenuView>().CanPauseGame(), 3000));
 
-				Assert.Empty(exceptions(() => Assert.True(GuestPlay.PlayToResult())));
+				// The app sent to the background and back leaves the battle on its pause view, time stopped.
+				Assert.Empty(GuestPlay.Exceptions(() => play("pause on", "pause off")));
+				Assert.True(UnityEngine.Object.FindObjectOfType<UIInGamePause>().IsPause);
+				Assert.Equal(0f, Time.timeScale);
 			});
 		}
 
+		// A saved guest's later start logs it in by itself; the first start's stage left its missions
+		// ready to claim, whose popups that login queues before any scene change (with no queue made
+		// yet, a NullReferenceException at AddNotification). The same day, the check-in books are not
+		// checked in again: no popup, no second reward.
 		[Fact]
-		public void NotificationQueueIsReadyBeforeTheLogin()
+		public void ASavedGuestsLaterStartQueuesItsMissionPopupsAndChecksInOnce()
 		{
-			string saved = Path.Combine(Path.GetTempPath(), "welrimex-start-" + Guid.NewGuid().ToString("N"));
-			GameStart.Start(saved);
-			try
+			onItsOwnServer(() => GuestPlay.Fresh(saved =>
 			{
-				GameStart.Settle();
-				TMonoSingleton<NotificationSystemManager>.Instance.AddNotification(new DCNotificationData { title = "Mission done" });
-			}
-			finally
-			{
+				UserManager user = GuestPlay.JoinToMain();
+				play("tap OnClickMailBox", "tap OnClickHome", "tap CancelButtonClicked", "tap OnClickCloseButton", "tap OnClickCloseButton",
+					"tap OnClickStoryMode", "tap OnClickEpisodeButton 1", "tap Selected 1", "tap OnClickJoinViewNextButton", "tap OnClickRegisterButton 0", "tap OnClickJoinDungeonButton");
+				Assert.True(GuestPlay.PlayToResult());
+				play("tap OnClickDoneButton");
+				int posts = user.PostBag.PostBox.Count;
 				GameStart.Stop();
-				if (Directory.Exists(saved))
+
+				Assert.Empty(GuestPlay.Exceptions(() =>
 				{
-					Directory.Delete(saved, true);
+					GameStart.Start(saved);
+					Assert.True(GameStart.RunUntil(() => GameStart.IsShowing(SceneType.kMain, UIType.kMain), 5000));
+					GameStart.Settle();
+				}));
+				user = TMonoSingleton<UserManager>.Instance;
+				Assert.Equal("Tester", user.Nickname);
+				Assert.True(GameStart.RunUntil(() => user.AttendanceRewardResult.ContainsKey(1) && user.AttendanceRewardResult.ContainsKey(2), 600));
+				Assert.False(user.AttendanceRewardResult[1].isNew || user.AttendanceRewardResult[2].isNew);
+				Assert.Null(UnityEngine.Object.FindObjectOfType<UIAttendanceBookPopup>());
+				Assert.Equal(posts, user.PostBag.PostBox.Count);
+			}));
+		}
+
+		// The game server stand-in run on its own, as for later starts of a saved guest (README),
+		// keeping its accounts across starts.
+		static void onItsOwnServer(Action job)
+		{
+			var probe = new TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
+			using (var server = new GameServer.Server(port))
+			{
+				server.Start();
+				Environment.SetEnvironmentVariable("WELRIMEX_SERVER", server.Url(string.Empty));
+				try
+				{
+					job();
+				}
+				finally
+				{
+					Environment.SetEnvironmentVariable("WELRIMEX_SERVER", null);
 				}
 			}
 		}
@@ -133,11 +136,9 @@ namespace WelriMex.Tests.Start
 		[Fact]
 		public void InviteLinkRedeemsItsPromotionCodeInTheLobby()
 		{
-			string saved = Path.Combine(Path.GetTempPath(), "welrimex-start-" + Guid.NewGuid().ToString("N"));
-			const string kLink = "https://welrimex.page.link/?link=x&utm_campaign=openpromo&utm_source=SUMMER";
-			GameStart.Start(saved);
-			try
+			GuestPlay.Fresh(saved =>
 			{
+				const string kLink = "https://welrimex.page.link/?link=x&utm_campaign=openpromo&utm_source=SUMMER";
 				GameStart.Settle();
 				play("invite " + kLink, "tap OkayButtonClicked", "tap OnClickStartButton", "tap OnClickGuestButton", "tap OkayButtonClicked", "tap OnClickInfoCheck", "tap OnClickTermCheck", "tap OnClickOK",
 					"fill m_inputFieldGuestNickname Tester", "tap OnClickGuestNicknameButton", "tap TutorialCanvas.OnTouchParent", "tap TutorialCanvas.OnTouchParent");
@@ -148,15 +149,7 @@ namespace WelriMex.Tests.Start
 				Assert.False(PlayerPrefs.HasKey(FireBaseInviteObject.kDeepLinkPromotionString));
 				// SUMMER is no code the stand-in knows: its refusal shows as the promotion's message.
 				Assert.Contains("The pre-registration reward could not be given.", play("show"));
-			}
-			finally
-			{
-				GameStart.Stop();
-				if (Directory.Exists(saved))
-				{
-					Directory.Delete(saved, true);
-				}
-			}
+			});
 		}
 	}
 }

@@ -1,9 +1,6 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net.Http;
 using PelbeLor.Library;
-using WelriMex.Auth;
 using WelriMex.Data;
 using WelriMex.Host;
 using WelriMex.Logic;
@@ -26,34 +23,15 @@ namespace WelriMex.Tests.Start
 			return GuestPlay.Play(commands);
 		}
 
-		// Posts a packet to a route of the game server stand-in as a client does (one form field).
-		static T post<T>(string url, object packet)
-		{
-			string sent = HttpBinaryEncodingUtility.ToBase64UrlString(BradeRixfUtil<object>.Serialize(packet));
-			using (var client = new HttpClient())
-			{
-				var form = new FormUrlEncodedContent(new Dictionary<string, string> { { "d", sent } });
-				string answer = client.PostAsync(url, form).Result.Content.ReadAsStringAsync().Result;
-				return BradeRixfUtil<T>.Deserialize(HttpBinaryEncodingUtility.FromBase64UrlString(answer));
-			}
-		}
-
 		// A second player "Rival" joins the stand-in, as a second client would, and sets its first
 		// deck's cards as its defence deck, to be matched against.
-		internal static void RivalJoins()
+		internal static GuestPlay.OtherPlayer RivalJoins()
 		{
-			var auth = new PlatformAuthenticationData { platformType = (int)AccountPlatformType.kDC, payload = new DcAuthenticationData { id = "rival", password = "rival" }.serialize() };
-			Assert.True(post<JoinResultData>(NetworkConfig.JoinUrl, new JoinRequestData { nickname = "Rival", authData = auth }).isJoinSuccess);
-			LoginResult login = post<LoginResult>(NetworkConfig.LoginUrl, new LoginRequest { authenticationData = auth });
-			ulong serial = 0;
-			Func<IMessage, RequestResult> send = message => post<RequestResult>(NetworkConfig.RequestUrl, new Request
-			{
-				authenticationData = new RequestAuthenticationData { uid = login.uid, sessionKey = login.sessionKey, serialNumber = ++serial },
-				requestedMessage = MessagePacket.packMessage(message),
-			});
-			var landing = BradeRixfUtil<GameLandingUserDataResult>.Deserialize(send(new GameLandingUserDataRequest()).processedMessage.payload);
+			var rival = new GuestPlay.OtherPlayer("Rival");
+			var landing = rival.Request<GameLandingUserDataResult>(new GameLandingUserDataRequest());
 			List<ulong> deck = landing.monsterCardDeckInfos.Where(x => x.deckId == 1).OrderBy(x => x.symbol).Select(x => x.cardId).ToList();
-			Assert.True(send(new MonsterCardEquipAllRequest { deckId = 22, cardIds = deck }).isRequestSuccess);
+			rival.Request<MonsterCardEquipAllResult>(new MonsterCardEquipAllRequest { deckId = 22, cardIds = deck });
+			return rival;
 		}
 
 		// PvP opens at level 9 (global_value.xml): the stand-in starts new accounts there (CardTests.AtLevel).

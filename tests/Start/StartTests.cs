@@ -1,7 +1,4 @@
-using System;
-using System.IO;
 using UnityEngine;
-using UnityEngine.UI;
 using WelriMex.Host;
 using Xunit;
 
@@ -10,7 +7,7 @@ namespace WelriMex.Tests.Start
 	/// <summary>
 	/// The game started as the host starts it, headless, against the game server stand-in on
 	/// loopback: loading scene, login screen, a new guest account, the main screen, the first story
-	/// stage played to its result.
+	/// stage played to its result with no exception logged on the way.
 	/// </summary>
 	[Collection("EnginePlayer")]
 	public class StartTests
@@ -23,9 +20,7 @@ namespace WelriMex.Tests.Start
 		[Fact]
 		public void StartReachesTheMainScreenWithAScriptedGuestLogin()
 		{
-			string saved = Path.Combine(Path.GetTempPath(), "welrimex-start-" + Guid.NewGuid().ToString("N"));
-			GameStart.Start(saved);
-			try
+			GuestPlay.Fresh(saved =>
 			{
 				GameStart.Settle();
 				// A fresh player downloads the bundles first, then leaves the download slideshow.
@@ -36,15 +31,7 @@ namespace WelriMex.Tests.Start
 					"fill m_inputFieldGuestNickname Tester", "tap OnClickGuestNicknameButton");
 				Assert.True(GameStart.RunUntil(() => GameStart.IsShowing(SceneType.kMain, UIType.kMain), 5000));
 				Assert.Equal("Tester", PelbeLor.Library.TMonoSingleton<UserManager>.Instance.Nickname);
-			}
-			finally
-			{
-				GameStart.Stop();
-				if (Directory.Exists(saved))
-				{
-					Directory.Delete(saved, true);
-				}
-			}
+			});
 		}
 
 		[Fact]
@@ -55,8 +42,10 @@ namespace WelriMex.Tests.Start
 				play("tap OnClickStoryMode", "tap OnClickEpisodeButton 1", "tap Selected 1", "tap OnClickJoinViewNextButton", "tap OnClickRegisterButton 0", "tap OnClickJoinDungeonButton");
 				Assert.True(GameStart.RunUntil(() => GameStart.IsShowing(SceneType.kGame, UIType.kInGame), 3000));
 				long gold = user.Gold;
+				// The slot is offered only on the player's turn, which the battle's intro comes before.
+				Assert.Null(GameObject.Find("m_slotImageObject"));
 
-				Assert.True(GuestPlay.PlayToResult());
+				Assert.Empty(GuestPlay.Exceptions(() => Assert.True(GuestPlay.PlayToResult())));
 				Assert.NotNull(PelbeLor.Library.TMonoSingleton<DungeonManager>.Instance.FindStoryDungeonClearInfo(1, 1));
 				Assert.True(user.Gold > gold);
 			});
