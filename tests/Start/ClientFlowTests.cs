@@ -89,15 +89,11 @@ namespace WelriMex.Tests.Start
 				play("tap UIFriend.OnClickRequestFriendButton 0");
 				Assert.Equal(2u, rival.Request<SocialDataResult>(new SocialDataRequest()).friendInfos.Single(x => x.friendUid == user.UserProperty.uid).state);
 
-				// Rival accepts; the list is fetched again as the screen shows. Both get fp_gift, as the
-				// client's landing data, asked again, shows for its own side.
+				// Rival accepts; the list is fetched again as the screen shows. Both get fp_gift (the
+				// client's side as its landing data, asked again at the end, shows).
 				rival.Request<FriendAcceptResult>(new FriendAcceptRequest { friendUid = user.UserProperty.uid, accept = true });
 				play("tap OnClickHome", "tap OnClickFriends", "tap UIFriend.OnClickSendFriendPointButton 0");
 				Assert.Equal(10u, rival.Request<GameLandingUserDataResult>(new GameLandingUserDataRequest()).userInfo.friendPoint);
-				string received = null;
-				user.RequestUserData(error => received = error);
-				Assert.True(GameStart.RunUntil(() => null != received, 3000));
-				Assert.Equal((uint)user.FriendPoint, user.GetGameLandingUserDataResult().userInfo.friendPoint);
 
 				// Rival's attack deck (none) fetched as for the PvP rank list leaves his main deck listed.
 				TMonoSingleton<SocialManager>.Instance.RequestPlayerData(new System.Collections.Generic.List<ulong> { rival.Uid }, error => { }, MonsterCardDeckType.kPVPAttack);
@@ -108,6 +104,10 @@ namespace WelriMex.Tests.Start
 				TMonoSingleton<SocialManager>.Instance.RequestDeleteFriend(rival.Uid, error => { });
 				GameStart.Settle();
 				Assert.DoesNotContain("Rival", play("show"));
+				string received = null;
+				user.RequestUserData(error => received = error);
+				Assert.True(GameStart.RunUntil(() => null != received, 3000));
+				Assert.Equal((uint)user.FriendPoint, user.GetGameLandingUserDataResult().userInfo.friendPoint);
 			});
 		}
 	}

@@ -1,13 +1,12 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using PelbeLor.Library;
 using UnityEngine;
 using WelriMex.GameServer;
 using WelriMex.Host;
+using WelriMex.Network;
 using Xunit;
 
 namespace WelriMex.Tests.Start
@@ -19,42 +18,17 @@ namespace WelriMex.Tests.Start
 	[Collection("EnginePlayer")]
 	public class TestSceneTests
 	{
-		static void inScene(string scene, Action<World> job)
+		static void inScene(string scene, Action job)
 		{
-			string saved = Path.Combine(Path.GetTempPath(), "welrimex-scene-" + Guid.NewGuid().ToString("N"));
-			var exceptions = new List<string>();
-			Application.LogCallback log = (message, stack, type) =>
-			{
-				if (type == LogType.Exception)
-				{
-					exceptions.Add(message);
-				}
-			};
-			Application.logMessageReceived += log;
-			GameStart.Start(saved, scene);
-			try
-			{
-				const BindingFlags kField = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
-				object server = typeof(GameStart).GetField("ms_server", kField).GetValue(null);
-				job((World)server.GetType().GetField("m_world", kField).GetValue(server));
-				Assert.Empty(exceptions);
-			}
-			finally
-			{
-				Application.logMessageReceived -= log;
-				GameStart.Stop();
-				if (Directory.Exists(saved))
-				{
-					Directory.Delete(saved, true);
-				}
-			}
+			GuestPlay.Fresh(saved => Assert.Empty(GuestPlay.Exceptions(job)), scene);
 		}
 
 		[Fact]
 		public void BotTestSceneBotsJoinAndClearTheEndlessDungeonFiveTimes()
 		{
-			inScene("BotTestScene", world =>
+			inScene("BotTestScene", () =>
 			{
+				World world = GuestPlay.ServerWorld();
 				// Three bots set in the scene: bots 1 and 2 play, five runs each.
 				Assert.True(GameStart.RunUntil(() => world.FindByNickname("bot2") != null && world.FindByNickname("bot2").m_data.battleInfiniteInfo.lastClearLevel == 5, 3000));
 				Assert.Equal(5u, world.FindByNickname("bot1").m_data.battleInfiniteInfo.lastClearLevel);
@@ -66,22 +40,24 @@ namespace WelriMex.Tests.Start
 		[Fact]
 		public void NetworkTestPrefabRunsToItsLastRequest()
 		{
-			inScene("NetworkTestPrefab", world =>
+			var received = new List<int>();
+			Action<RequestResult> answered = result => received.Add(result.processedMessage == null ? 0 : result.processedMessage.messageType);
+			NetworkManager.OnRequestMessageReceiveSuccessed += answered;
+			try
 			{
-				// The 20-character nickname joins; the last request receives the new account's welcome post.
-				const BindingFlags kField = BindingFlags.NonPublic | BindingFlags.Instance;
-				var accounts = (Dictionary<ulong, Account>)typeof(World).GetField("m_accounts", kField).GetValue(world);
-				Assert.True(GameStart.RunUntil(() => accounts.Count == 1 && accounts.Values.Single().m_serial > 0, 1000));
-				Account account = accounts.Values.Single();
-				ulong welcome = account.m_data.postInfos[0].postId;
-				Assert.True(GameStart.RunUntil(() => !account.m_data.postInfos.Exists(p => p.postId == welcome), 3000));
-			});
+				// The timestamped nickname joins; the last request receives the new account's welcome post.
+				inScene("NetworkTestPrefab", () => Assert.True(GameStart.RunUntil(() => received.Contains((int)MessageType.kPostBoxReceiveResult), 3000)));
+			}
+			finally
+			{
+				NetworkManager.OnRequestMessageReceiveSuccessed -= answered;
+			}
 		}
 
 		[Fact]
 		public void TermSceneGoesThroughTermsAndNoticeToLogin()
 		{
-			inScene("Term", world =>
+			inScene("Term", () =>
 			{
 				// The terms stand-in answers the current version; once agreed to, the notice follows. Their
 				// answers come on the web request's own thread, which frames don't wait for.
@@ -105,7 +81,7 @@ namespace WelriMex.Tests.Start
 		[Fact]
 		public void BattleTestSetsUpItsOfflineUserAndDeck()
 		{
-			inScene("BattleTest", world =>
+			inScene("BattleTest", () =>
 			{
 				// Its cards' data ids (111, 421) are rows of monster_card.xml.
 				GameStart.Settle();
@@ -117,7 +93,7 @@ namespace WelriMex.Tests.Start
 		[Fact]
 		public void StateControllerExampleAlternatesWalkAndStop()
 		{
-			inScene("StateControllerExample", world =>
+			inScene("StateControllerExample", () =>
 			{
 				StateControllerExample example = UnityEngine.Object.FindObjectOfType<StateControllerExample>();
 				var seen = new List<StateControllerExample.State> { example.StateController.CurrentState };
