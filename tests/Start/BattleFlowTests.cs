@@ -84,7 +84,8 @@ namespace WelriMex.Tests.Start
 				PvPTests.RivalJoins();
 				TMonoSingleton<SceneManager>.Instance.ChangeScene(SceneType.kMain);
 				Assert.True(GameStart.RunUntil(() => TMonoSingleton<SceneManager>.Instance.IsLoading == false, 3000));
-				Assert.NotEmpty(TMonoSingleton<RankingManager>.Instance.RankingDict[RankingManager.RankingType.PvP]);
+				// The client asks ranks from 1 (start 1, stop 51): the two players are ranks 1 and 2.
+				Assert.Equal(new long[] { 1, 2 }, TMonoSingleton<RankingManager>.Instance.RankingDict[RankingManager.RankingType.PvP].Values.Select(x => x.ranking).OrderBy(x => x));
 				Assert.NotEmpty(TMonoSingleton<RankingManager>.Instance.RankingDict[RankingManager.RankingType.InfiniteBattle]);
 			});
 		}

@@ -4,6 +4,7 @@ using System.Linq;
 using PelbeLor.Library;
 using UnityEngine;
 using WelriMex.Host;
+using WelriMex.Logic;
 using Xunit;
 
 namespace WelriMex.Tests.Start
@@ -137,7 +138,31 @@ namespace WelriMex.Tests.Start
 				Assert.Equal(user.UserProperty.uid, guild.admin);
 				Assert.True(GameStart.IsShowing(SceneType.kMain, UIType.kGuild));
 				Assert.Contains("Master : Tester", GameStart.Execute("show"));
+
+				// The first guild check-in of the day credits gp_attendance, as the member list asked again shows.
+				play("tap OnClickAttendanceRewardButton");
+				string listed = null;
+				TMonoSingleton<SocialManager>.Instance.RequestGuildMemberData(guild.guildId, error => listed = error);
+				Assert.True(GameStart.RunUntil(() => null != listed, 600));
+				Assert.Equal((uint)TMonoSingleton<LogicDataManager>.Instance.GuildValueDataStorage.GuildValueData.gp_attendance, TMonoSingleton<SocialManager>.Instance.MyGuildMemberList.Single().guildPoint);
 			}, 8);
+		}
+
+		// A join request sent from the guild screen to another player's guild: the screen's list of
+		// the player's requests (GuildJoinDataRequest) shows that guild, the master's list
+		// (GuildJoinRequestDataRequest) the player.
+		[Fact]
+		public void AJoinRequestToAnotherPlayersGuildIsListedOnBothSides()
+		{
+			AtLevel(8, user =>
+			{
+				var master = new GuestPlay.OtherPlayer("Master");
+				ulong guildId = master.Request<GuildCreateResult>(new GuildCreateRequest { name = "Hammers", emblem = 1 }).guildId;
+				play("tap OnClickGuild", "tap TabView.Tab 1", "fill m_inputFieldSearch Hammers", "tap OnClickSearchButton", "tap UIGuildRegisterGuildCell#0.OnClickRegisterButton", "tap TabView.Tab 2");
+				Assert.Equal(guildId, TMonoSingleton<SocialManager>.Instance.MyGuildJoinInfos.Single().guildId);
+				Assert.Contains("Hammers", GameStart.Execute("show"));
+				Assert.Equal(user.UserProperty.uid, master.Request<GuildJoinRequestDataResult>(new GuildJoinRequestDataRequest()).joinInfos.Single().uid);
+			});
 		}
 	}
 }

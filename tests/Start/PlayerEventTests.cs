@@ -81,15 +81,14 @@ namespace WelriMex.Tests.Start
 		// A saved guest's later start logs it in by itself; the first start's stage left its missions
 		// ready to claim, whose popups that login queues before any scene change (with no queue made
 		// yet, a NullReferenceException at AddNotification). The same day, the check-in books are not
-		// checked in again: no popup, no second reward.
+		// checked in again (no popup, no second reward), nor is the coupon redeemed again.
 		[Fact]
 		public void ASavedGuestsLaterStartQueuesItsMissionPopupsAndChecksInOnce()
 		{
 			onItsOwnServer(() => GuestPlay.Fresh(saved =>
 			{
-				UserManager user = GuestPlay.JoinToMain();
-				play("tap OnClickMailBox", "tap OnClickHome", "tap CancelButtonClicked", "tap OnClickCloseButton", "tap OnClickCloseButton",
-					"tap OnClickStoryMode", "tap OnClickEpisodeButton 1", "tap Selected 1", "tap OnClickJoinViewNextButton", "tap OnClickRegisterButton 0", "tap OnClickJoinDungeonButton");
+				UserManager user = redeemAtMain();
+				play("tap OnClickStoryMode", "tap OnClickEpisodeButton 1", "tap Selected 1", "tap OnClickJoinViewNextButton", "tap OnClickRegisterButton 0", "tap OnClickJoinDungeonButton");
 				Assert.True(GuestPlay.PlayToResult());
 				play("tap OnClickDoneButton");
 				int posts = user.PostBag.PostBox.Count;
@@ -98,9 +97,12 @@ namespace WelriMex.Tests.Start
 				Assert.Empty(GuestPlay.Exceptions(() =>
 				{
 					GameStart.Start(saved);
+					play("invite " + kLink);
 					Assert.True(GameStart.RunUntil(() => GameStart.IsShowing(SceneType.kMain, UIType.kMain), 5000));
 					GameStart.Settle();
 				}));
+				// The coupon the first start redeemed is refused the second time, with the promotion's message.
+				Assert.Contains("The pre-registration reward could not be given.", play("show"));
 				user = TMonoSingleton<UserManager>.Instance;
 				Assert.Equal("Tester", user.Nickname);
 				Assert.True(GameStart.RunUntil(() => user.AttendanceRewardResult.ContainsKey(1) && user.AttendanceRewardResult.ContainsKey(2), 600));
@@ -111,9 +113,10 @@ namespace WelriMex.Tests.Start
 		}
 
 		// The game server stand-in run on its own, as for later starts of a saved guest (README),
-		// keeping its accounts across starts.
+		// keeping its accounts across starts; it takes the coupon code SUMMER for package 2.
 		static void onItsOwnServer(Action job)
 		{
+			Environment.SetEnvironmentVariable("GAMESERVER_COUPONS", "SUMMER=2");
 			var probe = new TcpListener(IPAddress.Loopback, 0);
 			probe.Start();
 			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
@@ -129,27 +132,45 @@ namespace WelriMex.Tests.Start
 				finally
 				{
 					Environment.SetEnvironmentVariable("WELRIMEX_SERVER", null);
+					Environment.SetEnvironmentVariable("GAMESERVER_COUPONS", null);
 				}
 			}
+		}
+
+		const string kLink = "https://welrimex.page.link/?link=x&utm_campaign=openpromo&utm_source=SUMMER";
+
+		// A new guest opened from an invite's link reaches the lobby, whose popups (notice, newbie and
+		// daily check-in) show when it shows again after the tutorial; the link's code goes after them.
+		static UserManager redeemAtMain()
+		{
+			GameStart.Settle();
+			play("invite " + kLink);
+			UserManager user = GuestPlay.JoinToMain();
+			play("tap OnClickMailBox", "tap OnClickHome", "tap CancelButtonClicked", "tap OnClickCloseButton", "tap OnClickCloseButton");
+			Assert.True(GameStart.RunUntil(() => GameStart.IsShowing(SceneType.kMain, UIType.kMain), 5000));
+			return user;
 		}
 
 		[Fact]
 		public void InviteLinkRedeemsItsPromotionCodeInTheLobby()
 		{
-			GuestPlay.Fresh(saved =>
+			Environment.SetEnvironmentVariable("GAMESERVER_COUPONS", "SUMMER=2");
+			try
 			{
-				const string kLink = "https://welrimex.page.link/?link=x&utm_campaign=openpromo&utm_source=SUMMER";
-				GameStart.Settle();
-				play("invite " + kLink, "tap OkayButtonClicked", "tap OnClickStartButton", "tap OnClickGuestButton", "tap OkayButtonClicked", "tap OnClickInfoCheck", "tap OnClickTermCheck", "tap OnClickOK",
-					"fill m_inputFieldGuestNickname Tester", "tap OnClickGuestNicknameButton", "tap TutorialCanvas.OnTouchParent", "tap TutorialCanvas.OnTouchParent");
-				// Past the tutorial, the lobby shown again runs its popups (notice, newbie and daily check-in); the code goes after them.
-				play("tap OnClickMailBox", "tap OnClickHome", "tap CancelButtonClicked", "tap OnClickCloseButton", "tap OnClickCloseButton");
-				Assert.True(GameStart.RunUntil(() => GameStart.IsShowing(SceneType.kMain, UIType.kMain), 5000));
-				Assert.Equal(kLink, PlayerPrefs.GetString(FireBaseInviteObject.kDeepLinkSaveString));
-				Assert.False(PlayerPrefs.HasKey(FireBaseInviteObject.kDeepLinkPromotionString));
-				// SUMMER is no code the stand-in knows: its refusal shows as the promotion's message.
-				Assert.Contains("The pre-registration reward could not be given.", play("show"));
-			});
+				GuestPlay.Fresh(saved =>
+				{
+					UserManager user = redeemAtMain();
+					Assert.Equal(kLink, PlayerPrefs.GetString(FireBaseInviteObject.kDeepLinkSaveString));
+					Assert.False(PlayerPrefs.HasKey(FireBaseInviteObject.kDeepLinkPromotionString));
+					// SUMMER gives package_table.xml's package 2 by mail.
+					int amount = TMonoSingleton<LogicDataManager>.Instance.PackageTableDataStorage.PackageTableDataDict[2].packageTableTargetList[0].count;
+					Assert.True(GameStart.RunUntil(() => user.PostBag.PostBox.Exists(p => p.title == "coupon" && p.reward.amount == amount), 600));
+				});
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("GAMESERVER_COUPONS", null);
+			}
 		}
 	}
 }
