@@ -60,16 +60,9 @@ namespace WelriMex.Tests.Start
 			inScene("Term", () =>
 			{
 				// The terms stand-in answers the current version; once agreed to, the notice follows. Their
-				// answers come on the web request's own thread, which frames don't wait for.
-				Func<string, bool> shows = text => GameStart.RunUntil(() =>
-				{
-					if (GameStart.Execute("show").Contains(text))
-					{
-						return true;
-					}
-					Thread.Sleep(5);
-					return false;
-				}, 3000);
+				// answers come on the web request's own thread, which frames don't wait for: frames run
+				// until the text shows, for at most three seconds.
+				Func<string, bool> shows = text => SpinWait.SpinUntil(() => GameStart.RunUntil(() => GameStart.Execute("show").Contains(text), 1), 3000);
 				Assert.True(shows("최신 약관입니다"));
 				GuestPlay.Play("toggle m_toggleObj", "tap m_buttonEventObj");
 				Assert.True(shows("최신 공지입니다"));
