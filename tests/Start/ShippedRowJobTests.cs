@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using DCClient.Data;
 using PelbeLor.Library;
 using UnityEngine;
@@ -121,9 +120,7 @@ namespace WelriMex.Tests.Start
 
 				// The nth rematch is labelled and charged base + increment x (n - 1), by client and server alike.
 				GlobalValueData global = TMonoSingleton<LogicDataManager>.Instance.GlobalValueDataStorage.GlobalValueData;
-				const BindingFlags kField = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
-				object server = typeof(GameStart).GetField("ms_server", kField).GetValue(null);
-				Account account = ((World)server.GetType().GetField("m_world", kField).GetValue(server)).FindByNickname("Tester");
+				Account account = GuestPlay.ServerWorld().FindByNickname("Tester");
 				play("tap OnClickNextButton");
 				int gold = user.Gold;
 				for (int rematch = 1; rematch <= 2; rematch++)
