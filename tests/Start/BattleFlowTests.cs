@@ -11,7 +11,7 @@ namespace WelriMex.Tests.Start
 {
 	/// <summary>
 	/// Battles and the screens around them played in the start with a new guest: a field raid's
-	/// damage; a guild's emblem; the pay lines a spin shows; the rank lists.
+	/// damage; a battle left in its intro; a guild's emblem; the pay lines a spin shows; the rank lists.
 	/// </summary>
 	[Collection("EnginePlayer")]
 	public class BattleFlowTests
@@ -39,6 +39,24 @@ namespace WelriMex.Tests.Start
 				Assert.True(GameStart.RunUntil(() => GameStart.IsShowing(SceneType.kMain, UIType.kMain), 2000));
 				play("tap OnClickAdventureGuild");
 				Assert.Equal((uint)dungeon.AllDamage, user.BattleFieldRaidInfos[0].damage);
+			});
+		}
+
+		[Fact]
+		public void BattleLeftInItsIntroReturnsToTheLobby()
+		{
+			GuestPlay.AtMain(user =>
+			{
+				// Left through the pause menu before the intro's timers fire: they stop with the game scene.
+				List<string> exceptions = GuestPlay.Exceptions(() =>
+				{
+					play("tap OnClickStoryMode", "tap OnClickEpisodeButton 1", "tap UIStoryDungeonMap.Selected 1", "tap OnClickJoinViewNextButton", "tap OnClickRegisterButton 0",
+						"tap OnClickJoinDungeonButton", "wait 100", "tap OnClickMenuButton", "tap OnClickQuit", "tap Quit");
+					Assert.True(GameStart.RunUntil(() => TMonoSingleton<SceneManager>.Instance.CurrentScene == SceneType.kMain && !TMonoSingleton<SceneManager>.Instance.IsLoading, 2000));
+					play("wait 400");
+				});
+				Assert.Empty(exceptions);
+				Assert.Null(TMonoSingleton<DungeonManager>.Instance.GetCurrentDungeon());
 			});
 		}
 

@@ -7,6 +7,7 @@ namespace PelbeLor.Library
     /// Calls Update(dt) on every registered IUpdatable once a frame. Objects may add or remove
     /// themselves or others while being updated; a removed one is not called again that frame.
     /// Updating begins with Start (called by the engine on the first frame, or by the dungeon).
+    /// What a scene registered stops with it: a scene loaded drops the objects of the one left.
     /// </summary>
     public class UpdateManager : TMonoSingleton<UpdateManager>
     {
@@ -41,6 +42,11 @@ namespace PelbeLor.Library
         public void RemoveUpdate(IUpdatable updatable)
         {
             m_updatables.Remove(updatable);
+        }
+
+        private void OnLevelWasLoaded()
+        {
+            m_updatables.Clear();
         }
 
         private void Update()
