@@ -147,13 +147,14 @@ namespace WelriMex.GameServer
 				check( mission.currentValue >= mission.clearValue, RequestErrorType.kMissionNotCleared );
 				mission.isCleared = true;
 				MissionInfo next = null;
-				if( 3 == mission.missionType && ms_missions.ContainsKey( mission.missionId + 1 ) )
+				string following = m_tables.Row( "mission" ).Where( x => mission.missionId == Tables.Int( (Dictionary<string, object>)x.Value, "pre_mission" ) ).Select( x => x.Key ).FirstOrDefault();
+				if( 3 == mission.missionType && null != following )
 				{
-					next = newMission( mission.missionId + 1 );
+					next = newMission( uint.Parse( following ) );
 					a.m_missions.Remove( mission );
 					a.m_missions.Add( next );
 				}
-				return new MissionClearResult { nextMission = next, rewardResult = give( a, ms_packages[ms_missions[mission.missionId][3]] ) };
+				return new MissionClearResult { nextMission = next, rewardResult = give( a, packageRewards( Tables.Int( m_tables.Row( "mission", mission.missionId ), "reward_ID" ) ) ) };
 			} );
 			on<CouponUseRequest>( MessageType.kCouponUseRequest, ( a, r ) =>
 			{

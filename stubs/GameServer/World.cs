@@ -27,15 +27,10 @@ namespace WelriMex.GameServer
 		// Ids of the shipped logic data: the boss (monster 9, also its wave position).
 		public const int kBoss = 9;
 
-		// package_table rows (rewards of missions and expeditions) and mission.xml rows: mission id ->
-		// MissionType, MissionClearType, clear value, reward package.
+		// package_table rows (rewards of expeditions).
 		static readonly Dictionary<uint, RewardInfo> ms_packages = new Dictionary<uint, RewardInfo>
 		{
 			{ 1, reward( kRewardGold, 0, 500 ) }, { 2, reward( kRewardCash, 0, 10 ) }, { 3, reward( kRewardItem, 1, 3 ) },
-		};
-		static readonly Dictionary<uint, uint[]> ms_missions = new Dictionary<uint, uint[]>
-		{
-			{ 1, new uint[] { 3, 1, 1, 1 } }, { 2, new uint[] { 3, 2, 1, 3 } }, { 1001, new uint[] { 1, 1, 1, 1 } }, { 1002, new uint[] { 2, 2, 1, 2 } },
 		};
 
 		static readonly BradeRixSerializer ms_model = new BradeRixSerializer();
@@ -302,9 +297,9 @@ namespace WelriMex.GameServer
 				a.m_vipBenefits.Add( new VipBenefitInfo { benefitType = (uint)type } );
 			}
 			a.m_data.postInfos.Add( post( a, "welcome", reward( kRewardCash, 0, 50 ) ) );
-			foreach( uint missionId in new uint[] { 1, 1001, 1002 } )
+			foreach( string missionId in m_tables.Row( "mission" ).Where( x => 0 == Tables.Int( (Dictionary<string, object>)x.Value, "pre_mission" ) ).Select( x => x.Key ) )
 			{
-				a.m_missions.Add( newMission( missionId ) );
+				a.m_missions.Add( newMission( uint.Parse( missionId ) ) );
 			}
 			for( uint slot = 1; slot <= m_tables.Row( "explore" ).Count; slot++ )
 			{
@@ -313,10 +308,15 @@ namespace WelriMex.GameServer
 			a.m_fieldRaids.Add( new BattleFieldRaidInfo { scheduleId = 1, raidId = 1, startTimestamp = now, endTimestamp = now + 7 * kDay, boss = new MonsterInfo { dataId = kBoss, life = 10000 } } );
 		}
 
-		static MissionInfo newMission( uint missionId )
+		/// <summary>
+		/// A mission as mission.xml has it: its type (MissionType), goal (MissionClearType) and
+		/// goal_max_value (the count that clears it); a daily one ends with the day.
+		/// </summary>
+		MissionInfo newMission( uint missionId )
 		{
-			uint[] row = ms_missions[missionId];
-			return new MissionInfo { missionId = missionId, missionType = row[0], missionClearType = row[1], clearValue = row[2], expireTimestamp = 1 == row[0] ? ( Now / kDay + 1 ) * kDay : 0 };
+			Dictionary<string, object> row = m_tables.Row( "mission", missionId );
+			uint type = (uint)Tables.Int( row, "type" );
+			return new MissionInfo { missionId = missionId, missionType = type, missionClearType = (uint)Tables.Int( row, "goal" ), clearValue = (uint)Tables.Int( row, "goal_max_value" ), expireTimestamp = 1 == type ? ( Now / kDay + 1 ) * kDay : 0 };
 		}
 
 		static RewardInfo reward( int type, ulong typeId, int amount )

@@ -57,6 +57,8 @@ namespace WelriMex.Tests.Start
 				});
 				Assert.Empty(exceptions);
 				Assert.Null(TMonoSingleton<DungeonManager>.Instance.GetCurrentDungeon());
+				// Nothing was won: the missions to clear or win a stage (mission.xml's goal 2) still stand at 0.
+				Assert.All(TMonoSingleton<MissionManager>.Instance.MissionList, x => Assert.Equal(0u, x.currentValue));
 			});
 		}
 
