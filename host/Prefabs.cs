@@ -4,10 +4,10 @@
 // lists of the screens hold one slot per deck slot (and a few other lists their prefab's count: a
 // card's two stat arrows, the expedition team's four slots, the summon result's eleven cards). The
 // effect prefabs carry their clip's end; the summon screen's panels and buttons carry their store
-// id and button type. What prefabs link is
-// linked too: a cell's button to its handler, each tab to its page, the deck's selected card slot
-// to its simple information view, the guild raid's join view beside the guild's main view (its
-// buttons calling the hidden main view), and the PvP rank cells' deck type.
+// id and button type. What prefabs link is linked too: a cell's button to its handler, each tab to
+// its page, the deck's selected card slot to its simple information view, the guild raid's join
+// view beside the guild's main view (its buttons calling the hidden main view), the PvP rank cells'
+// deck type, and labels under the object that shows or hides them.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -107,6 +107,11 @@ namespace WelriMex.Host
 			EnginePlayer.PrefabLinks["UIGuildMainView"] += view => ((Component)get(view, "m_joinRaidView")).transform.SetParent(view.transform.parent);
 			// The PvP rank list's cells are set on the PvP attack deck: they show scores and that deck.
 			EnginePlayer.PrefabLinks["UIPvPRank"] = rank => ((List<UIInfiniteDungeonRankCell>)get(rank, "m_rankerCells")).ForEach(cell => cell.m_deckType = MonsterCardDeckType.kPVPAttack);
+			// Labels held under the object the code shows or hides: the VIP page's level buttons and
+			// the expedition detail's start overlay.
+			under("UIUserInformationVipView", "m_beforeButtonObject", "m_textBeforeVipLevel");
+			under("UIUserInformationVipView", "m_nextButtonObject", "m_textNextVipLevel");
+			under("UIExplorationDetailView", "m_objectStartAnimationParent", "m_textStartExplorationName", "m_textStartExplorationName2");
 			EnginePlayer.ListLengths["UISettingsPopup.m_toggleNotifications"] = (int)NotificationSystemManager.LocalNotificationType.Count;
 			// A card's information view holds its two stat arrow sprites (one for a higher stat, one for a lower).
 			EnginePlayer.ListLengths["UIMonsterCardSimpleInformation.m_imageArrowList"] = 2;
@@ -150,6 +155,18 @@ namespace WelriMex.Host
 		static void set(object owner, string field, object value)
 		{
 			owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(owner, value);
+		}
+
+		static void under(string screen, string parent, params string[] labels)
+		{
+			EnginePlayer.PrefabLinks.TryGetValue(screen, out Action<Component> link);
+			EnginePlayer.PrefabLinks[screen] = link + (c =>
+			{
+				foreach (string label in labels)
+				{
+					((Component)get(c, label)).transform.SetParent(((GameObject)get(c, parent)).transform);
+				}
+			});
 		}
 
 		static void tabPages(string screen, params string[] pages)

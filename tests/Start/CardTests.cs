@@ -113,6 +113,11 @@ namespace WelriMex.Tests.Start
 				Assert.Equal(cash - price, user.Cash);
 				Assert.Empty(user.UserMonsterCardBag.FindExploreMonsterCards(exploration.info.exploreId));
 
+				// The next offer's detail holds no start text of the last one: it lies under the hidden start overlay.
+				StringBagStorage strings = TMonoSingleton<LogicDataManager>.Instance.StringBagStorage;
+				string started = string.Format(strings.GetString("message_explorationstarted"), strings.GetString("title_exploration"));
+				Assert.DoesNotContain(started, GuestPlay.Play("tap UIExplorationCell#1.OnClickStartExplorationButton", "show"));
+
 				// The long and training tabs list their own offers.
 				Assert.NotEmpty(user.ExploreBag.GetExploreListTimeTypeAt(2));
 				Assert.NotEmpty(user.ExploreBag.GetExploreListTimeTypeAt(3));

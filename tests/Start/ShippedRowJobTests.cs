@@ -100,7 +100,9 @@ namespace WelriMex.Tests.Start
 		{
 			GuestPlay.AtMain(user =>
 			{
-				string shown = play("tap OnClickUserInfo", "tap OnClickVipButton", "tap OnClickNextVipLevelButton", "show");
+				// Page 0 hides the previous level's button and the label under it.
+				Assert.False(shows(play("tap OnClickUserInfo", "tap OnClickVipButton", "show"), "-1"));
+				string shown = play("tap OnClickNextVipLevelButton", "show");
 				Assert.True(shows(shown, "VIP 1 benefits"));
 				Assert.True(shows(shown, TMonoSingleton<LogicDataManager>.Instance.VipDataStorage.VipDataDict[1].charge + " points to reach this VIP level"));
 			});
