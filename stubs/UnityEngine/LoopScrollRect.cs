@@ -1,6 +1,8 @@
 // Stand-in for the LoopScrollRect Unity UI extension (base of the client's LoopVerticalScrollRect):
 // a scroll view over totalCount cells. Each cell is a copy of cellPrefab (a placeholder unless
-// set) under content, filled by the update-cell event. All cells are kept, none is recycled.
+// set) under content, filled by the update-cell event. All cells are kept, none is recycled. Cells are
+// built while the view is shown (none is visible in a hidden one): a view refilled while hidden builds
+// them when it is shown, with the update-cell event it has by then.
 using System;
 using System.Collections.Generic;
 using UnityEngine.EventSystems;
@@ -60,6 +62,14 @@ namespace UnityEngine.UI
 		protected override void Awake()
 		{
 			s_instances.Add(this);
+		}
+
+		protected override void OnEnable()
+		{
+			while (itemTypeEnd < totalCount)
+			{
+				NewItemAtEnd();
+			}
 		}
 
 		protected override void OnDestroy()
@@ -165,7 +175,7 @@ namespace UnityEngine.UI
 				RemoveCell(0);
 			}
 			itemTypeStart = itemTypeEnd = Mathf.Clamp(offset - offset % RowSize, 0, Math.Max(totalCount, 0));
-			while (itemTypeEnd < totalCount)
+			while (isActiveAndEnabled && itemTypeEnd < totalCount)
 			{
 				NewItemAtEnd();
 			}
@@ -183,7 +193,7 @@ namespace UnityEngine.UI
 			{
 				m_updateCell?.Invoke(m_cells[i], itemTypeStart + i);
 			}
-			while (itemTypeEnd < totalCount)
+			while (isActiveAndEnabled && itemTypeEnd < totalCount)
 			{
 				NewItemAtEnd();
 			}
