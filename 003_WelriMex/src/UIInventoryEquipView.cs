@@ -145,7 +145,7 @@ public class UIInventoryEquipView : MonoBehaviour
         setPurchaseInventorySlotsButton(numberOfUserEquipmentSlots);
 
         // 이전 선택한 슬롯을 유지시킨다.
-		if (currentEquipment != null)
+		if (currentEquipment != null && m_inventoryEquipments.Contains(currentEquipment))
         {
             // The old index is reused as is; after a re-sort it can point at a different cell than
             // the one holding this equipment.

@@ -9,7 +9,7 @@ using WelriMex.Logic;
 /// first use from the prefab path the Scene table lists for it (uiList), under the scene's UI
 /// root; the component its prefab carries is known by its UIType. Open pushes the
 /// screen on the history; when a screen closes itself (UIBase.ClosedEvent), it leaves the history
-/// and the screen below is shown again (redrawn if hidden). The back key goes to the topmost
+/// and the screen below is shown again, redrawn. The back key goes to the topmost
 /// popup first, then to the current screen. Also keeps the world chat and its channel.
 /// </summary>
 public class UIManager : TMonoSingleton<UIManager>
@@ -489,8 +489,8 @@ public class UIManager : TMonoSingleton<UIManager>
 	}
 
 	/// <summary>
-	/// The screen is shown again; one that was hidden, or below a deck editor that closed, is
-	/// redrawn (as the PvP screen draws its decks on Display).
+	/// The screen is shown again; one that was hidden, or below a screen that closed, is redrawn
+	/// through Display with the type it keeps (as the inventory re-tabs and refreshes).
 	/// </summary>
 	private void showAgain(UIHistory history, bool redraw = false)
 	{
@@ -522,7 +522,7 @@ public class UIManager : TMonoSingleton<UIManager>
 
 	/// <summary>
 	/// A screen closed itself: screens no longer shown (and not hidden by Open) leave the history,
-	/// and the new top is shown again (redrawn if it was hidden or the deck editor closed).
+	/// and the new top is shown again, redrawn when the screen above it closed.
 	/// </summary>
 	private void uiClosed()
 	{
@@ -531,13 +531,13 @@ public class UIManager : TMonoSingleton<UIManager>
 			return;
 		}
 
-		bool deckEdited = m_histories.Exists((UIHistory history) => history.ui != null && history.isHidden == false && history.ui.IsActive() == false && history.ui.GetUIType() == UIType.kMonsterCardDeck);
+		UIHistory top = getCurrentHistory();
 		m_histories.RemoveAll((UIHistory history) => history.ui == null || (history.isHidden == false && history.ui.IsActive() == false));
 
 		UIHistory current = getCurrentHistory();
 		if (current != null)
 		{
-			showAgain(current, deckEdited);
+			showAgain(current, current != top);
 		}
 	}
 
