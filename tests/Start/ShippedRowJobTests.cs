@@ -49,12 +49,23 @@ namespace WelriMex.Tests.Start
 				Assert.Null(user.ItemBag.FindEquipment(first.EquipmentId));
 				Assert.Equal(gold - price + first.EquipmentData.sell_price, user.Gold);
 
-				// The equip screen lists the inventory from its second opening on.
-				play("key Escape", "tap OnClickCloseViewButton", "tap OnClickMonsterCard", "tap OnClickCurrentDeckSelectedMonsterCardInformationButton", "tap OnClickEquipEquipmentButton",
-					"tap UIMonsterCardEquipEquipment.OnClickCloseButton", "tap OnClickEquipEquipmentButton", "tap UIEquipmentItemSlot#0.OnSelected", "tap UIMonsterCardEquipEquipment.OnClickEquipEquipmentButton");
+				// Back on the equipment tab, the sold piece is gone from its count and its information.
+				StringBagStorage strings = TMonoSingleton<LogicDataManager>.Instance.StringBagStorage;
+				string shown = play("tap UIEquipmentSellView.Close", "show");
+				Assert.True(shows(shown, "1 / " + user.UserProperty.equipmentSlot));
+				Assert.DoesNotContain(strings.GetString(first.EquipmentData.name), shown);
+
+				// The equip screen lists the piece left on its first opening; the card's detail shows it once worn.
+				EquipmentItem left = user.ItemBag.InventoryEquipments.Single();
+				string name = "Lv." + left.Level + " " + strings.GetString(left.EquipmentData.name);
+				shown = play("tap OnClickCloseViewButton", "tap OnClickMonsterCard", "tap OnClickCurrentDeckSelectedMonsterCardInformationButton", "tap OnClickEquipEquipmentButton",
+					"tap UIEquipmentItemSlot#0.OnSelected", "show");
+				Assert.True(shows(shown, name));
+				play("tap UIMonsterCardEquipEquipment.OnClickEquipEquipmentButton");
 				EquipmentItem worn = user.ItemBag.Equipments.Single();
 				Assert.True(worn.Equipped);
 				Assert.Same(worn, user.UserMonsterCardBag.FindMonsterCard(user.UserProperty.profileMonsterCardId).Equipment);
+				Assert.True(shows(play("tap UIMonsterCardEquipEquipment.OnClickCloseButton", "show"), name));
 			});
 		}
 
