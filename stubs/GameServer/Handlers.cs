@@ -338,6 +338,12 @@ namespace WelriMex.GameServer
 				pay( a, kGold, Tables.Int( step, "gold_cost" ) );
 				materials.ForEach( x => takeItem( a, x.dataId, x.count ) );
 				equipment.level++;
+				// Each ability rises by a value in its equip_ability.xml range, as the enhance view shows.
+				foreach( EquipmentAbilityInfo ability in equipment.ability.Where( x => 0 != x.abilityId ) )
+				{
+					Dictionary<string, object> rise = m_tables.Row( "equip_ability", ability.abilityId );
+					ability.stat += (uint)m_random.Next( (int)Tables.Int( rise, "level_up_value_min" ), (int)Tables.Int( rise, "level_up_value_max" ) + 1 );
+				}
 				return new EquipmentEnhanceResult { enhancedEquip = equipment };
 			} );
 			on<EquipmentEquipRequest>( MessageType.kEquipmentEquipRequest, ( a, r ) =>
@@ -352,10 +358,11 @@ namespace WelriMex.GameServer
 				}
 				if( null != card )
 				{
+					// The piece worn before leaves the bag, as the client removes it (UserMonsterCardBag).
 					EquipmentInfo previous = a.Equipment( card.equip );
 					if( null != previous )
 					{
-						previous.equiped = false;
+						a.m_data.equipmentInfos.Remove( previous );
 					}
 					card.equip = r.equipId;
 				}

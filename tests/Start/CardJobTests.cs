@@ -1,5 +1,6 @@
 using System.Linq;
 using PelbeLor.Library;
+using WelriMex.Host;
 using WelriMex.Logic;
 using Xunit;
 
@@ -7,7 +8,8 @@ namespace WelriMex.Tests.Start
 {
 	/// <summary>
 	/// Lobby jobs a new guest pays for in the start: a character unlocked for gold and chosen, the
-	/// spinboard levelled up at its table's costs, a house recipe crafted from black market materials.
+	/// spinboard levelled up at its table's costs, a worn piece enhanced and replaced, a house recipe
+	/// crafted from black market materials.
 	/// </summary>
 	[Collection("EnginePlayer")]
 	public class CardJobTests
@@ -53,6 +55,37 @@ namespace WelriMex.Tests.Start
 				Assert.Equal(3u, user.UserSpinboardBag.FindSpinboardInfo(1).level);
 				Assert.Equal(gold - board.spinboardLevelDataDict[2].cost - board.spinboardLevelDataDict[3].cost, user.Gold);
 			});
+		}
+
+		// The leader's equip screen is opened twice, as it lists the inventory from its second opening
+		// on until issue 26 item 1 is mended; the stand-in runs on its own so that a later start logs
+		// the guest in again.
+		[Fact]
+		public void EnhancedPieceRisesByItsAbilityRangeAndAPieceReplacedIsGoneAtTheNextLogin()
+		{
+			PlayerEventTests.onItsOwnServer(() => GuestPlay.Fresh(saved =>
+			{
+				UserManager user = GuestPlay.JoinToMain();
+				play("tap OnClickNormalShop", "tap UIBlackMarketSlot#0.OnClickSlot", "tap UIShopBlackMarket.OnClickDetailPopupPurchaseButton", "tap OnClickMonsterCard",
+					"tap OnClickCurrentDeckSelectedMonsterCardInformationButton", "tap OnClickEquipEquipmentButton", "tap UIMonsterCardEquipEquipment.OnClickCloseButton",
+					"tap OnClickEquipEquipmentButton", "tap UIEquipmentItemSlot#0.OnSelected", "tap UIMonsterCardEquipEquipment.OnClickEquipEquipmentButton", "tap UIMonsterCardEquipEquipment.OnClickCloseButton");
+				DCClient.Data.EquipmentItem worn = user.ItemBag.Equipments.Single(x => x.Equipped);
+				EquipmentAbilityInfo ability = worn.AbilityInfos.First(x => 0 != x.abilityId);
+				EquipAbilityData rise = TMonoSingleton<LogicDataManager>.Instance.EquipAbilityDataStorage.EquipAbilityDataDict[(int)ability.abilityId];
+				play("tap OnClickDetailInformationViewEquipmentLevelupButton", "tap UIMonsterCardItemGrowupView.OnClickLevelUpButton", "tap UIMonsterCardItemGrowupView.OnClickResultViewOkayButton",
+					"tap UIMonsterCardItemGrowupView.OnClickCloseViewButton");
+				// The enhance view shows the piece from the bag again.
+				Assert.InRange(user.ItemBag.FindEquipment(worn.EquipmentId).AbilityInfos.First(x => 0 != x.abilityId).stat, ability.stat + rise.level_up_value_min, ability.stat + rise.level_up_value_max);
+
+				// The other piece put on over it (asked first).
+				play("tap UIMonsterCardDetailInformationView.OnClickEquipEquipmentButton", "tap UIEquipmentItemSlot#0.OnSelected", "tap UIMonsterCardEquipEquipment.OnClickEquipEquipmentButton", "tap OkayButtonClicked");
+				GameStart.Stop();
+
+				GameStart.Start(saved);
+				Assert.True(GameStart.RunUntil(() => GameStart.IsShowing(SceneType.kMain, UIType.kMain), 5000));
+				Assert.Null(TMonoSingleton<UserManager>.Instance.ItemBag.FindEquipment(worn.EquipmentId));
+				Assert.Single(TMonoSingleton<UserManager>.Instance.ItemBag.Equipments);
+			}));
 		}
 
 		[Fact]

@@ -114,7 +114,7 @@ namespace WelriMex.Tests.Start
 
 		// The game server stand-in run on its own, as for later starts of a saved guest (README),
 		// keeping its accounts across starts; it takes the coupon code SUMMER for package 2.
-		static void onItsOwnServer(Action job)
+		internal static void onItsOwnServer(Action job)
 		{
 			Environment.SetEnvironmentVariable("GAMESERVER_COUPONS", "SUMMER=2");
 			var probe = new TcpListener(IPAddress.Loopback, 0);
