@@ -1429,21 +1429,16 @@ namespace WelriMex.GameServer
 		List<RankingInfo> guildRanking( bool weekly ) { return rank( m_guilds.Values.Select( x => new RankingInfo { uid = x.m_info.guildId, score = weekly ? x.m_info.point_weekly : x.m_info.point } ) ); }
 
 		/// <summary>
-		/// Another player as others see them: the current character, spinboard, the asked deck as its
-		/// four slots (card 0 when empty, as landing() sends each deck) with its cards and their
-		/// equipment, and the profile card.
+		/// Another player as others see them: the current character, spinboard, every deck (the asked one
+		/// as the current) with their cards and their equipment, and the profile card. Every deck goes,
+		/// since the client copies one answer's deck and card lists into each deck it caches for the
+		/// player (SocialManager.AddPlayerInfo); only filled slots, in slot order, since the profile
+		/// finds each listed slot's card (UIUserProfilePopup.GetCurrentDeckMonsterCards).
 		/// </summary>
 		static PlayerInfo playerInfo( Account x, uint deckId )
 		{
-			List<MonsterCardDeckInfo> deck = x.m_data.monsterCardDeckInfos.FindAll( d => d.deckId == deckId );
+			List<MonsterCardDeckInfo> deck = x.m_data.monsterCardDeckInfos.OrderBy( d => d.symbol ).ToList();
 			List<MonsterCardInfo> cards = x.m_data.monsterCardInfos.FindAll( c => c.cardId == x.User.profileMonsterCard || deck.Exists( d => d.cardId == c.cardId ) );
-			for( uint symbol = 1; symbol <= 4; symbol++ )
-			{
-				if( false == deck.Exists( d => d.symbol == symbol ) )
-				{
-					deck.Add( new MonsterCardDeckInfo { deckId = deckId, symbol = symbol } );
-				}
-			}
 			return new PlayerInfo
 			{
 				uid = x.Uid, nickname = x.User.nickname, level = x.User.level, currentCharacterId = x.User.gameCharacter, currentSpinboardId = x.User.spinboard, currentDeckId = deckId,

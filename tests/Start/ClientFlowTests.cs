@@ -95,10 +95,13 @@ namespace WelriMex.Tests.Start
 				play("tap OnClickHome", "tap OnClickFriends", "tap UIFriend.OnClickSendFriendPointButton 0");
 				Assert.Equal(10u, rival.Request<GameLandingUserDataResult>(new GameLandingUserDataRequest()).userInfo.friendPoint);
 
-				// Rival's attack deck (none) fetched as for the PvP rank list leaves his main deck listed.
+				// Rival's attack deck (none) fetched as for the PvP rank list leaves his profile from the
+				// friend screen showing his main deck.
 				TMonoSingleton<SocialManager>.Instance.RequestPlayerData(new System.Collections.Generic.List<ulong> { rival.Uid }, error => { }, MonsterCardDeckType.kPVPAttack);
 				GameStart.Settle();
-				Assert.Equal(4, TMonoSingleton<SocialManager>.Instance.PlayerDict[MonsterCardDeckType.kDeck1][rival.Uid].monsterCardDeckInfos.Count);
+				play("tap OnClickHome", "tap OnClickFriends", "tap UIMonsterCardSlot#0.OnSelectSlot");
+				Assert.Equal(4, PvPTests.profileDeck().Count);
+				play("tap CancelButtonClicked");
 
 				// A friend deleted elsewhere (as from the profile popup) leaves the list shown.
 				TMonoSingleton<SocialManager>.Instance.RequestDeleteFriend(rival.Uid, error => { });

@@ -150,6 +150,8 @@ namespace WelriMex.Tests.Start
 				var auth = new PlatformAuthenticationData { platformType = (int)AccountPlatformType.kDC, payload = new DcAuthenticationData { id = nickname, password = nickname }.serialize() };
 				Assert.True(post<JoinResultData>(NetworkConfig.JoinUrl, new JoinRequestData { nickname = nickname, authData = auth }).isJoinSuccess);
 				m_login = post<LoginResult>(NetworkConfig.LoginUrl, new LoginRequest { authenticationData = auth });
+				// The free character, as the client's first login takes it (UILogin.RequestFirstCharacterSetting).
+				Request<CharacterUnlockResult>(new CharacterUnlockRequest { dataId = 1, isFirst = true });
 			}
 
 			public ulong Uid

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using PelbeLor.Library;
 using WelriMex.Data;
 using WelriMex.Host;
@@ -32,6 +33,47 @@ namespace WelriMex.Tests.Start
 			List<ulong> deck = landing.monsterCardDeckInfos.Where(x => x.deckId == 1).OrderBy(x => x.symbol).Select(x => x.cardId).ToList();
 			rival.Request<MonsterCardEquipAllResult>(new MonsterCardEquipAllRequest { deckId = 22, cardIds = deck });
 			return rival;
+		}
+
+		// The cards of the deck the profile popup shown lists.
+		internal static List<ulong> profileDeck()
+		{
+			return UnityEngine.Object.FindObjectOfType<UIUserProfilePopup>().GetComponentsInChildren<UIMonsterCardSlot>().Where(x => x.name.StartsWith("m_monsterCardDeck"))
+				.Select(x => x.GetCurrentMonsterCard()).Where(x => x != null).Select(x => x.UniqueId).ToList();
+		}
+
+		// The PvP ranking's cells open each player's profile with the attack deck: Tester's filled by
+		// the recommend button, Rival's empty and Partial's with its second slot empty.
+		[Fact]
+		public void PvPRankingProfilesShowEachPlayersAttackDeck()
+		{
+			CardTests.AtLevel(9, user =>
+			{
+				GuestPlay.OtherPlayer rival = RivalJoins();
+				var partial = new GuestPlay.OtherPlayer("Partial");
+				List<ulong> deck = partial.Request<GameLandingUserDataResult>(new GameLandingUserDataRequest()).monsterCardDeckInfos.Where(x => x.deckId == 1).OrderBy(x => x.symbol).Select(x => x.cardId).ToList();
+				partial.Request<MonsterCardEquipAllResult>(new MonsterCardEquipAllRequest { deckId = 21, cardIds = new List<ulong> { deck[0], 0, deck[2] } });
+				play("tap OnClickPvPContent", "tap OnClickMainViewPvPButton", "tap OnClickEditOffenceDeckButton", "tap OnClickMonsterCardRecommendDeck", "tap UIMonsterCardDeck.OnClickCloseButton", "tap OnClickRankingButton",
+					"tap UIPvPRank.OnClickMyRankButton", "tap UIPvPRank.OnClickTotalRankButton");
+				var attackDecks = new Dictionary<ulong, List<ulong>>
+				{
+					{ user.UserProperty.uid, user.UserMonsterCardBag.GetDeckNumberCards(21).Where(x => x != null).Select(x => x.UniqueId).ToList() },
+					{ rival.Uid, new List<ulong>() },
+					{ partial.Uid, new List<ulong> { deck[0], deck[2] } },
+				};
+				Assert.Equal(4, attackDecks[user.UserProperty.uid].Count);
+
+				// The cells' profile cards follow the PvP screen's eight deck slots.
+				var shown = new Dictionary<ulong, List<ulong>>();
+				for (int cell = 8; cell < 11; cell++)
+				{
+					Assert.Empty(GuestPlay.Exceptions(() => play("tap UIMonsterCardSlot#" + cell + ".OnSelectSlot")));
+					var profile = (PlayerInfo)typeof(UIUserProfilePopup).GetField("m_playerInfo", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(UnityEngine.Object.FindObjectOfType<UIUserProfilePopup>());
+					shown[profile.uid] = profileDeck();
+					play("tap CancelButtonClicked");
+				}
+				Assert.Equal(attackDecks.OrderBy(x => x.Key), shown.OrderBy(x => x.Key));
+			});
 		}
 
 		// PvP opens at level 9 (global_value.xml): the stand-in starts new accounts there (CardTests.AtLevel).
