@@ -67,11 +67,23 @@ namespace WelriMex.Tests.Start
 				play("tap OnClickGuild", "tap OnClickSetEmblemButton", "tap OnClickSelectDoneButton", "fill m_inputFieldGuildName Guild", "tap OnClickFoundGuildButton", "tap OnClickGuildRankingButton");
 				// Each shows its contents_rank.xml tiers: guild 2, PvP 3, endless 1.
 				Assert.Contains("Top 50%", play("tap OnClickRankingRewardInformationButton", "show"));
+				showsEachTiersReward(2);
 				play("tap CancelButtonClicked", "tap OnClickGuildRankingViewCloseButton", "tap OnClickHome", "tap OnClickPvPContent", "tap OnClickMainViewPvPButton", "tap OnClickRankingButton");
 				Assert.Contains("Top 30%", play("tap UIPvPRank.OnClickRewardInformationButton", "show"));
+				showsEachTiersReward(3);
 				play("tap CancelButtonClicked", "tap UIPvPRank.OnClickMainCloseButton", "tap UIPvPMain.OnClickCloseButton", "tap OnClickMainViewInfiniteDungeonButton");
 				Assert.Contains("Top 20%", play("tap UIInfiniteDungeonView.OnClickRewardInformationButton", "show"));
+				showsEachTiersReward(1);
 			});
+		}
+
+		// Each tier line of the reward information shown shows a reward (the line shows gold, gems
+		// and energy).
+		static void showsEachTiersReward(int contentsId)
+		{
+			int tiers = TMonoSingleton<LogicDataManager>.Instance.ContentsRankDataStorage.ContentsRankDataDict[contentsId].rankReward.Sum(x => x.Value.Count);
+			UIInfiniteDungeonRewardLine[] lines = UnityEngine.Object.FindObjectOfType<UIRankingRewardPopup>().GetComponentsInChildren<UIInfiniteDungeonRewardLine>();
+			Assert.All(lines.Take(tiers), line => Assert.Contains(line.GetComponentsInChildren<UnityEngine.UI.Text>(), text => !string.IsNullOrEmpty(text.text)));
 		}
 
 		[Fact]
