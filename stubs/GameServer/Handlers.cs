@@ -339,6 +339,12 @@ namespace WelriMex.GameServer
 				pay( a, kGold, Tables.Int( step, "gold_cost" ) );
 				materials.ForEach( x => takeItem( a, x.dataId, x.count ) );
 				equipment.level++;
+				// Each ability rises by a value in its equip_ability.xml range, as the enhance view shows.
+				foreach( EquipmentAbilityInfo ability in equipment.ability.Where( x => 0 != x.abilityId ) )
+				{
+					Dictionary<string, object> rise = m_tables.Row( "equip_ability", ability.abilityId );
+					ability.stat += (uint)m_random.Next( (int)Tables.Int( rise, "level_up_value_min" ), (int)Tables.Int( rise, "level_up_value_max" ) + 1 );
+				}
 				return new EquipmentEnhanceResult { enhancedEquip = equipment };
 			} );
 			on<EquipmentEquipRequest>( MessageType.kEquipmentEquipRequest, ( a, r ) =>
@@ -353,10 +359,11 @@ namespace WelriMex.GameServer
 				}
 				if( null != card )
 				{
+					// The piece worn before leaves the bag, as the client removes it (UserMonsterCardBag).
 					EquipmentInfo previous = a.Equipment( card.equip );
 					if( null != previous )
 					{
-						previous.equiped = false;
+						a.m_data.equipmentInfos.Remove( previous );
 					}
 					card.equip = r.equipId;
 				}
@@ -1423,21 +1430,16 @@ namespace WelriMex.GameServer
 		List<RankingInfo> guildRanking( bool weekly ) { return rank( m_guilds.Values.Select( x => new RankingInfo { uid = x.m_info.guildId, score = weekly ? x.m_info.point_weekly : x.m_info.point } ) ); }
 
 		/// <summary>
-		/// Another player as others see them: the current character, spinboard, the asked deck as its
-		/// four slots (card 0 when empty, as landing() sends each deck) with its cards and their
-		/// equipment, and the profile card.
+		/// Another player as others see them: the current character, spinboard, every deck (the asked one
+		/// as the current) with their cards and their equipment, and the profile card. Every deck goes,
+		/// since the client copies one answer's deck and card lists into each deck it caches for the
+		/// player (SocialManager.AddPlayerInfo); only filled slots, in slot order, since the profile
+		/// finds each listed slot's card (UIUserProfilePopup.GetCurrentDeckMonsterCards).
 		/// </summary>
 		static PlayerInfo playerInfo( Account x, uint deckId )
 		{
-			List<MonsterCardDeckInfo> deck = x.m_data.monsterCardDeckInfos.FindAll( d => d.deckId == deckId );
+			List<MonsterCardDeckInfo> deck = x.m_data.monsterCardDeckInfos.OrderBy( d => d.symbol ).ToList();
 			List<MonsterCardInfo> cards = x.m_data.monsterCardInfos.FindAll( c => c.cardId == x.User.profileMonsterCard || deck.Exists( d => d.cardId == c.cardId ) );
-			for( uint symbol = 1; symbol <= 4; symbol++ )
-			{
-				if( false == deck.Exists( d => d.symbol == symbol ) )
-				{
-					deck.Add( new MonsterCardDeckInfo { deckId = deckId, symbol = symbol } );
-				}
-			}
 			return new PlayerInfo
 			{
 				uid = x.Uid, nickname = x.User.nickname, level = x.User.level, currentCharacterId = x.User.gameCharacter, currentSpinboardId = x.User.spinboard, currentDeckId = deckId,
