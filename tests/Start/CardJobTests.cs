@@ -57,9 +57,7 @@ namespace WelriMex.Tests.Start
 			});
 		}
 
-		// The leader's equip screen is opened twice, as it lists the inventory from its second opening
-		// on until issue 26 item 1 is mended; the stand-in runs on its own so that a later start logs
-		// the guest in again.
+		// The stand-in runs on its own so that a later start logs the guest in again.
 		[Fact]
 		public void EnhancedPieceRisesByItsAbilityRangeAndAPieceReplacedIsGoneAtTheNextLogin()
 		{
@@ -67,8 +65,8 @@ namespace WelriMex.Tests.Start
 			{
 				UserManager user = GuestPlay.JoinToMain();
 				play("tap OnClickNormalShop", "tap UIBlackMarketSlot#0.OnClickSlot", "tap UIShopBlackMarket.OnClickDetailPopupPurchaseButton", "tap OnClickMonsterCard",
-					"tap OnClickCurrentDeckSelectedMonsterCardInformationButton", "tap OnClickEquipEquipmentButton", "tap UIMonsterCardEquipEquipment.OnClickCloseButton",
-					"tap OnClickEquipEquipmentButton", "tap UIEquipmentItemSlot#0.OnSelected", "tap UIMonsterCardEquipEquipment.OnClickEquipEquipmentButton", "tap UIMonsterCardEquipEquipment.OnClickCloseButton");
+					"tap OnClickCurrentDeckSelectedMonsterCardInformationButton", "tap OnClickEquipEquipmentButton",
+					"tap UIEquipmentItemSlot#0.OnSelected", "tap UIMonsterCardEquipEquipment.OnClickEquipEquipmentButton", "tap UIMonsterCardEquipEquipment.OnClickCloseButton");
 				DCClient.Data.EquipmentItem worn = user.ItemBag.Equipments.Single(x => x.Equipped);
 				EquipmentAbilityInfo ability = worn.AbilityInfos.First(x => 0 != x.abilityId);
 				EquipAbilityData rise = TMonoSingleton<LogicDataManager>.Instance.EquipAbilityDataStorage.EquipAbilityDataDict[(int)ability.abilityId];
