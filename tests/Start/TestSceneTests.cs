@@ -29,11 +29,14 @@ namespace WelriMex.Tests.Start
 			inScene("BotTestScene", () =>
 			{
 				World world = GuestPlay.ServerWorld();
-				// Three bots set in the scene: bots 1 and 2 play, five runs each.
+				int refused = 0;
+				TMonoSingleton<PlatformManager>.Instance.OnLoginFailedEvent += error => refused++;
+				// Three bots set in the scene: bots 1 and 2 play, five runs each, and the scene stops there
+				// (a login of bot 3, which the server does not hold, would be refused).
 				Assert.True(GameStart.RunUntil(() => world.FindByNickname("bot2") != null && world.FindByNickname("bot2").m_data.battleInfiniteInfo.lastClearLevel == 5, 3000));
 				Assert.Equal(5u, world.FindByNickname("bot1").m_data.battleInfiniteInfo.lastClearLevel);
 				GameStart.Settle();
-				Assert.Null(world.FindByNickname("bot3"));
+				Assert.Equal(0, refused);
 			});
 		}
 
