@@ -95,7 +95,9 @@ namespace WelriMex.Tests.Start
 				play("tap OnClickHome", "tap OnClickFriends", "tap UIFriend.OnClickSendFriendPointButton 0");
 				Assert.Equal(10u, rival.Request<GameLandingUserDataResult>(new GameLandingUserDataRequest()).userInfo.friendPoint);
 
-				// Rival's attack deck (none) fetched as for the PvP rank list leaves his main deck listed.
+				// Rival's attack deck (none) fetched as for the PvP rank list comes as its four slots, empty,
+				// which each entry kept for him takes (SocialManager.AddPlayerInfo): his friend entry still
+				// holds four slots for his profile to show.
 				TMonoSingleton<SocialManager>.Instance.RequestPlayerData(new System.Collections.Generic.List<ulong> { rival.Uid }, error => { }, MonsterCardDeckType.kPVPAttack);
 				GameStart.Settle();
 				Assert.Equal(4, TMonoSingleton<SocialManager>.Instance.PlayerDict[MonsterCardDeckType.kDeck1][rival.Uid].monsterCardDeckInfos.Count);
