@@ -1,6 +1,4 @@
 using System;
-using System.Net;
-using System.Net.Sockets;
 using System.IO;
 using UnityEngine;
 using WelriMex.Auth;
@@ -8,6 +6,7 @@ using WelriMex.Data;
 using WelriMex.GameServer;
 using WelriMex.Logic;
 using WelriMex.Network;
+using WelriMex.Tests.Start;
 using Xunit;
 
 namespace WelriMex.Tests.Server
@@ -23,11 +22,7 @@ namespace WelriMex.Tests.Server
 
 		public ServerTests()
 		{
-			var probe = new TcpListener( IPAddress.Loopback, 0 );
-			probe.Start();
-			int port = ( (IPEndPoint)probe.LocalEndpoint ).Port;
-			probe.Stop();
-			m_server = new GameServer.Server( port );
+			m_server = new GameServer.Server( GuestPlay.FreePort() );
 			m_server.Start();
 		}
 

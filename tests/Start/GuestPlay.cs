@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Net;
 using System.Net.Http;
+using System.Net.Sockets;
 using System.Reflection;
 using PelbeLor.Library;
 using UnityEngine;
@@ -36,10 +38,18 @@ namespace WelriMex.Tests.Start
 		}
 
 		/// <summary>
-		/// Plays the battle shown: taps the slot when it is offered and attacks when the attack button
-		/// is lit, until the result shows.
+		/// Plays the battle shown until the result shows.
 		/// </summary>
 		public static bool PlayToResult()
+		{
+			return PlayUntil(() => GameStart.IsShowing(SceneType.kGame, UIType.kResult), 20000);
+		}
+
+		/// <summary>
+		/// Plays the battle shown: taps the slot when it is offered and attacks when the attack button
+		/// is lit, until done, for at most maxFrames frames.
+		/// </summary>
+		public static bool PlayUntil(Func<bool> done, int maxFrames)
 		{
 			return GameStart.RunUntil(() =>
 			{
@@ -52,8 +62,8 @@ namespace WelriMex.Tests.Start
 				{
 					GameStart.Execute("tap OnClickAttackButton");
 				}
-				return GameStart.IsShowing(SceneType.kGame, UIType.kResult);
-			}, 20000);
+				return done();
+			}, maxFrames);
 		}
 
 		/// <summary>
@@ -123,6 +133,18 @@ namespace WelriMex.Tests.Start
 				Application.logMessageReceived -= log;
 			}
 			return logged;
+		}
+
+		/// <summary>
+		/// A port free on 127.0.0.1 for a server a test starts.
+		/// </summary>
+		public static int FreePort()
+		{
+			var probe = new TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
+			return port;
 		}
 
 		/// <summary>
