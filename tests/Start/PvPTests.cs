@@ -5,15 +5,13 @@ using WelriMex.Data;
 using WelriMex.Host;
 using WelriMex.Logic;
 using WelriMex.Network;
-using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 namespace WelriMex.Tests.Start
 {
 	/// <summary>
-	/// PvP played in the start: a new guest sets its decks, is matched against another player and
-	/// enters the PvP battle against that player's defence deck.
+	/// PvP played in the start: a new guest sets its decks, is matched against another player, pays
+	/// its rematches and enters the PvP battle against that player's defence deck.
 	/// </summary>
 	[Collection("EnginePlayer")]
 	public class PvPTests
@@ -45,11 +43,38 @@ namespace WelriMex.Tests.Start
 				Assert.True(GameStart.IsShowing(SceneType.kMain, UIType.kPvPMain));
 				int energy = user.PVPEnergy;
 
-				// Both PvP decks are filled by the recommend button, then the match is asked for.
-				play("tap OnClickEditOffenceDeckButton", "tap OnClickMonsterCardRecommendDeck", "tap UIMonsterCardDeck.OnClickCloseButton",
-					"tap OnClickEditDefenceDeckButton", "tap OnClickMonsterCardRecommendDeck", "tap UIMonsterCardDeck.OnClickCloseButton", "tap OnClickNextButton");
+				// Both PvP decks are filled by the recommend button: each deck's panel shows its cards' cost
+				// against the level's cap (text and shadow). Then the match is asked for.
+				string shown = play("tap OnClickEditOffenceDeckButton", "tap OnClickMonsterCardRecommendDeck", "tap UIMonsterCardDeck.OnClickCloseButton",
+					"tap OnClickEditDefenceDeckButton", "tap OnClickMonsterCardRecommendDeck", "tap UIMonsterCardDeck.OnClickCloseButton", "show");
+				LogicDataManager data = TMonoSingleton<LogicDataManager>.Instance;
+				string cap = "/" + data.AccountDataStorage.AccountDataDict[user.Level].card_cost;
+				var figures = new List<string>();
+				foreach (DeckBagNumber deck in new[] { DeckBagNumber.kPvPOffence, DeckBagNumber.kPvPDefence })
+				{
+					string figure = user.UserMonsterCardBag.GetDeckNumberCards((int)deck).Sum(x => x.CardCost) + cap;
+					figures.AddRange(new[] { figure, figure });
+				}
+				Assert.Equal(figures.OrderBy(x => x), shown.Split('\n').Select(x => x.Trim()).Where(x => x.EndsWith(cap)).OrderBy(x => x));
+				play("tap OnClickNextButton");
 				Assert.True(GameStart.IsShowing(SceneType.kMain, UIType.kPvPReady));
 				Assert.Equal("Rival", user.CurrentMatchData.matchInfo.nickname);
+
+				// The nth rematch is labelled and charged base + increment x (n - 1), by client and server alike.
+				GlobalValueData global = data.GlobalValueDataStorage.GlobalValueData;
+				int gold = user.Gold;
+				for (int rematch = 1; rematch <= 2; rematch++)
+				{
+					int price = global.pvp_match_search_gold + global.pvp_match_search_gold_increment * (rematch - 1);
+					Assert.Contains(price.ToString("n0"), play("show").Split('\n').Select(x => x.Trim()));
+					play("tap UIPvPReady.OnClickRefreshButton");
+					gold -= price;
+					Assert.Equal(gold, user.Gold);
+				}
+				string received = null;
+				user.RequestUserData(error => received = error);
+				Assert.True(GameStart.RunUntil(() => null != received, 3000));
+				Assert.Equal((ulong)gold, user.GetGameLandingUserDataResult().userInfo.gold);
 
 				play("tap UIPvPReady.OnClickStartButton");
 				Assert.True(GameStart.RunUntil(() => GameStart.IsShowing(SceneType.kPvP, UIType.kInGame), 1000));
@@ -63,20 +88,8 @@ namespace WelriMex.Tests.Start
 
 				// Both sides take turns until each has hit the other (the intro is let pass first).
 				play("wait 450");
-				Assert.True(GameStart.RunUntil(() =>
-				{
-					GameObject attackDisabled = GameObject.Find("m_attackButtonDisableImage");
-					if (GameObject.Find("m_slotImageObject") != null)
-					{
-						GameStart.Execute("tap SlotView.OnClickSlot");
-					}
-					else if (attackDisabled != null && !attackDisabled.GetComponent<Image>().enabled)
-					{
-						GameStart.Execute("tap OnClickAttackButton");
-					}
-					return dungeon.GetUser().GetCreatureGroup().GetCreatures().Exists(x => x.Hp < x.MaxHp)
-						&& dungeon.GetEnemy().GetCreatureGroup().GetCreatures().Exists(x => x.Hp < x.MaxHp);
-				}, 8000));
+				Assert.True(GuestPlay.PlayUntil(() => dungeon.GetUser().GetCreatureGroup().GetCreatures().Exists(x => x.Hp < x.MaxHp)
+					&& dungeon.GetEnemy().GetCreatureGroup().GetCreatures().Exists(x => x.Hp < x.MaxHp), 8000));
 			});
 		}
 	}

@@ -13,8 +13,8 @@ namespace WelriMex.Tests.Start
 {
 	/// <summary>
 	/// Lobby jobs a new guest plays in the start on rows of the shipped data: the equipment a new
-	/// account holds, the rankings' reward information, Scarlet's gem unlock, the VIP pages, the PvP
-	/// rematch price and deck panels, and a refusal after a coupon is redeemed.
+	/// account holds, the rankings' reward information, Scarlet's gem unlock, the VIP pages, and a
+	/// refusal after a coupon is redeemed.
 	/// </summary>
 	[Collection("EnginePlayer")]
 	public class ShippedRowJobTests
@@ -103,35 +103,6 @@ namespace WelriMex.Tests.Start
 				string shown = play("tap OnClickUserInfo", "tap OnClickVipButton", "tap OnClickNextVipLevelButton", "show");
 				Assert.True(shows(shown, "VIP 1 benefits"));
 				Assert.True(shows(shown, TMonoSingleton<LogicDataManager>.Instance.VipDataStorage.VipDataDict[1].charge + " points to reach this VIP level"));
-			});
-		}
-
-		// PvP opens at level 9; Rival is the opponent (PvPTests.RivalJoins).
-		[Fact]
-		public void PvPDeckPanelsShowTheDecksFilledAndRematchesChargeTheirLabels()
-		{
-			CardTests.AtLevel(9, user =>
-			{
-				PvPTests.RivalJoins();
-				play("tap OnClickPvPContent", "tap OnClickMainViewPvPButton");
-				string shown = play("tap OnClickEditOffenceDeckButton", "tap OnClickMonsterCardRecommendDeck", "tap UIMonsterCardDeck.OnClickCloseButton",
-					"tap OnClickEditDefenceDeckButton", "tap OnClickMonsterCardRecommendDeck", "tap UIMonsterCardDeck.OnClickCloseButton", "show");
-				Assert.False(shows(shown, "0/65"));
-
-				// The nth rematch is labelled and charged base + increment x (n - 1), by client and server alike.
-				GlobalValueData global = TMonoSingleton<LogicDataManager>.Instance.GlobalValueDataStorage.GlobalValueData;
-				Account account = GuestPlay.ServerWorld().FindByNickname("Tester");
-				play("tap OnClickNextButton");
-				int gold = user.Gold;
-				for (int rematch = 1; rematch <= 2; rematch++)
-				{
-					int price = global.pvp_match_search_gold + global.pvp_match_search_gold_increment * (rematch - 1);
-					Assert.True(shows(play("show"), price.ToString("n0")));
-					play("tap UIPvPReady.OnClickRefreshButton");
-					gold -= price;
-					Assert.Equal(gold, user.Gold);
-					Assert.Equal((ulong)gold, account.User.gold);
-				}
 			});
 		}
 
