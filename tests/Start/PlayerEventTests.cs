@@ -1,6 +1,6 @@
 using System;
-using System.Net;
-using System.Net.Sockets;
+using System.IO;
+using System.Linq;
 using System.Threading;
 using PelbeLor.Library;
 using UnityEngine;
@@ -12,7 +12,8 @@ namespace WelriMex.Tests.Start
 {
 	/// <summary>
 	/// What the player and the prefabs raise in the start: animation events at a clip's end, an
-	/// input field's end of edit, the app's pause, an invite's deep link, a saved guest's login.
+	/// input field's end of edit, the app's pause, an invite's deep link and its coupon, a saved
+	/// guest's login.
 	/// </summary>
 	[Collection("EnginePlayer")]
 	public class PlayerEventTests
@@ -78,17 +79,34 @@ namespace WelriMex.Tests.Start
 			});
 		}
 
-		// A saved guest's later start logs it in by itself; the first start's stage left its missions
-		// ready to claim, whose popups that login queues before any scene change (with no queue made
-		// yet, a NullReferenceException at AddNotification). The same day, the check-in books are not
-		// checked in again (no popup, no second reward), nor is the coupon redeemed again.
+		// An invite's link opens a new guest, whose coupon mail's gems buy a ten-plus-one summon. A saved
+		// guest's later start logs it in by itself; the first start's stage left its missions ready to
+		// claim, whose popups that login queues before any scene change (with no queue made yet, a
+		// NullReferenceException at AddNotification). The same day, the check-in books are not checked
+		// in again (no popup, no second reward), nor is the coupon redeemed again.
 		[Fact]
-		public void ASavedGuestsLaterStartQueuesItsMissionPopupsAndChecksInOnce()
+		public void AnInvitedGuestsCouponBuysASummonAndItsLaterStartChecksInOnce()
 		{
 			onItsOwnServer(() => GuestPlay.Fresh(saved =>
 			{
 				UserManager user = redeemAtMain();
-				play("tap OnClickStoryMode", "tap OnClickEpisodeButton 1", "tap Selected 1", "tap OnClickJoinViewNextButton", "tap OnClickRegisterButton 0", "tap OnClickJoinDungeonButton");
+				Assert.Equal(kLink, PlayerPrefs.GetString(FireBaseInviteObject.kDeepLinkSaveString));
+				Assert.False(PlayerPrefs.HasKey(FireBaseInviteObject.kDeepLinkPromotionString));
+				// SUMMER gives package 4 of the data copy by mail.
+				LogicDataManager data = TMonoSingleton<LogicDataManager>.Instance;
+				int amount = data.PackageTableDataStorage.PackageTableDataDict[4].packageTableTargetList[0].count;
+				Assert.True(GameStart.RunUntil(() => user.PostBag.PostBox.Exists(p => p.title == "coupon" && p.reward.amount == amount), 600));
+				// After the coupon, an unfinished mission's claim shows its own refusal (whose OK logs in again).
+				string shown = play("tap OnClickMission", "tap UIMissionCell#0.OnSelected", "show");
+				Assert.Contains(data.StringBagStorage.GetString("message_kMissionNotCleared"), shown);
+				play("tap OkayButtonClicked", "tap OnClickHome", "tap OnClickMailBox", "tap OnClickGetAll", "tap OkayButtonClicked");
+				Assert.True(user.Cash >= 1000);
+				play("tap OnClickGachaButton", "tap UIGachaButton#2.OnClickButton", "tap OkayButtonClicked");
+				Assert.True(GameStart.RunUntil(() => GameStart.IsShowing(SceneType.kMain, UIType.kGachaResultView), 1000));
+				Assert.Equal(11, UnityEngine.Object.FindObjectsOfType<UIShopMonsterCardGachaCard>().Count(card => card.GetMonsterCardInfo() != null));
+
+				play("tap OnClickAllOpenButton", "tap UIShopMonsterCardGachaResult.OnClickCloseButton", "tap OnClickHome",
+					"tap OnClickStoryMode", "tap OnClickEpisodeButton 1", "tap Selected 1", "tap OnClickJoinViewNextButton", "tap OnClickRegisterButton 0", "tap OnClickJoinDungeonButton");
 				Assert.True(GuestPlay.PlayToResult());
 				play("tap OnClickDoneButton");
 				int posts = user.PostBag.PostBox.Count;
@@ -113,27 +131,38 @@ namespace WelriMex.Tests.Start
 		}
 
 		// The game server stand-in run on its own, as for later starts of a saved guest (README),
-		// keeping its accounts across starts; it takes the coupon code SUMMER for package 2.
+		// keeping its accounts across starts. The host and it read a copy of the shipped data whose
+		// package 4 gives 1,000 gems, for the coupon code SUMMER.
 		static void onItsOwnServer(Action job)
 		{
-			Environment.SetEnvironmentVariable("GAMESERVER_COUPONS", "SUMMER=2");
-			var probe = new TcpListener(IPAddress.Loopback, 0);
-			probe.Start();
-			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-			probe.Stop();
-			using (var server = new GameServer.Server(port))
+			string shipped = GameServer.Tables.FindData();
+			string data = Path.Combine(Path.GetTempPath(), "welrimex-data-" + Guid.NewGuid().ToString("N"));
+			foreach (string file in Directory.GetFiles(shipped, "*", SearchOption.AllDirectories))
 			{
-				server.Start();
-				Environment.SetEnvironmentVariable("WELRIMEX_SERVER", server.Url(string.Empty));
-				try
+				string target = Path.Combine(data, Path.GetRelativePath(shipped, file));
+				Directory.CreateDirectory(Path.GetDirectoryName(target));
+				File.Copy(file, target);
+			}
+			string packages = Path.Combine(data, "logicdata", "package_table.xml");
+			File.WriteAllText(packages, File.ReadAllText(packages).Replace("</dict>\n</plist>",
+				"\t<key>4</key>\n\t<array>\n\t\t<dict><key>target</key><integer>3</integer><key>option</key><string></string><key>count</key><integer>1000</integer></dict>\n\t</array>\n</dict>\n</plist>"));
+			Environment.SetEnvironmentVariable("WELRIMEX_DATA", data);
+			Environment.SetEnvironmentVariable("GAMESERVER_COUPONS", "SUMMER=4");
+			try
+			{
+				using (var server = new GameServer.Server(GuestPlay.FreePort()))
 				{
+					server.Start();
+					Environment.SetEnvironmentVariable("WELRIMEX_SERVER", server.Url(string.Empty));
 					job();
 				}
-				finally
-				{
-					Environment.SetEnvironmentVariable("WELRIMEX_SERVER", null);
-					Environment.SetEnvironmentVariable("GAMESERVER_COUPONS", null);
-				}
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("WELRIMEX_SERVER", null);
+				Environment.SetEnvironmentVariable("GAMESERVER_COUPONS", null);
+				Environment.SetEnvironmentVariable("WELRIMEX_DATA", null);
+				Directory.Delete(data, true);
 			}
 		}
 
@@ -149,28 +178,6 @@ namespace WelriMex.Tests.Start
 			play("tap OnClickMailBox", "tap OnClickHome", "tap CancelButtonClicked", "tap OnClickCloseButton", "tap OnClickCloseButton");
 			Assert.True(GameStart.RunUntil(() => GameStart.IsShowing(SceneType.kMain, UIType.kMain), 5000));
 			return user;
-		}
-
-		[Fact]
-		public void InviteLinkRedeemsItsPromotionCodeInTheLobby()
-		{
-			Environment.SetEnvironmentVariable("GAMESERVER_COUPONS", "SUMMER=2");
-			try
-			{
-				GuestPlay.Fresh(saved =>
-				{
-					UserManager user = redeemAtMain();
-					Assert.Equal(kLink, PlayerPrefs.GetString(FireBaseInviteObject.kDeepLinkSaveString));
-					Assert.False(PlayerPrefs.HasKey(FireBaseInviteObject.kDeepLinkPromotionString));
-					// SUMMER gives package_table.xml's package 2 by mail.
-					int amount = TMonoSingleton<LogicDataManager>.Instance.PackageTableDataStorage.PackageTableDataDict[2].packageTableTargetList[0].count;
-					Assert.True(GameStart.RunUntil(() => user.PostBag.PostBox.Exists(p => p.title == "coupon" && p.reward.amount == amount), 600));
-				});
-			}
-			finally
-			{
-				Environment.SetEnvironmentVariable("GAMESERVER_COUPONS", null);
-			}
 		}
 	}
 }

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Linq;
 using PelbeLor.Library;
 using UnityEngine;
@@ -11,8 +9,8 @@ namespace WelriMex.Tests.Start
 {
 	/// <summary>
 	/// Screens whose parts work through what their prefabs link: a scene's error receiver, one cell
-	/// of a list, tab pages, the deck's card detail, views placed as their prefab places them, list
-	/// sizes, and buttons calling a handler on another object.
+	/// of a list, tab pages, the deck's card detail, views placed as their prefab places them, and
+	/// buttons calling a handler on another object.
 	/// </summary>
 	[Collection("EnginePlayer")]
 	public class PrefabLinkTests
@@ -123,54 +121,6 @@ namespace WelriMex.Tests.Start
 				Assert.Single(user.UserMonsterCardBag.FindExploreMonsterCards(training.info.exploreId));
 				Assert.Equal(gold - training.questData.required_gold, user.Gold);
 			});
-		}
-
-		[Fact]
-		public void TenPlusOneSummonListsElevenCards()
-		{
-			// A data copy whose package 4 gives 1,000 gems, by a coupon that an invite's link redeems.
-			string data = Path.Combine(Path.GetTempPath(), "welrimex-data-" + Guid.NewGuid().ToString("N"));
-			copy(shippedData(new DirectoryInfo(AppContext.BaseDirectory)), data);
-			string packages = Path.Combine(data, "logicdata", "package_table.xml");
-			File.WriteAllText(packages, File.ReadAllText(packages).Replace("</dict>\n</plist>",
-				"\t<key>4</key>\n\t<array>\n\t\t<dict><key>target</key><integer>3</integer><key>option</key><string></string><key>count</key><integer>1000</integer></dict>\n\t</array>\n</dict>\n</plist>"));
-			Environment.SetEnvironmentVariable("WELRIMEX_DATA", data);
-			Environment.SetEnvironmentVariable("GAMESERVER_COUPONS", "GEMS=4");
-			try
-			{
-				GuestPlay.AtMain(user =>
-				{
-					play("invite https://welrimex.page.link/?link=x&utm_campaign=openpromo&utm_source=GEMS", "tap OnClickMailBox", "tap OnClickHome", "tap CancelButtonClicked",
-						"tap OnClickCloseButton", "tap OnClickCloseButton", "tap OnClickMailBox", "tap OnClickGetAll", "tap OkayButtonClicked");
-					Assert.True(user.Cash >= 1000);
-					play("tap OnClickGachaButton", "tap UIGachaButton#2.OnClickButton", "tap OkayButtonClicked");
-					Assert.True(GameStart.RunUntil(() => GameStart.IsShowing(SceneType.kMain, UIType.kGachaResultView), 1000));
-					Assert.Equal(11, UnityEngine.Object.FindObjectsOfType<UIShopMonsterCardGachaCard>().Count(card => card.GetMonsterCardInfo() != null));
-				});
-			}
-			finally
-			{
-				Environment.SetEnvironmentVariable("WELRIMEX_DATA", null);
-				Environment.SetEnvironmentVariable("GAMESERVER_COUPONS", null);
-				Directory.Delete(data, true);
-			}
-		}
-
-		// The data folder that ships with the client, above the tests' folder.
-		static string shippedData(DirectoryInfo dir)
-		{
-			string path = Path.Combine(dir.FullName, "003_WelriMex", "data");
-			return Directory.Exists(path) ? path : shippedData(dir.Parent);
-		}
-
-		static void copy(string from, string to)
-		{
-			foreach (string file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
-			{
-				string target = Path.Combine(to, Path.GetRelativePath(from, file));
-				Directory.CreateDirectory(Path.GetDirectoryName(target));
-				File.Copy(file, target);
-			}
 		}
 
 		[Fact]

@@ -13,8 +13,7 @@ namespace WelriMex.Tests.Start
 {
 	/// <summary>
 	/// Lobby jobs a new guest plays in the start on rows of the shipped data: the equipment a new
-	/// account holds, the rankings' reward information, Scarlet's gem unlock, the VIP pages, and a
-	/// refusal after a coupon is redeemed.
+	/// account holds, the rankings' reward information, Scarlet's gem unlock, the VIP pages.
 	/// </summary>
 	[Collection("EnginePlayer")]
 	public class ShippedRowJobTests
@@ -104,28 +103,6 @@ namespace WelriMex.Tests.Start
 				Assert.True(shows(shown, "VIP 1 benefits"));
 				Assert.True(shows(shown, TMonoSingleton<LogicDataManager>.Instance.VipDataStorage.VipDataDict[1].charge + " points to reach this VIP level"));
 			});
-		}
-
-		// A coupon code the stand-in gives (GAMESERVER_COUPONS: package 3), redeemed from an invite's link.
-		[Fact]
-		public void AfterACouponAnUnfinishedMissionsClaimShowsItsOwnRefusal()
-		{
-			Environment.SetEnvironmentVariable("GAMESERVER_COUPONS", "GIFT=3");
-			try
-			{
-				GuestPlay.AtMain(user =>
-				{
-					play("invite https://welrimex.page.link/?link=x&utm_campaign=openpromo&utm_source=GIFT", "tap OnClickMailBox", "tap OnClickHome", "tap CancelButtonClicked",
-						"tap OnClickCloseButton", "tap OnClickCloseButton");
-					Assert.False(PlayerPrefs.HasKey(FireBaseInviteObject.kDeepLinkPromotionString));
-					string shown = play("tap OnClickMission", "tap UIMissionCell#0.OnSelected", "show");
-					Assert.Contains(TMonoSingleton<LogicDataManager>.Instance.StringBagStorage.GetString("message_kMissionNotCleared"), shown);
-				});
-			}
-			finally
-			{
-				Environment.SetEnvironmentVariable("GAMESERVER_COUPONS", null);
-			}
 		}
 	}
 }
