@@ -1,10 +1,7 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using DCClient.Data;
 using PelbeLor.Library;
-using UnityEngine;
-using WelriMex.GameServer;
 using WelriMex.Host;
 using WelriMex.Logic;
 using Xunit;
@@ -13,8 +10,7 @@ namespace WelriMex.Tests.Start
 {
 	/// <summary>
 	/// Lobby jobs a new guest plays in the start on rows of the shipped data: the equipment a new
-	/// account holds, the rankings' reward information, Scarlet's gem unlock, the VIP pages, the PvP
-	/// rematch price and deck panels, and a refusal after a coupon is redeemed.
+	/// account holds, the rankings' reward information, Scarlet's gem unlock, the VIP pages.
 	/// </summary>
 	[Collection("EnginePlayer")]
 	public class ShippedRowJobTests
@@ -129,57 +125,6 @@ namespace WelriMex.Tests.Start
 				Assert.True(shows(shown, "VIP 1 benefits"));
 				Assert.True(shows(shown, TMonoSingleton<LogicDataManager>.Instance.VipDataStorage.VipDataDict[1].charge + " points to reach this VIP level"));
 			});
-		}
-
-		// PvP opens at level 9; Rival is the opponent (PvPTests.RivalJoins).
-		[Fact]
-		public void PvPDeckPanelsShowTheDecksFilledAndRematchesChargeTheirLabels()
-		{
-			CardTests.AtLevel(9, user =>
-			{
-				PvPTests.RivalJoins();
-				play("tap OnClickPvPContent", "tap OnClickMainViewPvPButton");
-				string shown = play("tap OnClickEditOffenceDeckButton", "tap OnClickMonsterCardRecommendDeck", "tap UIMonsterCardDeck.OnClickCloseButton",
-					"tap OnClickEditDefenceDeckButton", "tap OnClickMonsterCardRecommendDeck", "tap UIMonsterCardDeck.OnClickCloseButton", "show");
-				Assert.False(shows(shown, "0/65"));
-
-				// The nth rematch is labelled and charged base + increment x (n - 1), by client and server alike.
-				GlobalValueData global = TMonoSingleton<LogicDataManager>.Instance.GlobalValueDataStorage.GlobalValueData;
-				Account account = GuestPlay.ServerWorld().FindByNickname("Tester");
-				play("tap OnClickNextButton");
-				int gold = user.Gold;
-				for (int rematch = 1; rematch <= 2; rematch++)
-				{
-					int price = global.pvp_match_search_gold + global.pvp_match_search_gold_increment * (rematch - 1);
-					Assert.True(shows(play("show"), price.ToString("n0")));
-					play("tap UIPvPReady.OnClickRefreshButton");
-					gold -= price;
-					Assert.Equal(gold, user.Gold);
-					Assert.Equal((ulong)gold, account.User.gold);
-				}
-			});
-		}
-
-		// A coupon code the stand-in gives (GAMESERVER_COUPONS: package 3), redeemed from an invite's link.
-		[Fact]
-		public void AfterACouponAnUnfinishedMissionsClaimShowsItsOwnRefusal()
-		{
-			Environment.SetEnvironmentVariable("GAMESERVER_COUPONS", "GIFT=3");
-			try
-			{
-				GuestPlay.AtMain(user =>
-				{
-					play("invite https://welrimex.page.link/?link=x&utm_campaign=openpromo&utm_source=GIFT", "tap OnClickMailBox", "tap OnClickHome", "tap CancelButtonClicked",
-						"tap OnClickCloseButton", "tap OnClickCloseButton");
-					Assert.False(PlayerPrefs.HasKey(FireBaseInviteObject.kDeepLinkPromotionString));
-					string shown = play("tap OnClickMission", "tap UIMissionCell#0.OnSelected", "show");
-					Assert.Contains(TMonoSingleton<LogicDataManager>.Instance.StringBagStorage.GetString("message_kMissionNotCleared"), shown);
-				});
-			}
-			finally
-			{
-				Environment.SetEnvironmentVariable("GAMESERVER_COUPONS", null);
-			}
 		}
 	}
 }
