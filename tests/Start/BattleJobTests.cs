@@ -7,7 +7,7 @@ namespace WelriMex.Tests.Start
 {
 	/// <summary>
 	/// Battles of the adventure guild played in the start with a new guest: the week dungeon entered
-	/// with the deck its rules allow and played to its result.
+	/// with the deck its rules allow and played to its end.
 	/// </summary>
 	[Collection("EnginePlayer")]
 	public class BattleJobTests
@@ -20,7 +20,9 @@ namespace WelriMex.Tests.Start
 				GuestPlay.Play("tap OnClickAdventureGuild", "tap OnClickMainViewWeekDungeonButton", "tap UIWeekDungeon.OnClickWeekDungeonMainViewJoinButton 1",
 					"tap OnClickWeekDungeonJoinViewDeckChangeButton", "tap OnClickMonsterCardRecommendDeck", "tap UIMonsterCardDeck.OnClickCloseButton", "tap OnClickJoinWeekDungeonNextButton");
 				Assert.Equal(PlayType.kWeek, TMonoSingleton<DungeonManager>.Instance.playType);
-				Assert.True(GuestPlay.PlayToResult());
+				// Won, the result shows; lost, the player is defeated (the week's defeat opens no result).
+				Player player = TMonoSingleton<DungeonManager>.Instance.GetCurrentDungeon().GetUser();
+				Assert.True(GuestPlay.PlayUntil(() => GameStart.IsShowing(SceneType.kGame, UIType.kResult) || PlayerState.kDefeat == player.GetState(), 20000));
 			});
 		}
 	}
