@@ -1026,7 +1026,10 @@ namespace WelriMex.GameServer
 				check( 0 < a.Member.guildRaidEnergy, RequestErrorType.kGuildRaidEnergyNotEnough );
 				a.Member.guildRaidEnergy--;
 				a.Member.guildRaidTimestamp = Now;
-				return new GuildRaidEnterResult { dungeonInfo = enterDungeon( a, kGuildRaid, r.chapter, r.stage, r.deckId, r.helper ), clearWave = raid.clearWave, lastWaveDamage = raid.lastWaveDamage };
+				// The last wave holds the raid's boss at its full life: the client takes lastWaveDamage off it.
+				DungeonInfo d = enterDungeon( a, kGuildRaid, r.chapter, r.stage, r.deckId, r.helper );
+				d.waveList[d.waveNum - 1].monsterList[kBoss] = new MonsterInfo { dataId = raid.boss.dataId, life = raid.boss.life, atk = raid.boss.atk, defence = 10, pos = kBoss };
+				return new GuildRaidEnterResult { dungeonInfo = d, clearWave = raid.clearWave, lastWaveDamage = raid.lastWaveDamage };
 			} );
 			on<GuildRaidClearRequest>( MessageType.kGuildRaidClearRequest, ( a, r ) =>
 			{
@@ -1034,13 +1037,18 @@ namespace WelriMex.GameServer
 				DungeonInfo d = clearDungeon( a, r.instanceId, kGuildRaid, r.isSucess );
 				a.Member.raidDamage += r.allDamage;
 				a.Member.currentDamage = r.allDamage;
+				// A won battle has taken the boss's remaining life; a lost one adds its damage to the wave's
+				// earlier damage, or starts a later wave's damage anew.
 				if( d.chapter == guild.m_raid.chapter && d.stage == guild.m_raid.stage )
 				{
-					guild.m_raid.clearWave = Math.Max( guild.m_raid.clearWave, r.clearWave );
-					guild.m_raid.lastWaveDamage = r.lastWaveDamage;
 					if( r.isSucess )
 					{
 						guild.m_raid = newGuildRaid( guild.m_raid.stage + 1 );
+					}
+					else if( r.clearWave >= guild.m_raid.clearWave )
+					{
+						guild.m_raid.lastWaveDamage = ( r.clearWave == guild.m_raid.clearWave ? guild.m_raid.lastWaveDamage : 0 ) + r.lastWaveDamage;
+						guild.m_raid.clearWave = r.clearWave;
 					}
 				}
 				return new GuildRaidClearResult { rewardResult = give( a, reward( kRewardGuildPoint, 0, r.isSucess ? 20 : 5 ) ) };
@@ -1494,9 +1502,14 @@ namespace WelriMex.GameServer
 			a.m_guild = null;
 		}
 
-		static GuildRaidInfo newGuildRaid( uint stage )
+		/// <summary>
+		/// A raid stage's boss: life 5000 a stage, its attack battle_guildraid.xml's enemy_atk (none past
+		/// the table's stages).
+		/// </summary>
+		GuildRaidInfo newGuildRaid( uint stage )
 		{
-			return new GuildRaidInfo { chapter = 1, stage = stage, boss = new MonsterInfo { dataId = kBoss, life = 5000 * stage }, week = (uint)( Now / ( 7 * kDay ) ) };
+			Dictionary<string, object> row = m_tables.Row( "battle_guildraid", 1, "battle_guildraid_stage", stage );
+			return new GuildRaidInfo { chapter = 1, stage = stage, boss = new MonsterInfo { dataId = kBoss, life = 5000 * stage, atk = null == row ? 0 : (int)Tables.Int( row, "enemy_atk" ) }, week = (uint)( Now / ( 7 * kDay ) ) };
 		}
 
 		/// <summary>

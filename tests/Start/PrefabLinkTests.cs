@@ -81,16 +81,23 @@ namespace WelriMex.Tests.Start
 				Assert.NotNull(UnityEngine.Object.FindObjectOfType<UIJoinGuildRaidView>());
 				Assert.Null(UnityEngine.Object.FindObjectOfType<UIGuildMainView>());
 
-				// The join view's Next goes on through the hidden guild view to the friend card choice.
-				play("tap UIGuildMainView.OnClickGoSelectFriendCardButton", "tap OnClickRegisterButton 0", "tap OnClickJoinDungeonButton");
-				Assert.True(GuestPlay.PlayToResult());
-				play("tap UIResult.OnClickDoneButton");
+				// The join view's Next goes on through the hidden guild view to the friend card choice; the
+				// battle's last wave holds the raid's boss, which beats the team.
+				float life = TMonoSingleton<SocialManager>.Instance.MyGuildRaidInfo.boss.life;
+				play("tap UIGuildMainView.OnClickGoSelectFriendCardButton", "tap OnClickRegisterButton 0", "tap OnClickJoinDungeonButton", "wait 300", "tap OnClickAutoButton");
+				Dungeon dungeon = TMonoSingleton<DungeonManager>.Instance.GetCurrentDungeon();
+				Assert.True(GameStart.RunUntil(() => dungeon.GetUser().GetCreatureGroup().GetCreatures()[0].IsDie(), 40000));
+				uint lastWaveDamage = (uint)dungeon.LastWaveDamage;
+				play("wait 200", "tap UIResult.OnClickDoneDefeatButton");
 				Assert.True(GameStart.RunUntil(() => GameStart.IsShowing(SceneType.kMain, UIType.kMain), 1000));
-				// The raid tab counts the battle's damage as the player's.
+				// The raid tab counts the battle's damage as the player's, and shows the boss's health
+				// lowered by the damage dealt to it.
 				string shown = play("tap OnClickGuild", "tap UIGuildMainView.Tab 3", "show");
 				ulong damage = TMonoSingleton<SocialManager>.Instance.MyGuildMemberInfo.raidDamage;
 				Assert.True(damage > 0);
 				Assert.Contains(damage.ToString(), shown);
+				Assert.True(lastWaveDamage > 0);
+				Assert.Contains(string.Format("\n{0} (", (int)(life - lastWaveDamage)), shown);
 			});
 		}
 
