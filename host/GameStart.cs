@@ -39,7 +39,7 @@ namespace WelriMex.Host
 			string server = Environment.GetEnvironmentVariable("WELRIMEX_SERVER");
 			if (string.IsNullOrEmpty(server))
 			{
-				ms_server = new GameServer.Server(freePort(), EnginePlayer.DataPath, GameServer.Server.StartLevel(null));
+				ms_server = new GameServer.Server(FreePort(), EnginePlayer.DataPath, GameServer.Server.StartLevel(null));
 				ms_server.Start();
 				server = ms_server.Url(string.Empty);
 				ms_fresh = persistentPath == null ? Path.Combine(Path.GetTempPath(), "welrimex-" + Guid.NewGuid().ToString("N")) : null;
@@ -262,7 +262,10 @@ namespace WelriMex.Host
 			throw new DirectoryNotFoundException("003_WelriMex/data not found above " + AppContext.BaseDirectory + "; set WELRIMEX_DATA");
 		}
 
-		internal static int freePort()
+		/// <summary>
+		/// A port free on 127.0.0.1, for a server started here or by a test.
+		/// </summary>
+		public static int FreePort()
 		{
 			var probe = new TcpListener(IPAddress.Loopback, 0);
 			probe.Start();
@@ -277,7 +280,7 @@ namespace WelriMex.Host
 		/// </summary>
 		static string startStatus(string server)
 		{
-			string url = "http://127.0.0.1:" + freePort() + "/";
+			string url = "http://127.0.0.1:" + FreePort() + "/";
 			string version = Application.version;
 			byte[] file = Encoding.UTF8.GetBytes("<plist version=\"1.0\"><dict><key>server</key><dict><key>" + version + "</key><dict>"
 				+ "<key>status</key><dict><key>notice</key><string></string><key>state</key><integer>1</integer>"

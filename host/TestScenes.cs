@@ -186,7 +186,7 @@ namespace WelriMex.Host
 		static string startTerms()
 		{
 			Stop();
-			string url = "http://127.0.0.1:" + GameStart.freePort() + "/";
+			string url = "http://127.0.0.1:" + GameStart.FreePort() + "/";
 			ms_terms = new HttpListener();
 			ms_terms.Prefixes.Add(url);
 			ms_terms.Start();

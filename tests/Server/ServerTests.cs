@@ -4,9 +4,9 @@ using UnityEngine;
 using WelriMex.Auth;
 using WelriMex.Data;
 using WelriMex.GameServer;
+using WelriMex.Host;
 using WelriMex.Logic;
 using WelriMex.Network;
-using WelriMex.Tests.Start;
 using Xunit;
 
 namespace WelriMex.Tests.Server
@@ -22,7 +22,7 @@ namespace WelriMex.Tests.Server
 
 		public ServerTests()
 		{
-			m_server = new GameServer.Server( GuestPlay.FreePort() );
+			m_server = new GameServer.Server( GameStart.FreePort() );
 			m_server.Start();
 		}
 

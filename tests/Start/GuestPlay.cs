@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
 using System.Net.Http;
-using System.Net.Sockets;
 using System.Reflection;
 using PelbeLor.Library;
 using UnityEngine;
@@ -133,18 +131,6 @@ namespace WelriMex.Tests.Start
 				Application.logMessageReceived -= log;
 			}
 			return logged;
-		}
-
-		/// <summary>
-		/// A port free on 127.0.0.1 for a server a test starts.
-		/// </summary>
-		public static int FreePort()
-		{
-			var probe = new TcpListener(IPAddress.Loopback, 0);
-			probe.Start();
-			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-			probe.Stop();
-			return port;
 		}
 
 		/// <summary>

@@ -150,7 +150,7 @@ namespace WelriMex.Tests.Start
 			Environment.SetEnvironmentVariable("GAMESERVER_COUPONS", "SUMMER=4");
 			try
 			{
-				using (var server = new GameServer.Server(GuestPlay.FreePort()))
+				using (var server = new GameServer.Server(GameStart.FreePort()))
 				{
 					server.Start();
 					Environment.SetEnvironmentVariable("WELRIMEX_SERVER", server.Url(string.Empty));
