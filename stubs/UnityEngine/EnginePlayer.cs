@@ -56,13 +56,15 @@ namespace UnityEngine
 			}
 		}
 
-		// The player shuts down: every scene object goes, those kept across scenes too.
+		// The player shuts down: every scene object goes, those kept across scenes too, and time runs
+		// at its normal speed again for the next start (a start left paused had stopped it).
 		public static void Shutdown()
 		{
 			foreach (GameObject root in Engine.s_objects.Where(g => !g.m_asset && g.m_transform.m_parent == null).ToArray())
 			{
 				Engine.DestroyNow(root);
 			}
+			Time.timeScale = 1f;
 			HasQuit = false;
 		}
 
