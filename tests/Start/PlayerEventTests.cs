@@ -47,6 +47,10 @@ namespace WelriMex.Tests.Start
 
 				play("tap OnClickAutoButton");
 				Assert.True(GameStart.RunUntil(() => TMonoSingleton<DungeonManager>.Instance.GetCurrentDungeon().Wave > 0, 5000));
+				// Auto play is kept for the next battle (BottomMenuView's static), which in this process
+				// is the next test's: it is turned off again.
+				play("tap OnClickAutoButton");
+				Assert.False(BottomMenuView.autoPlay);
 			});
 		}
 

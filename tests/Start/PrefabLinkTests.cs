@@ -82,9 +82,9 @@ namespace WelriMex.Tests.Start
 				// The join view's Next goes on through the hidden guild view to the friend card choice; the
 				// battle's last wave holds the raid's boss, which beats the team.
 				float life = TMonoSingleton<SocialManager>.Instance.MyGuildRaidInfo.boss.life;
-				play("tap UIGuildMainView.OnClickGoSelectFriendCardButton", "tap OnClickRegisterButton 0", "tap OnClickJoinDungeonButton", "wait 300", "tap OnClickAutoButton");
+				play("tap UIGuildMainView.OnClickGoSelectFriendCardButton", "tap OnClickRegisterButton 0", "tap OnClickJoinDungeonButton");
 				Dungeon dungeon = TMonoSingleton<DungeonManager>.Instance.GetCurrentDungeon();
-				Assert.True(GameStart.RunUntil(() => dungeon.GetUser().GetCreatureGroup().GetCreatures()[0].IsDie(), 40000));
+				Assert.True(GuestPlay.PlayUntil(() => dungeon.GetUser().GetCreatureGroup().GetCreatures()[0].IsDie(), 40000));
 				uint lastWaveDamage = (uint)dungeon.LastWaveDamage;
 				play("wait 200", "tap UIResult.OnClickDoneDefeatButton");
 				Assert.True(GameStart.RunUntil(() => GameStart.IsShowing(SceneType.kMain, UIType.kMain), 1000));
