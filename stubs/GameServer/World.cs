@@ -27,12 +27,6 @@ namespace WelriMex.GameServer
 		// Ids of the shipped logic data: the boss (monster 9, also its wave position).
 		public const int kBoss = 9;
 
-		// package_table rows (rewards of expeditions).
-		static readonly Dictionary<uint, RewardInfo> ms_packages = new Dictionary<uint, RewardInfo>
-		{
-			{ 1, reward( kRewardGold, 0, 500 ) }, { 2, reward( kRewardCash, 0, 10 ) }, { 3, reward( kRewardItem, 1, 3 ) },
-		};
-
 		static readonly BradeRixSerializer ms_model = new BradeRixSerializer();
 
 		readonly Tables m_tables;
@@ -348,8 +342,9 @@ namespace WelriMex.GameServer
 
 		ExploreInfo newExplore( uint slot )
 		{
-			// An open offer is listed for a day; the client drops open ones past their expiry.
-			return new ExploreInfo { exploreId = nextId(), dataId = slot, state = 1, slot = slot, reward = box( ms_packages[1] ), expireTimstamp = Now + kDay };
+			// An open offer is listed for a day, its reward package_table's package 1; the client drops
+			// open ones past their expiry.
+			return new ExploreInfo { exploreId = nextId(), dataId = slot, state = 1, slot = slot, reward = box( packageRewards( 1 ).ToArray() ), expireTimstamp = Now + kDay };
 		}
 
 		/// <summary>
