@@ -490,7 +490,7 @@ namespace WelriMex.Logic {
         public uint point;
         public global::WelriMex.Network.MessageType Type {
             get {
-                return global::WelriMex.Network.MessageType.kPVPMatchRequest;
+                return global::WelriMex.Network.MessageType.kPVPMatchResult;
             }
         }
         public byte[] Encode() {
