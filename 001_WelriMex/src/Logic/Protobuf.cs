@@ -200,10 +200,10 @@ namespace WelriMex.Logic{
             // The profile card is added only when it is not already one of the deck cards, so it
             // never appears twice.
             if(info.monsterCardInfos.Find(x=>x.cardId == rawInfo.userInfo.profileMonsterCard) == null){
-                // If the profile card id is not in the raw card list, Find returns null and a null
-                // entry is added; the equipment filter below would then throw when it reads
-                // y.equip.
-                info.monsterCardInfos.Add(rawInfo.monsterCardInfos.Find(x => x.cardId == rawInfo.userInfo.profileMonsterCard));
+                // If the profile card id is not in the raw card list, Find returns null and no
+                // entry is added.
+                MonsterCardInfo profileCard = rawInfo.monsterCardInfos.Find(x => x.cardId == rawInfo.userInfo.profileMonsterCard);
+                if(profileCard != null){ info.monsterCardInfos.Add(profileCard); }
             }
             // As with the character, a missing spinboard leaves one null entry rather than an
             // empty list.
