@@ -140,9 +140,8 @@ public abstract class AbstractReuseScrollViewHelper
                 if (false == instantiatedObject.activeSelf)
                     instantiatedObject.SetActive(true);
 
-                // i restarts at zero here, so cells added to a list that already has some are
-                // placed from the first slot.
-                SetCellPos(instantiatedObject.transform, GetDirectionValue() * m_cellInterval * i);
+                // Each new cell takes the slot after the cells already in the list.
+                SetCellPos(instantiatedObject.transform, GetDirectionValue() * m_cellInterval * m_cellObjects.Count);
 
                 m_cellObjects.Add(instantiatedObject);
                 m_cellObjects[m_cellObjects.Count - 1].name = (m_cellObjects.Count - 1).ToString();
@@ -245,13 +244,13 @@ public abstract class AbstractReuseScrollViewHelper
     public void Reset()
     {
         StopScrollView();
-        // Indexes m_cellObjects by data index, so this assumes m_lastIndex is below the cell
-        // count.
+        // Maps each data index to its cell, counting back from the last cell in the list.
         for (int i = m_lastIndex; i > m_lastIndex - m_cellObjects.Count; --i)
         {
-            SetCellPos(m_cellObjects[i].transform, -1 * i * m_cellInterval);
-            SendCellIndexChangedEvent(i, m_cellObjects[i]);
-            m_cellObjects[i].name = i.ToString();
+            var cell = m_cellObjects[i - m_lastIndex + m_cellObjects.Count - 1];
+            SetCellPos(cell.transform, -1 * i * m_cellInterval);
+            SendCellIndexChangedEvent(i, cell);
+            cell.name = i.ToString();
         }
         updateLastIndexValue();
     }
