@@ -195,7 +195,7 @@ public class BottomMenuView : MonoBehaviour
             m_textFastButtonShadow.text = "x2";
         }
 
-        TMonoSingleton<SoundManager>.Instance.SetSFXSoundSpeed(Time.timeScale);
+        TMonoSingleton<SoundManager>.Instance.SetSFXSoundSpeed(timescale[(int)mode]);
     }
 
     public void ChangeFastButtonForRepeatMode(FastMode mode)
@@ -213,7 +213,7 @@ public class BottomMenuView : MonoBehaviour
             m_textFastButtonForRepeatModeShadow.text = "x2";
         }
 
-        TMonoSingleton<SoundManager>.Instance.SetSFXSoundSpeed(Time.timeScale);
+        TMonoSingleton<SoundManager>.Instance.SetSFXSoundSpeed(timescale[(int)mode]);
     }
 	public void EnableFastButton(bool enable)
 	{
