@@ -356,14 +356,14 @@ public class ClientMonsterCard
         ++grade;
         level = 1;
         exp = 0;
-        setMonsterSkill(skillActive.level, GradeData.active_skill, GradeData.passive_skill, GradeData.leader_skill);
+        setMonsterSkill(skillActive != null ? skillActive.level : activeSkillLevel, GradeData.active_skill, GradeData.passive_skill, GradeData.leader_skill);
     }
     public void ChangeGrade(int grade)
     {
         this.grade = grade;
         level = 1;
         exp = 0;
-        setMonsterSkill(skillActive.level, GradeData.active_skill, GradeData.passive_skill, GradeData.leader_skill);
+        setMonsterSkill(skillActive != null ? skillActive.level : activeSkillLevel, GradeData.active_skill, GradeData.passive_skill, GradeData.leader_skill);
     }
     private void setMonsterSkill(int activeSkillLevel, int activeSkillId, int passiveSkillId, int leaderSkillId)
     {
