@@ -539,8 +539,13 @@ public class CommonDCUILogic {
 	                                  Action lowestEvent = null) {
 		StopScaleAnimation(rect);
 		Task task = new Task(scaleAnimationTask(rect, highestRatio, lowestRatio, startSize, endSize, speed, highestEvent, lowestEvent));
+		m_scaleTasks[rect] = task;
 		task.Finished += (m) => {
-			if (taskDone != null) {
+			Task current;
+			if (m_scaleTasks.TryGetValue(rect, out current) && current == task) {
+				m_scaleTasks.Remove(rect);
+			}
+			if (taskDone != null && !m) {
 				taskDone();
 			}
 		};
@@ -548,11 +553,18 @@ public class CommonDCUILogic {
 	}
 
 	/// <summary>
-	/// This only resets the scale to one.
+	/// This stops the running scale task for the rect, if any, and resets the scale to one.
 	/// </summary>
 	public static void StopScaleAnimation(RectTransform rect) {
+		Task running;
+		if (m_scaleTasks.TryGetValue(rect, out running)) {
+			m_scaleTasks.Remove(rect);
+			running.Stop();
+		}
 		rect.localScale = Vector3.one;
 	}
+
+	private static Dictionary<RectTransform, Task> m_scaleTasks = new Dictionary<RectTransform, Task>();
 
 	private static IEnumerator scaleAnimationTask(RectTransform rect, float highestRatio, float lowestRatio, Vector3 startSize, Vector3 endSize, float speed, Action highestEvent, Action lowestEvent) {
 		// z is dropped here, so the targets built from defaultSize have z = 0. Each step then
