@@ -46,6 +46,10 @@ public class CreatureAttackProcessor : IStateProcessor {
 	}
 
 	void init() {
+		if (m_gameUI == null) {
+			m_gameUI = TMonoSingleton<UIManager>.Instance.GetUI(UIType.kInGame) as UIInGame;
+		}
+
 		// With no enemy left, the attack ends before any animation plays.
 		if (TMonoSingleton<DungeonManager>.Instance.GetCurrentDungeon().CheckExistEnemy(false) == false) {
 			stop();
@@ -56,10 +60,6 @@ public class CreatureAttackProcessor : IStateProcessor {
             stop();
             return;
         }
-
-		if (m_gameUI == null) {
-			m_gameUI = TMonoSingleton<UIManager>.Instance.GetUI(UIType.kInGame) as UIInGame;
-		}
 
 		// Casts the parent to Character, so this processor assumes a character attacker.
 		int animationNumber =
@@ -98,6 +98,9 @@ public class CreatureAttackProcessor : IStateProcessor {
 
 	public void Begin() {
 		init();
+		if (TMonoSingleton<DungeonManager>.Instance.GetCurrentDungeon().CheckExistEnemy(false) == false || m_parent.IsDie()) {
+			return;
+		}
 		StartAttack();
 	}
 
