@@ -158,15 +158,15 @@ public abstract class CreatureSlot : MonoBehaviour
 
         bool minusDistance = distance < 0;
 
-        // The overshoot target lies 10% beyond x relative to the origin, e.g. x = 100 gives 110;
+        // The overshoot target lies 10% of the travel distance beyond x, e.g. moving from 0 to 100 gives 110;
         // the slot then eases back to x.
-        float extraXPoint = x + x * xPositionOffset;
+        float extraXPoint = x + distance * xPositionOffset;
 
         while (minusDistance ? extraXPoint < rect.anchoredPosition.x : extraXPoint > rect.anchoredPosition.x)
         {
             rect.anchoredPosition = new Vector2(rect.anchoredPosition.x + distance * Time.deltaTime * speed, rect.anchoredPosition.y);
 
-            if (minusDistance ? extraXPoint < rect.anchoredPosition.x : extraXPoint > rect.anchoredPosition.x)
+            if (minusDistance ? extraXPoint > rect.anchoredPosition.x : extraXPoint < rect.anchoredPosition.x)
                 rect.anchoredPosition = new Vector2(extraXPoint, rect.anchoredPosition.y);
 
             yield return null;
