@@ -89,7 +89,7 @@ public class DeviceExceptionSender : MonoBehaviour
                 System.DateTime.Now.ToString(), logType.ToString(), condition, stackTrace);
         addLogHistory(log);
 
-        if (logType == LogType.Error)
+        if (logType == LogType.Error || logType == LogType.Exception)
         {
             SendEmail();
         }
