@@ -60,9 +60,10 @@ public class DungeonIntroProcessor : IStateProcessor
             }
             //자동 달리기.
             creature.ChangeState(CreatureState.kRun, false);
+        }
 
-            // The camera and the 3 second timer are started inside the loop, so they run once for
-            // every living creature, not once in total.
+        // The camera and the 3 second timer are started after the loop, so they run once in
+        // total, not once for every living creature.
             cameraAnimation();
 
             var timer = new UpdateTimer();
@@ -80,7 +81,6 @@ public class DungeonIntroProcessor : IStateProcessor
                 var ui = TMonoSingleton<UIManager>.Instance.GetUI(UIType.kInGame) as UIInGame;
                 ui.DisplayLeaderSkillDescriptionAnimation();
             });// end Start
-        }
     }
     private void cameraAnimation() {
         TMonoSingleton<RendererManager>.Instance.PlayEventCamera("Camera_StartWalk");
@@ -122,10 +122,13 @@ public class DungeonIntroProcessor : IStateProcessor
             mosterCardAnimation();
         });// end Start
 
-        // The 5.5 second play timer does not check for a current dungeon and starts 1 second after
+        // The 5.5 second play timer checks for a current dungeon and starts 1 second after
         // the 4.5 second card reveal.
         var timer2 = new UpdateTimer();
         timer2.Start(5.5f, () => {
+            if(TMonoSingleton<DungeonManager>.Instance.GetCurrentDungeon() == null) {
+                return;
+            }
             play();
         });// end Start
     }
