@@ -45,6 +45,7 @@ public class DungeonManager : TMonoSingleton<DungeonManager>
 	public PlayType playType;
 
 	private bool m_isSuccess = false;
+	private bool m_isContinueVip = false;
 
     public int RewardCount;
     private int m_scatterBonus;
@@ -685,8 +686,9 @@ public class DungeonManager : TMonoSingleton<DungeonManager>
 		RequestDungeonContinueDatataskDone = taskDone;
 		DungeonContinueRequest request = new DungeonContinueRequest();
 		request.isVip = _isVip;
+		m_isContinueVip = _isVip;
 		request.instanceId = m_dungeon.GetDungeonInfo().instanceId;
-		TMonoSingleton<NetworkManager>.Instance.RequestMessage<DungeonContinueRequest, DungeonContinueResult>(request, receiveDungeonContinueDataSucceed, receiveDungeonResultDataFailed);
+		TMonoSingleton<NetworkManager>.Instance.RequestMessage<DungeonContinueRequest, DungeonContinueResult>(request, receiveDungeonContinueDataSucceed, receiveDungeonContinueDataFailed);
 
 	}
 
@@ -705,7 +707,7 @@ public class DungeonManager : TMonoSingleton<DungeonManager>
 		{
             if (index == 1)
             {
-                RequestDungeonResultData(m_isSuccess, RequestDungeonResultDatataskDone);
+                RequestDungeonContinueData(m_isContinueVip, RequestDungeonContinueDatataskDone);
             }
             else
             {
