@@ -24,6 +24,10 @@ public class FirebaseChatting<T>
     /// and the registration timestamp used to drop older messages.
     /// </summary>
     Dictionary<DatabaseReference, Tuple<EventHandler<ChildChangedEventArgs>, long>> m_listeningDBRefs = new Dictionary<DatabaseReference, Tuple<EventHandler<ChildChangedEventArgs>, long>>();
+    /// <summary>
+    /// Keyed by the listened path. Holds the limited query the handler is attached to.
+    /// </summary>
+    Dictionary<DatabaseReference, Query> m_listeningQueries = new Dictionary<DatabaseReference, Query>();
 
     public bool sendChat(List<string> hierarchy, T data)
     {
@@ -111,7 +115,9 @@ public class FirebaseChatting<T>
             };
             // With LimitToLast(1), ChildAdded also fires at once for the latest existing message;
             // the timestamp check filters that out.
-            rootRef.LimitToLast(1).ChildAdded += childChanged;
+            Query limitedQuery = rootRef.LimitToLast(1);
+            limitedQuery.ChildAdded += childChanged;
+            m_listeningQueries[rootRef] = limitedQuery;
             m_listeningDBRefs.Add(rootRef, new Tuple<EventHandler<ChildChangedEventArgs>, long>(childChanged, TimeUtility.GetUnixTimestamp(DateTime.UtcNow)));
         }
         catch
@@ -139,9 +145,10 @@ public class FirebaseChatting<T>
     {
         foreach (var item in m_listeningDBRefs)
         {
-            item.Key.ChildAdded -= item.Value.Item1;
+            m_listeningQueries[item.Key].ChildAdded -= item.Value.Item1;
         }
         m_listeningDBRefs.Clear();
+        m_listeningQueries.Clear();
     }
 
     /// <summary>
@@ -160,8 +167,9 @@ public class FirebaseChatting<T>
 
         if (m_listeningDBRefs.ContainsKey(rootRef))
         {
-            rootRef.ChildAdded -= m_listeningDBRefs[rootRef].Item1;
+            m_listeningQueries[rootRef].ChildAdded -= m_listeningDBRefs[rootRef].Item1;
             m_listeningDBRefs.Remove(rootRef);
+            m_listeningQueries.Remove(rootRef);
         }
         
     }
