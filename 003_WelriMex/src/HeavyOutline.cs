@@ -33,7 +33,7 @@ public class HeavyOutline : Shadow {
 		}
 
 		int start = 0;
-		int end = verts.Count; 
+		int end = 0; 
 		// A zero distance on either axis skips the diagonal copies, and so would a negative one,
 		// because both loops run on absolute values.
 		for (float x = Mathf.Abs(effectDistance.x); x > 0; x -= tmpX) {
