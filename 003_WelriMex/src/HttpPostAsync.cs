@@ -32,7 +32,7 @@ public class HttpPostAsync
         httpRequest.Method = "POST";
         httpRequest.ContentType = "application/x-www-form-urlencoded";
         httpRequest.SendChunked = false;
-        httpRequest.ContentLength = postDataString.Length;
+        httpRequest.ContentLength = Encoding.UTF8.GetByteCount( postDataString );
         httpRequest.Proxy = null;
 
         try
@@ -49,7 +49,8 @@ public class HttpPostAsync
         catch( Exception ex )
         {
             if( true == isThrowError ) throw ex;
-            else yield break;
+            onFailed( ex.Message );
+            yield break;
         }
 
         // Async
