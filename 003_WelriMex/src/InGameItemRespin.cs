@@ -25,7 +25,7 @@ public class InGameItemRespin : InGameItemInfo
 
         m_price = spinCount <= TMonoSingleton<LogicDataManager>.Instance.GlobalValueDataStorage.GlobalValueData.respin_free_count ?
 			TMonoSingleton<DungeonManager>.Instance.UseableFreeRespin != 0 ? 0 : TMonoSingleton<LogicDataManager>.Instance.GlobalValueDataStorage.GlobalValueData.respin_gold_base :
-			m_price != 0 ? m_price *= (int)multiValue : TMonoSingleton<LogicDataManager>.Instance.GlobalValueDataStorage.GlobalValueData.respin_gold_base;
+			m_price != 0 ? (int)(m_price * multiValue) : TMonoSingleton<LogicDataManager>.Instance.GlobalValueDataStorage.GlobalValueData.respin_gold_base;
 
         if (count <= 0)
         {
