@@ -353,6 +353,7 @@ public class LoadingGame : MonoBehaviour {
                     // Stops the wait so the scene change below is the only one made.
                     StopCoroutine("loadNextScene");
                     changeNextScene();
+                    yield break;
                 } 
             }
             yield return null;
