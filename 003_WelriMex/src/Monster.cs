@@ -152,7 +152,8 @@ public class Monster : Creature
         }
 
         List<MonsterPatternData> svaedPatterns = m_usedPatterns.FindAll((MonsterPatternData pattern) => {
-            return pattern.pattern == data.pattern
+            return pattern != null
+                   && pattern.pattern == data.pattern
                    && pattern.life_condition == data.life_condition
                    && pattern.prob == data.prob
                    && pattern.delay == data.delay
