@@ -35,7 +35,7 @@ public class NetworkConfigData
     {
         if( null != status ) return status.state;
         ServerConfigData config = GetConfig( version );
-        if( null != config.status ) return config.status.state;
+        if( null != config && null != config.status ) return config.status.state;
         return ServerStateType.kInvalid;
     }
 
@@ -43,7 +43,7 @@ public class NetworkConfigData
     {
         if( null != status && string.Empty != status.notice ) return status.notice;
         ServerConfigData config = GetConfig( version );
-        if( null != config.status && string.Empty != config.status.notice ) return config.status.notice;
+        if( null != config && null != config.status && string.Empty != config.status.notice ) return config.status.notice;
         return string.Empty;
     }
 
