@@ -47,11 +47,11 @@ namespace PelbeLor.Library
         {
             int processId = generateProcessId ();
             m_processList.Add (processId, new KeyValuePair<IProcess, Action> (process, callback));
-            // Here the callback runs once per process, from both the stored pair and endAction, so
-            // a list of n processes fires it 2n times.
+            // Here the callback runs once per process, from the stored pair, so
+            // a list of n processes fires it n times.
             process.Process (() =>
                              {
-                                 onProcessEnded (processId, callback);
+                                 onProcessEnded (processId);
                              });
             
         }
