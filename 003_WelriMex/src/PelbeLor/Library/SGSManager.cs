@@ -146,7 +146,7 @@ namespace PelbeLor.Library
         // result and ends the polling loop.
         ThreadPool.RegisterWaitForSingleObject (asyncResult.AsyncWaitHandle, TimeOutCallback, requestStateObject, timeOut, true);
 
-        while (!asyncResult.IsCompleted)
+        while (!requestStateObject.requestFinishEvent.WaitOne (0))
         {
             yield return null;
         }
@@ -180,7 +180,7 @@ namespace PelbeLor.Library
 
         /// <summary>
         /// Runs on a thread-pool thread; it only fills the state object, and the coroutine reads it
-        /// after IsCompleted.
+        /// after requestFinishEvent is set.
         /// </summary>
         private static void HttpResponseCallback(IAsyncResult asyncResult)
     {
@@ -194,6 +194,7 @@ namespace PelbeLor.Library
             requestStateObject.responseStream = responseStream;
             requestStateObject.resultStatusCode = ((HttpWebResponse)webResponse).StatusCode;
             requestStateObject.isRequestSuccess = true;
+            requestStateObject.requestFinishEvent.Set ();
         }
         catch (WebException webException)
         {
