@@ -71,9 +71,8 @@ namespace PelbeLor.Library
             switch (sortingType)
             {
                 case SortingType.kZ:
-                    // This comparer never returns 1, so it is not a consistent ordering and the
-                    // result is not defined by z alone.
-                    sortingInfo.Item2.Sort((x, y) => x.Item1.transform.position.z > y.Item1.transform.position.z ? -1 : 0);
+                    // Renderers with greater z come first.
+                    sortingInfo.Item2.Sort((x, y) => y.Item1.transform.position.z.CompareTo(x.Item1.transform.position.z));
                     break;
 
                 case SortingType.kSpriteOrder:
