@@ -26,6 +26,7 @@ namespace PelbeLor.Native
                 return;
 
             m_go = new GameObject("SpasNative");
+            GameObject.DontDestroyOnLoad(m_go);
             m_instance = m_go.AddComponent<SpasNativeAndroidInstance>();
             m_isInitialized = true;
         }
