@@ -109,9 +109,13 @@ public class PvPDungeonIntroProcessor : IStateProcessor
 			mosterCardAnimation();
 		});
 
-		// Not guarded for a missing dungeon, unlike the other timers.
+		// Guarded for a missing dungeon, like the other timers.
 		UpdateTimer timer2 = new UpdateTimer();
 		timer2.Start(2.0f, () => {
+			if(TMonoSingleton<DungeonManager>.Instance.GetCurrentDungeon() == null)
+			{
+				return;
+			}
 			play();
 		});
 	}
