@@ -104,8 +104,8 @@ public class PvPMonsterAttackProcessor : IStateProcessor
             }
         }
 
-        // stop() here does not return. Begin still goes on to damageCalc and StartAttack with an
-        // empty list.
+        // stop() here does not return. Begin still goes on to damageCalc with an empty list, and
+        // StartAttack then returns without attacking.
         if (m_targetList.Count == 0)
         {
             this.stop();
@@ -157,6 +157,11 @@ public class PvPMonsterAttackProcessor : IStateProcessor
         if (m_parent == null)
         {
             this.stop();
+            return;
+        }
+
+        if (m_targetList.Count == 0)
+        {
             return;
         }
 
