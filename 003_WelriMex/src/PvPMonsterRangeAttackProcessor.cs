@@ -91,8 +91,8 @@ public class PvPMonsterRangeAttackProcessor : IStateProcessor
             }
         }
 
-        // stop() does not return here. Begin still calls damageCalc and StartAttack with the
-        // emptied list.
+        // stop() does not return here. Begin still calls damageCalc and StartAttack, which
+        // skips the attack when the list is empty.
         if (m_targetList.Count == 0)
         {
             this.stop();
@@ -158,6 +158,11 @@ public class PvPMonsterRangeAttackProcessor : IStateProcessor
 
     private void StartAttack()
     {
+        if (m_targetList.Count == 0)
+        {
+            return;
+        }
+
         if (null == m_parent.GetRenderer().GetObject())
         {
             this.stop();
