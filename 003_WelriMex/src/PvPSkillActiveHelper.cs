@@ -184,7 +184,7 @@ public class PvPSkillActiveHelper
                         float pointIncrease = attack * (targetIsBoss ? card.BossMonsterTargetAttackRate : card.NormalMonsterTargetAttackRate) - card.RealAttackFactor;
                         card.ActiveAttackBuff += buffValue;
                         target.AttackFactor += pointIncrease;
-                        MonsterCardSlot slot = gameui.GetMonsterCardView().GetMonsterSlotForMonsterCard(card);
+                        MonsterCardSlot slot = (m_isEnemy ? gameui.GetPvPMonsterCardView() : gameui.GetMonsterCardView()).GetMonsterSlotForMonsterCard(card);
                         slot.SetSlotMachinePoint(pointIncrease, string.Empty);
                         if (targetIsBoss) {
                             gameui.GetCreatureInfoView().GetBossView().MoveRedSlider(gameui.GetTotalPoint() * RendererManager.Instance.TotalPointIncreaseValue);
@@ -520,7 +520,7 @@ public class PvPSkillActiveHelper
                     
 
                         // 몬스터가 전멸한 경우 특정 보너스 스킬 발현 하고 턴 종료
-                        if (DungeonManager.Instance.GetCurrentDungeon().GetEnemy().GetCreatureGroup().IsAllDead()) {
+                        if ((m_isEnemy ? DungeonManager.Instance.GetCurrentDungeon().GetUser() : DungeonManager.Instance.GetCurrentDungeon().GetEnemy()).GetCreatureGroup().IsAllDead()) {
                             RendererManager.Instance.TurnFinish();
                         }
                     };
@@ -585,7 +585,7 @@ public class PvPSkillActiveHelper
                         }, healCreature.GetRenderer().GetTransform());
 
                         // 몬스터가 전멸한 경우 특정 보너스 스킬 발현 하고 턴 종료
-                        if (DungeonManager.Instance.GetCurrentDungeon().GetEnemy().GetCreatureGroup().IsAllDead()) {
+                        if ((m_isEnemy ? DungeonManager.Instance.GetCurrentDungeon().GetUser() : DungeonManager.Instance.GetCurrentDungeon().GetEnemy()).GetCreatureGroup().IsAllDead()) {
                             RendererManager.Instance.TurnFinish();
                         }
                     };
@@ -923,7 +923,7 @@ public class PvPSkillActiveHelper
                 for (int i = 0; i < targetSlots.Count; i++) {
                     var slot = player.SlotMachine.GetSlotMachineRenderer().GetWheelRenderer(targetSlots[i].Item1).GetSlot(targetSlots[i].Item2);
                     // Only the last slot's effect carries the closing action, which removes the
-                    // borders and ends the skill. With no slots it never runs.
+                    // borders and ends the skill. With no slots it runs after the buff is added.
                     playEffect(skillActive.targetEffect, i + 1 == targetSlots.Count ? lastAction : null, slot.transform, true);
                 }
 
@@ -943,6 +943,8 @@ public class PvPSkillActiveHelper
                                        true,
                                        skillActive.valueData.value * targetSlots.Count,
                                        "%");
+                if (targetSlots.Count == 0)
+                    lastAction();
             };
             
 
