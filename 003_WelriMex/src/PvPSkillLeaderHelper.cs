@@ -181,9 +181,9 @@ public class PvPSkillLeaderHelper
                 break;
             //character buff
             case SkillLeaderTargetType.kCharacterDeath_1: //auto revive
-                // Always takes the user's first creature and casts it to Character, even when
-                // isEnemy is true; if that creature is not a Character the cast yields null.
-                characterBuff(skillLeader, 1, TMonoSingleton<DungeonManager>.Instance.GetCurrentDungeon().GetUser().GetCreatureGroup().GetCreatures()[0] as Character);
+                // Takes the selected side's first creature and casts it to Character; if that
+                // creature is not a Character the cast yields null.
+                characterBuff(skillLeader, 1, creatures[0] as Character);
                 break;
             //monster card grade
             case SkillLeaderTargetType.kMonsterCardGrade_1:
