@@ -85,7 +85,7 @@ public class PvPSlotMachineEnemyAttackProcessor : IStateProcessor
                     // Overkill: what goes past this target's Hp carries on as damage to the next
                     // target.
                     damage = enemy.AttackFactor + t - target.Hp;
-                    totalDamage += attack - (target.Hp - enemy.AttackFactor);
+                    totalDamage += target.Hp - enemy.AttackFactor;
                 }
                 else
                 {
