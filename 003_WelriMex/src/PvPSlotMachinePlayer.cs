@@ -707,7 +707,7 @@ public class PvPSlotMachinePlayer : Player
 
         // A slot is lucky only on the last wheel, index 4, when its result symbol matches the
         // current event type.
-        if (this.m_currentEventWheelIndex == 4)
+        if (this.m_currentEventWheelIndex == 4 && this.m_currentEventSlotIndex >= 0)
 
         {
 
