@@ -193,14 +193,15 @@ public class RankingManager : TMonoSingleton<RankingManager>
 	public Dictionary<RankingType, Dictionary<long, RankingInfo>> RankingDict { get; set; }
 
 	/// <summary>
-	/// Looks up the cache by uid, but the cache is keyed by rank, so this finds an entry only when
-	/// the uid number happens to equal a cached rank.
+	/// Scans the cached entries for the player's uid; returns null when the player is not cached.
 	/// </summary>
 	public RankingInfo GetMyRankingInfo(RankingType type)
 	{
-		RankingInfo info;
-		if (RankingDict[type].TryGetValue((long)TMonoSingleton<UserManager>.Instance.UserProperty.uid, out info))
-			return info;
+		foreach (RankingInfo info in RankingDict[type].Values)
+		{
+			if (info.uid == TMonoSingleton<UserManager>.Instance.UserProperty.uid)
+				return info;
+		}
 		return null;
 	}
 
@@ -310,9 +311,8 @@ public class RankingManager : TMonoSingleton<RankingManager>
 			NetworkManager.Instance.RequestMessage<BattleInfiniteRankingRequest, BattleInfiniteRankingResult>(request,
 				(BattleInfiniteRankingResult result) =>
 				{
-					// A single entry with uid 0 is the server's empty reply. Unlike the other
-					// handlers this one does not check for a null list.
-					if (result.rankingInfos.Count == 1 && result.rankingInfos[0].uid == 0)
+					// A missing list or a single entry with uid 0 is the server's empty reply.
+					if (result.rankingInfos == null || (result.rankingInfos.Count == 1 && result.rankingInfos[0].uid == 0))
 					{
 						taskDone("Empty data.");
 					}
