@@ -501,12 +501,12 @@ public class RendererManager : TMonoSingleton<RendererManager>
         payInfo.slotMachine.GetSlotMachineRenderer().ShowPayLineInfo(payInfo.wheelIndex, payLineInfos[payInfo.slotIndex][payInfo.payLineIndex], m_isPaylineSpeedUpMode, payInfo.payLineCount,
                 () =>
                 {
-                    DungeonManager.Instance.GetCurrentDungeon().MagSum += comboPower;
-                    m_gameui.DrawPointText(comboPower);
-
                     // The UI is fetched again here because Clear sets m_gameui to null, and this
                     // callback can run after that.
                     m_gameui = UIManager.Instance.GetUI(UIType.kInGame) as UIInGame;
+
+                    DungeonManager.Instance.GetCurrentDungeon().MagSum += comboPower;
+                    m_gameui.DrawPointText(comboPower);
 
                     bool isBoss = DungeonManager.Instance.GetCurrentDungeon().IsBoss();
 
