@@ -438,6 +438,7 @@ public class SlotMachinePlayerTestJudgeProcessor : IStateProcessor
 		if (m_canUpdate && isAllSpinStop())
 		{
 			m_canUpdate = false;
+			m_parent.SlotMachine.IsCombo = false;
 			checkProcess();
 		}
 	}
