@@ -119,8 +119,9 @@ public abstract class SlotMachineRenderer : PrefabObject
             WheelRenderer wheel = m_prefabObject.transform.FindChild($"Position/WheelMask/Wheel{i + 1}_tutorial").GetComponent<WheelRenderer>();
 
             // Wheels are appended in order, so when wheel i is initialized wheel i+1 is not yet in
-            // the list and Count never exceeds i; every wheel gets null here.
-            wheel.Initialize(i + 1 < m_wheelList.Count ? m_wheelList[i + 1] : null, machineId);
+            // the list; it is looked up in the prefab instead, and the last wheel gets null.
+            WheelRenderer nextWheel = i + 1 < m_kNormalWheelCount ? m_prefabObject.transform.FindChild($"Position/WheelMask/Wheel{i + 2}_tutorial").GetComponent<WheelRenderer>() : null;
+            wheel.Initialize(nextWheel, machineId);
             
             // The loop stops at m_kNormalWheelCount, so this condition is never true inside it.
             if(i+1 > m_kNormalWheelCount)
