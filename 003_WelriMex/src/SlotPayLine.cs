@@ -68,11 +68,11 @@ public class SlotPayLine : MonoBehaviour
 
         Task drawTask = new Task(Draw(m_lines[index]), false);
         m_drawTasks.Add(drawTask);
-        // Only a manual finish removes the task and fires the callback; a draw that ends on its
-        // own keeps its task listed and never calls back.
+        // Only a draw that ends on its own removes the task and fires the callback; a manual
+        // stop leaves the task list to clearTasks and never calls back.
         drawTask.Finished += (bool manual) =>
         {
-            if(manual == true)
+            if(manual == false)
             {
                 m_drawTasks.Remove(drawTask);
                 callback();
