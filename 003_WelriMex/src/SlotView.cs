@@ -89,7 +89,7 @@ public class SlotView : MonoBehaviour
 
     public void EnableSkip()
     {
-        m_spinningEventTrigger.SetActive(true);
+        m_spinningEventTrigger.SetActive(false);
         m_checkingPaylineEventTrigger.SetActive(true);
     }
 }
