@@ -105,8 +105,8 @@ public class SocialManager : TMonoSingleton<SocialManager>
     /// Stores playerInfo under deckType, replacing any entry with the same uid. It then copies the
     /// shared profile fields into every other deck where this uid is already cached. Example: a
     /// player cached under kDeck1 and kDeck2 who is refreshed through kDeck2 gets kDeck2's nickname
-    /// and level in both entries. The kDeck2 card lists are used for both entries as well, because
-    /// the lists are read from the deckType entry.
+    /// and level in both entries. Each entry keeps its own card, deck and equipment lists, because
+    /// those lists are read from that type's own entry.
     /// </summary>
     public void AddPlayerInfo(PlayerInfo playerInfo, MonsterCardDeckType deckType)
     {
@@ -143,9 +143,9 @@ public class SocialManager : TMonoSingleton<SocialManager>
                 // Only the deckType entry is certain to exist here, because the first loop just
                 // stored it. The loop below skips types with no entry for this uid, so a player
                 // fetched for one deck does not appear in the other deck dictionaries.
-                newPlayerInfo.monsterCardInfos = PlayerDict[deckType][playerInfo.uid].monsterCardInfos;
-                newPlayerInfo.monsterCardDeckInfos = PlayerDict[deckType][playerInfo.uid].monsterCardDeckInfos;
-                newPlayerInfo.equipmentInfos = PlayerDict[deckType][playerInfo.uid].equipmentInfos;
+                newPlayerInfo.monsterCardInfos = PlayerDict[type][playerInfo.uid].monsterCardInfos;
+                newPlayerInfo.monsterCardDeckInfos = PlayerDict[type][playerInfo.uid].monsterCardDeckInfos;
+                newPlayerInfo.equipmentInfos = PlayerDict[type][playerInfo.uid].equipmentInfos;
                 PlayerDict[type][playerInfo.uid] = newPlayerInfo;
             }
         }
@@ -1123,8 +1123,7 @@ public class SocialManager : TMonoSingleton<SocialManager>
         {
             List<ulong> playerUids = new List<ulong>();
 
-            // memberInfos[0] is read without checking Count, so an empty list from the server
-            // throws here. A first uid of 0 is treated as "no data".
+            // An empty member list arrives as null. A first uid of 0 is treated as "no data".
             if (guildUserDataResult != null && guildUserDataResult.memberInfos != null && guildUserDataResult.memberInfos[0].uid != 0)
             {
                 addGuildMemberList(guildUserDataResult.memberInfos);
@@ -1159,7 +1158,7 @@ public class SocialManager : TMonoSingleton<SocialManager>
             }
             // The member check is used as the gate for the guild infos too. A result with member
             // uid 0 skips the guild data as well.
-            if (guildUserDataResult != null && guildUserDataResult.guildInfos != null && guildUserDataResult.memberInfos[0].uid != 0)
+            if (guildUserDataResult != null && guildUserDataResult.guildInfos != null && (guildUserDataResult.memberInfos == null || guildUserDataResult.memberInfos[0].uid != 0))
             {
                 AddGuildInfos(guildUserDataResult.guildInfos);
                 for (int i = 0; i < guildUserDataResult.guildInfos.Count; ++i)
@@ -1914,8 +1913,8 @@ public class SocialManager : TMonoSingleton<SocialManager>
         },
         (RequestErrorType error) =>
         {
-            // taskDone is not called on failure, so callers waiting on it get no callback when the
-            // request fails.
+            taskDone(error.ToString());
+
             UIIndicator.Display(false, true);
         });
     }
@@ -1933,6 +1932,8 @@ public class SocialManager : TMonoSingleton<SocialManager>
         },
         (RequestErrorType error) =>
         {
+            taskDone(error.ToString());
+
             UIIndicator.Display(false, true);
         });
     }
