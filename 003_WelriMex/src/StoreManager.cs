@@ -92,15 +92,14 @@ public class StoreManager : TMonoSingleton<StoreManager>
             //if you join guild during game, we need this data.
             else if (type == StoreType.kGuild)
             {
-                // Guild fallback scans ids 9 and 10 only, because the loop stops before
-                // Guild_Level9 (11).
+                // Guild fallback scans ids 9 through Guild_Level9 (11).
                 int startRange = (int)StoreIDType.Guild_Level1;
                 int count = (int)StoreIDType.Guild_Level9;
                 StoreInfo retVal = null;
 
                 // The first guild store found wins, so a lower level store is returned ahead of a
                 // higher one.
-                for (int i = startRange; i < count; i++)
+                for (int i = startRange; i <= count; i++)
                 {
                     StoreInfo findInfo = m_currentStoreDataDict[type].storeList.Find((info) => info.storeId == i);
                     if (findInfo != null)
@@ -145,6 +144,7 @@ public class StoreManager : TMonoSingleton<StoreManager>
     public void CheckShouldRefreshStoreData(Action taskDone)
     {
         bool directCallback = true;
+        int pendingCount = 0;
 
         foreach (var keyValuePair in m_currentStoreDataDict)
         {
@@ -167,15 +167,14 @@ public class StoreManager : TMonoSingleton<StoreManager>
                 if (remainingTime.TotalSeconds <= 0)
                 {
                     directCallback = false;
+                    pendingCount++;
 
                     UIIndicator.Display(true, true);
                     RequestUpdateShop(false, false, keyValuePair.Key, (StoreIDType)storeId, (error) =>
                         {
                             UIIndicator.Display(false, true);
-                            // taskDone runs only if the indicator is still shown after this hide,
-                            // so with several refreshes in flight it may run for some of them or
-                            // none.
-                            if (UIIndicator.IsEnable() && taskDone != null)
+                            // taskDone runs once, after the last refresh in flight has replied.
+                            if (--pendingCount == 0 && taskDone != null)
                             {
                                 taskDone();
                             }
