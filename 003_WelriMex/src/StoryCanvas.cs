@@ -186,8 +186,8 @@ public class StoryCanvas : MonoBehaviour
 				}
 			}
 
-			// Throws if the asset failed to load, since nothing was added for this id.
-			Transform characterFacePartsTransform = m_useDic[id].gameObject.transform.Find("CharacterFace");
+			// No face part is set if the asset failed to load, since nothing was added for this id.
+			Transform characterFacePartsTransform = m_useDic.ContainsKey(id) ? m_useDic[id].gameObject.transform.Find("CharacterFace") : null;
 
 			if (null != characterFacePartsTransform)
 			{
@@ -292,11 +292,16 @@ public class StoryCanvas : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Shows the next entry, or finishes when none are left. Each call starts by resetting the
-	/// overlay to 70% black and dropping pending touch and delay actions.
+	/// Shows the next entry, or finishes when none are left. Once the scene has finished a call
+	/// does nothing; otherwise each call starts by resetting the overlay to 70% black and dropping
+	/// pending touch and delay actions.
 	/// </summary>
 	public void StartStory()
 	{
+		if (m_isIntialized == false)
+		{
+			return;
+		}
 		m_skipAction = () =>
 		{
 			OnStoryFinish();
