@@ -336,12 +336,13 @@ public class TutorialCanvas : MonoBehaviour
             {
                 string[] paths = path.Split('/');
                 GameObject parent = GameObject.Find(paths[0]);
-                if (paths.Length < 2 && parent == null)
+                if (paths.Length < 2 || parent == null)
                 {
-                    yield return null;
+                    continue;
                 }
 
-                m_gameObjectCurrentObject = parent.transform.FindChild(paths[paths.Length - 1]).gameObject;
+                Transform child = parent.transform.FindChild(paths[paths.Length - 1]);
+                m_gameObjectCurrentObject = (null != child) ? child.gameObject : null;
             }
             else
             {
