@@ -265,6 +265,8 @@ public class UICave : UIBase
 			// exploration in the callback.
 			TMonoSingleton<UserManager>.Instance.ExploreBag.RequestFinishExploration(exploration, false, (string error, int exp) =>
 			{
+				if (!string.IsNullOrEmpty(error))
+					return;
 				RefreshMainView();
 				m_trainingClearRewardView.Display(true);
 				m_trainingClearRewardView.IncreaseExp(exp);
@@ -276,6 +278,8 @@ public class UICave : UIBase
 			
 			TMonoSingleton<UserManager>.Instance.ExploreBag.RequestFinishExploration(exploration, false, (string error) =>
 			{
+				if (!string.IsNullOrEmpty(error))
+					return;
 				RefreshMainView();
 				m_clearRewardView.Display(true);
 			});
@@ -518,6 +522,8 @@ public class UICave : UIBase
 				
 				TMonoSingleton<UserManager>.Instance.ExploreBag.RequestFinishExploration(exploration, true, (string error, int exp) =>
 				{
+					if (!string.IsNullOrEmpty(error))
+						return;
 					// Cash is taken from the local total only after the server answers, using the
 					// price worked out before the request was sent.
 					TMonoSingleton<UserManager>.Instance.Cash -= price;
@@ -533,6 +539,8 @@ public class UICave : UIBase
 				
 				TMonoSingleton<UserManager>.Instance.ExploreBag.RequestFinishExploration(exploration, true, (string error) =>
 				{
+					if (!string.IsNullOrEmpty(error))
+						return;
 					TMonoSingleton<UserManager>.Instance.Cash -= price;
 					RefreshMainView();
 					m_completeNowView.Display(false);
