@@ -258,6 +258,7 @@ public class UIChat : UIBase
             // Clears the old channel's history and parks every cell, so the next display starts
             // empty.
             TMonoSingleton<UIManager>.Instance.ChatList.Clear();
+            m_objectListIndex = 0;
             foreach (GameObject obj in m_objectList)
             {
                 obj.transform.parent = m_cellStore.transform;
@@ -288,6 +289,7 @@ public class UIChat : UIBase
                     changeChanel((bool done) =>
                     {
                         TMonoSingleton<UIManager>.Instance.ChatList.Clear();
+                        m_objectListIndex = 0;
                         foreach (GameObject obj in m_objectList)
                         {
                             obj.transform.parent = m_cellStore.transform;
