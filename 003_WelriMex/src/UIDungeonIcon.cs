@@ -124,8 +124,8 @@ public class UIDungeonIcon : MonoBehaviour
         m_textStageNumber = transform.FindChild($"Text Dungeon Icon Number {index + 1}").GetComponent<Text>();
         m_imageIcon = m_objectStageButton.transform.FindChild("Image Boss Dungeon Background Border").GetComponent<Image>();
         m_imageFlag = m_objectStageButton.transform.FindChild("Image Flag Boss").GetComponent<Image>();
-        // The flag animation child is optional; only its lookup is null-checked, so
-        // flagAnimationRoutine assumes it was found.
+        // The flag animation child is optional; flagAnimationRoutine skips it when it was not
+        // found.
         Transform transformFlagAnimation = m_objectStageButton.transform.FindChild("Image Flag Anime");
         if (null != transformFlagAnimation)
         {
@@ -405,7 +405,10 @@ public class UIDungeonIcon : MonoBehaviour
         yield return new WaitForSeconds(0.2f);
 
         // アニメーションオブジェクトオンにしてアニメーション再生.
-        m_objectFlagAnimation.SetActive(true);
+        if (null != m_objectFlagAnimation)
+        {
+            m_objectFlagAnimation.SetActive(true);
+        }
 
         // アニメーション完了まで待つ.
         yield return new WaitForSeconds(0.2f);
