@@ -239,6 +239,8 @@ public class UIGuildInformationView : MonoBehaviour
 		if (rankingRewardCheckResult != null && rankingRewardCheckResult.isAvailable)
 		{
 			TMonoSingleton<UserManager>.Instance.UserRankingRewardBag.RequestRankingReward(RankingType.kGuildWeekly, (string error, int rewardId) => {
+				if (!string.IsNullOrEmpty(error))
+					return;
 				PackageTableData rewardData = TMonoSingleton<LogicDataManager>.Instance.PackageTableDataStorage.PackageTableDataDict[rewardId];
 				TMonoSingleton<UIManager>.Instance.PopupController.DisplayWeeklyRewardPopup(
 					TMonoSingleton<LogicDataManager>.Instance.StringBagStorage.GetString("message_weeklyrewarddescription1"),
