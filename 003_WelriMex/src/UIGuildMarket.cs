@@ -191,9 +191,14 @@ public class UIGuildMarket : MonoBehaviour
             UIIndicator.Display(true, true);
             TMonoSingleton<StoreManager>.Instance.RequestShopData(StoreType.kGuild, error =>
             {
-                // The callback does not check its error, so m_storeInfo can still be null here if
-                // the request failed.
+                // m_storeInfo can still be null here if the request failed, so nothing is filled
+                // in that case.
                 m_storeInfo = TMonoSingleton<StoreManager>.Instance.GetStoreInfoData(StoreType.kGuild, m_guildStoreId);
+                if (m_storeInfo == null)
+                {
+                    UIIndicator.Display(false, true);
+                    return;
+                }
                 setGuildMarketSlots();
                 setRefreshButton((int)m_storeInfo.renewCostValue);
                 m_objectEnableUI.SetActive(true);
