@@ -584,6 +584,7 @@ public class UIGuildRaidView : MonoBehaviour, UnityEngine.EventSystems.IBeginDra
 		// server chapter.
 		if (checkTargetLevelIsEnabled(levelTypeIndex, SocialManager.Instance.MyGuildRaidInfo) == true)
 		{
+			m_currentLevel = levelTypeIndex;
 			if (SocialManager.Instance.MyGuildRaidInfo.chapter == levelTypeIndex)
 			{
 				refresh(!SocialManager.Instance.MyGuildRaidInfo.isClear);
