@@ -814,11 +814,7 @@ public class UIInGame : UIBase
             {
                 this.m_informationTextTask.Finished += manual =>
                 {
-                    if (null != taskDone)
-                    {
-                        taskDone();
-                        this.addInformationText(colorText, this.m_outlineColors[(int)type], taskDone, speed, animationNumber);
-                    }
+                    this.addInformationText(colorText, this.m_outlineColors[(int)type], taskDone, speed, animationNumber);
                 };
 
                 return;
