@@ -387,9 +387,9 @@ public class UIInfiniteDungeonView : UIBase
 
 	private void tryRequestRankingData(System.Action<bool> taskDone, bool displayingEmptyDataMessage = true)
 	{
-		// taskDone is reached only on success or on the exact error string "Empty data." Player
-		// data is fetched for the shown ranks before success is reported, so cells can look up
-		// each uid in PlayerDict.
+		// taskDone reports true only on success and false on any error, with the message shown
+		// only for the exact error string "Empty data." Player data is fetched for the shown
+		// ranks before success is reported, so cells can look up each uid in PlayerDict.
 		TMonoSingleton<RankingManager>.Instance.RequestBattleInfiniteRanking(m_currentRankStart, m_currentRankEnd, (requestBattleInfiniteRankingError) =>
 		{
 			if (string.IsNullOrEmpty(requestBattleInfiniteRankingError))
@@ -417,6 +417,10 @@ public class UIInfiniteDungeonView : UIBase
 					TMonoSingleton<UIDescriptionText>.Instance.AddMessage(TMonoSingleton<LogicDataManager>.Instance.StringBagStorage.GetString("message_lastrankingdata"));
 				}
 
+				taskDone(false);
+			}
+			else
+			{
 				taskDone(false);
 			}
 		});
@@ -797,6 +801,12 @@ public class UIInfiniteDungeonView : UIBase
 		{
 			TMonoSingleton<UserManager>.Instance.UserRankingRewardBag.RequestRankingReward(RankingType.kBattleInfinite, (error, rewardId) =>
 			{
+				if (string.IsNullOrEmpty(error) == false)
+				{
+					TMonoSingleton<UIDescriptionText>.Instance.AddMessage(error);
+					setGetRewardButton();
+					return;
+				}
 				PackageTableData rewardPackageTableData = TMonoSingleton<LogicDataManager>.Instance.PackageTableDataStorage.PackageTableDataDict[rewardId];
 				TMonoSingleton<UIManager>.Instance.PopupController.DisplayWeeklyRewardPopup(TMonoSingleton<LogicDataManager>.Instance.StringBagStorage.GetString("message_weeklyrewarddescription1"), string.Format("{0} {1}", CommonDCUILogic.ConvertRankingString(result.ranking), TMonoSingleton<LogicDataManager>.Instance.StringBagStorage.GetString("static_rankingunit")), rewardPackageTableData);
 
