@@ -258,12 +258,14 @@ public class UIInventoryEquipView : MonoBehaviour
 
         UIMonsterCardItemGrowupView equipmentLevelUpView = UIManager.Instance.GetUI(UIType.kEquipmentLevelUp) as UIMonsterCardItemGrowupView;
         equipmentLevelUpView.SetEquipment(m_currentEquipment);
-        // After a level-up, the list is re-sorted and the stored index is selected again. The
-        // upgraded item may now sit at a different index.
+        // After a level-up, the list is re-sorted and the upgraded item is selected again at
+        // its new index.
         equipmentLevelUpView.SetLevelUpEquipmentEvent(() =>
         {
             refreshInventory();
-            onSelectedInventoryEquipmentSlot(m_inventoryEquipments[m_currentSelectedCellIndex], m_currentSelectedCellIndex);
+            int newIndex = m_inventoryEquipments.IndexOf(m_currentEquipment);
+            if (newIndex >= 0)
+                onSelectedInventoryEquipmentSlot(m_inventoryEquipments[newIndex], newIndex);
         });
 
         UIManager.Instance.Open(UIType.kEquipmentLevelUp);
