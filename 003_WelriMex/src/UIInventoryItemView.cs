@@ -257,6 +257,9 @@ public class UIInventoryItemView : MonoBehaviour
 
                 TMonoSingleton<UserManager>.Instance.SellItem(m_currentItem.DataId, m_counting, (string error, int earnedGold) =>
                 {
+                    if (!string.IsNullOrEmpty(error))
+                        return;
+
                     if (shouldRefreshView)
                     {
                         refreshInventory();
@@ -274,6 +277,8 @@ public class UIInventoryItemView : MonoBehaviour
                     else
                     {
                         m_slots[selectedSlotIndex].SetItem(m_currentItem);
+                        setItemCount(m_currentItem.Count);
+                        updateCountingText();
                         if (m_currentItem.Count < m_counting)
                         {
                             // Pulls the quantity back down if the remaining count fell below it.
