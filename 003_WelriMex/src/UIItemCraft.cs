@@ -218,11 +218,21 @@ public class UIItemCraft : UIBase
 	{
 		m_craftId = craftId;
 		m_currentCraftData = craftData;
-		var resultItemData = TMonoSingleton<LogicDataManager>.Instance.ItemDataStorage.ItemDataDict[craftData.result_value];
-		
-		setResultItemIcon(CommonDCUILogic.GetItemResourcePath(resultItemData.resource));
-		setResultItemName(TMonoSingleton<LogicDataManager>.Instance.StringBagStorage.GetString(resultItemData.name));
-		setResultItemDescription(TMonoSingleton<LogicDataManager>.Instance.StringBagStorage.GetString(resultItemData.desc));
+		var itemDataDict = TMonoSingleton<LogicDataManager>.Instance.ItemDataStorage.ItemDataDict;
+		if (itemDataDict.ContainsKey(craftData.result_value))
+		{
+			var resultItemData = itemDataDict[craftData.result_value];
+			
+			setResultItemIcon(CommonDCUILogic.GetItemResourcePath(resultItemData.resource));
+			setResultItemName(TMonoSingleton<LogicDataManager>.Instance.StringBagStorage.GetString(resultItemData.name));
+			setResultItemDescription(TMonoSingleton<LogicDataManager>.Instance.StringBagStorage.GetString(resultItemData.desc));
+		}
+		else
+		{
+			setResultItemIcon(null);
+			setResultItemName(string.Empty);
+			setResultItemDescription(string.Empty);
+		}
 		updateCount();
 	}
 
