@@ -184,7 +184,8 @@ public class UIMain : UIBase
             // Chat lines are queued so each one stays on screen for chatWaitTime (3 s) before the
             // next replaces it.
             chatStack.Enqueue(entity);
-            StartCoroutine(MoveChatting());
+            StopCoroutine("MoveChatting");
+            StartCoroutine("MoveChatting");
 
             if (TMonoSingleton<UIManager>.Instance.GetUI(UIType.kChat) == null ||
                 !TMonoSingleton<UIManager>.Instance.GetUI(UIType.kChat).IsActive())
@@ -416,7 +417,7 @@ public class UIMain : UIBase
                             // local 23:30, then the next day 23:30, then 05:00 that day.
                             time = time.AddHours(dailyResetTime - time.Hour).AddMinutes(-time.Minute);
 
-                            setEventPopupAvailableTime(key, time);
+                            setEventPopupAvailableTime(key, time.AddHours(-timeOffset));
                         }
                     };
 
