@@ -252,6 +252,10 @@ public class UIMonsterCard : UIBase
 		displayMainView(type == ScreenType.Main || type == ScreenType.PurchaseInventorySlot );
 		displayPurchaseInventorySlotsView(type == ScreenType.PurchaseInventorySlot);
 		displaySelectMyFriendCardView(type == ScreenType.SelectMyFriendCard || type == ScreenType.DirectSelectMyFriendCard, refresh);
+		displaySelectMaterialCardView(type == ScreenType.MonsterCardGrowupSelectMaterial);
+		m_growupView.gameObject.SetActive(type == ScreenType.MonsterCardGrowup);
+		displaySelectMaterialCardViewForGradeup(type == ScreenType.MonsterCardGradeupSelectMaterial);
+		m_monsterCardGradeupView.gameObject.SetActive(type == ScreenType.MonsterCardGradeup);
 
 	}
 	
@@ -813,6 +817,8 @@ public class UIMonsterCard : UIBase
 		if(true == display)
 		{
 		}
+
+		m_selectMaterialCardView.gameObject.SetActive(display);
 	}
 	
 	void onSelectMaterialCardViewOkayButtonEvent(ClientMonsterCard targetCard, List<ClientMonsterCard> materialCards, float addLevel)
