@@ -359,6 +359,9 @@ public class UIMonsterCardBookDetailView : MonoBehaviour {
 			return;
         }
 
+		m_objectActiveSkillIcon.SetActive(true);
+		m_objectActiveSkillBorder.SetActive(true);
+
 		SkillActiveData skillActiveData = TMonoSingleton<LogicDataManager>.Instance.SkillActiveDataStorage.SkillActiveDataDict[skillId];
 			
         // The card is shown with its active skill at the highest level key.
