@@ -387,9 +387,8 @@ public class UIMonsterCardDetailInformationView : UIBase
 		}
 		setLeaderSkill((monsterCard.skillLeader != null) ? monsterCard.skillLeader.GetSkillId() : 0);
 		setPassiveSkill((monsterCard.skillPassive != null) ? monsterCard.skillPassive.GetSkillId() : 0);
-		// Unlike the leader and passive skills, this line reads skillActive.level even when
-		// skillActive is null, so it needs a card with an active skill.
-		setActiveSkill((monsterCard.skillActive != null) ? monsterCard.skillActive.GetSkillId() : 0, monsterCard.skillActive.level);
+		// Like the leader and passive skills, a card without an active skill passes 0.
+		setActiveSkill((monsterCard.skillActive != null) ? monsterCard.skillActive.GetSkillId() : 0, (monsterCard.skillActive != null) ? monsterCard.skillActive.level : 0);
 		setLockAndUnlockButton(monsterCard.IsLocked);
 	}
 
@@ -610,6 +609,8 @@ public class UIMonsterCardDetailInformationView : UIBase
 	{
 		if (skillId != 0)
 		{
+			m_objectActiveSkillIcon.SetActive(true);
+			m_objectActiveSkillBorder.SetActive(true);
 			SkillActiveData skillActiveData = TMonoSingleton<LogicDataManager>.Instance.SkillActiveDataStorage.SkillActiveDataDict[skillId];
 			m_imageActiveSkillIcon.EnableSprite(TMonoSingleton<AssetBundleDownLoader>.Instance.GetAsset<Sprite>("skillicon", skillActiveData.icon));
 			string text = TMonoSingleton<LogicDataManager>.Instance.StringBagStorage.GetString(skillActiveData.name);
@@ -818,7 +819,7 @@ public class UIMonsterCardDetailInformationView : UIBase
 
 	public void RefershMaterial()
 	{
-		if (GetCurrentMonsterCard() != null)
+		if (GetCurrentMonsterCard() != null && GetCurrentMonsterCard().skillActive != null)
 		{
 			SkillActiveData skillActiveData = TMonoSingleton<LogicDataManager>.Instance.SkillActiveDataStorage.SkillActiveDataDict[GetCurrentMonsterCard().skillActive.m_skillId];
 			// The grow-up view is refreshed only when a next level exists, so at max level it is
