@@ -244,7 +244,7 @@ public class UIMonsterCardGradeupResultInformationView : MonoBehaviour
         m_defenceAnimator.gameObject.SetActive(false);
         m_healthAnimator.gameObject.SetActive(false);
 
-        isStartEnd = true;
+        isStartEnd = false;
     }
 
     public void StartEffect()
