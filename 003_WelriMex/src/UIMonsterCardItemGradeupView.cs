@@ -88,8 +88,9 @@ public class UIMonsterCardItemGradeupView : UnityEngine.MonoBehaviour
 	{
 		UnityEngine.Sprite sprite = this.m_spriteListGradeIcon[grade - 1];
 		this.m_imageBeforeEquipmentGradeIcon.EnableSprite(sprite, true, 1f, 1f);
-		// The before and after icons both use the current grade's sprite.
-		this.m_imageAfterEquipmentGradeIcon.EnableSprite(sprite, true, 1f, 1f);
+		// The after icon uses the next grade's sprite, or the last sprite at the top grade.
+		UnityEngine.Sprite nextSprite = this.m_spriteListGradeIcon[System.Math.Min(grade, this.m_spriteListGradeIcon.Count - 1)];
+		this.m_imageAfterEquipmentGradeIcon.EnableSprite(nextSprite, true, 1f, 1f);
 	}
 
 	private void setGradeupButton(int price)
