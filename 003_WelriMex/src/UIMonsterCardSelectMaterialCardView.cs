@@ -737,6 +737,7 @@ public class UIMonsterCardSelectMaterialCardView : UIBase
     {
         TMonoSingleton<SoundManager>.Instance.PlaySFX(DCAudioClipBox.GetAudioClip(LobbyAudioClipType.bt_smallButton));
 
+        ResetExp();
         ChangeScreen(ScreenType.Main);
     }
 
