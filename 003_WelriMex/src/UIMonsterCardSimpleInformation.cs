@@ -219,6 +219,7 @@ public class UIMonsterCardSimpleInformation : MonoBehaviour
     public void SetSkillDescriptionMonsterCard(ClientMonsterCard card, int index)
     {
         int skillId = 0;
+        int level = 0;
         RectTransform rectTransform = null;
         UIMonsterCardSkillDescription.SkillType skillType = UIMonsterCardSkillDescription.SkillType.kInvalid;
 
@@ -237,12 +238,14 @@ public class UIMonsterCardSimpleInformation : MonoBehaviour
         else
         {
             skillId = card.skillActive.m_skillId;
+            level = card.skillActive.level;
             rectTransform = m_activeSkillIcons.GetComponent<RectTransform>();
             skillType = UIMonsterCardSkillDescription.SkillType.kActive;
         }
 
         // Indices below 4 place the tooltip with tab 1 (left), others with tab 2 (right). The
-        // level passed is always the active skill's, whatever skill type is shown.
-        uiMonsterCardSkillDescription.SetDescription(skillId, rectTransform, skillType, card.skillActive.level, index < 4 ? 1 : 2);
+        // level passed is the active skill's, and 0 for the leader and passive skills, which have
+        // no level.
+        uiMonsterCardSkillDescription.SetDescription(skillId, rectTransform, skillType, level, index < 4 ? 1 : 2);
     }
 }
