@@ -419,9 +419,12 @@ public class UIOtherMonsterCardInformationView : UIBase
 
 	private void setActiveSkill(int skillId, int level)
 	{
-		// Unlike the leader and passive branches, this one does not reactivate the icon and border
-		// objects. After disableActiveSkill hides them, they stay hidden on later calls.
+		// Like the leader and passive branches, this one reactivates the icon and border objects
+		// that disableActiveSkill hides.
 		if (skillId != 0) {
+			m_objectActiveSkillIcon.SetActive (true);
+			m_objectActiveSkillBorder.SetActive (true);
+
 			var skillactiveData = PelbeLor.Library.TMonoSingleton<LogicDataManager>.Instance.SkillActiveDataStorage.SkillActiveDataDict [skillId];
 			m_imageActiveSkillIcon.EnableSprite (TMonoSingleton<AssetBundleDownLoader>.Instance.GetAsset <Sprite>("skillicon", skillactiveData.icon), false);
 
