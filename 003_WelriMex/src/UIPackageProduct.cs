@@ -136,7 +136,7 @@ public class UIPackageProduct : MonoBehaviour {
                         currentCount = 0;
                     }
                 } else {
-                    currentCount = 0;
+                    currentCount = m_storePackageInfo.buyCount;
                 }
 
                 string text = string.Format("{0} <color=#FFFFFF>{1}/{2}</color>", TMonoSingleton<LogicDataManager>.Instance.StringBagStorage.GetString("message_packageproductcountlimitmonthly"), currentCount, m_storePackageInfo.buyValue);
@@ -177,7 +177,7 @@ public class UIPackageProduct : MonoBehaviour {
         while(remainingTime.TotalSeconds > 0d) {
             string description = string.Format("{0} : <color=#EC3818>{1:0}:{2:00}:{3:00}</color>",
                 TMonoSingleton<LogicDataManager>.Instance.StringBagStorage.GetString("message_packageproductcountlimittime"),
-                remainingTime.TotalHours.ToString("n0"), remainingTime.Minutes, remainingTime.Seconds);
+                (int)remainingTime.TotalHours, remainingTime.Minutes, remainingTime.Seconds);
             m_textProductDescription.text = description;
             yield return null;
             remainingTime = endTime - DateTime.UtcNow;
