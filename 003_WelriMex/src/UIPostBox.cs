@@ -354,10 +354,15 @@ public class UIPostBox : UIBase
             var randomGift = allowMails.Count == 1 && allowMails[0].RewardInfo.rewardType ==
                                  (int) RewardType.kRandomGift;
             var rewardMI = allowMails.Count == 1 && (allowMails[0].RewardInfo.rewardType == (int)RewardType.kEquipment || allowMails[0].RewardInfo.rewardType == (int)RewardType.kMonsterCard);
-            // The callback ignores error and chooses a view only from the flags set before the
+            // On success the callback chooses a view only from the flags set before the
             // request.
             UserManager.Instance.PostBag.ReceivePost(ids, delegate(string error, RewardResultInfo result)
             {
+                if (!string.IsNullOrEmpty(error))
+                {
+                    UIDescriptionText.Instance.AddMessage(LogicDataManager.Instance.StringBagStorage.GetString("message_getmailfailed"));
+                    return;
+                }
                 if (randomGift)
                 {
                     var dialog = UIManager.Instance.GetUI(UIType.kGachaResultView) as UIShopMonsterCardGachaResult;
