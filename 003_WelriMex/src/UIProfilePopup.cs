@@ -81,8 +81,10 @@ public class UIProfilePopup : UIPopupBase
         SetTabViewList();
 
         setNickname(nickname, level);
-        // The bar's upper end is the exp for the next level, so the table must hold level + 1.
-        setEXP(exp, TMonoSingleton<LogicDataManager>.Instance.AccountDataStorage.AccountDataDict[level + 1].exp);
+        // The bar's upper end is the exp for the next level; at the highest level the bar shows full.
+        var accountDataDict = TMonoSingleton<LogicDataManager>.Instance.AccountDataStorage.AccountDataDict;
+        int maxexp = accountDataDict.ContainsKey(level + 1) ? accountDataDict[level + 1].exp : exp;
+        setEXP(exp, maxexp);
 
         m_tabController.DisplayDefaultTabView();
     }
