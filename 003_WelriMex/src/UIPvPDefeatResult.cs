@@ -170,10 +170,15 @@ public class UIPvPDefeatResult : UIBase
             && TMonoSingleton<UserManager>.Instance.FriendBag.AllowRequestFriend(friendOwnerUid))
         {
             List<UInt64> needRequestList = new List<UInt64>() { friendOwnerUid };
-            // The error argument is ignored; the popup reads PlayerDict directly, so it depends on
-            // the request having filled the kDeck1 entry for this uid.
+            // On an error the popup is skipped; otherwise the popup reads PlayerDict directly, so it
+            // depends on the request having filled the kDeck1 entry for this uid.
             TMonoSingleton<SocialManager>.Instance.RequestPlayerData(needRequestList, (string error) =>
             {
+                if (!string.IsNullOrEmpty(error))
+                {
+                    onClickDoneButton();
+                    return;
+                }
                 var callback = new PopupViewDelegate();
                 callback.ButtonClicked = delegate (int buttonIndex)
                 {
@@ -239,6 +244,12 @@ public class UIPvPDefeatResult : UIBase
                 {
                     onClickDoneDefeatButton();
                 };
+
+                if (!string.IsNullOrEmpty(error))
+                {
+                    onClickDoneDefeatButton();
+                    return;
+                }
 
                 TMonoSingleton<UIManager>.Instance.PopupController.DisplayDungeonRequestFriendPopup(friendMonsterCard, TMonoSingleton<SocialManager>.Instance.PlayerDict[MonsterCardDeckType.kDeck1][friendOwnerUid], callback);
             }, MonsterCardDeckType.kDeck1);
