@@ -401,10 +401,16 @@ public class UIPvPMain : UIBase
         // 보상 확인용 팝업.
         if (null != checkResult && checkResult.isAvailable)
         {
-            // The callback indexes the package table by rewardId without checking error, so an
-            // unknown id throws here.
+            // When the request fails, the callback shows the error message and stops before it
+            // reads the package table.
             TMonoSingleton<UserManager>.Instance.UserRankingRewardBag.RequestRankingReward(RankingType.kPVP, (error, rewardId) =>
             {
+                if (!string.IsNullOrEmpty(error))
+                {
+                    TMonoSingleton<UIDescriptionText>.Instance.AddMessage(error);
+                    return;
+                }
+
                 PackageTableData tableData = TMonoSingleton<LogicDataManager>.Instance.PackageTableDataStorage.PackageTableDataDict[rewardId];
 
                 // checkResult.ranking is the value captured when the button was clicked, not one
