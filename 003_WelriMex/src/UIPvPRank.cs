@@ -155,7 +155,7 @@ public class UIPvPRank : UIBase
     /// <summary>
     /// Fetches the ranking window and then any player profiles in it. taskDone(true) runs on
     /// success, even when the profile request reports an error. taskDone(false) runs on the "Empty
-    /// data." error. Any other error never calls taskDone, so the page is not refreshed.
+    /// data." error and on any other error, so the page is still refreshed.
     /// </summary>
     private void tryRequestRankingData(Action<bool> taskDone, bool displayingEmptyDataMessage = true)
     {
@@ -199,6 +199,10 @@ public class UIPvPRank : UIBase
                             );
                     }
 
+                    taskDone(false);
+                }
+                else
+                {
                     taskDone(false);
                 }
             });
