@@ -700,6 +700,11 @@ public class UIResult : UIBase
 				friendMonsterCardOwnerUid
 			}, delegate(string error)
 			{
+				if (!string.IsNullOrEmpty(error))
+				{
+					this.onClickDoneButton();
+					return;
+				}
 				PopupViewDelegate popupViewDelegate = new PopupViewDelegate();
 				popupViewDelegate.ButtonClicked = delegate(int buttonIndex)
 				{
