@@ -87,6 +87,11 @@ public class UIResultMonsterCard : MonoBehaviour
         get { return m_isIncreasing; }
     }
 
+    private void OnDisable()
+    {
+        m_isIncreasing = false;
+    }
+
     public void IncreaseExp(int exp)
     {
         if (m_monsterCard != null)
@@ -107,8 +112,15 @@ public class UIResultMonsterCard : MonoBehaviour
         float sliderExp = exp;
         int beforeLevel = m_monsterCard.Level;
         int beforeExp = m_monsterCard.Exp;
+        m_monsterCard.IncreaseExp(totalIncreaseExp);
+        int afterLevel = m_monsterCard.Level;
+        int afterExp = m_monsterCard.Exp;
+        int shownLevel = beforeLevel;
+        int shownExp = beforeExp;
         while (remainTime >= 0f)
         {
+            m_monsterCard.SetLevel(shownLevel);
+            m_monsterCard.SetExp(shownExp);
             remainTime -= Time.deltaTime;
             // Fraction of the remaining gain shown so far, from 0 up to the whole gain as
             // remainTime reaches zero.
@@ -118,8 +130,8 @@ public class UIResultMonsterCard : MonoBehaviour
             setMonsterExp();
             if ((float)m_monsterCard.Exp + currentExp >= requireExp)
             {
-                // At max level the bar stops filling and the loop ends early. The state is still
-                // restored and the real increase still applied below.
+                // At max level the bar stops filling and the loop ends early. The card is still
+                // set to the result of the real increase below.
                 if (m_monsterCard.IsMaxLevel())
                 {
                     break;
@@ -140,16 +152,19 @@ public class UIResultMonsterCard : MonoBehaviour
                 kIncreaseTime = remainTime;
             }
 
+            shownLevel = m_monsterCard.Level;
+            shownExp = m_monsterCard.Exp;
+            m_monsterCard.SetLevel(afterLevel);
+            m_monsterCard.SetExp(afterExp);
             yield return null;
         }
 
-        // The loop only drives the display and temporarily levels the card. The pre-animation
-        // level and exp are restored here so that IncreaseExp applies the full gain once, through
-        // the card's own rules.
-        m_monsterCard.SetLevel(beforeLevel);
-        m_monsterCard.SetExp(beforeExp);
+        // The loop only drives the display and levels the card only within a frame. The full gain
+        // was applied once above through the card's own rules, and between frames the card holds
+        // that result; it is set back to that result here.
+        m_monsterCard.SetLevel(afterLevel);
+        m_monsterCard.SetExp(afterExp);
         setMonsterExp();
-        m_monsterCard.IncreaseExp(totalIncreaseExp);
         m_isIncreasing = false;
     }
 }
