@@ -69,7 +69,7 @@ public class UIShopCurrencyBanner : MonoBehaviour, IEventSystemHandler, IBeginDr
 		// next auto-advance comes a full 5 seconds later.
 		if(Mathf.Abs(m_swipeDelta.x) >= m_swipeSensitivity)
 		{
-			if(!m_isAnimating)
+			if(!m_isAnimating && m_isInitialized)
 			{
 				if(isLeftSwipe)
 				{
@@ -140,10 +140,14 @@ public class UIShopCurrencyBanner : MonoBehaviour, IEventSystemHandler, IBeginDr
 				m_bannerDataList.Add(pair.Value);
 			}
 		}
+		if (m_spriteListBanner.Count == 0)
+		{
+			setDots();
+			return;
+		}
 		m_isInitialized = true;
 
-		// Picks a random starting banner. With no active banners the index is -1, and ResetBanner
-		// will then throw.
+		// Picks a random starting banner.
 		m_currentBannerIndex = Mathf.Clamp(UnityEngine.Random.Range(0, m_spriteListBanner.Count), 0, m_spriteListBanner.Count - 1);
 		ResetBanner();
 
