@@ -177,7 +177,7 @@ public class UIShopMonsterCardGachaResult : UIBase
 	}
 
 	/// <summary>
-	/// Each slot gets a monster card when there are no equipment results or on an even roll out of
+	/// Each slot gets a monster card when no equipment results remain or on an even roll out of
 	/// 0..9, about half the time; otherwise, or once monster cards run out, it takes equipment.
 	/// Slots left over after both lists are used keep whatever they showed before.
 	/// </summary>
@@ -189,7 +189,7 @@ public class UIShopMonsterCardGachaResult : UIBase
 		for(int cardCount = 0 ; cardCount < m_cards.Count ; ++cardCount)
 		{
 			int rand = UnityEngine.Random.Range(0, 10);
-			if(m_resultEquipmentInfos.Count <= 0
+			if(equipmentCount >= m_resultEquipmentInfos.Count
 			|| rand % 2 == 0)
 			{
 				if(monsterCardCount < m_resultMonsterCardInfos.Count)
