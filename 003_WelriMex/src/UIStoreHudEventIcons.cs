@@ -31,8 +31,8 @@ public class UIStoreHudEventIcons : MonoBehaviour
 			}
 		}
 
-		// Always asks for two icons; with fewer active events the result depends on what
-		// GenerateProbResult returns for a short or empty list.
+		// Always asks for two icons; with fewer active events only the active ones
+		// are returned.
 		List<StoreHudEventIconData> dataList = getRandomIcons(2, probList);
 		dataList.Sort((StoreHudEventIconData selectedIcon1, StoreHudEventIconData selectedIcon2) => { return selectedIcon1.priority.CompareTo(selectedIcon2.priority); });
 
@@ -42,7 +42,7 @@ public class UIStoreHudEventIcons : MonoBehaviour
 	private List<StoreHudEventIconData> getRandomIcons(int count, List<KeyValuePair<StoreHudEventIconData, int>> probList)
 	{
 		List<StoreHudEventIconData> dataList = new List<StoreHudEventIconData>();
-		for(int index = 0 ; index < count ; ++index)
+		for(int index = 0 ; index < count && probList.Count > 0 ; ++index)
 		{
 			StoreHudEventIconData selected = RandomUtility.GenerateProbResult<StoreHudEventIconData>(probList);
 			KeyValuePair<StoreHudEventIconData, int> prob = probList.Find((iProb) => { return iProb.Key == selected; });
