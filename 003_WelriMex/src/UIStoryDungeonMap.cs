@@ -376,8 +376,9 @@ public class UIStoryDungeonMap : MonoBehaviour,
 
 	public void ChangeLevelType(LevelType type, bool sendEvent = true)
 	{
-		// The type argument drives the button and text, but the saved value is m_currentLevelType,
-		// which this method does not change.
+		// The type argument drives the button and text, and is stored in m_currentLevelType before
+		// it is saved.
+		m_currentLevelType = type;
 		m_levelUI.SetButtonBackground(((int)type));
 		saveCurrentLevel(m_episode);
 
