@@ -450,9 +450,11 @@ public class UITower : UIBase
 
 		if (m_joinView.ProcessJoinDungeon())
 		{
-			// The join goes ahead from the callback whatever the error value is.
+			// The join goes ahead from the callback only when the helper request succeeded.
 			TMonoSingleton<DungeonManager>.Instance.RequestDungeonHelper(false, PlayType.kNormalDungeon, error =>
 			{
+			    if (!string.IsNullOrEmpty(error))
+			        return;
 			    joinRepeatStoryDungeon();
 			});
 		}
