@@ -189,6 +189,8 @@ public class UITrainingMonsterCardResult : MonoBehaviour
 			m_monsterCard.SetLevel(m_beforeLevel);
 			m_monsterCard.SetExp(m_beforeExp);
 			m_monsterCard.IncreaseExp(m_increaseExp);
+			StopCoroutine("increaseExpAnimation");
+			m_isIncreasing = false;
 		}
 	}
 }
