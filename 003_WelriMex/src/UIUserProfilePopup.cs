@@ -199,8 +199,7 @@ public class UIUserProfilePopup : UIPopupBase
         {
             GuildInfo otherGuildInfo;
             // When the member is known but the guild info is missing, only the guild data is
-            // requested; the callback then reads the dictionary directly and expects the entry to
-            // be there.
+            // requested; the callback then shows no guild if the entry is still missing.
             if (!SocialManager.Instance.GuildInfoDict.TryGetValue(otherGuildMemberInfo.guildId, out otherGuildInfo))
             {
                 SocialManager.Instance.RequestGuildData(
@@ -212,8 +211,16 @@ public class UIUserProfilePopup : UIPopupBase
                         // callbacks skip the UI.
                         if (null != gameObject)
                         {
-                            setGuildInformation(
-                                SocialManager.Instance.GuildInfoDict[otherGuildMemberInfo.guildId]);
+                            GuildInfo fetchedGuildInfo;
+                            if (SocialManager.Instance.GuildInfoDict.TryGetValue(otherGuildMemberInfo.guildId,
+                                                                                 out fetchedGuildInfo))
+                            {
+                                setGuildInformation(fetchedGuildInfo);
+                            }
+                            else
+                            {
+                                setNoGuildInformation();
+                            }
                         }
                     });
             }
