@@ -88,9 +88,9 @@ public class UIWeekDungeon : UIBase
 	{
 		if (!isRefresh)
 		{
-			// Any user-driven tab change is refused until easy stage 5 is cleared; the forced
-			// Tab(0) re-enters here, so that path is also checked.
-			if (!m_weekDungeonMainView.GetJoinHard())
+			// A user-driven change to the hard tab is refused until easy stage 5 is cleared; the
+			// forced Tab(0) re-enters here and is let through.
+			if (tabIndex != 0 && !m_weekDungeonMainView.GetJoinHard())
 			{
 				UIDescriptionText.Instance.AddMessage(LogicDataManager.Instance.StringBagStorage.GetString("message_weekgradeopen"));
 				PlayerPrefs.SetInt(string.Format("{0}_lastselectedweekchapternumber", UserManager.Instance.UserProperty.uid), 0);
