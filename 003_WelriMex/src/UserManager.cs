@@ -258,7 +258,7 @@ public partial class UserManager : TMonoSingleton<UserManager>
             {
                 m_userProperty.exp = value;
                 // May raise Level several times. Each step subtracts that level's requirement
-                // through this setter again.
+                // from the stored value.
                 checkUserLevelUp();
             }
 
@@ -312,7 +312,7 @@ public partial class UserManager : TMonoSingleton<UserManager>
             int reqExp = LogicDataManager.Instance.AccountDataStorage.AccountDataDict[i].exp;
             if(EXP >= reqExp)
             {
-                EXP -= reqExp;
+                m_userProperty.exp -= reqExp;
                 Level++;
             }
             else
@@ -1395,6 +1395,7 @@ public partial class UserManager : TMonoSingleton<UserManager>
                 {
                     UIIndicator.Display(false, true);
                 }
+                taskDone(error.ToString());
             });
 
     }
