@@ -212,8 +212,8 @@ public class UserMonsterCardBag
     }
 
     /// <summary>
-    /// Integer division truncates: levels 10, 11 and a friend card of 12 give 33 / 3 = 11. Every
-    /// deck entry is dereferenced, so an empty slot or a missing deck throws here.
+    /// Integer division truncates: levels 10, 11 and a friend card of 12 give 33 / 3 = 11. Empty
+    /// slots are skipped; a missing deck throws here.
     /// </summary>
     public int GetCurrentDeckMonsterCardLevelAverage()
     {
@@ -223,6 +223,9 @@ public class UserMonsterCardBag
         List<ClientMonsterCard> monsterCardList = GetCurrentDeckCards();
         for (int i = 0; i < monsterCardList.Count; i++)
         {
+            if (monsterCardList[i] == null)
+                continue;
+
             sum += monsterCardList[i].Level;
             count++;
         }
@@ -233,11 +236,11 @@ public class UserMonsterCardBag
             count++;
         }
 
-        return monsterCardList.Count == 0 ? 0 : sum / (count);
+        return count == 0 ? 0 : sum / (count);
     }
 
     /// <summary>
-    /// Like the average, this reads every deck entry, so a null slot or a null deck list throws.
+    /// Like the average, this skips empty slots, and a null deck list throws.
     /// </summary>
     public int GetCurrentDeckMonsterCardHighestGrade()
     {
@@ -246,7 +249,7 @@ public class UserMonsterCardBag
         List<ClientMonsterCard> monsterCardList = GetCurrentDeckCards();
         for (int i = 0; i < monsterCardList.Count; i++)
         {
-            if (heighestGrade < monsterCardList[i].Grade)
+            if (monsterCardList[i] != null && heighestGrade < monsterCardList[i].Grade)
                 heighestGrade = monsterCardList[i].Grade;
         }
 
@@ -320,8 +323,8 @@ public class UserMonsterCardBag
     }
 
 	/// <summary>
-	/// SlotType is compared by its numeric value against each card's Data.symbol; an empty slot in
-	/// the current deck throws here.
+	/// SlotType is compared by its numeric value against each card's Data.symbol; empty slots in
+	/// the current deck are skipped.
 	/// </summary>
 	public List<ClientMonsterCard> FindMonsterCardListOnCurrentDeck(SlotType slotType, bool addFriendMonsterCard = true)
 	{
@@ -329,7 +332,7 @@ public class UserMonsterCardBag
 		List<ClientMonsterCard> monsterCardList = new List<ClientMonsterCard>();
 		foreach (var sequence in MonsterCardDecks[m_currentSelectedDeckNumber].Keys)
 		{
-			if (MonsterCardDecks[m_currentSelectedDeckNumber][sequence].Data.symbol == slot)
+			if (MonsterCardDecks[m_currentSelectedDeckNumber][sequence] != null && MonsterCardDecks[m_currentSelectedDeckNumber][sequence].Data.symbol == slot)
 				monsterCardList.Add(MonsterCardDecks[m_currentSelectedDeckNumber][sequence]);
 		}
 
@@ -479,8 +482,9 @@ public class UserMonsterCardBag
         // Indexed by the player's level; a level missing from AccountDataDict throws.
         int cost = TMonoSingleton<LogicDataManager>.Instance.AccountDataStorage.AccountDataDict[TMonoSingleton<UserManager>.Instance.Level].card_cost;
         int cardCost = 0;
-        for (int i = 0; i < monsterCards.Count; i++)
-            cardCost += monsterCards[i].CardCost;
+        for (int i = 0; monsterCards != null && i < monsterCards.Count; i++)
+            if (monsterCards[i] != null)
+                cardCost += monsterCards[i].CardCost;
 
         // A total cost equal to the limit is still allowed.
         return cardCost > cost ? false : true;
