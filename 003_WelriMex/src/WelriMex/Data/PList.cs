@@ -104,7 +104,7 @@ namespace WelriMex.Data
                     {
                         return 0f;
                     }
-                    return float.Parse(val.Value);
+                    return float.Parse(val.Value, System.Globalization.CultureInfo.InvariantCulture);
                 case "true":
                     return true;
                 case "false":
