@@ -82,7 +82,15 @@ namespace WelriMex.Data
             }
             if (resetTime > referenceTime)
             {
-                resetTime = resetTime.AddMonths(-1);
+                if (resetDay > 0)
+                {
+                    resetTime = resetTime.AddMonths(-1);
+                }
+                else
+                {
+                    DateTime previousMonth = new DateTime(referenceTime.Year, referenceTime.Month, 1).AddMonths(-1);
+                    resetTime = new DateTime(previousMonth.Year, previousMonth.Month, DateTime.DaysInMonth(previousMonth.Year, previousMonth.Month) - (-resetDay - 1), resetHourInDay, 0, 0, DateTimeKind.Utc);
+                }
             }
             return resetTime;
         }
