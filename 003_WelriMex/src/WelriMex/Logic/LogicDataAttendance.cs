@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using WelriMex.Data;
 
 namespace WelriMex.Logic
@@ -69,10 +70,10 @@ namespace WelriMex.Logic
 			// Only the value 1 counts as true, and any other integer reads as false.
 			data.vip_affected = 1 == (int)plist ["vip_affected"];
 
-			// The dates are parsed with the current culture, so the string format has to suit the
+			// The dates are parsed with the invariant culture, so the result does not depend on the
 			// device locale.
-			data.start_time = Convert.ToDateTime ((string)plist ["start_time"]);
-			data.end_time = Convert.ToDateTime ((string)plist ["end_time"]);
+			data.start_time = Convert.ToDateTime ((string)plist ["start_time"], CultureInfo.InvariantCulture);
+			data.end_time = Convert.ToDateTime ((string)plist ["end_time"], CultureInfo.InvariantCulture);
 
 			data.promo_img = (string)plist ["promo_img"];
 			data.mail = (int)plist ["mail"];
