@@ -192,6 +192,7 @@ namespace WelriMex.Logic
             }
             language = m_plistFileName.ContainsKey(language) ? language : DefaultLanguage;
 			m_useAssetBundle = useAssetBundle;
+			CurrentSupportedLanguage = language;
 			PlayerPrefs.SetInt(m_kLanguageString , (int)language);
 			// Uses the registered file code, the same value GetLanguageCode returns for registered
 			// languages.
