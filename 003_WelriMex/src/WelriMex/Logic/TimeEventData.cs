@@ -25,8 +25,8 @@ namespace WelriMex.Logic
             {
                 option_type = (int)plist["option_type"],
                 option_value = (int)plist["option_value"],
-                start_date = Convert.ToDateTime((string)plist["start_date"]),
-                end_date = Convert.ToDateTime((string)plist["end_date"]),
+                start_date = Convert.ToDateTime((string)plist["start_date"], System.Globalization.CultureInfo.InvariantCulture),
+                end_date = Convert.ToDateTime((string)plist["end_date"], System.Globalization.CultureInfo.InvariantCulture),
                 start_time = TimeSpan.Parse((string)plist["start_time"]),
                 end_time = TimeSpan.Parse((string)plist["end_time"]),
                 message = (string)plist["message"],
