@@ -59,8 +59,8 @@ namespace WelriMex.Logic
         public List<int> product_ids;
 
         /// <summary>
-        /// Times are parsed with Convert.ToDateTime, which uses the current culture and no explicit
-        /// time zone, so the plist date format must be one that culture accepts.
+        /// Times are parsed with Convert.ToDateTime in the invariant culture and no explicit time
+        /// zone, so the result does not depend on the device locale.
         /// </summary>
         public static StoreBannerData LoadFromPlist(PList plist)
         {
@@ -69,8 +69,8 @@ namespace WelriMex.Logic
             data.store_image = (string)plist["store_image"];
             data.priority = (int)plist["priority"];
 
-            data.start_time = Convert.ToDateTime((string)plist["start_time"]);
-            data.end_time = Convert.ToDateTime((string)plist["end_time"]);
+            data.start_time = Convert.ToDateTime((string)plist["start_time"], System.Globalization.CultureInfo.InvariantCulture);
+            data.end_time = Convert.ToDateTime((string)plist["end_time"], System.Globalization.CultureInfo.InvariantCulture);
 
             // "product_id" must be a list. Each element is turned into text and parsed, so both
             // numbers and numeric strings are accepted.
