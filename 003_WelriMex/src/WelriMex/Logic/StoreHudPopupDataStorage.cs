@@ -76,10 +76,10 @@ namespace WelriMex.Logic
             data.ratio = (int)plist["ratio"];
             data.priority = (int)plist["priority"];
 
-            // Parsed with the current culture, so a device locale that cannot read the stored
-            // format makes this throw.
-            data.start_time = Convert.ToDateTime((string)plist["start_time"]);
-            data.end_time = Convert.ToDateTime((string)plist["end_time"]);
+            // Parsed with the invariant culture, so the device locale does not change the
+            // result.
+            data.start_time = Convert.ToDateTime((string)plist["start_time"], System.Globalization.CultureInfo.InvariantCulture);
+            data.end_time = Convert.ToDateTime((string)plist["end_time"], System.Globalization.CultureInfo.InvariantCulture);
 
             List<object> productIds = (List<object>)plist["product_id"];
             data.product_ids = new List<int>();
