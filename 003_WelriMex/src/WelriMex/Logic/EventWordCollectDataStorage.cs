@@ -67,9 +67,9 @@ namespace WelriMex.Logic
 			data.desc = ( string )plist[ "desc" ];
 			data.word_num = ( int )plist[ "word_num" ];
 			data.event_drop = ( int )plist[ "event_drop" ];
-			// Dates parse with the current culture.
-			data.start_time = System.Convert.ToDateTime ((string)plist [ "start_time" ] );
-			data.end_time = System.Convert.ToDateTime ((string)plist [ "end_time" ] );
+			// Dates parse with the invariant culture.
+			data.start_time = System.Convert.ToDateTime ((string)plist [ "start_time" ], System.Globalization.CultureInfo.InvariantCulture );
+			data.end_time = System.Convert.ToDateTime ((string)plist [ "end_time" ], System.Globalization.CultureInfo.InvariantCulture );
 
 			data.wordList = new Dictionary <int, EventWordCollectWordData>();
 			// Each array row is passed whole to the word loader, so the word key and letter keys
