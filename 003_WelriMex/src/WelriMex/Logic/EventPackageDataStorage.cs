@@ -53,9 +53,9 @@ namespace WelriMex.Logic
 		
 		public static EventPackageData LoadFromPlist( Data.PList plist ) {
 			EventPackageData data = new EventPackageData();
-			// Start and end parse with the current culture; their order is not checked.
-			data.start_time = System.Convert.ToDateTime ((string)plist [ "start_time" ] );
-			data.end_time = System.Convert.ToDateTime ((string)plist [ "end_time" ] );
+			// Start and end parse with the invariant culture; their order is not checked.
+			data.start_time = System.Convert.ToDateTime ((string)plist [ "start_time" ], System.Globalization.CultureInfo.InvariantCulture );
+			data.end_time = System.Convert.ToDateTime ((string)plist [ "end_time" ], System.Globalization.CultureInfo.InvariantCulture );
 			
 			data.contentList = new List<EventPackageContentData>();
 			// The contents node must be an array; each element is a PList row.
