@@ -54,10 +54,10 @@ namespace WelriMex.Logic
 
 		public static EventGlobalDropData LoadFromPlist( Data.PList plist ) {
 			EventGlobalDropData data = new EventGlobalDropData();
-			// Convert.ToDateTime parses with the current culture, so the same string can give
-			// different dates on different devices.
-			data.start_time = System.Convert.ToDateTime ((string)plist [ "start_time" ] );
-			data.end_time = System.Convert.ToDateTime ((string)plist [ "end_time" ] );
+			// Convert.ToDateTime parses with the invariant culture, so the same string gives the
+			// same date on every device.
+			data.start_time = System.Convert.ToDateTime ((string)plist [ "start_time" ], System.Globalization.CultureInfo.InvariantCulture );
+			data.end_time = System.Convert.ToDateTime ((string)plist [ "end_time" ], System.Globalization.CultureInfo.InvariantCulture );
 			
 			data.probDict = new Dictionary<GlobalDropDungeonType, System.Tuple <int, int>> ();
 			// This node is an array, unlike the keyed dictionaries elsewhere, so it is cast to
