@@ -210,10 +210,10 @@ namespace WelriMex.Logic
 		public static BattleWeekScheduleData LoadFromPlist(PList plist)
 		{
 			var instance = new BattleWeekScheduleData();
-			// Convert.ToDateTime parses with the current culture, and the resulting Kind is
+			// Convert.ToDateTime parses with the invariant culture, and the resulting Kind is
 			// Unspecified.
-			instance.start_date = Convert.ToDateTime((string)plist["start_date"]);
-			instance.end_date = Convert.ToDateTime((string)plist["end_date"]);
+			instance.start_date = Convert.ToDateTime((string)plist["start_date"], System.Globalization.CultureInfo.InvariantCulture);
+			instance.end_date = Convert.ToDateTime((string)plist["end_date"], System.Globalization.CultureInfo.InvariantCulture);
 			instance.week_easy_id = (int)plist["week_easy_id"];
 			instance.week_hard_id = (int)plist["week_hard_id"];
 			return instance;
