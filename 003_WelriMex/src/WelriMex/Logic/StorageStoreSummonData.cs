@@ -31,10 +31,10 @@ namespace WelriMex.Logic
 			data.button_num = (int)plist ["button_num"];
 			data.priority = (int)plist ["priority"];
 			data.promo_img = (string)plist ["promo_img"];
-			// Parsed with the device's current culture, so the plist date text must be readable
-			// under every supported culture.
-			data.start_time = System.Convert.ToDateTime((string)plist ["start_time"]);
-			data.end_time = System.Convert.ToDateTime((string)plist ["end_time"]);
+			// Parsed with the invariant culture, so the plist date text reads the same on every
+			// device.
+			data.start_time = System.Convert.ToDateTime((string)plist ["start_time"], System.Globalization.CultureInfo.InvariantCulture);
+			data.end_time = System.Convert.ToDateTime((string)plist ["end_time"], System.Globalization.CultureInfo.InvariantCulture);
 
 			data.productList = new List<StoreSummonProductData>();
 			// Each element of "store_summon_product" must itself be a PList, or the foreach cast
