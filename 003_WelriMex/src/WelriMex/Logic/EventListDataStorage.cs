@@ -67,8 +67,8 @@ namespace WelriMex.Logic
 				aos = ( int )plist[ "aos" ],
 				link_data = ( int )plist[ "link_data" ],
 				event_image = ( string )plist[ "event_image" ],
-				start_time = System.Convert.ToDateTime ((string)plist [ "start_time" ] ),
-				end_time = System.Convert.ToDateTime ((string)plist [ "end_time" ] )
+				start_time = System.Convert.ToDateTime ((string)plist [ "start_time" ], System.Globalization.CultureInfo.InvariantCulture ),
+				end_time = System.Convert.ToDateTime ((string)plist [ "end_time" ], System.Globalization.CultureInfo.InvariantCulture )
 			};
 		}
 	}
