@@ -61,7 +61,7 @@ namespace WelriMex.Logic
 
         /// <summary>
         /// Loaded like StoreBannerData, plus name and ratio. The dates follow the same
-        /// culture-dependent parsing.
+        /// invariant-culture parsing.
         /// </summary>
         public static StoreHudEventIconData LoadFromPlist(PList plist)
         {
@@ -72,8 +72,8 @@ namespace WelriMex.Logic
             data.ratio = (int)plist["ratio"];
             data.priority = (int)plist["priority"];
 
-            data.start_time = Convert.ToDateTime((string)plist["start_time"]);
-            data.end_time = Convert.ToDateTime((string)plist["end_time"]);
+            data.start_time = Convert.ToDateTime((string)plist["start_time"], System.Globalization.CultureInfo.InvariantCulture);
+            data.end_time = Convert.ToDateTime((string)plist["end_time"], System.Globalization.CultureInfo.InvariantCulture);
 
             // "product_id" must be a list whose elements each parse as an int. One bad element
             // throws and aborts the load.
