@@ -84,10 +84,10 @@ namespace WelriMex.Logic
             data.product_img = (string)plist["product_img"];
             data.popup_img = (string)plist["popup_img"];
 
-            // Culture-dependent parsing with no explicit time zone, the same as the other store
+            // Invariant-culture parsing with no explicit time zone, the same as the other store
             // tables.
-            data.start_time = Convert.ToDateTime((string)plist["start_time"]);
-            data.end_time = Convert.ToDateTime((string)plist["end_time"]);
+            data.start_time = Convert.ToDateTime((string)plist["start_time"], System.Globalization.CultureInfo.InvariantCulture);
+            data.end_time = Convert.ToDateTime((string)plist["end_time"], System.Globalization.CultureInfo.InvariantCulture);
 
             // content data parsing
             data.contentList = new List<StorePackageContentData>();
