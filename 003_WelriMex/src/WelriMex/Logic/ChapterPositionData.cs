@@ -81,9 +81,9 @@ namespace WelriMex.Logic
 		{
 			var instance = new StagePositionData();
 			instance.stage_num = (int)plist["stage_num"];
-			// The coordinates are stored as strings and parsed with float.Parse in the current
-			// culture, so a comma decimal separator may change the result.
-			instance.position = new Tuple<float, float>(float.Parse((string)plist["x"]), float.Parse((string)plist["y"]));
+			// The coordinates are stored as strings and parsed with float.Parse in the invariant
+			// culture, so a comma decimal separator on the device does not change the result.
+			instance.position = new Tuple<float, float>(float.Parse((string)plist["x"], System.Globalization.CultureInfo.InvariantCulture), float.Parse((string)plist["y"], System.Globalization.CultureInfo.InvariantCulture));
 			instance.dots = new List<DotPositionData>();
 			// The dots are an ordered array, so their drawing order is kept.
 			foreach (var keyValue in (List<object>)plist["dots"])
@@ -104,7 +104,7 @@ namespace WelriMex.Logic
 		public static DotPositionData LoadFromPlist(PList plist)
 		{
 			var instance = new DotPositionData();
-			instance.position = new Tuple<float, float>(float.Parse((string)plist["x"]), float.Parse((string)plist["y"]));
+			instance.position = new Tuple<float, float>(float.Parse((string)plist["x"], System.Globalization.CultureInfo.InvariantCulture), float.Parse((string)plist["y"], System.Globalization.CultureInfo.InvariantCulture));
 			return instance;
 		}
 	}
