@@ -88,6 +88,16 @@ public class ServerStatus
             break;
         }
 
+        if( null == config )
+        {
+            if( m_canPlay )
+            {
+                displayPopup( "Unknown error", false, getApplicationQuitViewDelegate() );
+            }
+            m_canPlay = false;
+            yield break;
+        }
+
         NetworkConfig.RequestUrl = config.request;
         NetworkConfig.CashUrl = config.cash;
         NetworkConfig.JoinUrl = config.join;
