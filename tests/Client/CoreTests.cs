@@ -111,4 +111,41 @@ public class CoreTests
         // A destroyed receiver no longer listens.
         Assert.Null(NetworkManager.ErrorPacketReceived);
     }
+    /// <summary>
+    /// The guild member list as UIGuildChangeGuildMasterView keeps it: 20 members in a 500-high view
+    /// of 100-high rows (9 reused cells), scrolled down one row, then refreshed in place with Reset.
+    /// </summary>
+    [Fact]
+    public void ReuseScrollViewResetAfterScrollingKeepsEachCellOnItsRow()
+    {
+        GameObject view = new GameObject("scroll view");
+        GameObject cell = new GameObject("cell");
+        try
+        {
+            GameObject content = new GameObject("content");
+            content.transform.SetParent(view.transform);
+            UnityEngine.UI.ScrollRect scrollRect = view.AddComponent<UnityEngine.UI.ScrollRect>();
+            scrollRect.content = content.GetComponent<RectTransform>();
+            view.GetComponent<RectTransform>().sizeDelta = new Vector2(100f, 500f);
+
+            var shown = new Dictionary<int, GameObject>();
+            var list = new VerticalReuseScrollView(20, scrollRect, cell, 100, (index, obj) => shown[index] = obj);
+            content.transform.localPosition = new Vector3(0f, 450f, 0f);
+            scrollRect.verticalNormalizedPosition = 0.5f;
+            list.ChangeData(20);
+            list.Reset();
+
+            Assert.Equal(9, content.transform.childCount);
+            for (int row = 1; row <= 9; ++row)
+            {
+                Assert.Equal(row.ToString(), shown[row].name);
+                Assert.Equal(-100f * row, shown[row].transform.localPosition.y);
+            }
+        }
+        finally
+        {
+            Object.DestroyImmediate(view);
+            Object.DestroyImmediate(cell);
+        }
+    }
 }
