@@ -407,7 +407,7 @@ public class SlotMachinePlayer : Player
     /// </summary>
     public bool CheckLuckySlot()
     {
-        return m_currentEventWheelIndex == 4
+        return m_currentEventWheelIndex == 4 && m_currentEventSlotIndex >= 0
             && m_slotMachine.GetResult().wheels[m_currentEventWheelIndex].slots[m_currentEventSlotIndex] == m_currentEventSlotType;
     }
     #endregion
