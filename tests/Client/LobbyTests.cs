@@ -155,6 +155,11 @@ public class LobbyTests
         // A deck slot naming a card the player doesn't own stays empty; unknown ids answer 0.
         Assert.Null(bag.MonsterCardDecks[1][3]);
         Assert.Equal(0, bag.GetMonsterCardDataId(999));
+
+        // A card whose grade has no skills is set to a grade: its level and exp start again.
+        ClientMonsterCard regraded = bag.FindMonsterCard(2);
+        regraded.ChangeGrade(1);
+        Assert.Equal((1, 0), (regraded.Level, regraded.Exp));
     }
 
     [Fact]
