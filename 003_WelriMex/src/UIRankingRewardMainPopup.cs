@@ -239,11 +239,13 @@ public class UIRankingRewardMainPopup : UIPopupBase
 		// A tap with no claimable reward shows a short message and sends no request.
 		if (m_pvpRankingReward != null && m_pvpRankingReward.isAvailable)
 		{
-			// The callback does not check error, and it looks up rewardId directly with the
+			// The callback stops on an error, and otherwise looks up rewardId directly with the
 			// dictionary indexer. An id that is not in the package table throws
 			// KeyNotFoundException.
 			TMonoSingleton<UserManager>.Instance.UserRankingRewardBag.RequestRankingReward (RankingType.kPVP, (error, rewardId) =>
 				{
+					if (!string.IsNullOrEmpty (error))
+						return;
 					var packageTableData = TMonoSingleton<LogicDataManager>.Instance.PackageTableDataStorage.PackageTableDataDict[rewardId];
 
 					TMonoSingleton<UIManager>.Instance.PopupController.DisplayWeeklyRewardPopup (TMonoSingleton<LogicDataManager>.Instance.StringBagStorage.GetString ("message_weeklyrewarddescription1"),
@@ -269,6 +271,8 @@ public class UIRankingRewardMainPopup : UIPopupBase
 		{
 			TMonoSingleton<UserManager>.Instance.UserRankingRewardBag.RequestRankingReward (RankingType.kBattleInfinite, (error, rewardId) =>
 				{
+					if (!string.IsNullOrEmpty (error))
+						return;
 					var packageTableData = TMonoSingleton<LogicDataManager>.Instance.PackageTableDataStorage.PackageTableDataDict[rewardId];
 
 					TMonoSingleton<UIManager>.Instance.PopupController.DisplayWeeklyRewardPopup (TMonoSingleton<LogicDataManager>.Instance.StringBagStorage.GetString ("message_weeklyrewarddescription1"),
@@ -291,6 +295,8 @@ public class UIRankingRewardMainPopup : UIPopupBase
 		{
 			TMonoSingleton<UserManager>.Instance.UserRankingRewardBag.RequestRankingReward (RankingType.kGuildWeekly, (error, rewardId) =>
 				{
+					if (!string.IsNullOrEmpty (error))
+						return;
 					var packageTableData = TMonoSingleton<LogicDataManager>.Instance.PackageTableDataStorage.PackageTableDataDict[rewardId];
 
 					TMonoSingleton<UIManager>.Instance.PopupController.DisplayWeeklyRewardPopup (TMonoSingleton<LogicDataManager>.Instance.StringBagStorage.GetString ("message_weeklyrewarddescription1"),
