@@ -127,7 +127,7 @@ namespace WelriMex.Host
 		static void joinBot(string nickname)
 		{
 			var join = new JoinRequestData { nickname = nickname, authData = PlatformManager.GenerateTestDCPlatformData(nickname) };
-			string packet = HttpBinaryEncodingUtility.ToBase64UrlString(BradeRixfUtil<JoinRequestData>.Serialize(join));
+			string packet = HttpBinaryEncodingUtility.ToBase64UrlString(ProtobuffUtil<JoinRequestData>.Serialize(join));
 			using (var client = new HttpClient())
 			{
 				var form = new FormUrlEncodedContent(new Dictionary<string, string> { { "d", packet } });

@@ -24,14 +24,14 @@ public abstract class NetworkJob<T, U> : INetworkJob where T : ClientToServerPac
 
     public IEnumerator DoJob()
     {
-        string postData = HttpBinaryEncodingUtility.ToBase64UrlString( BradeRixfUtil<T>.Serialize( m_requestPacket ) );
+        string postData = HttpBinaryEncodingUtility.ToBase64UrlString( ProtobuffUtil<T>.Serialize( m_requestPacket ) );
         return post( m_url, m_requestPacket.DataFileds, postData );
     }
 
     protected void onPostSuccessed( string response )
     {
         byte[] responseData = HttpBinaryEncodingUtility.FromBase64UrlString( response );
-        m_resultPacket = BradeRixfUtil<U>.Deserialize( responseData );
+        m_resultPacket = ProtobuffUtil<U>.Deserialize( responseData );
         m_isSuccessed = true;
     }
 

@@ -139,7 +139,7 @@ public class NetworkManager : PelbeLor.Library.TMonoSingleton<NetworkManager>
 
 		MessagePacket packet = new MessagePacket();
 		packet.messageType = (int)requestMessage.Type;
-		packet.payload = BradeRixfUtil<T>.Serialize( requestMessage );
+		packet.payload = ProtobuffUtil<T>.Serialize( requestMessage );
 
 		request.requestedMessage = packet;
 		request.authenticationData = authData;
@@ -151,7 +151,7 @@ public class NetworkManager : PelbeLor.Library.TMonoSingleton<NetworkManager>
 	
 	private void onRequestMessageReceiveSuccessed<U>( RequestResult result, Action<U> OnSuccessed, Action<RequestErrorType> OnFailed ) where U : IMessage, new()
 	{
-		onRequestMessageReceiveSuccessed( result, () => { OnSuccessed( result.processedMessage.payload == null? new U() : BradeRixfUtil<U>.Deserialize( result.processedMessage.payload ) ); }, OnFailed );
+		onRequestMessageReceiveSuccessed( result, () => { OnSuccessed( result.processedMessage.payload == null? new U() : ProtobuffUtil<U>.Deserialize( result.processedMessage.payload ) ); }, OnFailed );
 	}
 	
 	private void onRequestMessageReceiveSuccessed( RequestResult result, Action OnSuccessed, Action<RequestErrorType> OnFailed )

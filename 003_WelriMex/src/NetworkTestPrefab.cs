@@ -76,7 +76,7 @@ public class NetworkTestPrefab : MonoBehaviour
 
                             platformChangeRequest.authData = new PlatformAuthenticationData()
                             {
-                                payload = BradeRixfUtil<FacebookAuthenticationData>.Serialize(newAuthData),
+                                payload = ProtobuffUtil<FacebookAuthenticationData>.Serialize(newAuthData),
                                 platformType = (int)AccountPlatformType.kFacebook,
                             };
 
@@ -93,7 +93,7 @@ public class NetworkTestPrefab : MonoBehaviour
 
                                         platformOverwriteRequest.authData = new PlatformAuthenticationData()
                                         {
-                                            payload = BradeRixfUtil<FacebookAuthenticationData>.Serialize(newAuthData),
+                                            payload = ProtobuffUtil<FacebookAuthenticationData>.Serialize(newAuthData),
                                             platformType = (int)AccountPlatformType.kFacebook,
                                         };
 

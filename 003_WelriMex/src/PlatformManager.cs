@@ -281,7 +281,7 @@ public class PlatformManager : TMonoSingleton<PlatformManager>
 	/// <param name="platformData">Platform data.</param>
 	public void SavePlatformData(WelriMex.Auth.PlatformAuthenticationData platformData)
 	{
-		var protobufByteArray = BradeRixfUtil<WelriMex.Auth.PlatformAuthenticationData>.Serialize(platformData);
+		var protobufByteArray = ProtobuffUtil<WelriMex.Auth.PlatformAuthenticationData>.Serialize(platformData);
 		// The protobuf bytes are stored as a URL-safe Base64 string because PlayerPrefs holds only
 		// strings; loadPlatformData reverses both steps.
 		var base64String = WelriMex.Data.HttpBinaryEncodingUtility.ToBase64UrlString(protobufByteArray);
@@ -309,7 +309,7 @@ public class PlatformManager : TMonoSingleton<PlatformManager>
 		{
 			var base64String = PlayerPrefs.GetString(m_kPlatformKeyString);
 			var protobufData = WelriMex.Data.HttpBinaryEncodingUtility.FromBase64UrlString(base64String);
-			m_savedPlatformData = BradeRixfUtil<WelriMex.Auth.PlatformAuthenticationData>.Deserialize(protobufData);
+			m_savedPlatformData = ProtobuffUtil<WelriMex.Auth.PlatformAuthenticationData>.Deserialize(protobufData);
 		}
 		else
 		{
@@ -337,7 +337,7 @@ public class PlatformManager : TMonoSingleton<PlatformManager>
         var platformData = new WelriMex.Auth.PlatformAuthenticationData()
         {
             platformType = (int)AccountPlatformType.kDC,
-            payload = BradeRixfUtil<WelriMex.Auth.DcAuthenticationData>.Serialize(data),
+            payload = ProtobuffUtil<WelriMex.Auth.DcAuthenticationData>.Serialize(data),
         };
 
         return platformData;
@@ -353,7 +353,7 @@ public class PlatformManager : TMonoSingleton<PlatformManager>
         var platformData = new WelriMex.Auth.PlatformAuthenticationData()
         {
             platformType = (int)AccountPlatformType.kDC,
-            payload = BradeRixfUtil<WelriMex.Auth.DcAuthenticationData>.Serialize(data),
+            payload = ProtobuffUtil<WelriMex.Auth.DcAuthenticationData>.Serialize(data),
         };
 
         return platformData;
@@ -405,7 +405,7 @@ public class PlatformManager : TMonoSingleton<PlatformManager>
                 var platformData = new PlatformAuthenticationData()
                 {
                     platformType = (int)AccountPlatformType.kGoogle,
-                    payload = BradeRixfUtil<GoogleAuthenticationData>.Serialize(googledata),
+                    payload = ProtobuffUtil<GoogleAuthenticationData>.Serialize(googledata),
                 };
 
                 Join(nickname, platformData);
@@ -425,7 +425,7 @@ public class PlatformManager : TMonoSingleton<PlatformManager>
         var platformData = new PlatformAuthenticationData()
         {
             platformType = (int)AccountPlatformType.kFacebook,
-            payload = BradeRixfUtil<FacebookAuthenticationData>.Serialize(facebookData),
+            payload = ProtobuffUtil<FacebookAuthenticationData>.Serialize(facebookData),
         };
 
         Join(nickname, platformData);
@@ -458,7 +458,7 @@ public class PlatformManager : TMonoSingleton<PlatformManager>
 				platformChange.authData = new PlatformAuthenticationData()
 				{
 					platformType = (int)AccountPlatformType.kGoogle,
-					payload = BradeRixfUtil<GoogleAuthenticationData>.Serialize(googledata),
+					payload = ProtobuffUtil<GoogleAuthenticationData>.Serialize(googledata),
 				};
 
 				sendChangePlatform(platformChange);
@@ -482,7 +482,7 @@ public class PlatformManager : TMonoSingleton<PlatformManager>
 		platformChange.authData = new PlatformAuthenticationData()
 		{
 			platformType = (int)AccountPlatformType.kFacebook,
-			payload = BradeRixfUtil<FacebookAuthenticationData>.Serialize(facebookdata),
+			payload = ProtobuffUtil<FacebookAuthenticationData>.Serialize(facebookdata),
 		};
 
 		sendChangePlatform(platformChange);
@@ -626,7 +626,7 @@ public class PlatformManager : TMonoSingleton<PlatformManager>
                 var platformData = new PlatformAuthenticationData()
                 {
                     platformType = (int)AccountPlatformType.kGoogle,
-                    payload = BradeRixfUtil<GoogleAuthenticationData>.Serialize(googledata),
+                    payload = ProtobuffUtil<GoogleAuthenticationData>.Serialize(googledata),
                 };
 
                 Login(platformData, true);
@@ -649,7 +649,7 @@ public class PlatformManager : TMonoSingleton<PlatformManager>
 		var platformData = new PlatformAuthenticationData()
 		{
 			platformType = (int)AccountPlatformType.kFacebook,
-			payload = BradeRixfUtil<FacebookAuthenticationData>.Serialize(facebookData),
+			payload = ProtobuffUtil<FacebookAuthenticationData>.Serialize(facebookData),
 		};
 
 		Login(platformData, true);

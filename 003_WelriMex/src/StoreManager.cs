@@ -751,7 +751,7 @@ public class StoreManager : TMonoSingleton<StoreManager>
         {
             string messageString = PlayerPrefs.GetString("PVR" + uid);
             var messageBytes = HttpBinaryEncodingUtility.FromBase64UrlString(messageString);
-            return BradeRixfUtil<PurchaseValidationRequest>.Deserialize(messageBytes);
+            return ProtobuffUtil<PurchaseValidationRequest>.Deserialize(messageBytes);
         }
         else
         {
@@ -764,7 +764,7 @@ public class StoreManager : TMonoSingleton<StoreManager>
     /// </summary>
     public void SaveValidationRequestMessage(ulong uid, PurchaseValidationRequest requestMessage)
     {
-        byte[] bytes = BradeRixfUtil<PurchaseValidationRequest>.Serialize(requestMessage);
+        byte[] bytes = ProtobuffUtil<PurchaseValidationRequest>.Serialize(requestMessage);
         var base64EncodedString = HttpBinaryEncodingUtility.ToBase64UrlString(bytes);
         PlayerPrefs.SetString("PVR" + uid, base64EncodedString);
     }

@@ -410,7 +410,7 @@ public class UILogin : UIBase
             PlatformAuthenticationData testAuthData = new PlatformAuthenticationData
             {
                 platformType = (int)AccountPlatformType.kDC,
-                payload = BradeRixfUtil<DcAuthenticationData>.Serialize(dataSet)
+                payload = ProtobuffUtil<DcAuthenticationData>.Serialize(dataSet)
             };
 
             PlatformManager.Instance.SavePlatformData(testAuthData);

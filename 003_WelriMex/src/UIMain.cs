@@ -842,7 +842,7 @@ public class UIMain : UIBase
 
         byte[] bytes = HttpBinaryEncodingUtility.FromBase64UrlString(value);
 
-        return BradeRixfUtil<DateTime>.Deserialize(bytes);
+        return ProtobuffUtil<DateTime>.Deserialize(bytes);
     }
 
     /// <summary>
@@ -851,7 +851,7 @@ public class UIMain : UIBase
     /// </summary>
     void setEventPopupAvailableTime(int key, DateTime dateTime)
     {
-        byte[] bytes = BradeRixfUtil<DateTime>.Serialize(dateTime);
+        byte[] bytes = ProtobuffUtil<DateTime>.Serialize(dateTime);
 
         string value = HttpBinaryEncodingUtility.ToBase64UrlString(bytes);
 

@@ -71,7 +71,7 @@ public class LobbyTests
     /// </summary>
     static GameLandingUserDataResult landing(GameLandingUserDataResult sent)
     {
-        return BradeRixfUtil<GameLandingUserDataResult>.Deserialize(BradeRixfUtil<GameLandingUserDataResult>.Serialize(sent));
+        return ProtobuffUtil<GameLandingUserDataResult>.Deserialize(ProtobuffUtil<GameLandingUserDataResult>.Serialize(sent));
     }
 
     static long timestamp(DateTime time) { return TimeUtility.GetUnixTimestamp(time); }

@@ -180,18 +180,18 @@ namespace WelriMex.Tests.Start
 			{
 				RequestResult result = Send(message);
 				Assert.True(result.isRequestSuccess, ((RequestErrorType)result.requestErrorCode).ToString());
-				return BradeRixfUtil<T>.Deserialize(result.processedMessage.payload ?? new byte[0]);
+				return ProtobuffUtil<T>.Deserialize(result.processedMessage.payload ?? new byte[0]);
 			}
 
 			// Posts a packet to a route as a client does (one form field).
 			static T post<T>(string url, object packet)
 			{
-				string sent = HttpBinaryEncodingUtility.ToBase64UrlString(BradeRixfUtil<object>.Serialize(packet));
+				string sent = HttpBinaryEncodingUtility.ToBase64UrlString(ProtobuffUtil<object>.Serialize(packet));
 				using (var client = new HttpClient())
 				{
 					var form = new FormUrlEncodedContent(new Dictionary<string, string> { { "d", sent } });
 					string answer = client.PostAsync(url, form).Result.Content.ReadAsStringAsync().Result;
-					return BradeRixfUtil<T>.Deserialize(HttpBinaryEncodingUtility.FromBase64UrlString(answer));
+					return ProtobuffUtil<T>.Deserialize(HttpBinaryEncodingUtility.FromBase64UrlString(answer));
 				}
 			}
 		}
