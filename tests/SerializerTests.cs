@@ -7,7 +7,7 @@ using Xunit;
 
 public class SerializerTests
 {
-	private static readonly BradeRixSerializer m_model = new BradeRixSerializer();
+	private static readonly ProtobufSerializer m_model = new ProtobufSerializer();
 
 	// Writes with the precompiled model, checks the bytes against protobuf-net's runtime model, reads them back.
 	private static T RoundTrip<T>(T message)

@@ -4,7 +4,7 @@ using ProtoBuf;
 using ProtoBuf.Meta;
 using WelriMex.Logic;
 
-public sealed partial class BradeRixSerializer : TypeModel
+public sealed partial class ProtobufSerializer : TypeModel
 {
     /// <summary>
     /// Writes only the non-default fields, in field-number order 1 to 5. A zero number or a false
@@ -163,7 +163,7 @@ public sealed partial class BradeRixSerializer : TypeModel
         // StartSubItem and EndSubItem must stay paired around the nested write. The token reserves
         // the length prefix, and EndSubItem fills it in once the size is known.
         ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(instance:  resultInfo, writer:  dest);
-        BradeRixSerializer.Write(resultInfo, dest);
+        ProtobufSerializer.Write(resultInfo, dest);
         ProtoBuf.ProtoWriter.EndSubItem(token:  token, writer:  dest);
     }
     private static GuildAttendanceRewardResult Read(GuildAttendanceRewardResult obj, ProtoReader source)
@@ -250,7 +250,7 @@ public sealed partial class BradeRixSerializer : TypeModel
         {
             ProtoBuf.ProtoWriter.WriteFieldHeader(fieldNumber:  1, wireType:  WireType.String, writer:  dest);
             ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(instance:  noticeInfo, writer:  dest);
-            BradeRixSerializer.Write(noticeInfo, dest);
+            ProtobufSerializer.Write(noticeInfo, dest);
             ProtoBuf.ProtoWriter.EndSubItem(token:  token, writer:  dest);
         }
     }
@@ -440,7 +440,7 @@ public sealed partial class BradeRixSerializer : TypeModel
         {
             ProtoBuf.ProtoWriter.WriteFieldHeader(fieldNumber:  1, wireType:  WireType.String, writer:  dest);
             ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(instance:  joinInfo, writer:  dest);
-            BradeRixSerializer.Write(joinInfo, dest);
+            ProtobufSerializer.Write(joinInfo, dest);
             ProtoBuf.ProtoWriter.EndSubItem(token:  token, writer:  dest);
         }
     }
@@ -533,7 +533,7 @@ public sealed partial class BradeRixSerializer : TypeModel
         {
             ProtoBuf.ProtoWriter.WriteFieldHeader(fieldNumber:  1, wireType:  WireType.String, writer:  dest);
             ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(instance:  joinInfo, writer:  dest);
-            BradeRixSerializer.Write(joinInfo, dest);
+            ProtobufSerializer.Write(joinInfo, dest);
             ProtoBuf.ProtoWriter.EndSubItem(token:  token, writer:  dest);
         }
     }

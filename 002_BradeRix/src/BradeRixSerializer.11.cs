@@ -5,7 +5,7 @@ using WelriMex.Logic;
 using ProtoBuf;
 using ProtoBuf.Meta;
 
-public sealed partial class BradeRixSerializer : TypeModel
+public sealed partial class ProtobufSerializer : TypeModel
 {
 	/// <summary>
 	/// Reads a message with field 1 as the emblem and skips every other field, so fields this

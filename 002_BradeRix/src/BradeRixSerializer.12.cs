@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using ProtoBuf;
 using ProtoBuf.Meta;
 
-public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel {
+public sealed partial class ProtobufSerializer : global::ProtoBuf.Meta.TypeModel {
 
     private static void Write(global::WelriMex.Logic.GuildRaidDataResult obj, global::ProtoBuf.ProtoWriter writer) {
         // Only the exact type is written; a subclass would lose its extra fields on the wire, so

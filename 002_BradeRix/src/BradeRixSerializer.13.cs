@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using ProtoBuf;
 using WelriMex.Logic;
 
-public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
+public sealed partial class ProtobufSerializer : ProtoBuf.Meta.TypeModel
 {
     /// <summary>
     /// Builds a GuildRankingResult from the reader. Fields 1 and 2 are repeated RankingInfo
@@ -38,7 +38,7 @@ public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
                             ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(source);
                             // Null is passed so every element is read into a new object rather
                             // than into a shared one.
-                            WelriMex.Logic.RankingInfo element = BradeRixSerializer.Read((WelriMex.Logic.RankingInfo)null, source);
+                            WelriMex.Logic.RankingInfo element = ProtobufSerializer.Read((WelriMex.Logic.RankingInfo)null, source);
                             ProtoBuf.ProtoReader.EndSubItem(token, source);
                             obj.Add(element);
                         }
@@ -65,7 +65,7 @@ public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
                         {
                             List<WelriMex.Logic.RankingInfo> obj = list;
                             ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(source);
-                            WelriMex.Logic.RankingInfo element = BradeRixSerializer.Read((WelriMex.Logic.RankingInfo)null, source);
+                            WelriMex.Logic.RankingInfo element = ProtobufSerializer.Read((WelriMex.Logic.RankingInfo)null, source);
                             ProtoBuf.ProtoReader.EndSubItem(token, source);
                             obj.Add(element);
                         }
@@ -191,7 +191,7 @@ public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
                 // stay paired, or the rest of the message is misframed.
                 ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem((object)element, dest);
 
-                BradeRixSerializer.Write(element, dest);
+                ProtobufSerializer.Write(element, dest);
 
                 ProtoBuf.ProtoWriter.EndSubItem(token, dest);
             }
@@ -221,7 +221,7 @@ public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
                         {
                             List<WelriMex.Logic.RankingInfo> obj = list;
                             ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(source);
-                            WelriMex.Logic.RankingInfo element = BradeRixSerializer.Read((WelriMex.Logic.RankingInfo)null, source);
+                            WelriMex.Logic.RankingInfo element = ProtobufSerializer.Read((WelriMex.Logic.RankingInfo)null, source);
                             ProtoBuf.ProtoReader.EndSubItem(token, source);
                             obj.Add(element);
                         }
@@ -464,7 +464,7 @@ public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
         ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.String, dest);
         ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem((object)rewardResult, dest);
 
-        BradeRixSerializer.Write(rewardResult, dest);
+        ProtobufSerializer.Write(rewardResult, dest);
 
         ProtoBuf.ProtoWriter.EndSubItem(token, dest);
     }
@@ -489,7 +489,7 @@ public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
                     // StartSubItem limits the nested read to the sub-message's length, so it stops
                     // at its end instead of consuming the parent's later fields.
                     ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(source);
-                    WelriMex.Logic.RewardResultInfo r3 = BradeRixSerializer.Read(rewardResult, source);
+                    WelriMex.Logic.RewardResultInfo r3 = ProtobufSerializer.Read(rewardResult, source);
                     ProtoBuf.ProtoReader.EndSubItem(token, source);
 
                     WelriMex.Logic.RewardResultInfo r1 = r3;
@@ -530,7 +530,7 @@ public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
                 ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.String, dest);
                 ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem((object)element, dest);
 
-                BradeRixSerializer.Write(element, dest);
+                ProtobufSerializer.Write(element, dest);
 
                 ProtoBuf.ProtoWriter.EndSubItem(token, dest);
             }
@@ -560,7 +560,7 @@ public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
                         {
                             List<WelriMex.Logic.ItemInfo> obj = list;
                             ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(source);
-                            WelriMex.Logic.ItemInfo element = BradeRixSerializer.Read((WelriMex.Logic.ItemInfo)null, source);
+                            WelriMex.Logic.ItemInfo element = ProtobufSerializer.Read((WelriMex.Logic.ItemInfo)null, source);
                             ProtoBuf.ProtoReader.EndSubItem(token, source);
                             obj.Add(element);
                         }
@@ -642,7 +642,7 @@ public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.String, dest);
             ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem((object)itemUseInfo, dest);
 
-            BradeRixSerializer.Write(itemUseInfo, dest);
+            ProtobufSerializer.Write(itemUseInfo, dest);
 
             ProtoBuf.ProtoWriter.EndSubItem(token, dest);
         }
@@ -672,7 +672,7 @@ public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
                     WelriMex.Logic.ItemInfo itemUseInfo = instance.itemUseInfo;
 
                     ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(source);
-                    WelriMex.Logic.ItemInfo r3 = BradeRixSerializer.Read(itemUseInfo, source);
+                    WelriMex.Logic.ItemInfo r3 = ProtobufSerializer.Read(itemUseInfo, source);
                     ProtoBuf.ProtoReader.EndSubItem(token, source);
 
                     WelriMex.Logic.ItemInfo r1 = r3;
@@ -712,7 +712,7 @@ public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.String, dest);
             ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem((object)rewardResult, dest);
 
-            BradeRixSerializer.Write(rewardResult, dest);
+            ProtobufSerializer.Write(rewardResult, dest);
 
             ProtoBuf.ProtoWriter.EndSubItem(token, dest);
         }
@@ -728,7 +728,7 @@ public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
                 ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.String, dest);
                 ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem((object)element, dest);
 
-                BradeRixSerializer.Write(element, dest);
+                ProtobufSerializer.Write(element, dest);
 
                 ProtoBuf.ProtoWriter.EndSubItem(token, dest);
             }
@@ -753,7 +753,7 @@ public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
                     WelriMex.Logic.RewardResultInfo rewardResult = instance.rewardResult;
 
                     ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(source);
-                    WelriMex.Logic.RewardResultInfo r3 = BradeRixSerializer.Read(rewardResult, source);
+                    WelriMex.Logic.RewardResultInfo r3 = ProtobufSerializer.Read(rewardResult, source);
                     ProtoBuf.ProtoReader.EndSubItem(token, source);
 
                     WelriMex.Logic.RewardResultInfo r1 = r3;
@@ -774,7 +774,7 @@ public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
                             // Case 1 has no braces, so its token stays in scope across the whole
                             // switch. Reusing that name in this nested block would not compile.
                             ProtoBuf.SubItemToken token2 = ProtoBuf.ProtoReader.StartSubItem(source);
-                            WelriMex.Logic.BuffInfo element = BradeRixSerializer.Read((WelriMex.Logic.BuffInfo)null, source);
+                            WelriMex.Logic.BuffInfo element = ProtobufSerializer.Read((WelriMex.Logic.BuffInfo)null, source);
                             ProtoBuf.ProtoReader.EndSubItem(token2, source);
                             obj.Add(element);
                         }

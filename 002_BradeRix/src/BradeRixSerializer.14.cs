@@ -1,6 +1,6 @@
 using System;
 
-public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel
+public sealed partial class ProtobufSerializer : global::ProtoBuf.Meta.TypeModel
 {
 	/// <summary>
 	/// Writes an ItemCraftRequest as protobuf fields 1 (craftId) and 2 (count). Zero values are
@@ -117,7 +117,7 @@ public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel
 			// The StartSubItem and EndSubItem pair encloses the nested write so its length prefix
 			// can be filled in. They must stay paired around exactly one nested Write.
 			global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoWriter.StartSubItem(rewardResult, dest);
-			global::BradeRixSerializer.Write(rewardResult, dest);
+			global::ProtobufSerializer.Write(rewardResult, dest);
 			global::ProtoBuf.ProtoWriter.EndSubItem(token, dest);
 		}
 	}
@@ -141,7 +141,7 @@ public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel
 				global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoReader.StartSubItem(source);
 				// The existing rewardResult is passed in, so a repeated field 1 merges into the
 				// same object instead of replacing it.
-				global::WelriMex.Logic.RewardResultInfo rewardResultInfo = global::BradeRixSerializer.Read(rewardResult, source);
+				global::WelriMex.Logic.RewardResultInfo rewardResultInfo = global::ProtobufSerializer.Read(rewardResult, source);
 				global::ProtoBuf.ProtoReader.EndSubItem(token, source);
 				global::WelriMex.Logic.RewardResultInfo rewardResultInfo2 = rewardResultInfo;
 				// Assigned only when the nested read produced an object. A reward already set on
@@ -236,7 +236,7 @@ public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel
 				global::WelriMex.Logic.MissionInfo missionInfo = enumerator.Current;
 				global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.String, dest);
 				global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoWriter.StartSubItem(missionInfo, dest);
-				global::BradeRixSerializer.Write(missionInfo, dest);
+				global::ProtobufSerializer.Write(missionInfo, dest);
 				global::ProtoBuf.ProtoWriter.EndSubItem(token, dest);
 			}
 		}
@@ -275,7 +275,7 @@ public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel
 					global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoReader.StartSubItem(source);
 					// Each element is read into a new instance by passing null, so elements never
 					// merge into each other.
-					global::WelriMex.Logic.MissionInfo missionInfo = global::BradeRixSerializer.Read((global::WelriMex.Logic.MissionInfo)null, source);
+					global::WelriMex.Logic.MissionInfo missionInfo = global::ProtobufSerializer.Read((global::WelriMex.Logic.MissionInfo)null, source);
 					global::ProtoBuf.ProtoReader.EndSubItem(token, source);
 					list2.Add(missionInfo);
 				}
@@ -389,7 +389,7 @@ public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel
 		{
 			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.String, dest);
 			global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoWriter.StartSubItem(nextMission, dest);
-			global::BradeRixSerializer.Write(nextMission, dest);
+			global::ProtobufSerializer.Write(nextMission, dest);
 			global::ProtoBuf.ProtoWriter.EndSubItem(token, dest);
 		}
 		global::WelriMex.Logic.RewardResultInfo rewardResult = missionClearResult.rewardResult;
@@ -398,7 +398,7 @@ public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel
 		{
 			global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.String, dest);
 			token2 = global::ProtoBuf.ProtoWriter.StartSubItem(rewardResult, dest);
-			global::BradeRixSerializer.Write(rewardResult, dest);
+			global::ProtobufSerializer.Write(rewardResult, dest);
 			global::ProtoBuf.ProtoWriter.EndSubItem(token2, dest);
 		}
 	}
@@ -421,7 +421,7 @@ public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel
 				global::WelriMex.Logic.MissionInfo nextMission = obj.nextMission;
 				global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoReader.StartSubItem(source);
 				// Merges into any nextMission already present, in the same way as the reward.
-				global::WelriMex.Logic.MissionInfo missionInfo = global::BradeRixSerializer.Read(nextMission, source);
+				global::WelriMex.Logic.MissionInfo missionInfo = global::ProtobufSerializer.Read(nextMission, source);
 				global::ProtoBuf.ProtoReader.EndSubItem(token, source);
 				global::WelriMex.Logic.MissionInfo missionInfo2 = missionInfo;
 				if (missionInfo2 != null)
@@ -440,7 +440,7 @@ public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel
 				}
 				global::WelriMex.Logic.RewardResultInfo rewardResult = obj.rewardResult;
 				global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoReader.StartSubItem(source);
-				global::WelriMex.Logic.RewardResultInfo rewardResultInfo = global::BradeRixSerializer.Read(rewardResult, source);
+				global::WelriMex.Logic.RewardResultInfo rewardResultInfo = global::ProtobufSerializer.Read(rewardResult, source);
 				global::ProtoBuf.ProtoReader.EndSubItem(token, source);
 				global::WelriMex.Logic.RewardResultInfo rewardResultInfo2 = rewardResultInfo;
 				if (rewardResultInfo2 != null)
@@ -796,7 +796,7 @@ public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel
 				// field 2, this field has no packed form.
 				global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.String, dest);
 				global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoWriter.StartSubItem(itemInfo, dest);
-				global::BradeRixSerializer.Write(itemInfo, dest);
+				global::ProtobufSerializer.Write(itemInfo, dest);
 				global::ProtoBuf.ProtoWriter.EndSubItem(token, dest);
 			}
 		}
@@ -883,7 +883,7 @@ public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel
 					global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoReader.StartSubItem(source);
 					// Each item is read into a new instance and appended, so items from the wire
 					// are added after any items already in the list.
-					global::WelriMex.Logic.ItemInfo itemInfo = global::BradeRixSerializer.Read((global::WelriMex.Logic.ItemInfo)null, source);
+					global::WelriMex.Logic.ItemInfo itemInfo = global::ProtobufSerializer.Read((global::WelriMex.Logic.ItemInfo)null, source);
 					global::ProtoBuf.ProtoReader.EndSubItem(token, source);
 					list3.Add(itemInfo);
 				}

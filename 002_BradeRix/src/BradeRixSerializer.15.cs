@@ -4,7 +4,7 @@ using ProtoBuf.Meta;
 using System;
 using System.Collections.Generic;
 #pragma warning disable CS0612, CS3021
-    public sealed partial class BradeRixSerializer : TypeModel
+    public sealed partial class ProtobufSerializer : TypeModel
     {
         /// <summary>
         /// This message has no known fields. Every field is skipped, and an empty instance is still

@@ -1,7 +1,7 @@
 /// <summary>
 ///  Protocol Buffer Serializer auto-generated class
 /// </summary>
-public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
+public sealed partial class ProtobufSerializer : ProtoBuf.Meta.TypeModel
 {
 	private static WelriMex.Logic.PVPEnterRequest Read(WelriMex.Logic.PVPEnterRequest valueBeingMutated, ProtoBuf.ProtoReader source)
 	{

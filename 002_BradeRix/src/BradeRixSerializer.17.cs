@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 using WelriMex.Logic;
 
-public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel
+public sealed partial class ProtobufSerializer : global::ProtoBuf.Meta.TypeModel
 {
 	//WelriMex.Logic.SpinboardUnlockRequest
 	private static WelriMex.Logic.SpinboardUnlockRequest Read(WelriMex.Logic.SpinboardUnlockRequest obj, global::ProtoBuf.ProtoReader reader)
@@ -85,7 +85,7 @@ public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel
 			// StartSubItem and EndSubItem must bracket the nested write so that its length prefix
 			// is emitted. Dropping either one corrupts every following field.
 			global::ProtoBuf.SubItemToken subItemToken = global::ProtoBuf.ProtoWriter.StartSubItem(obj.spinboardInfo, dest);
-			BradeRixSerializer.Write(obj.spinboardInfo, dest);
+			ProtobufSerializer.Write(obj.spinboardInfo, dest);
 			global::ProtoBuf.ProtoWriter.EndSubItem(subItemToken, dest);
 		}
 	}
@@ -109,7 +109,7 @@ public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel
 				// standard protobuf merge behaviour for embedded messages.
 				WelriMex.Logic.SpinboardInfo currentSpinboardInfo = obj.spinboardInfo;
 				global::ProtoBuf.SubItemToken subItemToken = global::ProtoBuf.ProtoReader.StartSubItem(reader);
-				WelriMex.Logic.SpinboardInfo spinboardInfo = BradeRixSerializer.Read(currentSpinboardInfo, reader);
+				WelriMex.Logic.SpinboardInfo spinboardInfo = ProtobufSerializer.Read(currentSpinboardInfo, reader);
 				global::ProtoBuf.ProtoReader.EndSubItem(subItemToken, reader);
 				WelriMex.Logic.SpinboardInfo spinboardInfo2 = spinboardInfo;
 				// The result is only assigned when non-null, so an existing value is never cleared
@@ -298,7 +298,7 @@ public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel
 			{
 				global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.String, dest);
 				global::ProtoBuf.SubItemToken subItemToken = global::ProtoBuf.ProtoWriter.StartSubItem(storeInfo, dest);
-				BradeRixSerializer.Write(storeInfo, dest);
+				ProtobufSerializer.Write(storeInfo, dest);
 				global::ProtoBuf.ProtoWriter.EndSubItem(subItemToken, dest);
 			}
 		}
@@ -335,7 +335,7 @@ public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel
 					global::ProtoBuf.SubItemToken subItemToken2 = global::ProtoBuf.ProtoReader.StartSubItem(reader);
 					// Null is passed so every element is a new StoreInfo. Elements are never
 					// merged into existing entries.
-					WelriMex.Logic.StoreInfo item = BradeRixSerializer.Read((WelriMex.Logic.StoreInfo)null, reader);
+					WelriMex.Logic.StoreInfo item = ProtobufSerializer.Read((WelriMex.Logic.StoreInfo)null, reader);
 					global::ProtoBuf.ProtoReader.EndSubItem(subItemToken2, reader);
 					list.Add(item);
 				}
@@ -470,7 +470,7 @@ public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel
 		{
 			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.String, dest);
 			global::ProtoBuf.SubItemToken subItemToken = global::ProtoBuf.ProtoWriter.StartSubItem(obj.storeInfo, dest);
-			BradeRixSerializer.Write(obj.storeInfo, dest);
+			ProtobufSerializer.Write(obj.storeInfo, dest);
 			global::ProtoBuf.ProtoWriter.EndSubItem(subItemToken, dest);
 		}
 	}
@@ -493,7 +493,7 @@ public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel
 				// occurrences merge into one object.
 				WelriMex.Logic.StoreInfo currentStoreInfo = obj.storeInfo;
 				global::ProtoBuf.SubItemToken subItemToken = global::ProtoBuf.ProtoReader.StartSubItem(reader);
-				WelriMex.Logic.StoreInfo storeInfo = BradeRixSerializer.Read(currentStoreInfo, reader);
+				WelriMex.Logic.StoreInfo storeInfo = ProtobufSerializer.Read(currentStoreInfo, reader);
 				global::ProtoBuf.ProtoReader.EndSubItem(subItemToken, reader);
 				WelriMex.Logic.StoreInfo storeInfo2 = storeInfo;
 				if (storeInfo2 != null)
@@ -622,7 +622,7 @@ public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel
 		{
 			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.String, dest);
 			global::ProtoBuf.SubItemToken subItemToken = global::ProtoBuf.ProtoWriter.StartSubItem(obj.rewardResult, dest);
-			BradeRixSerializer.Write(obj.rewardResult, dest);
+			ProtobufSerializer.Write(obj.rewardResult, dest);
 			global::ProtoBuf.ProtoWriter.EndSubItem(subItemToken, dest);
 		}
 	}
@@ -645,7 +645,7 @@ public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel
 				// never clears it.
 				WelriMex.Logic.RewardResultInfo currentRewardResult = obj.rewardResult;
 				global::ProtoBuf.SubItemToken subItemToken = global::ProtoBuf.ProtoReader.StartSubItem(reader);
-				WelriMex.Logic.RewardResultInfo rewardResultInfo = BradeRixSerializer.Read(currentRewardResult, reader);
+				WelriMex.Logic.RewardResultInfo rewardResultInfo = ProtobufSerializer.Read(currentRewardResult, reader);
 				global::ProtoBuf.ProtoReader.EndSubItem(subItemToken, reader);
 				WelriMex.Logic.RewardResultInfo rewardResultInfo2 = rewardResultInfo;
 				if (rewardResultInfo2 != null)
@@ -772,7 +772,7 @@ public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel
 		{
 			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.String, dest);
 			global::ProtoBuf.SubItemToken subItemToken = global::ProtoBuf.ProtoWriter.StartSubItem(obj.storeStock, dest);
-			BradeRixSerializer.Write(obj.storeStock, dest);
+			ProtobufSerializer.Write(obj.storeStock, dest);
 			global::ProtoBuf.ProtoWriter.EndSubItem(subItemToken, dest);
 		}
 	}
@@ -795,7 +795,7 @@ public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel
 				// incoming ones.
 				WelriMex.Logic.StoreStockInfo currentStoreStock = obj.storeStock;
 				global::ProtoBuf.SubItemToken subItemToken = global::ProtoBuf.ProtoReader.StartSubItem(reader);
-				WelriMex.Logic.StoreStockInfo storeStockInfo = BradeRixSerializer.Read(currentStoreStock, reader);
+				WelriMex.Logic.StoreStockInfo storeStockInfo = ProtobufSerializer.Read(currentStoreStock, reader);
 				global::ProtoBuf.ProtoReader.EndSubItem(subItemToken, reader);
 				WelriMex.Logic.StoreStockInfo storeStockInfo2 = storeStockInfo;
 				if (storeStockInfo2 != null)
@@ -871,7 +871,7 @@ public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel
 			{
 				global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.String, dest);
 				global::ProtoBuf.SubItemToken subItemToken = global::ProtoBuf.ProtoWriter.StartSubItem(storePackageInfo, dest);
-				BradeRixSerializer.Write(storePackageInfo, dest);
+				ProtobufSerializer.Write(storePackageInfo, dest);
 				global::ProtoBuf.ProtoWriter.EndSubItem(subItemToken, dest);
 			}
 		}
@@ -904,7 +904,7 @@ public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel
 				{
 					global::ProtoBuf.SubItemToken subItemToken2 = global::ProtoBuf.ProtoReader.StartSubItem(reader);
 					// Each package is read into a new instance, never into an existing list entry.
-					WelriMex.Logic.StorePackageInfo item = BradeRixSerializer.Read((WelriMex.Logic.StorePackageInfo)null, reader);
+					WelriMex.Logic.StorePackageInfo item = ProtobufSerializer.Read((WelriMex.Logic.StorePackageInfo)null, reader);
 					global::ProtoBuf.ProtoReader.EndSubItem(subItemToken2, reader);
 					list.Add(item);
 				}

@@ -6,7 +6,7 @@ using ProtoBuf.Meta;
 
 using WelriMex.Logic;
 
-public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
+public sealed partial class ProtobufSerializer : ProtoBuf.Meta.TypeModel
 {
     private static void Write(WelriMex.Logic.StoreSummonDataRequest obj, ProtoWriter writer)
     {

@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using ProtoBuf.Meta;
 
-public sealed partial class BradeRixSerializer : TypeModel
+public sealed partial class ProtobufSerializer : TypeModel
 {
 	private static void Write(WelriMex.Logic.VipDataResult obj, ProtoBuf.ProtoWriter writer)
 	{

@@ -4,7 +4,7 @@ using ProtoBuf;
 using ProtoBuf.Meta;
 using WelriMex.Logic;
 
-public sealed partial class BradeRixSerializer : TypeModel
+public sealed partial class ProtobufSerializer : TypeModel
 {
 	private static void Write(BattleInfiniteDataResult a, ProtoWriter b)
 	{

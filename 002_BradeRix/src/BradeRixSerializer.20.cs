@@ -9,7 +9,7 @@ using System;
 
 
 
-public sealed partial class BradeRixSerializer : TypeModel
+public sealed partial class ProtobufSerializer : TypeModel
 {
     private static WelriMex.Logic.BuffInfo Read(WelriMex.Logic.BuffInfo instance, ProtoReader reader)
     {

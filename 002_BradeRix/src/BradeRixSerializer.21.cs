@@ -1,7 +1,7 @@
 using System;
 using ProtoBuf.Meta;
 
-public sealed partial class BradeRixSerializer : TypeModel
+public sealed partial class ProtobufSerializer : TypeModel
 {
 	private static void Write(WelriMex.Logic.EventWordCollectRewardInfo instance, global::ProtoBuf.ProtoWriter writer)
 	{
@@ -190,7 +190,7 @@ public sealed partial class BradeRixSerializer : TypeModel
 			// the nested bytes. Reordering these calls corrupts the message.
 			global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.String, writer);
 			global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoWriter.StartSubItem(value5, writer);
-			BradeRixSerializer.Write(value5, writer);
+			ProtobufSerializer.Write(value5, writer);
 			global::ProtoBuf.ProtoWriter.EndSubItem(token, writer);
 		}
 		// Field 6 follows the reward on the wire. Reading does not depend on that order, so fields
@@ -276,7 +276,7 @@ public sealed partial class BradeRixSerializer : TypeModel
 					// checks that it was consumed exactly. The nested loop sees its end as header
 					// 0 and does not run into ExploreInfo's later fields.
 					global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoReader.StartSubItem(reader);
-					WelriMex.Logic.RewardBoxInfo value3 = BradeRixSerializer.Read(value2, reader);
+					WelriMex.Logic.RewardBoxInfo value3 = ProtobufSerializer.Read(value2, reader);
 					global::ProtoBuf.ProtoReader.EndSubItem(token, reader);
 					WelriMex.Logic.RewardBoxInfo value4 = value3;
 					// The nested Read never returns null, so in practice this always assigns. The

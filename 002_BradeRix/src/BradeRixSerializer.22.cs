@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using ProtoBuf;
 using ProtoBuf.Meta;
 
-public sealed partial class BradeRixSerializer : TypeModel {
+public sealed partial class ProtobufSerializer : TypeModel {
     /// <summary>
     /// Reads a LoginEventInfo from the current message. If obj is passed in, fields present on the
     /// wire overwrite or extend it (a merge). If obj is null, an instance is created lazily on the

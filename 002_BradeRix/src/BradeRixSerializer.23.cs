@@ -6,7 +6,7 @@ using ProtoBuf.Meta;
 
 
 
-public sealed partial class BradeRixSerializer : TypeModel
+public sealed partial class ProtobufSerializer : TypeModel
 {
     /// <summary>
     /// Reads a MonsterCardInfo from the protobuf stream, filling the passed-in instance or creating

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using ProtoBuf;
 using System;
 
-public sealed partial class BradeRixSerializer : TypeModel {
+public sealed partial class ProtobufSerializer : TypeModel {
 	/// <summary>
 	/// Reads a PlayerRawInfo from the current message, merging into obj when one is passed. Fields
 	/// 1–6 map to userInfo and the five lists, and any other field number is skipped, so data
@@ -33,7 +33,7 @@ public sealed partial class BradeRixSerializer : TypeModel {
 				// StartSubItem and EndSubItem must always pair around the nested read. The token
 				// bounds the length-prefixed sub-message so the nested loop stops at its end.
 				subItemToken = ProtoReader.StartSubItem(reader);
-				WelriMex.Logic.UserBasicInfo readUserInfo = BradeRixSerializer.Read(userBasicInfo, reader);
+				WelriMex.Logic.UserBasicInfo readUserInfo = ProtobufSerializer.Read(userBasicInfo, reader);
 				ProtoReader.EndSubItem(subItemToken, reader);
 				WelriMex.Logic.UserBasicInfo userBasicInfo2 = readUserInfo;
 				// Only a non-null result is assigned, so an existing userInfo is never cleared by
@@ -66,7 +66,7 @@ public sealed partial class BradeRixSerializer : TypeModel {
 					// Each element is read with a null target, so every item is a new
 					// CharacterInfo appended to the list. Elements are never merged into existing
 					// entries.
-					WelriMex.Logic.CharacterInfo item = BradeRixSerializer.Read((WelriMex.Logic.CharacterInfo)null, reader);
+					WelriMex.Logic.CharacterInfo item = ProtobufSerializer.Read((WelriMex.Logic.CharacterInfo)null, reader);
 					ProtoReader.EndSubItem(subItemToken, reader);
 					list2.Add(item);
 				}
@@ -97,7 +97,7 @@ public sealed partial class BradeRixSerializer : TypeModel {
 				do {
 					List<WelriMex.Logic.MonsterCardInfo> list6 = monsterCardInfos;
 					subItemToken = ProtoReader.StartSubItem(reader);
-					WelriMex.Logic.MonsterCardInfo item2 = BradeRixSerializer.Read((WelriMex.Logic.MonsterCardInfo)null, reader);
+					WelriMex.Logic.MonsterCardInfo item2 = ProtobufSerializer.Read((WelriMex.Logic.MonsterCardInfo)null, reader);
 					ProtoReader.EndSubItem(subItemToken, reader);
 					list6.Add(item2);
 				}
@@ -124,7 +124,7 @@ public sealed partial class BradeRixSerializer : TypeModel {
 				do {
 					List<WelriMex.Logic.MonsterCardDeckInfo> list10 = monsterCardDeckInfos;
 					subItemToken = ProtoReader.StartSubItem(reader);
-					WelriMex.Logic.MonsterCardDeckInfo item3 = BradeRixSerializer.Read((WelriMex.Logic.MonsterCardDeckInfo)null, reader);
+					WelriMex.Logic.MonsterCardDeckInfo item3 = ProtobufSerializer.Read((WelriMex.Logic.MonsterCardDeckInfo)null, reader);
 					ProtoReader.EndSubItem(subItemToken, reader);
 					list10.Add(item3);
 				}
@@ -151,7 +151,7 @@ public sealed partial class BradeRixSerializer : TypeModel {
 				do {
 					List<WelriMex.Logic.SpinboardInfo> list14 = spinboardInfos;
 					subItemToken = ProtoReader.StartSubItem(reader);
-					WelriMex.Logic.SpinboardInfo item4 = BradeRixSerializer.Read((WelriMex.Logic.SpinboardInfo)null, reader);
+					WelriMex.Logic.SpinboardInfo item4 = ProtobufSerializer.Read((WelriMex.Logic.SpinboardInfo)null, reader);
 					ProtoReader.EndSubItem(subItemToken, reader);
 					list14.Add(item4);
 				}
@@ -178,7 +178,7 @@ public sealed partial class BradeRixSerializer : TypeModel {
 				do {
 					List<WelriMex.Logic.EquipmentInfo> list18 = equipmentInfos;
 					subItemToken = ProtoReader.StartSubItem(reader);
-					WelriMex.Logic.EquipmentInfo item5 = BradeRixSerializer.Read((WelriMex.Logic.EquipmentInfo)null, reader);
+					WelriMex.Logic.EquipmentInfo item5 = ProtobufSerializer.Read((WelriMex.Logic.EquipmentInfo)null, reader);
 					ProtoReader.EndSubItem(subItemToken, reader);
 					list18.Add(item5);
 				}

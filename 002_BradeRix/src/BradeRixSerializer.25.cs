@@ -5,7 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 
-public sealed partial class BradeRixSerializer : TypeModel
+public sealed partial class ProtobufSerializer : TypeModel
 {
 	/// <summary>
 	/// Reads a PurchaseTransactionInfo by field number, filling the passed instance or a new one. A

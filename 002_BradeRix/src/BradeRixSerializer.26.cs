@@ -5,7 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 
-public sealed partial class BradeRixSerializer : TypeModel
+public sealed partial class ProtobufSerializer : TypeModel
 {
   /// <summary>
   /// Reads a RewardContentInfo from the stream, filling the given instance or creating one if it is
@@ -595,7 +595,7 @@ public sealed partial class BradeRixSerializer : TypeModel
             var token = ProtoReader.StartSubItem(source);
             // Passing null makes the nested reader construct a fresh StoreSummonStockInfo for
             // every element, so list items never share an instance.
-            var newItem = BradeRixSerializer.Read((global::WelriMex.Logic.StoreSummonStockInfo)null, source);
+            var newItem = ProtobufSerializer.Read((global::WelriMex.Logic.StoreSummonStockInfo)null, source);
             ProtoReader.EndSubItem(token, source);
             oldstockList.Add(newItem);
           }

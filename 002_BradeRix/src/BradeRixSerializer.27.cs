@@ -1,6 +1,6 @@
 #pragma warning disable CS1591, CS0612
 #pragma warning disable CS0618
-public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel
+public sealed partial class ProtobufSerializer : global::ProtoBuf.Meta.TypeModel
 {
     #pragma warning disable CS8597, CS0619
     private static global::WelriMex.Logic.StoreSummonStockInfo Read(global::WelriMex.Logic.StoreSummonStockInfo? value, global::ProtoBuf.ProtoReader source)

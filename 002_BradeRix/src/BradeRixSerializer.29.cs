@@ -5,7 +5,7 @@ using ProtoBuf.Meta;
 using WelriMex.Logic;
 using WelriMex.Auth;
 
-public sealed partial class BradeRixSerializer : TypeModel {
+public sealed partial class ProtobufSerializer : TypeModel {
 	/// <summary>
 	/// Reads fields until the end of the current message; tutorialId and state are both
 	/// varint-encoded unsigned 32-bit values.

@@ -3,10 +3,10 @@ using ProtoBuf.Meta;
 using ProtoBuf;
 
 /// <summary>
-/// BradeRixfer에서 사용하는 서버랑 정보 교환에 사용하는 Request,Result의 시리얼 라이저
+/// Protobuffer에서 사용하는 서버랑 정보 교환에 사용하는 Request,Result의 시리얼 라이저
 /// ProtoBuf-Net 써드파티 라이브러리를 사용한다.(DPW가 아니다. ProtoBuf-net 이다)
 /// </summary>
-public sealed partial class BradeRixSerializer : TypeModel
+public sealed partial class ProtobufSerializer : TypeModel
 {
 
         /// <summary>

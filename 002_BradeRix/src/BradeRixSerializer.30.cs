@@ -3,7 +3,7 @@ using ProtoBuf.Meta;
 using WelriMex.Network;
 using WelriMex.Logic;
 
-public sealed partial class BradeRixSerializer : TypeModel
+public sealed partial class ProtobufSerializer : TypeModel
 {
 	/// <summary>
 	/// Writes one object using the type picked by key, an index into this model's fixed list of

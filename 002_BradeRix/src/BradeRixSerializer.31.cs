@@ -1,6 +1,6 @@
 using ProtoBuf.Meta;
 
-public sealed partial class BradeRixSerializer : TypeModel {
+public sealed partial class ProtobufSerializer : TypeModel {
     /// <summary>
     /// Maps a numeric type key to the Read overload for one message type and returns whatever that
     /// overload returns. The key is the only thing that selects the reader: the runtime type of

@@ -5,7 +5,7 @@ using ProtoBuf.Meta;
 using WelriMex.Network;
 using WelriMex.Logic;
 using WelriMex.Auth;
-public sealed partial class BradeRixSerializer : TypeModel
+public sealed partial class ProtobufSerializer : TypeModel
 {
     /// <summary>
     /// Read entry point for the KeyValuePair&lt;int, MonsterInfo&gt; registered under key 319
@@ -32,7 +32,7 @@ public sealed partial class BradeRixSerializer : TypeModel
     /// Renumbering, reordering or removing an entry shifts which routine a type reaches. Append new
     /// types at the end rather than inserting them.
     /// </summary>
-    static BradeRixSerializer()
+    static ProtobufSerializer()
     {
         // The capacity of 320 matches the entries added below, keys 0 through 319, so the table is
         // sized up front and never grows while it is filled. If you add a type, raise this number
@@ -379,7 +379,7 @@ public sealed partial class BradeRixSerializer : TypeModel
     /// Public parameterless constructor, so callers can create the model directly. The static
     /// constructor has already filled knownTypes before this body runs.
     /// </summary>
-    public BradeRixSerializer()
+    public ProtobufSerializer()
     {
     }
 }

@@ -3,7 +3,7 @@ using ProtoBuf.Meta;
 using System;
 using System.Collections.Generic;
 
-public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
+public sealed partial class ProtobufSerializer : ProtoBuf.Meta.TypeModel
 {
     
     /// <summary>
@@ -239,7 +239,7 @@ public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
             // Skipping or reordering EndSubItem corrupts the length prefix and everything after
             // it.
             global::ProtoBuf.SubItemToken token_ = ProtoWriter.StartSubItem(userInfo, writer);
-            BradeRixSerializer.Write(userInfo, writer);
+            ProtobufSerializer.Write(userInfo, writer);
             ProtoWriter.EndSubItem(token_, writer);
         }
         List<global::WelriMex.Logic.CharacterInfo> characterInfos = default(List<global::WelriMex.Logic.CharacterInfo>);
@@ -261,7 +261,7 @@ public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
                 SubItemToken token_0 = ProtoWriter.StartSubItem(item, writer);
                 // Each element goes through the type-specific Write, which throws if the element
                 // is a subclass. A null element is not checked here before StartSubItem.
-                BradeRixSerializer.Write(item, writer);
+                ProtobufSerializer.Write(item, writer);
                 ProtoWriter.EndSubItem(token_0, writer);
             }
         }
@@ -277,7 +277,7 @@ public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
                 // each list is written in full before the next one starts.
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.String, writer);
                 SubItemToken token_1 = ProtoWriter.StartSubItem(item_0, writer);
-                BradeRixSerializer.Write(item_0, writer);
+                ProtobufSerializer.Write(item_0, writer);
                 ProtoWriter.EndSubItem(token_1, writer);
             }
         }
@@ -291,7 +291,7 @@ public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
                 global::WelriMex.Logic.DungeonClearInfo item_1 = dungeonClearInfos_arr[i_1];
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.String, writer);
                 SubItemToken token_2 = ProtoWriter.StartSubItem(item_1, writer);
-                BradeRixSerializer.Write(item_1, writer);
+                ProtobufSerializer.Write(item_1, writer);
                 ProtoWriter.EndSubItem(token_2, writer);
             }
         }
@@ -305,7 +305,7 @@ public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
                 global::WelriMex.Logic.PostInfo item_2 = postInfos_arr[i_2];
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.String, writer);
                 SubItemToken token_3 = ProtoWriter.StartSubItem(item_2, writer);
-                BradeRixSerializer.Write(item_2, writer);
+                ProtobufSerializer.Write(item_2, writer);
                 ProtoWriter.EndSubItem(token_3, writer);
             }
         }
@@ -319,7 +319,7 @@ public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
                 global::WelriMex.Logic.MonsterCardInfo item_3 = monsterCardInfos_arr[i_3];
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.String, writer);
                 SubItemToken token_4 = ProtoWriter.StartSubItem(item_3, writer);
-                BradeRixSerializer.Write(item_3, writer);
+                ProtobufSerializer.Write(item_3, writer);
                 ProtoWriter.EndSubItem(token_4, writer);
             }
         }
@@ -333,7 +333,7 @@ public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
                 global::WelriMex.Logic.MonsterCardDeckInfo item_4 = monsterCardDeckInfos_arr[i_4];
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.String, writer);
                 SubItemToken token_5 = ProtoWriter.StartSubItem(item_4, writer);
-                BradeRixSerializer.Write(item_4, writer);
+                ProtobufSerializer.Write(item_4, writer);
                 ProtoWriter.EndSubItem(token_5, writer);
             }
         }
@@ -350,7 +350,7 @@ public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
                 global::WelriMex.Logic.BuffInfo item_5 = userBuffInfos_arr[i_5];
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.String, writer);
                 SubItemToken token_6 = ProtoWriter.StartSubItem(item_5, writer);
-                BradeRixSerializer.Write(item_5, writer);
+                ProtobufSerializer.Write(item_5, writer);
                 ProtoWriter.EndSubItem(token_6, writer);
             }
         }
@@ -366,7 +366,7 @@ public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
                 global::WelriMex.Logic.BuffInfo item_6 = guildBuffInfos_arr[i_6];
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(9, global::ProtoBuf.WireType.String, writer);
                 SubItemToken token_7 = ProtoWriter.StartSubItem(item_6, writer);
-                BradeRixSerializer.Write(item_6, writer);
+                ProtobufSerializer.Write(item_6, writer);
                 ProtoWriter.EndSubItem(token_7, writer);
             }
         }
@@ -381,7 +381,7 @@ public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
                 global::WelriMex.Logic.BuffInfo item_7 = globalBuffInfos_arr[i_7];
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(10, global::ProtoBuf.WireType.String, writer);
                 SubItemToken token_8 = ProtoWriter.StartSubItem(item_7, writer);
-                BradeRixSerializer.Write(item_7, writer);
+                ProtobufSerializer.Write(item_7, writer);
                 ProtoWriter.EndSubItem(token_8, writer);
             }
         }
@@ -395,7 +395,7 @@ public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
                 global::WelriMex.Logic.TutorialInfo item_8 = tutorialInfos_arr[i_8];
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(11, global::ProtoBuf.WireType.String, writer);
                 SubItemToken token_9 = ProtoWriter.StartSubItem(item_8, writer);
-                BradeRixSerializer.Write(item_8, writer);
+                ProtobufSerializer.Write(item_8, writer);
                 ProtoWriter.EndSubItem(token_9, writer);
             }
         }
@@ -409,7 +409,7 @@ public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
                 global::WelriMex.Logic.UserSkillInfo item_9 = userSkillInfos_arr[i_9];
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(12, global::ProtoBuf.WireType.String, writer);
                 SubItemToken token_10 = ProtoWriter.StartSubItem(item_9, writer);
-                BradeRixSerializer.Write(item_9, writer);
+                ProtobufSerializer.Write(item_9, writer);
                 ProtoWriter.EndSubItem(token_10, writer);
             }
         }
@@ -423,7 +423,7 @@ public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
                 global::WelriMex.Logic.SpinboardInfo item_10 = spinboardInfos_arr[i_10];
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(13, global::ProtoBuf.WireType.String, writer);
                 SubItemToken token_11 = ProtoWriter.StartSubItem(item_10, writer);
-                BradeRixSerializer.Write(item_10, writer);
+                ProtobufSerializer.Write(item_10, writer);
                 ProtoWriter.EndSubItem(token_11, writer);
             }
         }
@@ -435,7 +435,7 @@ public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
         } else {
             global::ProtoBuf.ProtoWriter.WriteFieldHeader(14, global::ProtoBuf.WireType.String, writer);
             global::ProtoBuf.SubItemToken token_12 = ProtoWriter.StartSubItem(battleInfiniteInfo, writer);
-            BradeRixSerializer.Write(battleInfiniteInfo, writer);
+            ProtobufSerializer.Write(battleInfiniteInfo, writer);
             ProtoWriter.EndSubItem(token_12, writer);
         }
         // Equipment uses field 15 and follows directly after the single field 14.
@@ -449,7 +449,7 @@ public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
                 global::WelriMex.Logic.EquipmentInfo item_11 = equipmentInfos_arr[i_11];
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(15, global::ProtoBuf.WireType.String, writer);
                 SubItemToken token_13 = ProtoWriter.StartSubItem(item_11, writer);
-                BradeRixSerializer.Write(item_11, writer);
+                ProtobufSerializer.Write(item_11, writer);
                 ProtoWriter.EndSubItem(token_13, writer);
             }
         }
@@ -463,7 +463,7 @@ public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
                 global::WelriMex.Logic.MonsterCardCollectionInfo item_12 = monsterCardCollectionInfos_arr[i_12];
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(16, global::ProtoBuf.WireType.String, writer);
                 SubItemToken token_14 = ProtoWriter.StartSubItem(item_12, writer);
-                BradeRixSerializer.Write(item_12, writer);
+                ProtobufSerializer.Write(item_12, writer);
                 ProtoWriter.EndSubItem(token_14, writer);
             }
         }
@@ -479,7 +479,7 @@ public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
                 global::WelriMex.Logic.MonsterCardCollectionLevelInfo item_13 = monsterCardCollectionLevelInfos_arr[i_13];
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(17, global::ProtoBuf.WireType.String, writer);
                 SubItemToken token_15 = ProtoWriter.StartSubItem(item_13, writer);
-                BradeRixSerializer.Write(item_13, writer);
+                ProtobufSerializer.Write(item_13, writer);
                 ProtoWriter.EndSubItem(token_15, writer);
             }
         }
@@ -493,7 +493,7 @@ public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
                 global::WelriMex.Logic.TimeEventInfo item_14 = timeEventInfos_arr[i_14];
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(18, global::ProtoBuf.WireType.String, writer);
                 SubItemToken token_16 = ProtoWriter.StartSubItem(item_14, writer);
-                BradeRixSerializer.Write(item_14, writer);
+                ProtobufSerializer.Write(item_14, writer);
                 ProtoWriter.EndSubItem(token_16, writer);
             }
         }
@@ -509,7 +509,7 @@ public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
                 global::WelriMex.Logic.PackagePurchaseInfo item_15 = purchasedIAPInfos_arr[i_15];
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(19, global::ProtoBuf.WireType.String, writer);
                 SubItemToken token_17 = ProtoWriter.StartSubItem(item_15, writer);
-                BradeRixSerializer.Write(item_15, writer);
+                ProtobufSerializer.Write(item_15, writer);
                 ProtoWriter.EndSubItem(token_17, writer);
             }
         }
@@ -523,7 +523,7 @@ public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
                 global::WelriMex.Logic.EpisodeClearRewardInfo item_16 = episodeClearRewardInfos_arr[i_16];
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(20, global::ProtoBuf.WireType.String, writer);
                 SubItemToken token_18 = ProtoWriter.StartSubItem(item_16, writer);
-                BradeRixSerializer.Write(item_16, writer);
+                ProtobufSerializer.Write(item_16, writer);
                 ProtoWriter.EndSubItem(token_18, writer);
             }
         }
@@ -539,7 +539,7 @@ public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
                 global::WelriMex.Logic.EventWordCollectRewardInfo item_17 = eventWordCollectRewardInfos_arr[i_17];
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(21, global::ProtoBuf.WireType.String, writer);
                 SubItemToken token_19 = ProtoWriter.StartSubItem(item_17, writer);
-                BradeRixSerializer.Write(item_17, writer);
+                ProtobufSerializer.Write(item_17, writer);
                 ProtoWriter.EndSubItem(token_19, writer);
             }
         }

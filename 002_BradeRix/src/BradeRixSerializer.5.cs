@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using ProtoBuf;
 using ProtoBuf.Meta;
 
-public sealed partial class BradeRixSerializer : TypeModel
+public sealed partial class ProtobufSerializer : TypeModel
 {
     static global::WelriMex.Logic.GameLandingUserDataResult Read(global::WelriMex.Logic.GameLandingUserDataResult instance, ProtoReader source)
     {

@@ -1,7 +1,7 @@
 #pragma warning disable CS0108, CS1591, CS0612, CS3021, IDE1006
 using ProtoBuf;
 
-public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
+public sealed partial class ProtobufSerializer : ProtoBuf.Meta.TypeModel
 {
 
     private static void Write(WelriMex.Logic.DungeonClearRequest obj, ProtoBuf.ProtoWriter dest)

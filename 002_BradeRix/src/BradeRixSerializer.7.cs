@@ -1,4 +1,4 @@
-public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel
+public sealed partial class ProtobufSerializer : global::ProtoBuf.Meta.TypeModel
 {
 
     /// <summary>

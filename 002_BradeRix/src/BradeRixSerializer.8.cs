@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using ProtoBuf.Meta;
-public sealed partial class BradeRixSerializer : TypeModel {
+public sealed partial class ProtobufSerializer : TypeModel {
     /// <summary>
     /// Reads an ExploreDataResultMessage body until the end of the current message or sub-item.
     /// Field 1 is a repeated ExploreInfo; any other field number is skipped so newer senders stay

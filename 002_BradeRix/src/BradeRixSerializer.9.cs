@@ -1,5 +1,5 @@
 using ProtoBuf.Meta;
-public sealed partial class BradeRixSerializer : TypeModel {
+public sealed partial class ProtobufSerializer : TypeModel {
     private static void Write(WelriMex.Logic.FriendRecommendResult value, ProtoBuf.ProtoWriter dest) {
         // Only the exact type is encoded. A derived instance throws, because its extra members
         // would otherwise be silently dropped.

@@ -1,7 +1,7 @@
 using ProtoBuf;
 using ProtoBuf.Meta;
 
-public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel
+public sealed partial class ProtobufSerializer : global::ProtoBuf.Meta.TypeModel
 {
     private static void Write(global::WelriMex.Logic.BattleDayOfWeekClearRequest obj, ProtoWriter writer)
     {

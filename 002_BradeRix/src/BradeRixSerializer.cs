@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
+public sealed partial class ProtobufSerializer : ProtoBuf.Meta.TypeModel
 {
     private static readonly Dictionary<Type, int> knownTypes;
     #pragma warning disable CS1591, CS0612, CS3021

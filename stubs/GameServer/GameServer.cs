@@ -1,7 +1,7 @@
 // Stand-in for the game's server, not a rebuilt server: plain HTTP on 127.0.0.1 at the port given by
 // the first argument or the GAMESERVER_PORT variable; new accounts start at the level given by the
 // second argument or GAMESERVER_START_LEVEL (1 when unset). Each POST to .../login, .../join or .../rq
-// carries one form field holding a base64url packet (HttpBinaryEncodingUtility, BradeRixSerializer)
+// carries one form field holding a base64url packet (HttpBinaryEncodingUtility, ProtobufSerializer)
 // and is answered in the same encoding. State is kept in memory, one Account per user (Account.cs);
 // the request handlers are in Handlers.cs. Purchases are never validated: nothing here is paid.
 // Costs, rewards and limits come from the client's logic-data tables (Tables.cs) in its data folder:

@@ -27,7 +27,7 @@ namespace WelriMex.GameServer
 		// Ids of the shipped logic data: the boss (monster 9, also its wave position).
 		public const int kBoss = 9;
 
-		static readonly BradeRixSerializer ms_model = new BradeRixSerializer();
+		static readonly ProtobufSerializer ms_model = new ProtobufSerializer();
 
 		readonly Tables m_tables;
 		readonly Dictionary<ulong, Account> m_accounts = new Dictionary<ulong, Account>();

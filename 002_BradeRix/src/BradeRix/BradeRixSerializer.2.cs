@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using ProtoBuf.Meta;
 
-    public sealed partial class BradeRixSerializer : TypeModel
+    public sealed partial class ProtobufSerializer : TypeModel
     {
         /// <summary>
         /// Reads a JoinRequestData from the current message or sub-item. When obj is given, fields

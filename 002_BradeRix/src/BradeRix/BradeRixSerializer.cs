@@ -1,7 +1,7 @@
 #pragma warning disable 1591
 
 
-  public sealed partial class BradeRixSerializer : global::ProtoBuf.Meta.TypeModel {
+  public sealed partial class ProtobufSerializer : global::ProtoBuf.Meta.TypeModel {
     /// <summary>
     /// Merges fields from the stream into obj, or into a new GuildNoticeInfo when obj is null. A
     /// field missing from the stream keeps whatever value obj already held. The writer leaves out

@@ -3,7 +3,7 @@ using WelriMex.Logic;
 using ProtoBuf;
 using System;
 using System.Collections.Generic;
-  public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
+  public sealed partial class ProtobufSerializer : ProtoBuf.Meta.TypeModel
   {
     #pragma warning disable CS0169, CS0649, CS1570, CS1591, IDE1007
 

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 
     /// <summary>Protocol Buffers serializer for .NET</summary>
-    public sealed partial class BradeRixSerializer : ProtoBuf.Meta.TypeModel
+    public sealed partial class ProtobufSerializer : ProtoBuf.Meta.TypeModel
     {
         /// <summary>
         /// Reads a MonsterCardGradeUpgradeRequest: field 1 is cardId and field 2 is material, both
