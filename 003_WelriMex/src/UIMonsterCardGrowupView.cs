@@ -106,15 +106,15 @@ public class UIMonsterCardGrowupView : UnityEngine.MonoBehaviour
 		this.m_targetMonsterCard = monsterCard;
 		this.m_monsterCardSlot.SetMonsterCard(monsterCard, false);
 		this.m_monsterCardSlot.SetSelectSlotEvent(0, null);
-		int num = monsterCard.Level + (int)addLevel;
-		this.m_monsterCardSlot.SetLevel(num);
+		int previewLevel = monsterCard.Level + (int)addLevel;
+		this.m_monsterCardSlot.SetLevel(previewLevel);
 		this.setNameText(PelbeLor.Library.TMonoSingleton<LogicDataManager>.Instance.StringBagStorage.GetString(monsterCard.Data.name));
 		int max_level = monsterCard.GradeData.max_level;
 		// The status table is keyed by level, so the previewed level must have an entry or the
 		// dictionary lookup throws.
-		WelriMex.Logic.MonsterCardStatusData monsterCardStatusData = PelbeLor.Library.TMonoSingleton<LogicDataManager>.Instance.MonsterCardStatusDataStorage.MonsterCardStatusDataDict[num];
+		WelriMex.Logic.MonsterCardStatusData monsterCardStatusData = PelbeLor.Library.TMonoSingleton<LogicDataManager>.Instance.MonsterCardStatusDataStorage.MonsterCardStatusDataDict[previewLevel];
 		// At the grade's max level the bar is shown full, whatever fraction addLevel carries.
-		if (num == max_level)
+		if (previewLevel == max_level)
 		{
 			this.setExp(1f);
 		}
@@ -127,7 +127,7 @@ public class UIMonsterCardGrowupView : UnityEngine.MonoBehaviour
 		this.setAttackStat((float)monsterCard.OriAttack, monsterCardStatusData.value[monsterCard.GradeData.atk_table]);
 		this.setDefenceStat((float)monsterCard.OriDefence, monsterCardStatusData.value[monsterCard.GradeData.def_table]);
 		this.setHealthStat((float)monsterCard.OriHealth, monsterCardStatusData.value[monsterCard.GradeData.life_table]);
-		this.setDescription(string.Format(PelbeLor.Library.TMonoSingleton<LogicDataManager>.Instance.StringBagStorage.GetString("message_monstercardgrowupdescription"), PelbeLor.Library.TMonoSingleton<LogicDataManager>.Instance.StringBagStorage.GetString(monsterCard.Data.name), num));
+		this.setDescription(string.Format(PelbeLor.Library.TMonoSingleton<LogicDataManager>.Instance.StringBagStorage.GetString("message_monstercardgrowupdescription"), PelbeLor.Library.TMonoSingleton<LogicDataManager>.Instance.StringBagStorage.GetString(monsterCard.Data.name), previewLevel));
 	}
 
 	private void setNameText(string name)
@@ -149,10 +149,10 @@ public class UIMonsterCardGrowupView : UnityEngine.MonoBehaviour
 	{
 		this.m_textCurrentAttack.text = stat.ToString("n0");
 		this.m_textCurrentAttackShadow.text = stat.ToString("n0");
-		float num = resultStat - stat;
+		float difference = resultStat - stat;
 		// Zero and negative changes are red and have no plus sign; only a positive change is blue
 		// with "+". For example, 120 against 100 shows "+20" and 100 against 100 shows "0".
-		string text = (num <= 0f) ? string.Format("<color=#FF1C10FF>{0:n0}</color>", num) : string.Format("<color=#0FAEFCFF>+{0:n0}</color>", num);
+		string text = (difference <= 0f) ? string.Format("<color=#FF1C10FF>{0:n0}</color>", difference) : string.Format("<color=#0FAEFCFF>+{0:n0}</color>", difference);
 		this.m_textAdjustAttack.text = text;
 		this.m_textAdjustAttackShadow.text = text;
 	}
@@ -161,8 +161,8 @@ public class UIMonsterCardGrowupView : UnityEngine.MonoBehaviour
 	{
 		this.m_textCurrentDefence.text = stat.ToString("n0");
 		this.m_textCurrentDefenceShadow.text = stat.ToString("n0");
-		float num = resultStat - stat;
-		string text = (num <= 0f) ? string.Format("<color=#FF1C10FF>{0:n0}</color>", num) : string.Format("<color=#0FAEFCFF>+{0:n0}</color>", num);
+		float difference = resultStat - stat;
+		string text = (difference <= 0f) ? string.Format("<color=#FF1C10FF>{0:n0}</color>", difference) : string.Format("<color=#0FAEFCFF>+{0:n0}</color>", difference);
 		this.m_textAdjustDefence.text = text;
 		this.m_textAdjustDefenceShadow.text = text;
 	}
@@ -171,8 +171,8 @@ public class UIMonsterCardGrowupView : UnityEngine.MonoBehaviour
 	{
 		this.m_textCurrentHealth.text = stat.ToString("n0");
 		this.m_textCurrentHealthShadow.text = stat.ToString("n0");
-		float num = resultStat - stat;
-		string text = (num <= 0f) ? string.Format("<color=#FF1C10FF>{0:n0}</color>", num) : string.Format("<color=#0FAEFCFF>+{0:n0}</color>", num);
+		float difference = resultStat - stat;
+		string text = (difference <= 0f) ? string.Format("<color=#FF1C10FF>{0:n0}</color>", difference) : string.Format("<color=#0FAEFCFF>+{0:n0}</color>", difference);
 		this.m_textAdjustHealth.text = text;
 		this.m_textAdjustHealthShadow.text = text;
 	}
@@ -236,21 +236,21 @@ public class UIMonsterCardGrowupView : UnityEngine.MonoBehaviour
 	/// </summary>
 	public void UpdateBackgroundRectTransform()
 	{
-		int num = 0;
+		int entryCount = 0;
 		for (int i = 0; i < this.m_objectListExpItems.Count; i++)
 		{
 			if (this.m_objectListExpItems[i].activeSelf)
 			{
-				num++;
+				entryCount++;
 			}
 		}
-		num += this.m_materialMonsterCards.Count;
-		if (num > 10)
+		entryCount += this.m_materialMonsterCards.Count;
+		if (entryCount > 10)
 		{
 			this.m_rectTransformBackground.sizeDelta = new UnityEngine.Vector2(this.m_rectTransformBackground.sizeDelta.x, 836.5f);
 			this.m_rectTransformBackground.anchoredPosition = new UnityEngine.Vector2(this.m_rectTransformBackground.anchoredPosition.x, -110f);
 		}
-		else if (num > 5)
+		else if (entryCount > 5)
 		{
 			this.m_rectTransformBackground.sizeDelta = new UnityEngine.Vector2(this.m_rectTransformBackground.sizeDelta.x, 725.5f);
 			this.m_rectTransformBackground.anchoredPosition = new UnityEngine.Vector2(this.m_rectTransformBackground.anchoredPosition.x, -60f);
@@ -267,12 +267,12 @@ public class UIMonsterCardGrowupView : UnityEngine.MonoBehaviour
 	/// </summary>
 	private void updateGrowupButton()
 	{
-		int num = 0;
+		int price = 0;
 		for (int i = 0; i < this.m_materialMonsterCards.Count; i++)
 		{
-			num += this.m_materialMonsterCards[i].GradeData.feed_gold;
+			price += this.m_materialMonsterCards[i].GradeData.feed_gold;
 		}
-		this.m_growupButton.SetPrice(num);
+		this.m_growupButton.SetPrice(price);
 		this.m_growupButton.SetDescription(PelbeLor.Library.TMonoSingleton<LogicDataManager>.Instance.StringBagStorage.GetString("button_levelup"));
 	}
 
