@@ -233,12 +233,12 @@ public class UIMonsterCardItemGrowupView : UIBase
 	public void OnClickLevelUpButton()
 	{
 		PelbeLor.Library.TMonoSingleton<SoundManager>.Instance.PlaySFX(DCAudioClipBox.GetAudioClip(LobbyAudioClipType.bt_smallButton), null, 1f, -1f, false, 0f);
-		System.Collections.Generic.List<System.Tuple<int, int>> list;
-		int num;
-		this.m_equipment.GetEnhanceMaterials(out list, out num);
-		bool flag = PelbeLor.Library.TMonoSingleton<UserManager>.Instance.ItemBag.IsEnoughMaterials(list, 1);
-		bool flag2 = PelbeLor.Library.TMonoSingleton<UserManager>.Instance.IsEnoughGold(num);
-		if (!flag2)
+		System.Collections.Generic.List<System.Tuple<int, int>> materials;
+		int cost;
+		this.m_equipment.GetEnhanceMaterials(out materials, out cost);
+		bool isEnoughMaterials = PelbeLor.Library.TMonoSingleton<UserManager>.Instance.ItemBag.IsEnoughMaterials(materials, 1);
+		bool isEnoughGold = PelbeLor.Library.TMonoSingleton<UserManager>.Instance.IsEnoughGold(cost);
+		if (!isEnoughGold)
 		{
 			PopupViewDelegate popupViewDelegate = new PopupViewDelegate();
 			popupViewDelegate.ButtonClicked += delegate(int index)
@@ -251,7 +251,7 @@ public class UIMonsterCardItemGrowupView : UIBase
 			};
 			PelbeLor.Library.TMonoSingleton<UIManager>.Instance.PopupController.DisplayAlertPopup(PelbeLor.Library.TMonoSingleton<LogicDataManager>.Instance.StringBagStorage.GetString("message_notenoughgold"), true, popupViewDelegate, null, false);
 		}
-		else if (!flag)
+		else if (!isEnoughMaterials)
 		{
 			PelbeLor.Library.TMonoSingleton<UIDescriptionText>.Instance.AddMessage(PelbeLor.Library.TMonoSingleton<LogicDataManager>.Instance.StringBagStorage.GetString("message_notenoughmaterials"));
 		}
