@@ -133,10 +133,10 @@ public class UIJoinFieldRaidDungeonView : UIJoinDungeonView
 		this.m_textBossAttackPowerShadow.text = this.m_currentfieldRaidInfo.boss.atk.ToString();
 		// Remaining health is boss life minus the user's recorded damage. Example: life 1000,
 		// damage 250 gives 750 (75%).
-		int num = (int)this.m_currentfieldRaidInfo.boss.life - (int)TMonoSingleton<UserManager>.Instance.CurrentBattleFieldInfo.damage;
-		int num2 = (int)((float)num / this.m_currentfieldRaidInfo.boss.life * 100f);
+		int remainingLife = (int)this.m_currentfieldRaidInfo.boss.life - (int)TMonoSingleton<UserManager>.Instance.CurrentBattleFieldInfo.damage;
+		int lifePercent = (int)((float)remainingLife / this.m_currentfieldRaidInfo.boss.life * 100f);
 		// The percentage is only shown once the boss has taken damage.
-		this.m_textBossHealthPoint.text = string.Format((num != this.m_currentfieldRaidInfo.boss.life) ? "{0} ({1}%)" : "{0}", (num != this.m_currentfieldRaidInfo.boss.life) ? num : num, num2);
-		this.m_textBossHealthPointShadow.text = string.Format((num != this.m_currentfieldRaidInfo.boss.life) ? "{0} ({1}%)" : "{0}", (num != this.m_currentfieldRaidInfo.boss.life) ? num : num, num2);
+		this.m_textBossHealthPoint.text = string.Format((remainingLife != this.m_currentfieldRaidInfo.boss.life) ? "{0} ({1}%)" : "{0}", remainingLife, lifePercent);
+		this.m_textBossHealthPointShadow.text = string.Format((remainingLife != this.m_currentfieldRaidInfo.boss.life) ? "{0} ({1}%)" : "{0}", remainingLife, lifePercent);
 	}
 }

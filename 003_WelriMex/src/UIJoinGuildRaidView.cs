@@ -72,14 +72,14 @@ public class UIJoinGuildRaidView : UIJoinDungeonView
 		this.m_textBossAttackPowerShadow.text = this.m_guildRaidInfo.boss.atk.ToString();
 		// Damage already dealt only counts when the guild's cleared wave is the one just before
 		// this stage's wave.
-		bool flag = (long)((ulong)TMonoSingleton<SocialManager>.Instance.MyGuildRaidInfo.clearWave) == (long)((ulong)(stageData.wave_num - 1));
-		float num = (float)((!flag) ? 0u : TMonoSingleton<SocialManager>.Instance.MyGuildRaidInfo.lastWaveDamage);
+		bool isNextWave = (long)((ulong)TMonoSingleton<SocialManager>.Instance.MyGuildRaidInfo.clearWave) == (long)((ulong)(stageData.wave_num - 1));
+		float countedDamage = (float)((!isNextWave) ? 0u : TMonoSingleton<SocialManager>.Instance.MyGuildRaidInfo.lastWaveDamage);
 		// Example: life 2000, last wave damage 500 gives 1500 (75%); with no damage counted only
 		// the number is shown.
-		int num2 = (int)this.m_guildRaidInfo.boss.life - (int)num;
-		int num3 = (int)((float)num2 / this.m_guildRaidInfo.boss.life * 100f);
-		this.m_textBossHealthPoint.text = string.Format((num2 != this.m_guildRaidInfo.boss.life) ? "{0} ({1}%)" : "{0}", (num2 != this.m_guildRaidInfo.boss.life) ? num2 : num2, num3);
-		this.m_textBossHealthPointShadow.text = string.Format((num2 != this.m_guildRaidInfo.boss.life) ? "{0} ({1}%)" : "{0}", (num2 != this.m_guildRaidInfo.boss.life) ? num2 : num2, num3);
+		int remainingLife = (int)this.m_guildRaidInfo.boss.life - (int)countedDamage;
+		int lifePercent = (int)((float)remainingLife / this.m_guildRaidInfo.boss.life * 100f);
+		this.m_textBossHealthPoint.text = string.Format((remainingLife != this.m_guildRaidInfo.boss.life) ? "{0} ({1}%)" : "{0}", remainingLife, lifePercent);
+		this.m_textBossHealthPointShadow.text = string.Format((remainingLife != this.m_guildRaidInfo.boss.life) ? "{0} ({1}%)" : "{0}", remainingLife, lifePercent);
 	}
 
 	private void setBossMonsterInformation(string name, int attack, int health)
