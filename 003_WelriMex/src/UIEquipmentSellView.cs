@@ -148,12 +148,12 @@ public class UIEquipmentSellView : UIBase
 	{
 		// Adds sell_price of every selected item, for example 300 + 1200 gives "1,500" with the
 		// "n0" format.
-		int num = 0;
+		int totalPrice = 0;
 		for (int i = 0; i < this.m_selectedEquipments.Count; i++)
 		{
-			num += this.m_selectedEquipments[i].EquipmentData.sell_price;
+			totalPrice += this.m_selectedEquipments[i].EquipmentData.sell_price;
 		}
-		this.m_textPrice.text = num.ToString("n0");
+		this.m_textPrice.text = totalPrice.ToString("n0");
 	}
 
 	[SerializeField]
@@ -166,10 +166,10 @@ public class UIEquipmentSellView : UIBase
 			TMonoSingleton<UIDescriptionText>.Instance.AddMessage(TMonoSingleton<LogicDataManager>.Instance.StringBagStorage.GetString("message_sellequipmentlistdescription"));
 			return;
 		}
-		int num = 0;
+		int totalPrice = 0;
 		for (int i = 0; i < this.m_selectedEquipments.Count; i++)
 		{
-			num += this.m_selectedEquipments[i].EquipmentData.sell_price;
+			totalPrice += this.m_selectedEquipments[i].EquipmentData.sell_price;
 		}
 		PopupViewDelegate popupViewDelegate = new PopupViewDelegate();
 		popupViewDelegate.ButtonClicked += new Action<int>(delegate(int index)
