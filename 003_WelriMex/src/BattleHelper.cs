@@ -387,15 +387,15 @@ public class SkillPassiveHelper
             }
             else
             {
-                float num = (float)monsterCard.skillPassive.value * 0.01f;
+                float increaseValue = (float)monsterCard.skillPassive.value * 0.01f;
                 // The increase is added to the running total. The red slider is then moved by the
                 // total point times the accumulated multiplier.
-                TMonoSingleton<RendererManager>.Instance.AddTotalPointIncreaseValue(num);
+                TMonoSingleton<RendererManager>.Instance.AddTotalPointIncreaseValue(increaseValue);
                 if (TMonoSingleton<DungeonManager>.Instance.playType != PlayType.kPvP)
                 {
                     gameui.UpdateTotalText();
-                    bool flag = TMonoSingleton<DungeonManager>.Instance.GetCurrentDungeon().IsBoss();
-                    if (flag)
+                    bool isBoss = TMonoSingleton<DungeonManager>.Instance.GetCurrentDungeon().IsBoss();
+                    if (isBoss)
                     {
                         gameui.GetCreatureInfoView().GetBossView().MoveRedSlider((float)gameui.GetTotalPoint() * TMonoSingleton<RendererManager>.Instance.TotalPointIncreaseValue);
                     }
@@ -406,7 +406,7 @@ public class SkillPassiveHelper
                 }
                 else
                 {
-                    slot.SetSlotMachinePoint(slot.GetBeforeSlotMachinePoint() * num, string.Empty);
+                    slot.SetSlotMachinePoint(slot.GetBeforeSlotMachinePoint() * increaseValue, string.Empty);
                     gameui.GetCreatureInfoView().GetPvPEnemyView().MoveRedSlider((float)gameui.GetTotalPoint() * TMonoSingleton<RendererManager>.Instance.TotalPointIncreaseValue);
                 }
             }
@@ -457,17 +457,17 @@ public class SkillPassiveHelper
 				slotType = SlotType.kInvalid;
 				break;
 			}
-			float num = 0f;
+			float score = 0f;
 			if (slotType == SlotType.kInvalid)
 			{
 				foreach (float current in TMonoSingleton<RendererManager>.Instance.CurrentSpinboardScore.Values)
 				{
-					num += current;
+					score += current;
 				}
-				return num >= (float)monsterCard.skillPassive.condition_value;
+				return score >= (float)monsterCard.skillPassive.condition_value;
 			}
 			// A symbol type with no score entry fails the check.
-			return TMonoSingleton<RendererManager>.Instance.CurrentSpinboardScore.TryGetValue(slotType, out num) && num >= (float)monsterCard.skillPassive.condition_value;
+			return TMonoSingleton<RendererManager>.Instance.CurrentSpinboardScore.TryGetValue(slotType, out score) && score >= (float)monsterCard.skillPassive.condition_value;
 		}
 		return false;
 	}

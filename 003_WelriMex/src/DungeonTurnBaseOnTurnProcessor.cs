@@ -85,7 +85,7 @@ public class DungeonTurnBaseOnTurnProcessor : IStateProcessor
                 break;
         }
         
-        int num = RandomUtility.GenerateRange(0, 100);
+        int roll = RandomUtility.GenerateRange(0, 100);
 
         var monsterList = TMonoSingleton<DungeonManager>.Instance.GetCurrentDungeon().GetEnemy().GetCreatureGroup().GetCreatures();
 
@@ -104,7 +104,7 @@ public class DungeonTurnBaseOnTurnProcessor : IStateProcessor
         }
         // A bonus spin overrides the roll; IsSuddenAttack is left at its previous value on that
         // path.
-        if(num < firstAttackPercent && checkRemainDropTurn && !TMonoSingleton<DungeonManager>.Instance.IsOneMoreSpin) {
+        if(roll < firstAttackPercent && checkRemainDropTurn && !TMonoSingleton<DungeonManager>.Instance.IsOneMoreSpin) {
             IsSuddenAttack = true;
             for(int i = 0; i < monsterList.Count; i++) {
                 if(monsterList[i] is Monster) {

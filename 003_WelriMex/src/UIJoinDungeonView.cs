@@ -349,7 +349,7 @@ public class UIJoinDungeonView : MonoBehaviour
 	public virtual bool ProcessJoinDungeon()
 	{
 		List<ClientMonsterCard> currentDeckCards = TMonoSingleton<UserManager>.Instance.UserMonsterCardBag.GetCurrentDeckCards();
-		int num = 0;
+		int totalCardCost = 0;
 		for (int i = 0; i < currentDeckCards.Count; i++)
 		{
 			if (currentDeckCards[i] == null)
@@ -357,10 +357,10 @@ public class UIJoinDungeonView : MonoBehaviour
 				TMonoSingleton<UIDescriptionText>.Instance.AddMessage(TMonoSingleton<LogicDataManager>.Instance.StringBagStorage.GetString("message_currentdeckexistemptyslot"));
 				return false;
 			}
-			num += currentDeckCards[i].CardCost;
+			totalCardCost += currentDeckCards[i].CardCost;
 		}
 		int maximum_card_cost = TMonoSingleton<LogicDataManager>.Instance.AccountDataStorage.AccountDataDict[TMonoSingleton<UserManager>.Instance.Level].card_cost;
-		if (num > maximum_card_cost)
+		if (totalCardCost > maximum_card_cost)
 		{
 			PopupViewDelegate popupViewDelegate = new PopupViewDelegate();
 			popupViewDelegate.ButtonClicked += delegate(int index)

@@ -18,7 +18,7 @@ public class UISellEquipmentListPopup : UIPopupBase
 
 	public void DrawPopup(List<EquipmentItem> monsterCardList)
 	{
-		int num = 0;
+		int totalPrice = 0;
 		// More than five items need a second row, so the background grows from 392 to 492 units
 		// tall.
 		if (monsterCardList.Count > 5)
@@ -38,14 +38,14 @@ public class UISellEquipmentListPopup : UIPopupBase
 				this.m_slots[i].SetEquipment(monsterCardList[i], i);
 				this.m_slots[i].SetSelectedEvent(null);
 				this.m_slots[i].gameObject.SetActive(true);
-				num += monsterCardList[i].EquipmentData.sell_price;
+				totalPrice += monsterCardList[i].EquipmentData.sell_price;
 			}
 			else
 			{
 				this.m_slots[i].gameObject.SetActive(false);
 			}
 		}
-		this.m_textPrice.text = num.ToString("n0");
+		this.m_textPrice.text = totalPrice.ToString("n0");
 	}
 
 	public void CancelButtonClicked()

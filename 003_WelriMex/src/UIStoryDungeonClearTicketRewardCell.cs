@@ -47,14 +47,14 @@ public class UIStoryDungeonClearTicketRewardCell : MonoBehaviour
 	/// </summary>
 	public void SetReward(int rewardIndex, WelriMex.Logic.RewardResultInfo rewardResultInfo)
 	{
-		bool flag = null != rewardResultInfo;
+		bool hasReward = null != rewardResultInfo;
 		if (null != this.m_objectEmpty)
 		{
-			this.m_objectEmpty.SetActive(!flag);
+			this.m_objectEmpty.SetActive(!hasReward);
 		}
 		if (null != this.m_objectCleared)
 		{
-			this.m_objectCleared.SetActive(flag);
+			this.m_objectCleared.SetActive(hasReward);
 		}
 		// Shown 1-based, so index 0 reads "1 …".
 		this.m_textNumber.text = string.Format("{0} {1}", rewardIndex + 1, TMonoSingleton<LogicDataManager>.Instance.StringBagStorage.GetString("static_raidcounting"));
@@ -65,42 +65,42 @@ public class UIStoryDungeonClearTicketRewardCell : MonoBehaviour
 			this.disableEquipmentItemIndex(i);
 			this.disableRewardIndex(i);
 		}
-		if (flag)
+		if (hasReward)
 		{
 			// One shared slot index is used across every reward kind, in the order cash, gold,
 			// stamina, items, cards, equipment. An item in slot 1 therefore pushes a card to card
 			// slot 2, and rewards past the list sizes are dropped.
-			int num = 0;
-			if (rewardResultInfo.cash > 0 && num < this.m_imageListRewardIcon.Count)
+			int slotIndex = 0;
+			if (rewardResultInfo.cash > 0 && slotIndex < this.m_imageListRewardIcon.Count)
 			{
-				this.setRewardIcon(num, CommonDCUILogic.GetItemResourcePath("cash"), 1.5f);
-				this.setRewardAmount(num, rewardResultInfo.cash);
-				num++;
+				this.setRewardIcon(slotIndex, CommonDCUILogic.GetItemResourcePath("cash"), 1.5f);
+				this.setRewardAmount(slotIndex, rewardResultInfo.cash);
+				slotIndex++;
 			}
-			if (rewardResultInfo.gold > 0 && num < this.m_imageListRewardIcon.Count)
+			if (rewardResultInfo.gold > 0 && slotIndex < this.m_imageListRewardIcon.Count)
 			{
-				this.setRewardIcon(num, CommonDCUILogic.GetItemResourcePath("gold"), 1.5f);
-				this.setRewardAmount(num, rewardResultInfo.gold);
-				num++;
+				this.setRewardIcon(slotIndex, CommonDCUILogic.GetItemResourcePath("gold"), 1.5f);
+				this.setRewardAmount(slotIndex, rewardResultInfo.gold);
+				slotIndex++;
 			}
-			if (rewardResultInfo.stamina > 0 && num < this.m_imageListRewardIcon.Count)
+			if (rewardResultInfo.stamina > 0 && slotIndex < this.m_imageListRewardIcon.Count)
 			{
-				this.setRewardIcon(num, CommonDCUILogic.GetItemResourcePath("store_energy1"), 1.5f);
-				this.setRewardAmount(num, rewardResultInfo.stamina);
-				num++;
+				this.setRewardIcon(slotIndex, CommonDCUILogic.GetItemResourcePath("store_energy1"), 1.5f);
+				this.setRewardAmount(slotIndex, rewardResultInfo.stamina);
+				slotIndex++;
 			}
 			if (rewardResultInfo.itemList != null && rewardResultInfo.itemList.Count > 0)
 			{
 				for (int j = 0; j < rewardResultInfo.itemList.Count; j++)
 				{
-					if (num < this.m_imageListRewardIcon.Count)
+					if (slotIndex < this.m_imageListRewardIcon.Count)
 					{
 						int key = (int)rewardResultInfo.itemList[j].dataId;
 						// Unknown item ids get a null sprite instead of throwing.
 						Sprite iconSprite = (!TMonoSingleton<LogicDataManager>.Instance.ItemDataStorage.ItemDataDict.ContainsKey(key)) ? null : CommonDCUILogic.GetItemResourcePath(TMonoSingleton<LogicDataManager>.Instance.ItemDataStorage.ItemDataDict[key].resource);
-						this.setRewardIcon(num, iconSprite, 0.7f);
-						this.setRewardAmount(num, (int)rewardResultInfo.itemList[j].count);
-						num++;
+						this.setRewardIcon(slotIndex, iconSprite, 0.7f);
+						this.setRewardAmount(slotIndex, (int)rewardResultInfo.itemList[j].count);
+						slotIndex++;
 					}
 				}
 			}
@@ -108,10 +108,10 @@ public class UIStoryDungeonClearTicketRewardCell : MonoBehaviour
 			{
 				for (int k = 0; k < rewardResultInfo.monsterCardList.Count; k++)
 				{
-					if (num < this.m_monsterCardSlots.Count)
+					if (slotIndex < this.m_monsterCardSlots.Count)
 					{
-						this.setMonsterCard(num, rewardResultInfo.monsterCardList[k]);
-						num++;
+						this.setMonsterCard(slotIndex, rewardResultInfo.monsterCardList[k]);
+						slotIndex++;
 					}
 				}
 			}
@@ -119,10 +119,10 @@ public class UIStoryDungeonClearTicketRewardCell : MonoBehaviour
 			{
 				for (int l = 0; l < rewardResultInfo.equipmentList.Count; l++)
 				{
-					if (num < this.m_equipmentItemSlots.Count)
+					if (slotIndex < this.m_equipmentItemSlots.Count)
 					{
-						this.setEquipmentItem(num, rewardResultInfo.equipmentList[l]);
-						num++;
+						this.setEquipmentItem(slotIndex, rewardResultInfo.equipmentList[l]);
+						slotIndex++;
 					}
 				}
 			}
