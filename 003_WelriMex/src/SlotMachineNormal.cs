@@ -220,8 +220,8 @@ public class SlotMachineNormal : SlotMachine
     {
         if (m_result.payLines.Count > 0)
         {
-            int num = m_result.payLines.Count - 1;
-            Dictionary<int, List<PayLineInfo>> lastPayLine = m_result.payLines[num];
+            int lastIndex = m_result.payLines.Count - 1;
+            Dictionary<int, List<PayLineInfo>> lastPayLine = m_result.payLines[lastIndex];
             int j = 0;
 
             foreach (KeyValuePair<int, List<PayLineInfo>> keyInfo in lastPayLine)

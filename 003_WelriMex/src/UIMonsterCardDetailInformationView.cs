@@ -437,9 +437,9 @@ public class UIMonsterCardDetailInformationView : UIBase
 		// Shown as a truncated whole percentage: 45 of 120 exp gives 0.375, which displays as
 		// "37%". A requireExp of zero would divide by zero, so the max-level path avoids calling
 		// this.
-		float num = currentExp / requireExp;
-		m_sliderExp.value = num;
-		string text = $"{(int)(num * 100f)}%";
+		float expRate = currentExp / requireExp;
+		m_sliderExp.value = expRate;
+		string text = $"{(int)(expRate * 100f)}%";
 		m_textCurrentExp.text = text;
 		m_textCurrentExpShadow.text = text;
 	}
@@ -460,15 +460,15 @@ public class UIMonsterCardDetailInformationView : UIBase
 
 	private void setMonsterCardStats(ClientMonsterCard MonsterCard)
 	{
-		int num = (int)MonsterCard.OriAttack;
-		m_textListStatValue[0].text = num.ToString();
-		m_textListStatValueShadow[0].text = num.ToString();
-		int num2 = (int)MonsterCard.OriDefence;
-		m_textListStatValue[1].text = num2.ToString();
-		m_textListStatValueShadow[1].text = num2.ToString();
-		int num3 = (int)MonsterCard.OriHealth;
-		m_textListStatValue[2].text = num3.ToString();
-		m_textListStatValueShadow[2].text = num3.ToString();
+		int attack = (int)MonsterCard.OriAttack;
+		m_textListStatValue[0].text = attack.ToString();
+		m_textListStatValueShadow[0].text = attack.ToString();
+		int defence = (int)MonsterCard.OriDefence;
+		m_textListStatValue[1].text = defence.ToString();
+		m_textListStatValueShadow[1].text = defence.ToString();
+		int health = (int)MonsterCard.OriHealth;
+		m_textListStatValue[2].text = health.ToString();
+		m_textListStatValueShadow[2].text = health.ToString();
 	}
 
 	private void setLockAndUnlockButton(bool isLocked)
@@ -641,15 +641,15 @@ public class UIMonsterCardDetailInformationView : UIBase
 	/// </summary>
 	private int getActiveSkillMaxLevel(Dictionary<int, SkillActiveLevelData> levelData)
 	{
-		int num = 0;
+		int maxLevel = 0;
 		foreach (KeyValuePair<int, SkillActiveLevelData> item in levelData)
 		{
-			if (num < item.Key)
+			if (maxLevel < item.Key)
 			{
-				num = item.Key;
+				maxLevel = item.Key;
 			}
 		}
-		return num;
+		return maxLevel;
 	}
 
 	private void disableActiveSkill()
@@ -1006,10 +1006,10 @@ public class UIMonsterCardDetailInformationView : UIBase
 		// The cost to level up comes from the current level's entry: the materials and gold needed
 		// to reach the next level.
 		SkillActiveLevelData skillActiveLevelData = activeSkillData.levelData[monsterCard.skillActive.level];
-		bool flag = TMonoSingleton<UserManager>.Instance.ItemBag.IsEnoughMaterials(skillActiveLevelData.materialList, 1);
-		bool flag2 = TMonoSingleton<UserManager>.Instance.IsEnoughGold(skillActiveLevelData.level_up_gold);
+		bool isEnoughMaterials = TMonoSingleton<UserManager>.Instance.ItemBag.IsEnoughMaterials(skillActiveLevelData.materialList, 1);
+		bool isEnoughGold = TMonoSingleton<UserManager>.Instance.IsEnoughGold(skillActiveLevelData.level_up_gold);
 		// Gold is checked before materials, so a player short on both sees the gold prompt.
-		if (!flag2)
+		if (!isEnoughGold)
 		{
 			PopupViewDelegate popupViewDelegate = new PopupViewDelegate();
 			popupViewDelegate.ButtonClicked += delegate(int index)
@@ -1023,7 +1023,7 @@ public class UIMonsterCardDetailInformationView : UIBase
 			};
 			TMonoSingleton<UIManager>.Instance.PopupController.DisplayAlertPopup(TMonoSingleton<LogicDataManager>.Instance.StringBagStorage.GetString("message_notenoughgold"), true, popupViewDelegate);
 		}
-		else if (!flag)
+		else if (!isEnoughMaterials)
 		{
 			TMonoSingleton<UIDescriptionText>.Instance.AddMessage(TMonoSingleton<LogicDataManager>.Instance.StringBagStorage.GetString("message_notenoughmaterials"));
 		}
