@@ -246,20 +246,20 @@ namespace WelriMex.Host
 		}
 
 		/// <summary>
-		/// The data folder that ships with the client (003_WelriMex/data), found from the program's
+		/// The data folder that ships with the client (WelriMex.Client/data), found from the program's
 		/// folder upwards.
 		/// </summary>
 		static string findData()
 		{
 			for (DirectoryInfo dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
 			{
-				string path = Path.Combine(dir.FullName, "003_WelriMex", "data");
+				string path = Path.Combine(dir.FullName, "WelriMex.Client", "data");
 				if (Directory.Exists(path))
 				{
 					return path;
 				}
 			}
-			throw new DirectoryNotFoundException("003_WelriMex/data not found above " + AppContext.BaseDirectory + "; set WELRIMEX_DATA");
+			throw new DirectoryNotFoundException("WelriMex.Client/data not found above " + AppContext.BaseDirectory + "; set WELRIMEX_DATA");
 		}
 
 		/// <summary>

@@ -5,7 +5,7 @@
 // and is answered in the same encoding. State is kept in memory, one Account per user (Account.cs);
 // the request handlers are in Handlers.cs. Purchases are never validated: nothing here is paid.
 // Costs, rewards and limits come from the client's logic-data tables (Tables.cs) in its data folder:
-// the one the host passes, else WELRIMEX_DATA, else 003_WelriMex/data in a folder above the program.
+// the one the host passes, else WELRIMEX_DATA, else WelriMex.Client/data in a folder above the program.
 using System;
 using System.IO;
 using System.Net;

@@ -1,5 +1,5 @@
 // Part of the game server stand-in (see GameServer.cs): the shipped logic-data tables the client reads
-// (the logicdata plists of the client's data folder, 003_WelriMex/data), so that the stand-in's costs,
+// (the logicdata plists of the client's data folder, WelriMex.Client/data), so that the stand-in's costs,
 // rewards and limits are the client's own. A small plist reader: dict -> Dictionary, array -> List,
 // integer -> long, real -> double, string -> string.
 using System;
@@ -32,7 +32,7 @@ namespace WelriMex.GameServer
 		}
 
 		/// <summary>
-		/// The client's data folder as the host finds it: WELRIMEX_DATA, else 003_WelriMex/data in a
+		/// The client's data folder as the host finds it: WELRIMEX_DATA, else WelriMex.Client/data in a
 		/// folder above the program.
 		/// </summary>
 		public static string FindData()
@@ -44,13 +44,13 @@ namespace WelriMex.GameServer
 			}
 			for( DirectoryInfo dir = new DirectoryInfo( AppContext.BaseDirectory ); null != dir; dir = dir.Parent )
 			{
-				string path = Path.Combine( dir.FullName, "003_WelriMex", "data" );
+				string path = Path.Combine( dir.FullName, "WelriMex.Client", "data" );
 				if( Directory.Exists( path ) )
 				{
 					return path;
 				}
 			}
-			throw new DirectoryNotFoundException( "003_WelriMex/data not found above " + AppContext.BaseDirectory + "; set WELRIMEX_DATA" );
+			throw new DirectoryNotFoundException( "WelriMex.Client/data not found above " + AppContext.BaseDirectory + "; set WELRIMEX_DATA" );
 		}
 
 		static object read( XElement e )

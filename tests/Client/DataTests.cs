@@ -9,7 +9,7 @@ using Xunit;
 namespace WelriMex.Tests.Client
 {
 	/// <summary>
-	/// The shipped data (003_WelriMex/data) read through the client's own string bag storage: it holds
+	/// The shipped data (WelriMex.Client/data) read through the client's own string bag storage: it holds
 	/// every key the code asks for by name.
 	/// </summary>
 	[Collection("EnginePlayer")]
@@ -19,13 +19,13 @@ namespace WelriMex.Tests.Client
 		{
 			for (DirectoryInfo dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
 			{
-				string path = Path.Combine(dir.FullName, "003_WelriMex", folder);
+				string path = Path.Combine(dir.FullName, "WelriMex.Client", folder);
 				if (Directory.Exists(path))
 				{
 					return path;
 				}
 			}
-			throw new DirectoryNotFoundException("003_WelriMex/" + folder);
+			throw new DirectoryNotFoundException("WelriMex.Client/" + folder);
 		}
 
 		[Fact]
