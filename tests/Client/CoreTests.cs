@@ -111,6 +111,7 @@ public class CoreTests
         // A destroyed receiver no longer listens.
         Assert.Null(NetworkManager.ErrorPacketReceived);
     }
+
     /// <summary>
     /// The guild member list as UIGuildChangeGuildMasterView keeps it: 20 members in a 500-high view
     /// of 100-high rows (9 reused cells), scrolled down one row, then refreshed in place with Reset.
