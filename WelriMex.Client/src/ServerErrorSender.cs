@@ -24,7 +24,8 @@ public class ServerErrorSender
 		
 		smtpClient.Port = 587;
 		
-		smtpClient.Credentials = new NetworkCredential(email, "SMTP_PASSWORD");
+		// The password is not built into the client: it is read from the SMTP_PASSWORD setting.
+		smtpClient.Credentials = new NetworkCredential(email, System.Environment.GetEnvironmentVariable("SMTP_PASSWORD"));
 		smtpClient.EnableSsl = true;
 		
 		// ServicePointManager is process-wide, so this callback also applies to every other SSL
