@@ -43,7 +43,7 @@ public class ServerStatus
             yield break;
         }
         XmlReaderSettings settings = new XmlReaderSettings();
-        settings.ProhibitDtd = false;
+        settings.DtdProcessing = DtdProcessing.Ignore;
         settings.XmlResolver = null;
         NetworkConfigData data = NetworkConfigData.LoadFromPlist( new PList( XmlReader.Create( new System.IO.StringReader( www.text.Trim() ), settings ) ) );
 
