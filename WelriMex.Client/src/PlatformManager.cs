@@ -149,20 +149,19 @@ public class PlatformManager : TMonoSingleton<PlatformManager>
         if (response.isJoinSuccess)
         {
             OnJoinSuccess(m_lastRequestedPlatformData);
+            // The platform data is cleared after a successful join only: a failure's handlers may
+            // have resent it (RetryLastRequestedJoinPacket), and that join's reply still needs it.
+            m_lastRequestedPlatformData = null;
         }
         else
         {
             OnJoinFailed((WelriMex.Auth.JoinErrorType)response.joinErrorCode);
         }
-        // The platform data is cleared after any reply, so a retry after a response or network
-        // failure sends null platform data with the old nickname.
-        m_lastRequestedPlatformData = null;
     }
 
 	void onRequestJoinNetworkFailed(string error)
 	{
 		OnJoinFailed(WelriMex.Auth.JoinErrorType.kNetworkError);
-		m_lastRequestedPlatformData = null;
 	}
 
     /// <summary>

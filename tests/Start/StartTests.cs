@@ -35,6 +35,23 @@ namespace WelriMex.Tests.Start
 		}
 
 		[Fact]
+		public void AGuestJoinLostOnTheNetworkIsSentAgainAndLogsIn()
+		{
+			GuestPlay.Fresh(saved =>
+			{
+				GameStart.Settle();
+				play("tap OkayButtonClicked", "tap OnClickStartButton", "tap OnClickGuestButton", "tap OkayButtonClicked", "tap OnClickInfoCheck", "tap OnClickTermCheck", "tap OnClickOK",
+					"fill m_inputFieldGuestNickname Tester");
+				// The join goes to an address nothing answers; the one its failure sends again reaches the server.
+				string join = NetworkConfig.JoinUrl;
+				NetworkConfig.JoinUrl = "http://127.0.0.1:" + GameStart.FreePort() + "/join";
+				GameStart.Execute("tap OnClickGuestNicknameButton");
+				NetworkConfig.JoinUrl = join;
+				Assert.True(GameStart.RunUntil(() => GameStart.IsShowing(SceneType.kMain, UIType.kMain), 5000));
+			});
+		}
+
+		[Fact]
 		public void StartPlaysTheFirstStoryStageToItsResult()
 		{
 			GuestPlay.AtMain(user =>
