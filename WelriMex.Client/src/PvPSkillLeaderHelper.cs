@@ -381,8 +381,8 @@ public class PvPSkillLeaderHelper
                 break;
             case SkillLeaderOption.kReduceSkillTurnAtStart:
                 UIInGame ui = TMonoSingleton<UIManager>.Instance.GetUI(UIType.kInGame) as UIInGame;
-                // Uses the non-PvP view for the enemy and the PvP view for the user.
-                MonsterCardView view = m_isEnemy ? ui.GetMonsterCardView() : ui.GetPvPMonsterCardView();
+                // Uses the PvP view for the enemy and the non-PvP view for the user.
+                MonsterCardView view = m_isEnemy ? ui.GetPvPMonsterCardView() : ui.GetMonsterCardView();
 
                 foreach (Creature creature in targetCreatures)
                 {
