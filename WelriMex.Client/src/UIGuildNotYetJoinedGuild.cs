@@ -384,9 +384,13 @@ public class UIGuildNotYetJoinedGuild : MonoBehaviour
 
 	void onClickSearchResultCellInformationButton(GuildInfo guildInfo)
 	{
-		m_guildSimpleInformationView.SetGuildInfo(guildInfo);
-		m_guildSimpleInformationView.SetRegisterButtonEvent(onClickSimpleGuildInformationViewRegisterButton);
-		m_guildSimpleInformationView.Display(true);
+		// The guild's members are fetched first: the summary names its deputies.
+		TMonoSingleton<SocialManager>.Instance.RequestGuildMemberData(guildInfo.guildId, (string error) =>
+		{
+			m_guildSimpleInformationView.SetGuildInfo(guildInfo);
+			m_guildSimpleInformationView.SetRegisterButtonEvent(onClickSimpleGuildInformationViewRegisterButton);
+			m_guildSimpleInformationView.Display(true);
+		});
 	}
 
 	void onClickSimpleGuildInformationViewRegisterButton(GuildInfo guildInfo)
@@ -411,9 +415,13 @@ public class UIGuildNotYetJoinedGuild : MonoBehaviour
 
 	void onClickRecommendGuildCellInformationButton(GuildInfo guildInfo)
 	{
-		m_guildSimpleInformationView.SetGuildInfo(guildInfo);
-		m_guildSimpleInformationView.SetRegisterButtonEvent(onClickSimpleGuildInformationViewRegisterButton);
-		m_guildSimpleInformationView.Display(true);
+		// The guild's members are fetched first: the summary names its deputies.
+		TMonoSingleton<SocialManager>.Instance.RequestGuildMemberData(guildInfo.guildId, (string error) =>
+		{
+			m_guildSimpleInformationView.SetGuildInfo(guildInfo);
+			m_guildSimpleInformationView.SetRegisterButtonEvent(onClickSimpleGuildInformationViewRegisterButton);
+			m_guildSimpleInformationView.Display(true);
+		});
 	}
 
 	void onClickSearchResultCellRegisterButton(GuildInfo guildInfo)

@@ -6,8 +6,8 @@ using UnityEngine.UI;
 
 
 /// <summary>
-/// Summary panel for any guild, used for guilds other than the player's own. Deputy details,
-/// however, are read from the player's own guild member list.
+/// Summary panel for any guild, used for guilds other than the player's own. Deputy details are
+/// read from the members fetched for that guild.
 /// </summary>
 public class UIGuildSimpleInformationView : MonoBehaviour
 {
@@ -50,7 +50,7 @@ public class UIGuildSimpleInformationView : MonoBehaviour
         setGuildMasterNickname( TMonoSingleton< SocialManager >.Instance.PlayerDict[MonsterCardDeckType.kDeck1 ][guildInfo.admin].nickname );
         ulong subMasterUId;
         int numberOfSubMasters;
-        // The deputies counted here come from MyGuildMemberList, not from guildInfo.
+        // The deputies counted here are the guild's members fetched before the panel opens.
         setValueForSubMasterInformation( out subMasterUId, out numberOfSubMasters );
         if ( 0 < numberOfSubMasters )
         {
@@ -121,7 +121,8 @@ public class UIGuildSimpleInformationView : MonoBehaviour
     }
 
     /// <summary>
-    /// Counts members whose memberType is 2 and returns the one with the smallest join timestamp.
+    /// Counts this guild's members whose memberType is 2 and returns the one with the smallest join
+    /// timestamp.
     /// Ties keep the earlier one in the list. With no match, uid is 0 and the count is 0.
     /// </summary>
     private void setValueForSubMasterInformation(out ulong uid, out int numberOfSubMasters)
@@ -131,10 +132,10 @@ public class UIGuildSimpleInformationView : MonoBehaviour
         
         uid = 0;
         var oldestJoinTimestamp = long.MaxValue;
-        var guildMemberList     = TMonoSingleton< SocialManager >.Instance.MyGuildMemberList;
+        var guildMemberList     = TMonoSingleton< SocialManager >.Instance.TotalGuildMemberList;
         for ( int i = 0; i < guildMemberList.Count; ++i )
         {
-            if ( subManagerPlayerInfoGeneral == (int)guildMemberList[i].memberType )
+            if ( m_currentGuildInfo.guildId == guildMemberList[i].guildId && subManagerPlayerInfoGeneral == (int)guildMemberList[i].memberType )
             {
                 if ( guildMemberList[i].joinTimestamp < oldestJoinTimestamp )
                 {

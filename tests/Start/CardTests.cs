@@ -163,10 +163,16 @@ namespace WelriMex.Tests.Start
 			{
 				var master = new GuestPlay.OtherPlayer("Master");
 				ulong guildId = master.Request<GuildCreateResult>(new GuildCreateRequest { name = "Hammers", emblem = 1 }).guildId;
+				var deputy = new GuestPlay.OtherPlayer("Marta");
+				deputy.Request<GuildJoinResult>(new GuildJoinRequest { guildId = guildId });
+				master.Request<GuildJoinAcceptResult>(new GuildJoinAcceptRequest { uid = deputy.Uid, accept = true });
+				master.Request<GuildSubAdminChangeResult>(new GuildSubAdminChangeRequest { uid = deputy.Uid, isSubAdmin = true });
 				play("tap OnClickGuild", "tap TabView.Tab 1", "fill m_inputFieldSearch Hammers", "tap OnClickSearchButton", "tap UIGuildRegisterGuildCell#0.OnClickRegisterButton", "tap TabView.Tab 2");
 				Assert.Equal(guildId, TMonoSingleton<SocialManager>.Instance.MyGuildJoinInfos.Single().guildId);
 				Assert.Contains("Hammers", GameStart.Execute("show"));
 				Assert.Equal(user.UserProperty.uid, master.Request<GuildJoinRequestDataResult>(new GuildJoinRequestDataRequest()).joinInfos.Single().uid);
+				// The guild's summary names its deputy.
+				Assert.Contains("Marta", GuestPlay.Play("tap UIGuildRegisterGuildCell#0.OnClickInfomationButton", "show"));
 			});
 		}
 	}
