@@ -118,6 +118,12 @@ namespace WelriMex.Tests.Start
 				string started = string.Format(strings.GetString("message_explorationstarted"), strings.GetString("title_exploration"));
 				Assert.DoesNotContain(started, GuestPlay.Play("tap UIExplorationCell#1.OnClickStartExplorationButton", "show"));
 
+				// Another try today costs explore_try_count_cost gems, as the table gives it.
+				int resetPrice = TMonoSingleton<LogicDataManager>.Instance.GlobalValueDataStorage.GlobalValueData.explore_try_count_cost;
+				Assert.True(resetPrice > 0);
+				Assert.Contains(string.Format(strings.GetString("message_overnumberofexplorationdescription"), CommonDCUILogic.GetCurrencyName((int)RewardType.kCash), resetPrice),
+					GuestPlay.Play("tap UICave.OnClickPurchaseExplorationTicketButton", "show"));
+
 				// The long and training tabs list their own offers.
 				Assert.NotEmpty(user.ExploreBag.GetExploreListTimeTypeAt(2));
 				Assert.NotEmpty(user.ExploreBag.GetExploreListTimeTypeAt(3));

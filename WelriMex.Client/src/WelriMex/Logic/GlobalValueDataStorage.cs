@@ -364,6 +364,7 @@ namespace WelriMex.Logic
 
             ret.explore_try_count = (int)((PList)plist["explore_try_count"])["value"];
             ret.explore_reset_time = (int)((PList)plist["explore_reset_time"])["value"];
+            ret.explore_try_count_cost = (int)((PList)plist["explore_try_count_cost"])["value"];
             ret.explore_complete_cost = (int)((PList)plist["explore_complete_cost"])["value"];
 
             ret.motion2_combo_cnt = (int)((PList)plist["motion2_combo_cnt"])["value"];
