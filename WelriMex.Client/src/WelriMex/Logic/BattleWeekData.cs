@@ -152,8 +152,7 @@ namespace WelriMex.Logic
 	}
 	
 	/// <summary>
-	/// Schedules map date ranges to weekly easy and hard ids. This one loads through the
-	/// non-generic Load and is not marked Serializable.
+	/// Schedules map date ranges to weekly easy and hard ids. This one is not marked Serializable.
 	/// </summary>
 	public class BattleWeekScheduleDataStorage : LogicDataStorageBase
 	{
@@ -164,7 +163,7 @@ namespace WelriMex.Logic
 		
 		public BattleWeekScheduleDataStorage(string path)
 		{
-			Load(path + m_kPlistFileName);
+			Load<BattleWeekScheduleDataStorage>(path + m_kPlistFileName, true);
 		}
 		
 		public override void Load(PList plist)

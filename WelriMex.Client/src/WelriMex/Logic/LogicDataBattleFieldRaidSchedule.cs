@@ -16,9 +16,7 @@ namespace WelriMex.Logic
 
         public BattleFieldRaidScheduleDataStorage(string path)
         {
-            // This goes through the string path overload directly, unlike the other storages'
-            // Load<T>(path, true).
-            Load(path + m_kPlistFileName);
+            Load<BattleFieldRaidScheduleDataStorage>(path + m_kPlistFileName, true);
         }
 
         public Dictionary<int, BattleFieldRaidScheduleData> BattleFieldRaidScheduleDataDict

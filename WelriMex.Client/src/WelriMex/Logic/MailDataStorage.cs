@@ -11,9 +11,7 @@ namespace WelriMex.Logic {
 		private Dictionary<int, MailData> m_mailDataDict;
 		public MailDataStorage(string path)
 		{
-			// This constructor calls Load(path) directly, so m_useAssetBundle keeps its default
-			// false and the Resources loader is used.
-			Load(path + m_kPlistFileName);
+			Load<MailDataStorage>(path + m_kPlistFileName, true);
 		}
 
 		public Dictionary<int, MailData> MailDataDict

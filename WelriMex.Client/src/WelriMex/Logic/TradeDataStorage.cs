@@ -21,7 +21,7 @@ namespace WelriMex.Logic
 
         public TradeDataStorage(string path)
         {
-            Load(path + m_kPlistFileName);
+            Load<TradeDataStorage>(path + m_kPlistFileName, true);
         }
         #endregion
 
