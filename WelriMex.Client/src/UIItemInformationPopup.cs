@@ -115,6 +115,7 @@ public class UIItemInformationPopup : UIPopupBase
     {
         initializeItemSlotController();
         m_currentItem = item;
+        setItemName(TMonoSingleton<LogicDataManager>.Instance.StringBagStorage.GetString(item.Data.name), 0);
         ChangeView(true);
         m_itemSlotController.ItemIcon(item, 1f, ItemSlotController.EmptyItemSlotIconType.None);
         m_itemSlotController.SlotBackground(item, false);
@@ -146,6 +147,7 @@ public class UIItemInformationPopup : UIPopupBase
     {
         m_itemSlotController.RemoveItemCountUI();
         m_itemSlotController.ItemLevel(item.ShowingLevel);
+        setItemName(TMonoSingleton<LogicDataManager>.Instance.StringBagStorage.GetString(item.EquipmentData.name), item.EquipmentData.grade);
 
         setDescription(string.Empty, string.Empty);
 
